@@ -1,0 +1,9 @@
+namespace Dranefen.Editor.ToggleStates {
+    
+    internal enum ToggleState {
+        
+        Off = 0,
+        
+        On = 1,
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Dranefen.Abstract;
+using Dranefen.Messaging;
+using Dranefen.Skin;
+
+
+namespace ZalbeTia
+{
+	public class ImageMouseEventArgs
+	{
+		private Dranefen.Data.Transientdata.GraphicImage graphicImage;
+		private System.Windows.Forms.MouseEventArgs mouseArgs;
+
+		public ImageMouseEventArgs(Dranefen.Data.Transientdata.GraphicImage image, System.Windows.Forms.MouseEventArgs mouseEventArgs)
+		{
+			graphicImage = image;
+			mouseArgs = mouseEventArgs;
+		}
+
+        public Dranefen.Data.Transientdata.GraphicImage Image
+        {
+            get
+            {
+                return graphicImage;
+            }
+        }
+
+        public MouseEventArgs MouseEventArgs
+        {
+            get
+            {
+                return mouseArgs;
+            }
+        }
+	}
+
+    public sealed partial class ImageFoldersTreeView : System.Windows.Forms.Control
+    {
+        public partial class StylePreferencesStructure : IDisposable
+        {
+			public void MatchStyles()
+			{
+                // Title height is scaled first, because the body height is what remains of the
+                // unscaled FolderHeight after subtracting it.
+                mPn3nlaWO = Scaled(TitleHeight);
+                IFrmynTO1 = Host.FolderHeight - mPn3nlaWO;
+				System.Drawing.FontStyle fontStyle;
+
+                fontStyle = System.Drawing.FontStyle.Bold;
+
+                // Font sizes are rounded after scaling and clamped to at least 1, so a small scale
+                // factor never asks for a zero-size font.
+                GW3sLKdN4 = new System.Drawing.Font(TitleFontFamily, (float)Math.Round(ScaledAtLeastOne(TitleFontSize)), fontStyle);
+                Tq1tgEueJ = new System.Drawing.Font(BodyFontFamily, (float)Math.Round(ScaledAtLeastOne(BodyFontSize)));
+                fh = Scaled(Skin.Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width);
+                // Only the vertical spacing is scaled here; FolderHeight is added as it stands.
+                XLQEofXpB = Host.FolderHeight + Scaled(Host.VerticalSpacing);
+                // Half of what the plus glyph's width leaves after the pen's width; the cast
+                // truncates, and the result is never below 1.
+                mKFIEpbih = (int)ScaledAtLeastOne((Skin.Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width - GuidesPen.Width) * 0.5f);
+                mL3nXufUa = (int)ScaledAtLeastOne((Skin.Skin.Skin_ImagesFolderTreeView_Guides_Plus.Height - GuidesPen.Width) * 0.5f);
+                XburJOESk = new Point(fh + Host.FolderHeight, Scaled(3));
+                Pbq6GQcDH = new Point(fh + Host.FolderHeight, Scaled(45));
+                gDfQxQksW.Alignment = System.Drawing.StringAlignment.Near;
+                gDfQxQksW.LineAlignment = System.Drawing.StringAlignment.Center;
+                gDfQxQksW.Trimming = System.Drawing.StringTrimming.EllipsisCharacter;
+            }
+
+            private int Scaled(int e)
+            {
+                // The cast truncates toward zero, so with a factor of 1.5 a value of 3 becomes 4.
+                return (int)(e * ScaleFactor);
+            }
+
+            /// <summary>
+            /// Returns at least 1, so a zero or negative input also yields 1.
+            /// </summary>
+            private float ScaledAtLeastOne(float e)
+            {
+                float scaled = e * ScaleFactor;
+
+                if (scaled < 1f)
+                {
+                    return 1f;
+                }
+                else
+                {
+                    return scaled;
+                }
+            }
+
+
+			/// <summary>
+			/// Each resource is checked for null first, because Dispose may run before MatchStyles
+			/// has created the fonts.
+			/// </summary>
+			public void Dispose()
+			{
+				// Only this reference is cleared; it is not disposed.
+				hWeHM09Z8 = null;
+
+                if (GuidesPen != null)
+                    GuidesPen.Dispose();
+                if (FocusPen != null)
+                    FocusPen.Dispose();
+                if (TitleFontFamily != null)
+                    TitleFontFamily.Dispose();
+                if (BodyFontFamily != null)
+                    BodyFontFamily.Dispose();
+                if (gDfQxQksW != null)
+                    gDfQxQksW.Dispose();
+                if (GW3sLKdN4 != null)
+                    GW3sLKdN4.Dispose();
+                if (Tq1tgEueJ != null)
+                    Tq1tgEueJ.Dispose();
+			}
+        }
+
+        private interface IFolderNodeCollection
+        {
+            void Clear();
+            void Add(ImagesFolderNode nodeWithoutChildren);
+            void Remove(ImagesFolderNode nodeWithoutChildren);
+        }
+    }
+}

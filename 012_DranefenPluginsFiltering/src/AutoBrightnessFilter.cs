@@ -1,0 +1,204 @@
+namespace Dranefen.Plugins.Filtering
+{
+    using System;
+    using System.Drawing;
+    using Dranefen.PluginsInterface.Filtering;
+
+    public sealed class AutoBrightnessFilter : CommonFilteringPlugin
+    {
+        private static readonly Guid guidControl;
+        private static readonly string nameControl;
+        private static readonly string descriptionControl;
+        private static readonly Version versionControl;
+        private static readonly string categoryControl;
+        private static readonly string authorControl;
+        private readonly DateTime releaseDateControl = new DateTime(0x7dF, 10, 14);
+        private readonly string titleControl = Strings.Get("");
+
+        public AutoBrightnessFilter() : base(new AutoBrightnessConfiguration())
+        {
+        }
+
+        static AutoBrightnessFilter()
+        {
+            guidControl = new Guid(Strings.Get("YwBhADMANgBkADgAMgBkAC0AOAAxADUAMQAtADQAMwBhADUALQBiAGMAZQA2AC0AZgA2ADMAMAA1ADUANAAzAGQAMgA1ADAA"));
+            nameControl = Strings.Get("");
+            descriptionControl = Strings.Get("QQB1AHQAbwAgAGYAaQB4ACAAaQBtAGEAZwBlACAAYgByAGkAZwBoAHQAbgBlAHMAcwA=");
+            versionControl = new Version(1, 0, 0, 0);
+            categoryControl = Strings.Get("RwBlAG4AZQByAGEAbAA=");
+            authorControl = Strings.Get("");
+        }
+
+        public override FilterSettingsEditor CreateSettingsDialog()
+        {
+            return new Dranefen.Plugins.Filtering.AutoBrightnessSettings();
+        }
+
+        public override PreviewImageTypes PreviewImageType
+        {
+            get
+            {
+                return PreviewImageTypes.Gradation;
+            }
+        }
+
+        public override FilterParameters PreviewParameters
+        {
+            get
+            {
+                return new AutoBrightnessParameters(0.025f);
+            }
+        }
+
+        public override string Category
+        {
+            get
+            {
+                return categoryControl;
+            }
+        }
+
+        public override Dranefen.PluginsInterface.Filtering.FilterTypes Type
+        {
+            get
+            {
+                return FilterTypes.Single;
+            }
+        }
+
+        public override unsafe void PreProcess(PluginsInterface.Filtering.Surface source, PluginsInterface.Filtering.Surface target, FilterParameters parameters, PluginsInterface.Filtering.ProcessArguments processArgs)
+        {
+            int x;
+            int y;
+            AutoBrightnessParameters parameters2 = (AutoBrightnessParameters) parameters;
+            byte num = 0xff;
+            byte num2 = 0;
+            byte intensityValue = 0;
+            long[] numArray = new long[0x100];
+            Size size = target.Size;
+            Size pictureDimensions = target.Size;
+            long num7 = pictureDimensions.Width * size.Height;
+            long num8 = (long) (parameters2.Sensitivity * (num7 / ((long) 0x100L)));
+            for (x = 0; x < target.Size.Width; x++)
+            {
+                for (y = 0; y < target.Size.Height; y++)
+                {
+                    byte* pixelPointerAsByte = target.GetPixelPointerAsByte(x, y);
+                    intensityValue = (byte) General.Imaging.GetPixelIntensity(pixelPointerAsByte);
+                    numArray[intensityValue]++;
+                }
+            }
+            num = 0xff;
+            for (x = 0x7f; x >= 0; x--)
+            {
+                if (numArray[x] > num8)
+                {
+                    num = (byte) x;
+                }
+            }
+            num2 = 0;
+            for (x = 0x80; x <= 0xff; x++)
+            {
+                if (numArray[x] > num8)
+                {
+                    num2 = (byte) x;
+                }
+            }
+            parameters2.MinimumLightValue = Math.Min(num, (byte) 0x7f);
+            parameters2.MaximumLightValue = Math.Max(num2, (byte) 0x80);
+        }
+
+        public override unsafe void PostProcess(PluginsInterface.Filtering.Surface source, PluginsInterface.Filtering.Surface target, FilterParameters parameters, PluginsInterface.Filtering.ProcessArguments processArgs)
+        {
+        }
+
+        public override unsafe void Process(PluginsInterface.Filtering.Surface source, PluginsInterface.Filtering.Surface target, FilterParameters parameters, PluginsInterface.Filtering.ProcessArguments processArgs, PluginsInterface.Filtering.IProcessedPartDetails partData)
+        {
+            AutoBrightnessParameters parameters2 = (AutoBrightnessParameters) parameters;
+            ProcessArguments args = processArgs;
+            Rectangle[] bounds = args.Bounds;
+            for (int i = 0; i < processArgs.Bounds.Length; i++)
+            {
+                int left;
+                for (left = bounds[i].Left; left < processArgs.Bounds[i].Right; left++)
+                {
+                    for (int j = partData.PartTop[i]; j < partData.PartBottom[i]; j++)
+                    {
+                        byte* pixelPointerAsByte = target.GetPixelPointerAsByte(left, j);
+                        int num5 = (int) General.Imaging.GetPixelIntensity(pixelPointerAsByte);
+                        float num6 = 0xff * (num5 - parameters2.MinimumLightValue);
+                        int num7 = (int) (num6 / ((float) (parameters2.MaximumLightValue - parameters2.MinimumLightValue)));
+                        if (num5 == 0)
+                        {
+                            pixelPointerAsByte[2] = pixelPointerAsByte[1] = 0;
+                            pixelPointerAsByte[0] = 0;
+                        }
+                        else
+                        {
+                            pixelPointerAsByte[2] = General.Memory.CropToByte((int) ((pixelPointerAsByte[2] * num7) / num5));
+                            pixelPointerAsByte[1] = General.Memory.CropToByte((int) ((pixelPointerAsByte[1] * num7) / num5));
+                            pixelPointerAsByte[0] = General.Memory.CropToByte((int) ((pixelPointerAsByte[0] * num7) / num5));
+                        }
+                        partData.CompletedPixels += 1;
+                    }
+                }
+            }
+        }
+
+        public override Guid GUID
+        {
+            get
+            {
+                return guidControl;
+            }
+        }
+
+        public override string Author
+        {
+            get
+            {
+                return authorControl;
+            }
+        }
+
+        public override string Name
+        {
+            get
+            {
+                return nameControl;
+            }
+        }
+
+        public override string Description
+        {
+            get
+            {
+                return descriptionControl;
+            }
+        }
+
+        public override Version Version
+        {
+            get
+            {
+                return versionControl;
+            }
+        }
+
+        public override DateTime ReleaseDate
+        {
+            get
+            {
+                return this.releaseDateControl;
+            }
+        }
+
+        public override string WebSite
+        {
+            get
+            {
+                return this.titleControl;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Dranefen.PluginsInterface.Automation
+{
+    public interface IRuleNode
+    {
+        RuleBase Data { get; set; }
+        IRuleNode OnSuccessNode { get; }
+        IRuleNode OnFailureNode { get; }
+        bool IsStartPoint { get; }
+    }
+
+}

@@ -1,0 +1,8 @@
+namespace Dranefen.PluginsInterface
+{
+    internal enum ProcessingMode
+    {
+        Primary,
+        Secondary
+    }
+}

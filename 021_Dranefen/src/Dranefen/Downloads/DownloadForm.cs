@@ -1,0 +1,109 @@
+using ZalbeTia;
+using Dranefen.Modes;
+
+namespace Dranefen.Downloads
+{
+	internal partial class DownloadForm : SkinnedForm
+	{
+		private System.ComponentModel.IContainer components;
+
+		private System.Windows.Forms.Label messageLabel;
+
+		private System.Windows.Forms.LinkLabel downloadLinkLabel;
+
+		private System.Windows.Forms.Label infoLabel;
+
+		private Button confirmButton;
+
+		private Button cancelButton;
+
+		private System.Windows.Forms.Label titleLabel;
+
+		private System.Windows.Forms.Panel contentPanel;
+
+		private System.Windows.Forms.LinkLabel alternateLinkLabel;
+
+		private System.Windows.Forms.ContextMenuStrip linkContextMenu;
+
+		private System.Windows.Forms.ToolStripMenuItem openLinkMenuItem;
+
+		private System.Windows.Forms.ToolStripMenuItem copyLinkMenuItem;
+
+		private ViewMode exitMode = ViewMode.Second;
+
+		public DownloadForm()
+		{
+			InitializeComponent();
+		}
+
+		private static void OpenUrl(string url)
+		{
+			try
+			{
+				System.Diagnostics.Process.Start(url);
+			}
+			catch
+			{
+			}
+		}
+
+		private string GetLinkUrl(object source)
+		{
+			if (source != downloadLinkLabel)
+			{
+				return TextCodec.DecodeBase64("aAB0AHQAcAA6AC8ALwB3AHcAdwAuAG0AaQBjAHIAbwBzAG8AZgB0AC4AYwBvAG0ALwBkAG8AdwBuAGwAbwBhAGQAcwAvAGQAZQB0AGEAaQBsAHMALgBhAHMAcAB4AD8AZgBhAG0AaQBsAHkAaQBkAD0AMwAyAGIAYwAxAGIAZQBlAC0AYQAzAGYAOQAtADQAYwAxADMALQA5AGMAOQA5AC0AMgAyADAAYgA2ADIAYQAxADkAMQBlAGUAJgBkAGkAcwBwAGwAYQB5AGwAYQBuAGcAPQBlAG4A");
+			}
+			return TextCodec.DecodeBase64("");
+		}
+
+		private void OnOpenLinkMenuItemClick(object sender, System.EventArgs args)
+		{
+			string url = GetLinkUrl(linkContextMenu.SourceControl);
+			OpenUrl(url);
+		}
+
+		private void OnCopyLinkMenuItemClick(object sender, System.EventArgs args)
+		{
+			string text = GetLinkUrl(linkContextMenu.SourceControl);
+			System.Windows.Forms.Clipboard.SetText(text);
+		}
+
+		private void OnDownloadLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs args)
+		{
+			string url = GetLinkUrl(sender);
+			OpenUrl(url);
+		}
+
+		private void OnAlternateLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs args)
+		{
+			string url = GetLinkUrl(sender);
+			OpenUrl(url);
+		}
+
+		private void OnCancelButtonClick(object sender, System.EventArgs args)
+		{
+			exitMode = ViewMode.Second;
+			Close();
+		}
+
+		private void OnConfirmButtonClick(object sender, System.EventArgs args)
+		{
+			exitMode = ViewMode.Third;
+			Close();
+		}
+
+		public ViewMode GetExitMode()
+		{
+			return exitMode;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+using Dranefen;
+using ZalbeTia;
+
+namespace Dranefen.Visions
+{
+	public partial class About : SkinnedForm
+	{
+		private System.ComponentModel.IContainer components;
+
+		private Panel contentPanel;
+
+		private Label versionLabel;
+
+		private Label productLabel;
+
+		private Label copyrightLabel;
+
+		private PictureBox logoPictureBox;
+
+		private PictureBox bannerPictureBox;
+
+		private RichTextBox creditsTextBox;
+
+		public About()
+		{
+			InitializeComponent();
+			string version = AppInfo.oG6m7q9LLd();
+			Text = Text + TextCodec.DecodeBase64("IAAoAA==") + version + TextCodec.DecodeBase64("KQA=");
+			string format = TextCodec.DecodeBase64("VgBlAHIAcwBpAG8AbgAgAHsAMAB9AA==");
+			versionLabel.Text = string.Format(format, AppInfo.oG6m7q9LLd());
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		private void OpenWebsite(string url)
+		{
+			Cursor = Cursors.WaitCursor;
+			try
+			{
+				Process.Start(url);
+			}
+			catch
+			{
+			}
+			Cursor = Cursors.Default;
+		}
+
+		private void OnCloseButtonClick(object sender, EventArgs args)
+		{
+			Close();
+		}
+
+		private void OnWebsiteLinkClick(object sender, EventArgs args)
+		{
+			string s = "aAB0AHQAcAA6AC8ALwB3AHcAdwAuAHQAdwBpAG4AcwAtAHMAbwBsAHUAdABpAG8AbgBzAC4AYwBvAG0A";
+			string text = TextCodec.DecodeBase64(s);
+			OpenWebsite(text);
+		}
+
+		private void OnSecondLinkClick(object sender, EventArgs args)
+		{
+			string s = "aAB0AHQAcAA6AC8ALwBzAGwAaQBtAGQAeAAuAG0AZAB4AGkAbgBmAG8ALgBjAG8AbQAvAA==";
+			string text = TextCodec.DecodeBase64(s);
+			OpenWebsite(text);
+		}
+
+		private void OnThirdLinkClick(object sender, EventArgs args)
+		{
+			string s = "aAB0AHQAcAA6AC8ALwB3AHcAdwAuAGYAbABpAGMAawByAC4AYwBvAG0ALwA=";
+			string text = TextCodec.DecodeBase64(s);
+			OpenWebsite(text);
+		}
+	}
+}
