@@ -6,6 +6,7 @@ using Dranefen.General;
 
 namespace Dranefen.Thumbnails
 {
+#if DUPLICATE_THUMBNAIL_ENUMS // declared in Enums.cs
 	/// <summary>
 	/// Specifies the method used in scaling the image.
 	/// </summary>
@@ -64,6 +65,7 @@ namespace Dranefen.Thumbnails
 		/// </summary>
 		Right,
 	}
+#endif
 
 	/// <summary>
 	/// Provides methods for creating thumbnails.

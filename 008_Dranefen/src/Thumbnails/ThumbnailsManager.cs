@@ -88,7 +88,7 @@ namespace Dranefen.Thumbnails
 			try
 			{
 				XMLSerializer = new XmlSerializer(typeof(ThumbnailCollectionData));
-				FileInfo xmlFile = new FileInfo(ThumbnailsFolder + d.ac("XABkAGEAdABhAC4AeABtAGwAZABiAA=="));
+				FileInfo xmlFile = new FileInfo(ThumbnailsFolder + StringCodec.DecodeBase64("XABkAGEAdABhAC4AeABtAGwAZABiAA=="));
 				if (xmlFile.Exists)
 				{
 					fs = xmlFile.OpenRead();
@@ -126,7 +126,7 @@ namespace Dranefen.Thumbnails
 			{
 				XMLSerializer = new XmlSerializer(typeof(ThumbnailCollectionData));
 				// Overwrites the index file rather than appending to it.
-				SW = new StreamWriter(ThumbnailsFolder + d.ac("XABkAGEAdABhAC4AeABtAGwAZABiAA=="), false);
+				SW = new StreamWriter(ThumbnailsFolder + StringCodec.DecodeBase64("XABkAGEAdABhAC4AeABtAGwAZABiAA=="), false);
 				XMLSerializer.Serialize(SW, _ThumbnailData, XMLNS);
 			}
 			catch
@@ -302,7 +302,7 @@ namespace Dranefen.Thumbnails
 				return;
 			}
 			string appPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
-			_AppDataThumbnailsFolder = appPath + d.ac("XABUAHcAaQBuAHMAXABUAGgAdQBtAGIARABhAHQAYQBcAA==");
+			_AppDataThumbnailsFolder = appPath + StringCodec.DecodeBase64("XABUAHcAaQBuAHMAXABUAGgAdQBtAGIARABhAHQAYQBcAA==");
 			string thumbFolder = _AppDataThumbnailsFolder;
 			if (!Directory.Exists(thumbFolder))
 			{
