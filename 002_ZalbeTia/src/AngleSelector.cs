@@ -103,7 +103,7 @@ namespace ZalbeTia
 		protected override void OnPaintBackground (PaintEventArgs e)
 		{
 			base.OnPaintBackground (e);
-			e.Graphics.DrawImage (Skin.Skin.Skin_AngleSelector_Base, ClientRectangle);
+			e.Graphics.DrawImage (Dranefen.Skin.Skin.Skin_AngleSelector_Base, ClientRectangle);
 		}
 		protected override void OnPaint (PaintEventArgs e)
 		{
@@ -140,7 +140,7 @@ namespace ZalbeTia
 				x = cx + x;
 			}
 
-			e.Graphics.DrawImage (Skin.Skin.Skin_AngleSelector_Button, new Rectangle (x, y, (int) (Skin.Skin.Skin_AngleSelector_Button.Width * m_fZoomFactor), (int)(Skin.Skin.Skin_AngleSelector_Button.Height * m_fZoomFactor)));
+			e.Graphics.DrawImage (Dranefen.Skin.Skin.Skin_AngleSelector_Button, new Rectangle (x, y, (int) (Dranefen.Skin.Skin.Skin_AngleSelector_Button.Width * m_fZoomFactor), (int)(Dranefen.Skin.Skin.Skin_AngleSelector_Button.Height * m_fZoomFactor)));
 
 			base.OnPaint (e);
 		}
@@ -179,8 +179,8 @@ namespace ZalbeTia
 		{
 			// cx, cy are where the button's top-left corner sits when centred, not the dial
 			// centre.
-			cx = (int)((Width / 2) - (Skin.Skin.Skin_AngleSelector_Button.Width * (Width / 128.0f) / 2.0f));
-			cy = (int)((Height / 2) - (Skin.Skin.Skin_AngleSelector_Button.Height * (Width / 128.0f) / 2.0f));
+			cx = (int)((Width / 2) - (Dranefen.Skin.Skin.Skin_AngleSelector_Button.Width * (Width / 128.0f) / 2.0f));
+			cy = (int)((Height / 2) - (Dranefen.Skin.Skin.Skin_AngleSelector_Button.Height * (Width / 128.0f) / 2.0f));
 		}
 
 		void OnAngleChanged (object sender, EventArgs e)

@@ -215,10 +215,10 @@ namespace ZalbeTia
             {
                 switch (N.Name)
                 {
-                    case c.w("YwBoAGUAYwBrAGUAZAA="):
+                    case string name when name == c.w("YwBoAGUAYwBrAGUAZAA="):
                         ReadSolidImageData(N, structureChecked);
                         break;
-                    case c.w("aQBuAGQAZQB0AGUAcgBtAGkAbgBhAHQAZQA="):
+                    case string name when name == c.w("aQBuAGQAZQB0AGUAcgBtAGkAbgBhAHQAZQA="):
                         ReadSolidImageData(N, structureInderteminate);
                         break;
                 }

@@ -105,6 +105,16 @@ namespace ZalbeTia
 			control.Width = this.ClientSize.Width;
 		}
 
+		private void AttachMouseWheel(Control control, bool attach)
+		{
+			// Wheel turns over an item, or over anything inside it, scroll the list.
+			control.MouseWheel -= new MouseEventHandler(ControlsList_MouseWheel);
+			if (attach)
+				control.MouseWheel += new MouseEventHandler(ControlsList_MouseWheel);
+			foreach (Control child in control.Controls)
+				AttachMouseWheel(child, attach);
+		}
+
 		private void ResizeControls()
 		{
 			if (m_SizeChanged)

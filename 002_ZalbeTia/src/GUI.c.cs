@@ -48,3 +48,14 @@ internal class StringDecoder
 	{
 	}
 }
+
+/// <summary>
+/// The short name the controls call the string decoder by.
+/// </summary>
+internal static class c
+{
+	internal static string w(string text)
+	{
+		return StringDecoder.DecodeBase64(text);
+	}
+}

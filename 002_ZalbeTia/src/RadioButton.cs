@@ -56,7 +56,7 @@ namespace ZalbeTia
             {
                 switch (BaseColorType)
                 {
-                    case BaseColorType.Inherit:
+                    case SkinType.Inherit:
                         if (FindForm() is SkinnedForm)                              // Is the parent form a skinned form
                         {
                             // Check if you need to use a specially defined color
@@ -233,7 +233,7 @@ namespace ZalbeTia
 
         #region Custom events
 
-        public event CheckedChangedHandler CheckedChanged;
+        public event CheckBox.CheckedChangedHandler CheckedChanged;
 
         private void OnCheckedChanged(object sender, EventArgs e)
         {

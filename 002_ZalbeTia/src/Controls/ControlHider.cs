@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Dranefen.Skin;
-using Dranefen.Skin.Controls;
 
 
 namespace ZalbeTia.Controls
@@ -81,18 +80,18 @@ namespace ZalbeTia.Controls
                 {
                     if ((this.HideDirection == HideDirectionTypes.Left) && this.Control.Visible)
                     {
-                        return Skin.Skin.Skin_Graphics_ControlHider_Left;
+                        return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Left;
                     }
                     if ((this.HideDirection == HideDirectionTypes.Right) && this.Control.Visible)
                     {
-                        return Skin.Skin.Skin_Graphics_ControlHider_Right;
+                        return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Right;
                     }
                     if (this.HideDirection == HideDirectionTypes.Left)
                     {
                         bool flag = this.Control.Visible;
                         if (!flag)
                         {
-                            return Skin.Skin.Skin_Graphics_ControlHider_Right;
+                            return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Right;
                         }
                     }
                     if (this.HideDirection == HideDirectionTypes.Right)
@@ -100,23 +99,23 @@ namespace ZalbeTia.Controls
                         bool flag2 = this.Control.Visible;
                         if (!flag2)
                         {
-                            return Skin.Skin.Skin_Graphics_ControlHider_Left;
+                            return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Left;
                         }
                     }
                     if ((this.HideDirection == HideDirectionTypes.Up) && this.Control.Visible)
                     {
-                        return Skin.Skin.Skin_Graphics_ControlHider_Up;
+                        return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Up;
                     }
                     if ((this.HideDirection == HideDirectionTypes.Down) && this.Control.Visible)
                     {
-                        return Skin.Skin.Skin_Graphics_ControlHider_Down;
+                        return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Down;
                     }
                     if (this.HideDirection == HideDirectionTypes.Up)
                     {
                         bool flag3 = this.Control.Visible;
                         if (!flag3)
                         {
-                            return Skin.Skin.Skin_Graphics_ControlHider_Down;
+                            return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Down;
                         }
                     }
                     if (this.HideDirection == HideDirectionTypes.Down)
@@ -124,20 +123,20 @@ namespace ZalbeTia.Controls
                         bool flag4 = this.Control.Visible;
                         if (!flag4)
                         {
-                            return Skin.Skin.Skin_Graphics_ControlHider_Up;
+                            return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Up;
                         }
                     }
                 }
                 switch (this.HideDirection)
                 {
                     case HideDirectionTypes.Up:
-                        return Skin.Skin.Skin_Graphics_ControlHider_Up;
+                        return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Up;
                     case HideDirectionTypes.Down:
-                        return Skin.Skin.Skin_Graphics_ControlHider_Down;
+                        return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Down;
                     case HideDirectionTypes.Left:
-                        return Skin.Skin.Skin_Graphics_ControlHider_Left;
+                        return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Left;
                     case HideDirectionTypes.Right:
-                        return Skin.Skin.Skin_Graphics_ControlHider_Right;
+                        return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Right;
                     default:
                         return null;
                 }
