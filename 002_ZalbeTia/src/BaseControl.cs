@@ -184,8 +184,11 @@ namespace ZalbeTia
 			SkinDataStructure s = new SkinDataStructure();
 			s.DefaultBaseColor = Color.Empty;
 			s.DefaultForeColor = SystemColors.ControlText;
-			s.HoverAvailable = s.ActiveAvailable = s.FocusAvailable = true;
+			// Containers and displays keep one look; what the user presses or selects lights up.
+			bool passive = this is Panel || this is Label || this is Header || this is PictureBox || this is ProgressBar || this is TrackBarBase;
+			s.HoverAvailable = s.ActiveAvailable = s.FocusAvailable = !passive;
 			s.UseBaseColor = true;
+			s.HorizontalWrap = s.VerticalWrap = s.CenterWrap = TextureWrapMode.Tile;
 			bool glyph = this is CheckBox || this is RadioButton;
 			bool bare = this is Label || this is TrackBarBase;
 			Color face = Color.FromArgb(236, 236, 236), edge = Color.FromArgb(150, 150, 150), blue = Color.FromArgb(90, 130, 190);
@@ -452,6 +455,7 @@ namespace ZalbeTia
 				DrawControl(e, currentStructure.GetColoredBase(BaseColor), 1f);
 
 			Rectangle inner = GetClientRectangle();
+			Image image = Image;
 			if (PaintsOwnContent)
 			{
 				base.OnPaint(e);
@@ -514,16 +518,17 @@ namespace ZalbeTia
 				return;
 			Graphics g = pevent.Graphics;
 			int w = Width, h = Height;
+			TextureWrapMode horizontal = currentStructure.HorizontalWrap, vertical = currentStructure.VerticalWrap;
 			using (ImageAttributes attributes = Attributes(transparency))
 			{
-				Draw(g, images.TopLeft, new Rectangle(0, 0, images.TopLeft.Width, images.TopLeft.Height), attributes);
-				Draw(g, images.TopRight, new Rectangle(w - images.TopRight.Width, 0, images.TopRight.Width, images.TopRight.Height), attributes);
-				Draw(g, images.BottomLeft, new Rectangle(0, h - images.BottomLeft.Height, images.BottomLeft.Width, images.BottomLeft.Height), attributes);
-				Draw(g, images.BottomRight, new Rectangle(w - images.BottomRight.Width, h - images.BottomRight.Height, images.BottomRight.Width, images.BottomRight.Height), attributes);
-				Draw(g, images.Top, Rectangle.FromLTRB(images.TopLeft.Width, 0, w - images.TopRight.Width, images.Top.Height), attributes);
-				Draw(g, images.Bottom, Rectangle.FromLTRB(images.BottomLeft.Width, h - images.Bottom.Height, w - images.BottomRight.Width, h), attributes);
-				Draw(g, images.Left, Rectangle.FromLTRB(0, images.TopLeft.Height, images.Left.Width, h - images.BottomLeft.Height), attributes);
-				Draw(g, images.Right, Rectangle.FromLTRB(w - images.Right.Width, images.TopRight.Height, w, h - images.BottomRight.Height), attributes);
+				Draw(g, images.TopLeft, new Rectangle(0, 0, images.TopLeft.Width, images.TopLeft.Height), attributes, TextureWrapMode.Stretch);
+				Draw(g, images.TopRight, new Rectangle(w - images.TopRight.Width, 0, images.TopRight.Width, images.TopRight.Height), attributes, TextureWrapMode.Stretch);
+				Draw(g, images.BottomLeft, new Rectangle(0, h - images.BottomLeft.Height, images.BottomLeft.Width, images.BottomLeft.Height), attributes, TextureWrapMode.Stretch);
+				Draw(g, images.BottomRight, new Rectangle(w - images.BottomRight.Width, h - images.BottomRight.Height, images.BottomRight.Width, images.BottomRight.Height), attributes, TextureWrapMode.Stretch);
+				Draw(g, images.Top, Rectangle.FromLTRB(images.TopLeft.Width, 0, w - images.TopRight.Width, images.Top.Height), attributes, horizontal);
+				Draw(g, images.Bottom, Rectangle.FromLTRB(images.BottomLeft.Width, h - images.Bottom.Height, w - images.BottomRight.Width, h), attributes, horizontal);
+				Draw(g, images.Left, Rectangle.FromLTRB(0, images.TopLeft.Height, images.Left.Width, h - images.BottomLeft.Height), attributes, vertical);
+				Draw(g, images.Right, Rectangle.FromLTRB(w - images.Right.Width, images.TopRight.Height, w, h - images.BottomRight.Height), attributes, vertical);
 			}
 		}
 
@@ -535,9 +540,9 @@ namespace ZalbeTia
 			using (ImageAttributes attributes = Attributes(transparency))
 			{
 				if (currentStructure.CenterWrap == TextureWrapMode.None)
-					Draw(pevent.Graphics, images.Center, new Rectangle(Point.Empty, images.Center.Size), attributes);
+					Draw(pevent.Graphics, images.Center, new Rectangle(Point.Empty, images.Center.Size), attributes, TextureWrapMode.Stretch);
 				else
-					Draw(pevent.Graphics, images.Center, GetClientRectangle(), attributes);
+					Draw(pevent.Graphics, images.Center, GetClientRectangle(), attributes, currentStructure.CenterWrap);
 			}
 		}
 
@@ -554,11 +559,21 @@ namespace ZalbeTia
 			return attributes;
 		}
 
-		private static void Draw(Graphics g, Bitmap piece, Rectangle target, ImageAttributes attributes)
+		/// <summary>Draws a piece over the target: tiled from the target's corner, or stretched.</summary>
+		private static void Draw(Graphics g, Bitmap piece, Rectangle target, ImageAttributes attributes, TextureWrapMode wrap)
 		{
 			if (piece == null || target.Width <= 0 || target.Height <= 0)
 				return;
-			g.DrawImage(piece, target, 0, 0, piece.Width, piece.Height, GraphicsUnit.Pixel, attributes);
+			if (wrap == TextureWrapMode.Tile)
+			{
+				using (TextureBrush brush = new TextureBrush(piece, new Rectangle(Point.Empty, piece.Size), attributes))
+				{
+					brush.TranslateTransform(target.X, target.Y);
+					g.FillRectangle(brush, target);
+				}
+			}
+			else
+				g.DrawImage(piece, target, 0, 0, piece.Width, piece.Height, GraphicsUnit.Pixel, attributes);
 		}
 
 		/// <summary>Draws the control's text in the given area.</summary>

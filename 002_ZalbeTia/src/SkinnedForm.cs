@@ -105,8 +105,7 @@ namespace ZalbeTia
 
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
-			Color frame = skinDesign.BasicBaseColor.IsEmpty ? Color.FromArgb(70, 90, 120) : skinDesign.BasicBaseColor;
-			using (SolidBrush brush = new SolidBrush(frame))
+			using (SolidBrush brush = new SolidBrush(skinDesign.BasicBaseColor))
 				e.Graphics.FillRectangle(brush, ClientRectangle);
 			Rectangle caption = new Rectangle(FrameWidth + 2, 0, ClientSize.Width - 2 * FrameWidth - 24, CaptionHeight);
 			TextRenderer.DrawText(e.Graphics, Text, captionFont, caption, Color.White,
@@ -164,7 +163,7 @@ namespace ZalbeTia
 		public sealed class SkinDesignStructure
 		{
 			private readonly SkinnedForm form;
-			private Color basicBaseColor = Color.Empty;
+			private Color basicBaseColor = Color.FromArgb(70, 90, 120);
 
 			internal SkinDesignStructure(SkinnedForm form)
 			{
