@@ -13,7 +13,7 @@ namespace Dranefen.PendingProcessor
 	{
 		#region Class Variables
 
-		internal static readonly string NextBootFile = Path.Combine(
+		private static readonly string NextBootFile = Path.Combine(
 			Path.GetTempPath(), "PendingActions.cmd");
 
 		private const string RunOnceKey = @"Software\Microsoft\Windows\CurrentVersion\RunOnce";
