@@ -14,7 +14,7 @@ namespace ZalbeTia
         /// process. Each call overwrites its settings, so anything a call does not set stays as the
         /// previous call left it.
         /// </summary>
-        static formMsgBox frmMsgBox;
+        static iDBCyVGTCOJfn6cZ4W.MessageBoxForm frmMsgBox;
 
         /// <summary>
         /// Displays a message box with specified text.
@@ -394,42 +394,42 @@ namespace ZalbeTia
                 // The form is created lazily on the first call that reaches this branch, on the
                 // thread running at that moment. Later calls reuse that instance.
                 if (frmMsgBox == null)
-                    frmMsgBox = new formMsgBox();
+                    frmMsgBox = new iDBCyVGTCOJfn6cZ4W.MessageBoxForm();
 
                 // A null or empty text is skipped rather than applied. Because the form is reused,
                 // the checkbox then keeps the text from an earlier call that supplied one.
                 if (!string.IsNullOrEmpty(applyForAllText))
-                    frmMsgBox.setApplyForAllText(applyForAllText);
+                    frmMsgBox.CheckBoxText = applyForAllText;
 
                 // Unlike the text, the checked state is written on every call. A tick left by the
                 // previous dialog therefore never carries over; it always starts at
                 // applyForAllInit.
-                frmMsgBox.setApplyForAllChecked(applyForAllInit);
+                frmMsgBox.ApplyToAll = applyForAllInit;
                 // Visibility is also written on every call, so a checkbox shown by an earlier call
                 // is hidden again when showApplyForAll is false.
-                frmMsgBox.setApplyForAllVisible(showApplyForAll);
+                frmMsgBox.ShowCheckBox = showApplyForAll;
 
                 // Overloads that take no caption pass string.Empty, so the title from the previous
                 // dialog does not remain.
-                frmMsgBox.setCaption(caption);
+                frmMsgBox.Caption = caption;
                 // Most overloads pass null here. The image is set on every call, so a preview from
                 // an earlier call is replaced by the new value, which may be null.
-                frmMsgBox.setPreviewImage(previewImage);
+                frmMsgBox.Image = previewImage;
 
                 // MessageBoxIcon.None is the default used by every overload that takes no icon.
-                frmMsgBox.setIcon(icon);
+                frmMsgBox.MessageIcon = icon;
 
-                frmMsgBox.setButtons(buttons);
+                frmMsgBox.Buttons = buttons;
                 // This is applied after the buttons are set, so it refers to the button set chosen
                 // for this call. For example, Button2 with YesNo refers to the second of those two
                 // buttons.
-                frmMsgBox.setDefaultButton(defaultButton);
+                frmMsgBox.DefaultButton = defaultButton;
                 // The message is set last among the properties, after the caption, image, icon and
                 // buttons for this call are in place.
-                frmMsgBox.setMessage(message);
+                frmMsgBox.Message = message;
                 // The owner may be null here. The result is whatever the form reports for the
                 // button the user pressed.
-                return frmMsgBox.showMsgBox(owner);
+                return frmMsgBox.ShowMessage(owner);
             }
         }
     }

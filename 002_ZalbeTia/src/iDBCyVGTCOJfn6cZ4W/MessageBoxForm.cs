@@ -9,7 +9,7 @@ namespace iDBCyVGTCOJfn6cZ4W
     using ZalbeTia;
 
     [ToolboxItem(false)]
-    internal sealed partial class MessageBoxForm : SkinnedForm, a.iNsoQ7qHI1042WQxpX
+    internal sealed partial class MessageBoxForm : SkinnedForm, ZalbeTia.Internal.IAsyncInvoker
     {
         private IContainer components;
         private System.Windows.Forms.Label messageLabel;
@@ -506,7 +506,7 @@ namespace iDBCyVGTCOJfn6cZ4W
         /// ShowDialog is reached through this interface member, which the invoke manager calls once
         /// it has moved onto the UI thread.
         /// </summary>
-        void a.iNsoQ7qHI1042WQxpX.rGP8qkgQ5a(IWin32Window owner)
+        void ZalbeTia.Internal.IAsyncInvoker.AttachOwner(IWin32Window owner)
         {
             ShowDialog(owner);
         }
@@ -514,7 +514,7 @@ namespace iDBCyVGTCOJfn6cZ4W
         /// <summary>
         /// Reports whether calls must be marshalled to the thread that created this form.
         /// </summary>
-        bool a.iNsoQ7qHI1042WQxpX.AsyncInvokeRequired
+        bool ZalbeTia.Internal.IAsyncInvoker.AsyncInvokeRequired
         {
             get
             {
