@@ -280,7 +280,7 @@ namespace ZalbeTia
             // Root loading, the preview queue and the waiting list are all stopped before the base
             // control releases its handles.
             this.Abort();
-            queuemanager.Abort(AbortMethods.Immediate, true);
+            queuemanager.Abort(AbortMethods.Aggresive, true);
 			setQueueBefore.Cancel();
 			
 			base.Dispose(disposing);
@@ -363,7 +363,7 @@ namespace ZalbeTia
 			foreach (RootFolderTreeNode root in roots)
 				root.AbortLoading();
 
-			queuemanager.Abort(AbortMethods.Immediate, true);
+			queuemanager.Abort(AbortMethods.Aggresive, true);
 			setQueueBefore.Cancel();
 		}
 

@@ -498,7 +498,7 @@ namespace ZalbeTia
                 {
                     // wF7kC6EVZl is aborted before the nodes are disposed, so it cannot keep
                     // working on a disposed tree.
-                    this.wF7kC6EVZl.Abort(AbortMethods.Immediately);
+                    this.wF7kC6EVZl.Abort(AbortMethods.Aggresive);
                     this.wF7kC6EVZl = null;
                 }
 

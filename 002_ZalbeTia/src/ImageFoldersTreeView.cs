@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Xml.Schema;
 using System.IO;
-using Dranefen.General.Tween;
+using static Dranefen.General.Tween;
 using Dranefen.General.Threading;
 
 namespace ZalbeTia
@@ -228,7 +228,7 @@ namespace ZalbeTia
 
 		public void Clear()
 		{
-			loadQueue.Abort(AbortMethods.InCallbackFunction);
+			loadQueue.Abort(AbortMethods.Soft);
 			root.SubFolders.Clear();
 			RecalculateLayout();
 			Invalidate();

@@ -112,7 +112,7 @@ namespace PhotoBrowser3
 			{
 				// abort any threads
 				if (_queueManager != null)
-					_queueManager.Abort(AbortMethods.AbortExecutiveThreads, false);
+					_queueManager.Abort(AbortMethods.Aggresive, false);
 			}
 			if (e)
 			{

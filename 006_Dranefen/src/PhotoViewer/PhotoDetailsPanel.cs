@@ -171,7 +171,7 @@ namespace PhotoViewer {
 
         protected override void Dispose(bool disposing) {
             if (disposing) {
-                if (threadQueue != null) threadQueue.Abort(AbortMethods.Instant, false);
+                if (threadQueue != null) threadQueue.Abort(AbortMethods.Aggresive, false);
             }
             if (disposing) {
                 if (components != null) components.Dispose();
@@ -204,7 +204,7 @@ namespace PhotoViewer {
         }
 
         public void ShowStatus(string photoId) {
-            threadQueue.Abort(AbortMethods.Instant, true);
+            threadQueue.Abort(AbortMethods.Aggresive, true);
             Dranefen.Flickr.PhotoIdEventArgs args = new Dranefen.Flickr.PhotoIdEventArgs(photoId);
             OnPhotoSelected(this, args);
             if (args.Cancel) {

@@ -3,7 +3,7 @@ namespace Cameras;
 using Commands;
 using Items;
 using System;
-using Dranefen.General.Tween;
+using static Dranefen.General.Tween;
 using Dranefen.Showroom;
 using Bindings;
 

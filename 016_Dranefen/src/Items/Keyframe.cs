@@ -1,7 +1,7 @@
 namespace Items;
 
 using global::Dranefen.Showroom;
-using global::Dranefen.General.Tween;
+using static global::Dranefen.General.Tween;
 using SlimDX;
 using System.Runtime.CompilerServices;
 using Bindings;

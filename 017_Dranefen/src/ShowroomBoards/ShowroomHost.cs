@@ -663,7 +663,7 @@ namespace ShowroomBoards
         /// </summary>
         public void ClearBoards()
         {
-            this.LoadingBoardQueue.Abort(AbortMethods.None);
+            this.LoadingBoardQueue.Abort(AbortMethods.Soft);
 
             // Wait for the threads to return from their current execution loop.
             LoadingBoardQueue.WaitUntilAllThreadsCompleted();
@@ -685,7 +685,7 @@ namespace ShowroomBoards
         /// </summary>
         public void AbortLoading()
         {
-            this.AbortThreads(AbortMethods.None);
+            this.AbortThreads(AbortMethods.Soft);
         }
 
         /// <summary>
@@ -702,7 +702,7 @@ namespace ShowroomBoards
         internal void CancelLoading()
         {
             this.loadingCanceled = true;
-            this.AbortThreads(AbortMethods.ReAddBoardsInWaitingQueue);
+            this.AbortThreads(AbortMethods.Soft);
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ZalbeTia;
-using Dranefen.General.Tween;
+using static Dranefen.General.Tween;
 using Dranefen.PluginServices;
 using Dranefen.PluginsInterface.Filtering;
 using Dranefen.ImageIO;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using Dranefen.FlickrServices;
-using Dranefen.General.Tween;
+using static Dranefen.General.Tween;
 using rKdIVqkkCPTHhq0iFjI;
 
 namespace Dranefen.Flickr

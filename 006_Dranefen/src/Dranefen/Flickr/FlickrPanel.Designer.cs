@@ -167,7 +167,7 @@ namespace Dranefen.Flickr
 			{
 				if (this.QueueTManager != null)
 				{
-					this.QueueTManager.Abort(Dranefen.General.Threading.AbortMethods.Immediately, false);
+					this.QueueTManager.Abort(Dranefen.General.Threading.AbortMethods.Aggresive, false);
 				}
 			}
 
@@ -439,7 +439,7 @@ namespace Dranefen.Flickr
 		private void cancelDownloadsButton_Click(object sender, EventArgs e)
 		{
 			this.cancelDownloadsButton.Enabled = false;
-			this.QueueTManager.Abort(Dranefen.General.Threading.AbortMethods.WaitForCurrent, false);
+			this.QueueTManager.Abort(Dranefen.General.Threading.AbortMethods.AbortWaitingThreads, false);
 		}
 
 		private void OnSearchedPhotoOpenRequest(object sender, PhotoMouseArgs e)

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Dranefen.General.Tween;
+using static Dranefen.General.Tween;
 using Dranefen.General;
 using Dranefen.General.Graphic;
 using Dranefen.General.Graphic.Animation;
