@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
 using Dranefen.General;
 using Xunit;
 
@@ -20,6 +24,60 @@ namespace Dranefen.Tests
 				Imaging.HSVtoRGB(h, s, v, out r, out g, out b);
 				Assert.Equal(rgb, new[] { r, g, b });
 			}
+		}
+			private sealed class TestConfiguration : Configuration
+		{
+			public TestConfiguration(string name) : base(name)
+			{
+			}
+
+			public override void LoadDefaults()
+			{
+				base.LoadDefaults();
+				Parameters.SetDefaultParameter("size", "128");
+			}
+		}
+
+		[Fact]
+		public void ConfigurationSavesAndReloadsAChangedParameter()
+		{
+			string name = Path.Combine("tests", Guid.NewGuid().ToString("N"));
+			var configuration = new TestConfiguration(name);
+			Assert.Equal("128", configuration.Parameters.GetParameter("size"));
+			string changed = null;
+			configuration.ParameterChanged += (s, e) => changed = e.Name;
+			configuration.SavingConfiguration += (s, e) => configuration.Parameters.SetParameter("size", "256");
+			configuration.SaveConfiguration();
+			Assert.Equal("size", changed);
+			try
+			{
+				Assert.Equal("256", new TestConfiguration(name).Parameters.GetParameter("size"));
+			}
+			finally
+			{
+				File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Dranefen", name + ".xml"));
+			}
+		}
+
+		[Fact]
+		public void OnIdleUpdateListRaisesUpdateOnceWithAllItems()
+		{
+			var list = new OnIdleUpdateList<int>();
+			list.Interval = 100;
+			var batches = new List<List<int>>();
+			list.Update += (s, e) => { lock (batches) batches.Add(new List<int>(list)); };
+			for (int i = 0; i < 5; i++)
+			{
+				list.Add(i);
+				Thread.Sleep(20);
+			}
+			Thread.Sleep(600);
+			lock (batches)
+			{
+				Assert.Single(batches);
+				Assert.Equal(new[] { 0, 1, 2, 3, 4 }, batches[0]);
+			}
+			Assert.Empty(list);
 		}
 	}
 }
