@@ -25,7 +25,8 @@ namespace Dranefen.Tests
 				Assert.Equal(rgb, new[] { r, g, b });
 			}
 		}
-			private sealed class TestConfiguration : Configuration
+
+		private sealed class TestConfiguration : Configuration
 		{
 			public TestConfiguration(string name) : base(name)
 			{
