@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Dranefen.General;
+using Dranefen.General.Threading;
 using Xunit;
 
 namespace Dranefen.Tests
@@ -79,6 +80,34 @@ namespace Dranefen.Tests
 				Assert.Equal(new[] { 0, 1, 2, 3, 4 }, batches[0]);
 			}
 			Assert.Empty(list);
+		}
+			[Fact]
+		public void ThreadQueueManagerRunsEveryItemThenAbortDropsWaitingOnes()
+		{
+			var queue = new ThreadQueueManager(2);
+			var done = new List<int>();
+			var completed = new ManualResetEvent(false);
+			queue.AllThreadsCompleted += (s, e) => completed.Set();
+			for (int i = 0; i < 6; i++)
+				queue.EnqueueThread(state => { Thread.Sleep(10); lock (done) done.Add((int)state.Parameters[0]); }, i);
+			Assert.True(completed.WaitOne(5000));
+			done.Sort();
+			Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, done);
+			Assert.False(queue.IsThreadsRunning);
+
+			// One slot: the first item runs until told to stop, the second waits and must never run.
+			queue = new ThreadQueueManager(1);
+			var started = new ManualResetEvent(false);
+			var aborted = new ManualResetEvent(false);
+			bool secondRan = false;
+			queue.AllThreadsAborted += (s, e) => aborted.Set();
+			queue.EnqueueThread(state => { started.Set(); while (!state.Abort) Thread.Sleep(5); });
+			queue.EnqueueThread(state => secondRan = true);
+			Assert.True(started.WaitOne(5000));
+			queue.Abort(AbortMethods.Soft, true);
+			Assert.True(aborted.WaitOne(5000));
+			queue.WaitUntilAllThreadsCompleted();
+			Assert.False(secondRan);
 		}
 	}
 }

@@ -179,7 +179,8 @@ namespace Dranefen.General
 		public static unsafe Bitmap FastImageCopy(Bitmap source)
 		{
 			Bitmap copy = new Bitmap(source.Width, source.Height, PixelFormat.Format32bppArgb);
-			copy.SetResolution(source.HorizontalResolution, source.VerticalResolution);
+			if (source.HorizontalResolution > 0 && source.VerticalResolution > 0)
+				copy.SetResolution(source.HorizontalResolution, source.VerticalResolution);
 			Rectangle rect = new Rectangle(0, 0, source.Width, source.Height);
 			BitmapData from = source.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 			BitmapData to = copy.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
