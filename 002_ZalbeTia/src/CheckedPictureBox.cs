@@ -96,7 +96,7 @@ namespace ZalbeTia
             }
         }
 
-        private ThumbnailFitTypes _wrapMode = ThumbnailFitTypes.Fit;
+        private ThumbnailFitTypes _wrapMode = ThumbnailFitTypes.ProportionalFit;
         public ThumbnailFitTypes WrapMode
         {
             get

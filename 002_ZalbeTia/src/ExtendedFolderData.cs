@@ -4,7 +4,6 @@ using System.Xml.Schema;
 using System.Drawing;
 
 using Dranefen.General;
-using Dranefen.General.Logging;
 
 namespace ZalbeTia
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 
 using Dranefen.General;
-using Dranefen.General.Extensions;
 using Dranefen.IO;
 using Dranefen.Skin;
 

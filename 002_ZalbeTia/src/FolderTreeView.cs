@@ -8,7 +8,6 @@ using System.Threading;
 using Dranefen.General;
 using Dranefen.General.Threading;
 using Dranefen.General.Collections;
-using Dranefen.General.Extensions;
 using Dranefen.IO;
 using Dranefen.Skin;
 

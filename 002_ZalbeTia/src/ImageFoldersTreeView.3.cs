@@ -4,10 +4,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Dranefen.General;
-using Dranefen.General.Consts;
-using Dranefen.General.Controls;
-using Dranefen.General.Services;
-using Dranefen.General.Structs;
 using Dranefen.General.Threading;
 using ZalbeTia.Drawing;
 

@@ -224,7 +224,7 @@ namespace ZalbeTia
                 gfx.InterpolationMode = InterpolationMode.Bilinear;
 
                 gfx.DrawImage(ThumbnailCreator.FromImage(picture,
-                    new ThumbnailAttributes(size, ThumbnailFitTypes.Podgon)),
+                    new ThumbnailAttributes(size, ThumbnailFitTypes.ProportionalFit)),
                     new Rectangle(pos, size));
 
                 // Undoes the rotation applied above. It also clears any transform the caller had

@@ -23,7 +23,7 @@ namespace Dranefen.Slideshow.Engines
 		/// Holdes cache cleanup queue
 		/// </summary>
 		Queue<string> thumbQueue = new Queue<string>();
-		ThumbnailFitTypes imageFitType = ThumbnailFitTypes.CROP;
+		ThumbnailFitTypes imageFitType = ThumbnailFitTypes.FitWithoutStretch;
 		short thumbCacheMax = 10;
 
 		#region ISlideshowEngine Properties

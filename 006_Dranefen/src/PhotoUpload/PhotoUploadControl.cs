@@ -21,7 +21,7 @@ namespace PhotoUpload
 			this.uploadId = (this.replacePhotoId = replacePhotoID);
 			this.isReplacement = true;
 			this.sourcePath = sourceImage;
-			this.thumbnailPictureBox.Image = ThumbnailCreator.FromFile(sourceImage, new ThumbnailAttributes(new Size(64, 64), ThumbnailFitTypes.centerCrop));
+			this.thumbnailPictureBox.Image = ThumbnailCreator.FromFile(sourceImage, new ThumbnailAttributes(new Size(64, 64), ThumbnailFitTypes.FitWithoutStretch));
 			this.displayName = this.replacePhotoId;
 		}
 		public PhotoUploadControl(FlickrConnector connector, string sourceImage, string title, string description)
@@ -33,7 +33,7 @@ namespace PhotoUpload
 			this.title = title;
 			this.description = description;
 			this.sourcePath = sourceImage;
-			this.thumbnailPictureBox.Image = ThumbnailCreator.FromFile(sourceImage, new ThumbnailAttributes(new Size(64, 64), ThumbnailFitTypes.centerCrop));
+			this.thumbnailPictureBox.Image = ThumbnailCreator.FromFile(sourceImage, new ThumbnailAttributes(new Size(64, 64), ThumbnailFitTypes.FitWithoutStretch));
 			this.displayName = this.title;
 		}
 		public event EventHandler<PhotoUploadFinishedEventArgs> PhotoUploadFinished;
@@ -149,8 +149,8 @@ namespace PhotoUpload
 			this.thumbnailPictureBox.Image = null;
 			this.thumbnailPictureBox.Location = new Point(2, 0);
 			this.thumbnailPictureBox.Name = TextCodec.DecodeBase64Unicode("");
-			thumbnailPictureBox.PictureHorizontalAlignment = HorizontalAlignmentTypes.center;
-			thumbnailPictureBox.PictureVerticalAlignment = VerticalAlignmentTypes.center;
+			thumbnailPictureBox.PictureHorizontalAlignment = HorizontalAlignmentTypes.Center;
+			thumbnailPictureBox.PictureVerticalAlignment = VerticalAlignmentTypes.Center;
 			thumbnailPictureBox.PictureWrap = ZalbeTia.PictureBox.ImageFitTypes.centerCrop;
 			thumbnailPictureBox.Pushed = false;
 			thumbnailPictureBox.SeparatorHeight = 10;

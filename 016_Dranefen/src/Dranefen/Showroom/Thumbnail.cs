@@ -493,11 +493,11 @@ namespace Dranefen.Showroom
 		{
 			// Removes the texture for every quality level, because any of them may have been
 			// loaded earlier.
-			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.Thumb));
-			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.Small));
-			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.Medium));
-			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.Large));
-			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.Huge));
+			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.VeryLow));
+			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.Low));
+			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.Normal));
+			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.High));
+			textureManager.RemoveTexture(UpdateTextureCount(ThumbnailSize.VeryHigh));
 
 			CleanTextureParams();
 
@@ -532,11 +532,11 @@ namespace Dranefen.Showroom
 				relativeScale = new Vector3(scale.X / aspectRatio.Width, scale.Y / aspectRatio.Height, scale.Z);
 
 			float area = relativeScale.X * relativeScale.Y;
-			if (area < 0.2) size = ThumbnailSize.Thumb;
-			else if (area < 0.5) size = ThumbnailSize.Small;
-			else if (area < 5f) size = ThumbnailSize.Medium;
-			else if (area < 20f) size = ThumbnailSize.Large;
-			else size = ThumbnailSize.Huge;
+			if (area < 0.2) size = ThumbnailSize.VeryLow;
+			else if (area < 0.5) size = ThumbnailSize.Low;
+			else if (area < 5f) size = ThumbnailSize.Normal;
+			else if (area < 20f) size = ThumbnailSize.High;
+			else size = ThumbnailSize.VeryHigh;
 
 			// The texture key is derived from the file path and the quality, so every tile showing
 			// the same file at the same quality uses the same key.

@@ -9,8 +9,6 @@ using SlimDX.Direct3D9;
 using Dranefen.BatchProcess;
 using Dranefen.General;
 using Dranefen.GlobalConfiguration;
-using Dranefen.General.Gaming;
-using Dranefen.General.Gaming.Animation;
 using ZalbeTia;
 using Dranefen.SlideshowMain;
 using Dranefen.PluginServices;

@@ -9,7 +9,6 @@ using ZalbeTia;
 using Dranefen.General;
 using Dranefen.BatchProcessor;
 using Dranefen.Showroom;
-using Dranefen.General.Drawing;
 namespace Dranefen.Showroom {
   public partial class ShowroomEnviroment: System.Windows.Forms.UserControl {
     /// <summary>

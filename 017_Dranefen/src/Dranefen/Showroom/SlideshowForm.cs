@@ -396,25 +396,25 @@ namespace Dranefen.Showroom
 
         private void ContextMenu_Fit_Original_Click(object sender, EventArgs e)
         {
-            ShowroomPanel.Configuration.SlideshowImageFitType = ThumbnailFitTypes.Original;
+            ShowroomPanel.Configuration.SlideshowImageFitType = ThumbnailFitTypes.NoResize;
             RefreshFitContextMenu();
         }
 
         private void ContextMenu_Fit_Zoom_Click(object sender, EventArgs e)
         {
-            ShowroomPanel.Configuration.SlideshowImageFitType = ThumbnailFitTypes.Zoom;
+            ShowroomPanel.Configuration.SlideshowImageFitType = ThumbnailFitTypes.ProportionalFit;
             RefreshFitContextMenu();
         }
 
         private void ContextMenu_Fit_Fill_Click(object sender, EventArgs e)
         {
-            ShowroomPanel.Configuration.SlideshowImageFitType = ThumbnailFitTypes.Fill;
+            ShowroomPanel.Configuration.SlideshowImageFitType = ThumbnailFitTypes.FitWithoutStretch;
             RefreshFitContextMenu();
         }
 
         private void ContextMenu_Fit_Stretch_Click(object sender, EventArgs e)
         {
-            ShowroomPanel.Configuration.SlideshowImageFitType = ThumbnailFitTypes.Stretch;
+            ShowroomPanel.Configuration.SlideshowImageFitType = ThumbnailFitTypes.StretchToFit;
             RefreshFitContextMenu();
         }
 
@@ -427,13 +427,13 @@ namespace Dranefen.Showroom
         private void RefreshFitContextMenu2()
         {
             ContextMenu_Fit_Original.Checked = ShowroomPanel.Configuration.SlideshowImageFitType
-                == ThumbnailFitTypes.Original;
+                == ThumbnailFitTypes.NoResize;
             ContextMenu_Fit_Zoom.Checked = ShowroomPanel.Configuration.SlideshowImageFitType
-                == ThumbnailFitTypes.Zoom;
+                == ThumbnailFitTypes.ProportionalFit;
             ContextMenu_Fit_Fill.Checked = ShowroomPanel.Configuration.SlideshowImageFitType
-                == ThumbnailFitTypes.Fill;
+                == ThumbnailFitTypes.FitWithoutStretch;
             ContextMenu_Fit_Stretch.Checked = ShowroomPanel.Configuration.SlideshowImageFitType
-                == ThumbnailFitTypes.Stretch;
+                == ThumbnailFitTypes.StretchToFit;
         }
 
         protected override void Dispose(bool disposing)
