@@ -18,6 +18,7 @@ using System.Management;
 
 namespace Dranefen.Cultures
 {
+#if DUPLICATE_CULTURES_ENUM // declared in Cultures.cs
     /// <summary>
     /// Cultures enumerator
     /// </summary>
@@ -32,6 +33,7 @@ namespace Dranefen.Cultures
         /// </summary>
         he_IL
     }
+#endif
 
     /// <summary>
     /// Manages resources, cultures and right-to-left alignment
