@@ -6,6 +6,13 @@ using Xunit;
 
 namespace Dranefen.Tests
 {
+	// The controls run a message loop (a modal form); it must not run beside another test's.
+	[CollectionDefinition("Controls", DisableParallelization = true)]
+	public class ControlsCollection
+	{
+	}
+
+	[Collection("Controls")]
 	public class ControlsTests
 	{
 		// Raises a control's own protected handler, as a key press or click would.
