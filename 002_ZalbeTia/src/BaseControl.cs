@@ -479,10 +479,23 @@ namespace ZalbeTia
 			base.OnPaint(e);
 		}
 
-		/// <summary>Fills the control's area with the parent's colour before the frame is drawn.</summary>
+		/// <summary>
+		/// Clears the control's area before the frame is drawn: a skinned parent shows through (its frame and
+		/// tint), any other parent gives its colour.
+		/// </summary>
 		protected virtual void ClearNonClientBackground(PaintEventArgs pevent)
 		{
-			ClearNonClientBackground(pevent, Parent != null ? Parent.BackColor : BackColor);
+			if (Parent is BaseControl)
+			{
+				System.Drawing.Drawing2D.GraphicsState state = pevent.Graphics.Save();
+				pevent.Graphics.TranslateTransform(-Left, -Top);
+				PaintEventArgs parentArgs = new PaintEventArgs(pevent.Graphics, Bounds);
+				InvokePaintBackground(Parent, parentArgs);
+				InvokePaint(Parent, parentArgs);
+				pevent.Graphics.Restore(state);
+			}
+			else
+				ClearNonClientBackground(pevent, Parent != null ? Parent.BackColor : BackColor);
 		}
 
 		protected void ClearNonClientBackground(PaintEventArgs pevent, Color color)
