@@ -34,6 +34,7 @@ namespace ZalbeTia
 		private ContentAlignment textAlign = ContentAlignment.MiddleCenter;
 		private StringAlignment imageAlignment = StringAlignment.Near;
 		private StringTrimming textTrimming = StringTrimming.EllipsisCharacter;
+		private readonly StringFormat textFormat = new StringFormat(StringFormatFlags.NoWrap);
 		private ExpandedBoolean effectsEnabled = ExpandedBoolean.Default;
 		private ExpandedBoolean shadowEnabled = ExpandedBoolean.Default;
 		private Color shadowColor = Color.Empty;
@@ -45,6 +46,8 @@ namespace ZalbeTia
 
 		protected BaseControl()
 		{
+			textFormat.Trimming = textTrimming;
+			ApplyTextAlign(textAlign, textFormat);
 			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
 				| ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.Selectable, true);
 			LoadSkin();
@@ -289,6 +292,7 @@ namespace ZalbeTia
 			set
 			{
 				textAlign = value;
+				ApplyTextAlign(value, textFormat);
 				Invalidate();
 			}
 		}
@@ -311,6 +315,7 @@ namespace ZalbeTia
 			set
 			{
 				textTrimming = value;
+				textFormat.Trimming = value;
 				Invalidate();
 			}
 		}
@@ -384,6 +389,27 @@ namespace ZalbeTia
 			}
 		}
 
+		/// <summary>The control's state as painted; setting Pushed or Normal pushes or releases it.</summary>
+		internal ControlStates cs
+		{
+			get
+			{
+				if (!Enabled) return ControlStates.Disabled;
+				if (isMouseDown && isHover) return ControlStates.Active;
+				if (pushed) return ControlStates.Pushed;
+				if (isHover) return ControlStates.Hover;
+				return Focused ? ControlStates.Focused : ControlStates.Normal;
+			}
+			set
+			{
+				if (value == ControlStates.Pushed || value == ControlStates.Normal)
+				{
+					pushed = value == ControlStates.Pushed;
+					Invalidate();
+				}
+			}
+		}
+
 		[Browsable(false)]
 		public bool IsMouseDown
 		{
@@ -414,8 +440,10 @@ namespace ZalbeTia
 		/// <summary>Sizes the control so the area inside the frame gets the given size.</summary>
 		public void SetClientSize(Size size)
 		{
-			Rectangle inner = GetClientRectangle();
-			Size = new Size(size.Width + Width - inner.Width, size.Height + Height - inner.Height);
+			ImagesStructure n = currentStructure.Normal;
+			if (currentStructure.HasNCArea)
+				size = new Size(size.Width + n.Left.Width + n.Right.Width, size.Height + n.Top.Height + n.Bottom.Height);
+			Size = size;
 		}
 
 		#endregion
@@ -597,18 +625,22 @@ namespace ZalbeTia
 
 		protected virtual void DrawText(string text, PaintEventArgs pevent, Rectangle location, Color textColor, Font font)
 		{
-			using (StringFormat format = new StringFormat())
-			{
-				format.Trimming = TextTrimming;
-				format.FormatFlags = StringFormatFlags.NoWrap;
-				int align = (int)TextAlign;
-				// ContentAlignment: each row holds Left, Center, Right as 1, 2, 4 shifted by 4 bits per row.
-				int column = (align & 0x111) != 0 ? 0 : (align & 0x222) != 0 ? 1 : 2;
-				int row = align < 0x10 ? 0 : align < 0x100 ? 1 : 2;
-				format.Alignment = (StringAlignment)column;
-				format.LineAlignment = (StringAlignment)row;
-				DrawText(text, pevent, location, textColor, font, format);
-			}
+			DrawText(text, pevent, location, textColor, font, textFormat);
+		}
+
+		/// <summary>The format the text is drawn with (alignment from TextAlign, trimming from TextTrimming).</summary>
+		protected StringFormat TextFormat
+		{
+			get { return textFormat; }
+		}
+
+		/// <summary>Sets a format's alignment from a content alignment.</summary>
+		protected void ApplyTextAlign(ContentAlignment align, StringFormat format)
+		{
+			// ContentAlignment: each row holds Left, Center, Right as 1, 2, 4 shifted by 4 bits per row.
+			int value = (int)align;
+			format.Alignment = (value & 0x111) != 0 ? StringAlignment.Near : (value & 0x222) != 0 ? StringAlignment.Center : StringAlignment.Far;
+			format.LineAlignment = value < 0x10 ? StringAlignment.Near : value < 0x100 ? StringAlignment.Center : StringAlignment.Far;
 		}
 
 		protected void DrawText(string text, PaintEventArgs pevent, Rectangle location, Color textColor, Font font, StringFormat format)

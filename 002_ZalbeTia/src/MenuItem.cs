@@ -5,7 +5,6 @@ using ZalbeTia.Editors;
 using ZalbeTia.Design;
 using System.ComponentModel;
 using System.Xml.XPath;
-using ZalbeTia.Controller;
 using System.Drawing.Imaging;
 
 namespace ZalbeTia
@@ -858,6 +857,7 @@ namespace ZalbeTia
 			{
 				MenuItem item = (MenuItem)Control.FromHandle(this.ControlHandles[i]);
 				item.CloseMenu();
+				item.Visible = false;
 				item.Parent = this;
 			}
 			this.menuOpen = false;

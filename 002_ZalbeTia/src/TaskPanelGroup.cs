@@ -188,6 +188,24 @@ namespace ZalbeTia
             Array.Resize<IntPtr>(ref controlsHandles, controlsHandles.Length - 1);
             RearrangeTaskPanelLocations();
         }
+        /// <summary>
+        /// Design time: outlines the group, which has no frame of its own.
+        /// </summary>
+        internal void DrawDesignTimeBorder()
+        {
+            DrawDesignTimeBorder(this);
+        }
+
+        internal static void DrawDesignTimeBorder(Control group)
+        {
+            using (System.Drawing.Graphics g = group.CreateGraphics())
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Gray))
+            {
+                pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                g.DrawRectangle(pen, 0, 0, group.Width - 1, group.Height - 1);
+            }
+        }
+
         public void BeginInit()
         {
             initInProgress = true;

@@ -206,6 +206,43 @@ namespace ZalbeTia.Components
             return null;
         }
 
+        /// <summary>
+        /// Sets the text shown over the control; an empty or null text removes the control's tip.
+        /// </summary>
+        public void SetToolTipText(Control control, string text)
+        {
+            bool known = this.m_ToolTipData.Contains(control);
+            TTTOOLINFO ti = this.m_TI;
+            ti.hwnd = control.Handle;
+            ti.uId = (int)control.Handle;
+            ti.lpszText = text;
+            IntPtr info = Marshal.AllocHGlobal(ti.cbSize);
+            try
+            {
+                Marshal.StructureToPtr(ti, info, false);
+                if (string.IsNullOrEmpty(text))
+                {
+                    if (known)
+                    {
+                        this.m_ToolTipData.Remove(control);
+                        control.MouseEnter -= new EventHandler(this.ShowToolTip);
+                        NativeMethods.SendMessage(this.m_Handle, 0x433, (IntPtr)0, info);   // TTM_DELTOOL
+                    }
+                    return;
+                }
+                this.m_ToolTipData[control] = text;
+                // TTM_UPDATETIPTEXT for a known control, TTM_ADDTOOL for a new one.
+                NativeMethods.SendMessage(this.m_Handle, known ? 0x439 : 0x432, (IntPtr)0, info);
+                if (!known)
+                    control.MouseEnter += new EventHandler(this.ShowToolTip);
+            }
+            finally
+            {
+                Marshal.DestroyStructure(info, typeof(TTTOOLINFO));
+                Marshal.FreeHGlobal(info);
+            }
+        }
+
         private void ShowToolTip(object sender, EventArgs e)
         {
             Control ctrl = sender as Control;
