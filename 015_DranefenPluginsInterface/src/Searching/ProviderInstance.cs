@@ -35,6 +35,17 @@ namespace Dranefen.PluginsInterface.Searching
         }
 
         /// <summary>
+        /// Gets the priority of the instance: the search runs the cheapest plugins first.
+        /// </summary>
+        public SearchCost Priority
+        {
+            get
+            {
+                return this.plugin.Cost;
+            }
+        }
+
+        /// <summary>
         /// The parameters
         /// </summary>
         private readonly ProviderParameters parameters;

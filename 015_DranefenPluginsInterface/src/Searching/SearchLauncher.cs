@@ -119,6 +119,15 @@ namespace Dranefen.PluginsInterface.Searching
 			}
 		}
 
+		public void LoadFiles(List<string> files)
+		{
+			ClearAll();
+
+			_srcFiles = new List<ExaminedFile>();
+			foreach (string file in files)
+				_srcFiles.Add(new ExaminedFile(file));
+		}
+
 #endregion
 
 #region Search
