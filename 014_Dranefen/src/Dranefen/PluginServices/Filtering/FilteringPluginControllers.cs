@@ -23,7 +23,7 @@ namespace Dranefen.PluginServices.Filtering
 		List<string> fixCategories = null;
 		/// <summary>
 		/// Получить список уникальных категорий в рамках известных одному менеджеру плагинов категорий:
-		/// <see cref="Dranefen.PluginsInterface.Filtering.FilterTypes.FixColor"/>.
+		/// <see cref="Dranefen.PluginsInterface.Filtering.FilterTypes.Fix"/>.
 		/// </summary>
 		public List<string> FixCategories {
 			get {
@@ -36,7 +36,7 @@ namespace Dranefen.PluginServices.Filtering
 		List<string> adjustmentCategories = null;
 		/// <summary>
 		/// Получить список уникальных категорий в рамках известных одному менеджеру плагинов категорий:
-		/// <see cref="Dranefen.PluginsInterface.Filtering.FilterTypes.Make"/>.
+		/// <see cref="Dranefen.PluginsInterface.Filtering.FilterTypes.Adjustment"/>.
 		/// </summary>
 		public List<string> AdjustmentCategories {
 			get {
@@ -49,7 +49,7 @@ namespace Dranefen.PluginServices.Filtering
 		List<string> effectCategories = null;
 		/// <summary>
 		/// Получить список уникальных категорий в рамках известных одному менеджеру плагинов категорий:
-		/// <see cref="Dranefen.PluginsInterface.Filtering.FilterTypes.Adjustment"/>.
+		/// <see cref="Dranefen.PluginsInterface.Filtering.FilterTypes.Effect"/>.
 		/// </summary>
 		public List<string> EffectCategories {
 			get {
@@ -81,17 +81,17 @@ namespace Dranefen.PluginServices.Filtering
 				if (!plugin.Browsable)
 					continue;
 				switch (plugin.Type) {
-					case Dranefen.PluginsInterface.Filtering.FilterTypes.FixColor:
+					case Dranefen.PluginsInterface.Filtering.FilterTypes.Fix:
 						// Contains is an exact, case-sensitive check, so categories differing only
 						// in case are both kept, though the sort below ignores case.
 						if (!fixCategories.Contains(plugin.Category))
 							fixCategories.Add(plugin.Category);
 						break;
-					case Dranefen.PluginsInterface.Filtering.FilterTypes.Make:
+					case Dranefen.PluginsInterface.Filtering.FilterTypes.Adjustment:
 						if (!adjustmentCategories.Contains(plugin.Category))
 							adjustmentCategories.Add(plugin.Category);
 						break;
-					case Dranefen.PluginsInterface.Filtering.FilterTypes.Adjustment:
+					case Dranefen.PluginsInterface.Filtering.FilterTypes.Effect:
 						if (!effectCategories.Contains(plugin.Category))
 							effectCategories.Add(plugin.Category);
 						break;
