@@ -1561,7 +1561,7 @@ namespace Dranefen.ImageIO.Exif
 			if (_ExifXML != null) return;
 			Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 
-			Stream datafile = thisExe.GetManifestResourceStream(ExifEditor.ReadData("Ri5SZXN4bWwuZXhpZi54bWw="));
+			Stream datafile = thisExe.GetManifestResourceStream(ExifEditor.ReadData("RAByAGEAbgBlAGYAZQBuAC4ASQBtAGEAZwBlAEkATwAuAEUAeABpAGYALgBFAHgAaQBmAFQAYQBnAHMALgB4AG0AbAA="));
 			using (StreamReader sr = new StreamReader(datafile))
 			{
 				string data = sr.ReadToEnd();
@@ -1663,7 +1663,7 @@ namespace Dranefen.ImageIO.Exif
 		{
 			Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 
-			System.IO.Stream file = thisExe.GetManifestResourceStream(ExifEditor.ReadData("Ri5SZXN4bWwuZmlsbGRhdGEuanBn"));
+			System.IO.Stream file = thisExe.GetManifestResourceStream(ExifEditor.ReadData("RAByAGEAbgBlAGYAZQBuAC4ASQBtAGEAZwBlAEkATwAuAEUAeABpAGYALgBQAHIAbwBwAGUAcgB0AHkASQB0AGUAbQAuAGoAcABnAA=="));
 			Image img = Image.FromStream(file);
 
 			PropertyItem item = img.PropertyItems[0];
