@@ -38,7 +38,7 @@ namespace Dranefen.Plugins.Filtering
         {
             get
             {
-                return PreviewImageTypes.Gradation;
+                return PreviewImageTypes.DynamicSingle;
             }
         }
 
@@ -62,7 +62,7 @@ namespace Dranefen.Plugins.Filtering
         {
             get
             {
-                return FilterTypes.Single;
+                return FilterTypes.Fix;
             }
         }
 

@@ -58,23 +58,23 @@ namespace Dranefen.Plugins.Filtering
 			this.levelTrackBar.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.levelTrackBar.BaseColor = System.Drawing.Color.Empty;
 			this.levelTrackBar.CustomValues = new string[0];
-			this.levelTrackBar.Font = new System.Drawing.Font( "VABhAGgAbwBtAGEA", 7.25F );
+			this.levelTrackBar.Font = new System.Drawing.Font( Strings.Get( "VABhAGgAbwBtAGEA" ), 7.25F );
 			this.levelTrackBar.ForeColor = System.Drawing.Color.FromArgb( 64, 64, 64 );
 			this.levelTrackBar.ImageList = null;
 			this.levelTrackBar.LineRulerThickness = 1;
 			this.levelTrackBar.Location = new System.Drawing.Point( 4, 20 );
 			this.levelTrackBar.Maximum = 5;
 			this.levelTrackBar.Minimum = 1;
-			this.levelTrackBar.Name = "aAB0AGIAUwBoAGEAcgBwAG4AZQBzAHMATABlAHYAZQBsAA==";
+			this.levelTrackBar.Name = Strings.Get( "aAB0AGIAUwBoAGEAcgBwAG4AZQBzAHMATABlAHYAZQBsAA==" );
 			this.levelTrackBar.Pushed = false;
 			this.levelTrackBar.RulersColor = System.Drawing.Color.FromArgb( 30, 30, 30 );
 			this.levelTrackBar.ShadowEnabled = ZalbeTia.ExpandedBoolean.True;
 			this.levelTrackBar.Size = new System.Drawing.Size( 292, 35 );
 			this.levelTrackBar.TabIndex = 2;
-			this.levelTrackBar.Text = "MQA=";
+			this.levelTrackBar.Text = Strings.Get( "MQA=" );
 			this.levelTrackBar.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.levelTrackBar.Value = 1;
-			this.levelTrackBar.ValuesFormat = "ewAwAH0A";
+			this.levelTrackBar.ValuesFormat = Strings.Get( "ewAwAH0A" );
 			this.levelTrackBar.ValueChanged += new ZalbeTia.TrackBarBase.ValueChangedHandler( this.levelTrackBar_ValueChanged );
 			// 
 			// factorTrackBar
@@ -89,16 +89,16 @@ namespace Dranefen.Plugins.Filtering
 			this.factorTrackBar.Location = new System.Drawing.Point( 4, 74 );
 			this.factorTrackBar.Maximum = 15;
 			this.factorTrackBar.Minimum = 1;
-			this.factorTrackBar.Name = "aAB0AGIAQQBsAHAAaABhAA==";
+			this.factorTrackBar.Name = Strings.Get( "aAB0AGIAQQBsAHAAaABhAA==" );
 			this.factorTrackBar.Pushed = false;
 			this.factorTrackBar.RulersColor = System.Drawing.Color.FromArgb( 30, 30, 30 );
 			this.factorTrackBar.ShadowEnabled = ZalbeTia.ExpandedBoolean.True;
 			this.factorTrackBar.Size = new System.Drawing.Size( 292, 35 );
 			this.factorTrackBar.TabIndex = 2;
-			this.factorTrackBar.Text = "MQA=";
+			this.factorTrackBar.Text = Strings.Get( "MQA=" );
 			this.factorTrackBar.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.factorTrackBar.Value = 1;
-			this.factorTrackBar.ValuesFormat = "ewAwAH0A";
+			this.factorTrackBar.ValuesFormat = Strings.Get( "ewAwAH0A" );
 			this.factorTrackBar.ValueChanged += new ZalbeTia.TrackBarBase.ValueChangedHandler( this.factorTrackBar_ValueChanged );
 			// 
 			// levelLabel
@@ -108,7 +108,7 @@ namespace Dranefen.Plugins.Filtering
 			this.levelLabel.Name = "";
 			this.levelLabel.Size = new System.Drawing.Size( 43, 13 );
 			this.levelLabel.TabIndex = 3;
-			this.levelLabel.Text = "UgBhAGQAaQB1AHMAOgA=";
+			this.levelLabel.Text = Strings.Get( "UgBhAGQAaQB1AHMAOgA=" );
 			// 
 			// factorLabel
 			// 
@@ -117,7 +117,7 @@ namespace Dranefen.Plugins.Filtering
 			this.factorLabel.Name = "";
 			this.factorLabel.Size = new System.Drawing.Size( 46, 13 );
 			this.factorLabel.TabIndex = 3;
-			this.factorLabel.Text = "QQBtAG8AdQBuAHQAOgA=";
+			this.factorLabel.Text = Strings.Get( "QQBtAG8AdQBuAHQAOgA=" );
 			// 
 			// SharpenSettings
 			// 
@@ -127,7 +127,7 @@ namespace Dranefen.Plugins.Filtering
 			this.Controls.Add( this.levelLabel );
 			this.Controls.Add( this.factorTrackBar );
 			this.Controls.Add( this.levelTrackBar );
-			this.Name = "UwBoAGEAcgBwAGUAbgBTAGUAdAB0AGkAbgBnAHMA";
+			this.Name = Strings.Get( "UwBoAGEAcgBwAGUAbgBTAGUAdAB0AGkAbgBnAHMA" );
 			this.Size = new System.Drawing.Size( 300, 115 );
 			this.ResumeLayout( false );
 			this.PerformLayout( );
