@@ -353,6 +353,7 @@ namespace Dranefen.PluginsInterface.Searching
 					{
 						OnSearchCompleted(EventArgs.Empty);
 						_searchActive = false;
+						_threads = null;
 					}
 				}
 			}

@@ -22,6 +22,10 @@ namespace Dranefen.Plugins.Searching
 
         #endregion
 
+        public ImageSearchProvider()
+            : base( new DefaultConfig.DefaultSearchConfiguration() )
+        {
+        }
 
         public override SearchCost Cost
         {
@@ -46,17 +50,17 @@ namespace Dranefen.Plugins.Searching
                         bool dimensionsMatch = searchParams.MatchAll;
                         switch( parms.ImageSize().WidthCompareMode() )
                         {
-                            case CompareModes.Equal: dimensionsMatch = im.Bitmap.Width == parms.ImageSize().Width(); break;
-                            case CompareModes.GreaterOrEqual: dimensionsMatch = im.Bitmap.Width >= parms.ImageSize().Width(); break;
-                            case CompareModes.LessOrEqual: dimensionsMatch = im.Bitmap.Width <= parms.ImageSize().Width(); break;
+                            case CompareModes.Exactly: dimensionsMatch = im.Bitmap.Width == parms.ImageSize().Width(); break;
+                            case CompareModes.AtLeast: dimensionsMatch = im.Bitmap.Width >= parms.ImageSize().Width(); break;
+                            case CompareModes.AtMost: dimensionsMatch = im.Bitmap.Width <= parms.ImageSize().Width(); break;
                         }
                         if( dimensionsMatch )
                         {
                             switch( parms.ImageSize().HeightCompareMode() )
                             {
-                                case CompareModes.Equal: dimensionsMatch = im.Bitmap.Height == parms.ImageSize().Height(); break;
-                                case CompareModes.GreaterOrEqual: dimensionsMatch = im.Bitmap.Height >= parms.ImageSize().Height(); break;
-                                case CompareModes.LessOrEqual: dimensionsMatch = im.Bitmap.Height <= parms.ImageSize().Height(); break;
+                                case CompareModes.Exactly: dimensionsMatch = im.Bitmap.Height == parms.ImageSize().Height(); break;
+                                case CompareModes.AtLeast: dimensionsMatch = im.Bitmap.Height >= parms.ImageSize().Height(); break;
+                                case CompareModes.AtMost: dimensionsMatch = im.Bitmap.Height <= parms.ImageSize().Height(); break;
                             }
                         }
                         res = searchParams.MatchAll ? (res && dimensionsMatch) : (res || dimensionsMatch);
