@@ -323,7 +323,7 @@ namespace Dranefen.ImageIO
 						byte	b_ = B;
 
 						//  Convert RGB value to HSV
-                        Dranefen.General.Imaging.RGBtoHSV( r_, g_, b_, ref H, ref S, ref V );
+                        Dranefen.General.Imaging.RGBtoHSV( r_, g_, b_, out H, out S, out V );
 
 						//  Calculate color intensity
                         intencity = ( byte )Dranefen.General.Imaging.GetPixelIntensity( r_, g_, b_ );
