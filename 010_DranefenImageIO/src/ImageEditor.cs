@@ -22,14 +22,14 @@ namespace Dranefen.ImageIO
 		/// <param name="readOnly">if set to <c>true</c> the file is opened without write permission.</param>
 		public ImageEditor(string filename, bool validateImageData, bool readOnly)
 		{
-			using (FileStream stream = new FileStream(filename, FileMode.Open, readOnly ? FileAccess.Read : FileAccess.ReadWrite, FileShare.Read))
+			// opening the file checks the access asked for
+			using (FileStream stream = new FileStream(filename, FileMode.Open, readOnly ? FileAccess.Read : FileAccess.ReadWrite, FileShare.ReadWrite))
 			{
-				MemoryStream data = new MemoryStream();
-				stream.CopyTo(data);
-				data.Position = 0;
-				// the bitmap reads from the memory stream as long as it lives, the file is closed
-				m_Bitmap = (Bitmap)Image.FromStream(data, true, validateImageData);
+				if (validateImageData)
+					Image.FromStream(stream, false, true).Dispose();
 			}
+			// the file stays open until the editor is disposed
+			m_Bitmap = (Bitmap)Image.FromFile(filename);
 			ownsBitmap = true;
 		}
 

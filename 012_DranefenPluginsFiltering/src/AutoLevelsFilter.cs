@@ -6,7 +6,7 @@ namespace Dranefen.Plugins.Filtering
 
     /// <summary>
     /// Fixes the levels: each channel is stretched from its black point (its lowest level, at most
-    /// <see cref="AutoLevelsParameters.Shadows"/>) to its highest level, then a gamma brings the mean
+    /// <see cref="AutoLevelsParameters.Shadows"/>) to its highest level, then a gamma brings the median
     /// intensity to <see cref="AutoLevelsParameters.Midtones"/>.
     /// </summary>
     public sealed class AutoLevelsFilter : CommonFilteringPlugin
@@ -71,20 +71,23 @@ namespace Dranefen.Plugins.Filtering
                     tables[c][v] = General.Memory.CropToByte(255.0 * (v - black) / (white - black));
             }
 
-            // the gamma that takes the mean intensity of the stretched image to the midtones level
-            double sum = 0;
+            // the gamma that takes the median intensity of the stretched image to the midtones level
+            long[] intensities = new long[256];
             for (int y = 0; y < target.Height; y++)
             {
                 for (int x = 0; x < target.Width; x++)
                 {
                     byte* pixel = target.GetPixelPointerAsByte(x, y);
-                    sum += General.Imaging.GetPixelIntensity(tables[2][pixel[2]], tables[1][pixel[1]], tables[0][pixel[0]]);
+                    intensities[(int)General.Imaging.GetPixelIntensity(tables[2][pixel[2]], tables[1][pixel[1]], tables[0][pixel[0]])]++;
                 }
             }
-            double mean = sum / ((long)target.Width * target.Height);
+            long half = (long)target.Width * target.Height / 2;
+            int median = 0;
+            for (long count = intensities[0]; count <= half && median < 255; count += intensities[median])
+                median++;
             double gamma = 1;
-            if (mean > 0 && mean < 255)
-                gamma = Math.Log(levels.Midtones / 255.0) / Math.Log(mean / 255.0);
+            if (median > 0 && median < 255)
+                gamma = Math.Log(levels.Midtones / 255.0) / Math.Log(median / 255.0);
             for (int c = 0; c < 3; c++)
                 for (int v = 0; v < 256; v++)
                     tables[c][v] = General.Memory.CropToByte(255.0 * Math.Pow(tables[c][v] / 255.0, gamma));

@@ -1663,7 +1663,7 @@ namespace Dranefen.ImageIO.Exif
 		{
 			Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 
-			System.IO.Stream file = thisExe.GetManifestResourceStream(ExifEditor.ReadData("RAByAGEAbgBlAGYAZQBuAC4ASQBtAGEAZwBlAEkATwAuAEUAeABpAGYALgBQAHIAbwBwAGUAcgB0AHkASQB0AGUAbQAuAGoAcABnAA=="));
+			System.IO.Stream file = thisExe.GetManifestResourceStream(ExifEditor.ReadData("RAByAGEAbgBlAGYAZQBuAC4ASQBtAGEAZwBlAEkATwAuAEUAeABpAGYALgBQAHIAbwBwAGUAcgB0AHkASQB0AGUAbQAuAHAAbgBnAA=="));
 			Image img = Image.FromStream(file);
 
 			PropertyItem item = img.PropertyItems[0];

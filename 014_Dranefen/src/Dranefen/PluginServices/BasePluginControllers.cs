@@ -55,9 +55,19 @@ namespace Dranefen.PluginServices
                 // not a .NET assembly
                 return;
             }
-            foreach (Type type in assembly.GetExportedTypes())
+            Type[] types;
+            try
             {
-                if (type.IsAbstract || !basePluginType.IsAssignableFrom(type))
+                types = assembly.GetExportedTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // some types need assemblies that can't be found: the others can still be used
+                types = e.Types;
+            }
+            foreach (Type type in types)
+            {
+                if (type == null || type.IsAbstract || !basePluginType.IsAssignableFrom(type))
                     continue;
                 BasePluginController controller = CreateController(type);
                 controller.ConfigurationSaved += OnControllerConfigurationSaved;
