@@ -7,6 +7,7 @@ namespace Dranefen.Plugins.Filtering
     using ZalbeTia;
     using Dranefen.PluginsInterface;
     using Dranefen.PluginsInterface.Filtering;
+    using Label = System.Windows.Forms.Label;
 
     [ToolboxItem(false)]
     public sealed class AutoBrightnessSettings : FilterSettingsEditor

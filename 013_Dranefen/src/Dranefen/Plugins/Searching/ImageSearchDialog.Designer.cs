@@ -5,6 +5,7 @@ using CheckBox = ZalbeTia.CheckBox;
 using GroupBox = ZalbeTia.GroupBox;
 using RadioButton = ZalbeTia.RadioButton;
 using Panel = System.Windows.Forms.Panel;
+using Label = System.Windows.Forms.Label;
 
 namespace Dranefen.Plugins.Searching
 {

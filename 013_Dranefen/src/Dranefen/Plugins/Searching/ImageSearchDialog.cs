@@ -13,6 +13,8 @@ using Dranefen.PluginsInterface.Searching;
 using CheckBox = ZalbeTia.CheckBox;
 using GroupBox = ZalbeTia.GroupBox;
 using RadioButton = ZalbeTia.RadioButton;
+using Label = System.Windows.Forms.Label;
+using Panel = System.Windows.Forms.Panel;
 
 namespace Dranefen.Plugins.Searching
 {
