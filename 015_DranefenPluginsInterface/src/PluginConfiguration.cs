@@ -37,7 +37,7 @@ namespace Dranefen.PluginsInterface {
         /// Inherit from this class to create a new configuration
         /// </summary>
         /// <param name="settingsFilename">The name of the configuration (filename) that will be used to store the settings</param>
-        public PluginConfiguration(string settingsFilename) : base(System.IO.Path.Combine("Plugins", settingsFilename)) {
+        public PluginConfiguration(string settingsFilename) : base(string.Format("Plugins\\{0}", settingsFilename)) {
         }
 
 

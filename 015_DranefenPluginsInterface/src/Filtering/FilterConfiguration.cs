@@ -7,7 +7,7 @@ namespace Dranefen.PluginsInterface.Filtering
     {
         /// <param name="filterName">The name of the filter.</param>
         public FilterConfiguration(string filterName)
-            : base(System.IO.Path.Combine("Filtering", filterName))
+            : base(string.Format("Filtering\\{0}", filterName))
         {
         }
     }

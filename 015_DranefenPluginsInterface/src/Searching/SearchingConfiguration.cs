@@ -10,7 +10,7 @@ namespace Dranefen.PluginsInterface.Searching {
         /// </summary>
         /// <param name="providerName">The name of the searching provider.</param>
         public SearchingConfiguration(string providerName)
-            : base (System.IO.Path.Combine("Searching", providerName)) {
+            : base (string.Format("Searching\\{0}", providerName)) {
         } // constructor SearchingConfiguration
     } // class SearchingConfiguration
 } // namespace Dranefen.PluginsInterface.Searching
