@@ -8,7 +8,6 @@ using System.Threading;
 using Dranefen.General;
 using Dranefen.General.Threading;
 using Dranefen.General.Collections;
-using Dranefen.General.Extensions;
 using Dranefen.IO;
 using Dranefen.Skin;
 
@@ -280,7 +279,7 @@ namespace ZalbeTia
             // Root loading, the preview queue and the waiting list are all stopped before the base
             // control releases its handles.
             this.Abort();
-            queuemanager.Abort(AbortMethods.Immediate, true);
+            queuemanager.Abort(AbortMethods.Aggresive, true);
 			setQueueBefore.Cancel();
 			
 			base.Dispose(disposing);
@@ -363,7 +362,7 @@ namespace ZalbeTia
 			foreach (RootFolderTreeNode root in roots)
 				root.AbortLoading();
 
-			queuemanager.Abort(AbortMethods.Immediate, true);
+			queuemanager.Abort(AbortMethods.Aggresive, true);
 			setQueueBefore.Cancel();
 		}
 
