@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Dranefen.ImageIO.Exif;
+using Dranefen.ImageIO.Filtering;
+using Dranefen.ImageIO.ImageAnalysis;
+using Dranefen.ImageIO.ImageSearch;
+using Dranefen.PluginServices.Filtering;
+using Dranefen.PluginServices.Searching;
+using Dranefen.PluginsInterface.Filtering;
+using Dranefen.PluginsInterface.Searching;
+using Xunit;
+
+namespace Dranefen.Tests
+{
+	public class PluginsTests
+	{
+		/// <summary>
+		/// The program's Plugins folder (bin/Plugins at the root of the worktree).
+		/// </summary>
+		static string PluginsFolder
+		{
+			get
+			{
+				DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+				while (!Directory.Exists(Path.Combine(dir.FullName, "bin", "Plugins")))
+					dir = dir.Parent;
+				return Path.Combine(dir.FullName, "bin", "Plugins");
+			}
+		}
+
+		static FilteringPluginControllers LoadFilters()
+		{
+			var filters = new FilteringPluginControllers();
+			filters.LoadPluginsFromPath(PluginsFolder);
+			filters.SortByName();
+			return filters;
+		}
+
+		static FilteringPluginBase Filter(string typeName)
+		{
+			foreach (FilteringPluginController controller in LoadFilters())
+				if (controller.PluginType.Name == typeName)
+					return controller.Instance;
+			throw new InvalidOperationException(typeName + " not loaded");
+		}
+
+		static Bitmap Image(int width, int height, Func<int, int, Color> color)
+		{
+			var bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+			for (int y = 0; y < height; y++)
+				for (int x = 0; x < width; x++)
+					bitmap.SetPixel(x, y, color(x, y));
+			return bitmap;
+		}
+
+		/// <summary>
+		/// A parameters object of the filtering plugin assembly (loaded at run time).
+		/// </summary>
+		static FilterParameters Parameters(string typeName, params object[] args)
+		{
+			Type type = Filter("AutoLevelsFilter").GetType().Assembly.GetType("Dranefen.Plugins.Filtering." + typeName);
+			return (FilterParameters)Activator.CreateInstance(type, args);
+		}
+
+		static void Apply(string filter, FilterParameters parameters, Bitmap bitmap)
+		{
+			var processor = new FilterProcessor(bitmap) { TotalThreads = 3, EnableMultiThreadingOnWait = true };
+			bool finished = false;
+			processor.Finished += (s, e) => finished = true;
+			processor.Apply(Filter(filter), parameters, true);
+			Assert.True(finished);
+		}
+
+		[Fact]
+		public void LoaderFindsThePluginsInThePluginsFolder()
+		{
+			var filters = LoadFilters();
+			var names = new List<string>();
+			foreach (FilteringPluginController controller in filters)
+				names.Add(controller.PluginType.Name);
+			Assert.Contains("AutoLevelsFilter", names);
+			Assert.Contains("SwirlFilter", names);
+			Assert.Contains(Filter("AutoLevelsFilter").Category, filters.FixCategories);
+			Assert.Contains(Filter("SwirlFilter").Category, filters.EffectCategories);
+			Assert.DoesNotContain(Filter("SwirlFilter").Category, filters.AdjustmentCategories);
+		}
+
+		[Fact]
+		public void FilterProcessorFiltersTheSelectionInTheBackground()
+		{
+			using (Bitmap bitmap = Image(40, 20, (x, y) => Color.FromArgb(100 + x, 50 + y, 90)))
+			{
+				var processor = new FilterProcessor(bitmap) { TotalThreads = 2 };
+				var finished = new ManualResetEvent(false);
+				float progress = 0;
+				processor.Progress += (s, e) => progress = e.ProgressPercents;
+				processor.Finished += (s, e) => finished.Set();
+				processor.Apply(Filter("AutoColorFilter"), null, new[] { new Rectangle(0, 0, 20, 20) }, false);
+				Assert.True(finished.WaitOne(10000));
+				Assert.Equal(100f, progress);
+				// red and green are stretched over the image's range inside the selection only
+				Assert.Equal(Color.FromArgb(0, 0, 90).ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
+				Assert.Equal(Color.FromArgb(120, 50, 90).ToArgb(), bitmap.GetPixel(20, 0).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void AutoLevelsStretchesTheLevelsAndBringsTheMedianToTheMidtones()
+		{
+			using (Bitmap bitmap = Image(31, 1, (x, y) => Color.FromArgb(60 + x * 3, 60 + x * 3, 60 + x * 3)))
+			{
+				Apply("AutoLevelsFilter", Parameters("AutoLevelsParameters", 102, 32), bitmap);
+				Assert.Equal(255, bitmap.GetPixel(30, 0).G);
+				Assert.InRange(bitmap.GetPixel(15, 0).G, 101, 103);
+				Assert.True(bitmap.GetPixel(0, 0).G < 60);
+			}
+		}
+
+		[Fact]
+		public void RemoveNoiseReplacesALonePixelByItsSurroundings()
+		{
+			using (Bitmap bitmap = Image(9, 9, (x, y) => x == 4 && y == 4 ? Color.White : Color.FromArgb(90, 100, 110)))
+			{
+				Apply("RemoveNoiseFilter", null, bitmap);
+				Assert.Equal(Color.FromArgb(90, 100, 110).ToArgb(), bitmap.GetPixel(4, 4).ToArgb());
+				Assert.Equal(Color.FromArgb(90, 100, 110).ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void SwirlTurnsThePixelsAroundTheCenter()
+		{
+			// left half red, right half blue; half a turn near the center brings red to the right
+			using (Bitmap bitmap = Image(41, 41, (x, y) => x < 20 ? Color.Red : Color.Blue))
+			{
+				var center = new Point(20, 20);
+				Apply("SwirlFilter", Parameters("SwirlParameters", (float)Math.PI, false, Color.Black, center), bitmap);
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(23, 20).ToArgb());
+				// the corner is taken from outside the image
+				Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
+				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(20, 20).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void ExifEditorWritesAndReadsATagOfAJpeg()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "dranefen-exif.jpg");
+			using (Bitmap bitmap = Image(16, 16, (x, y) => Color.Gray))
+				bitmap.Save(file, ImageFormat.Jpeg);
+			using (var editor = new ExifEditor(file))
+			{
+				Assert.Null(editor.GetPropertyByID(EXIFIDCodes.ImageDescription));
+				editor.SetProperty((int)EXIFIDCodes.ImageDescription, "A lake", EncodingType.ASCII);
+				editor.SetProperty((int)EXIFIDCodes.XResolution, 300, 1, false);
+				Assert.Equal("A lake", editor.GetPropertyString(EXIFIDCodes.ImageDescription));
+				Assert.Equal("300", editor.GetPropertyString(EXIFIDCodes.XResolution, null, "0", true));
+			}
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void SimilarImagesCompareCloserBySignatureThanDifferentOnes()
+		{
+			using (Bitmap sky = Image(64, 64, (x, y) => Color.FromArgb(40, 90 + y, 200)))
+			using (Bitmap sky2 = Image(64, 64, (x, y) => Color.FromArgb(45, 95 + y, 205)))
+			using (Bitmap field = Image(64, 64, (x, y) => Color.FromArgb(60 + y, 180, 40)))
+			{
+				var settings = new SignatureSettings(30, 0.01f, 0.8f);
+				float similar = Signature.CompareSignatures(new Signature(sky), new Signature(sky2), settings);
+				float different = Signature.CompareSignatures(new Signature(sky), new Signature(field), settings);
+				Assert.True(similar > different, similar + " <= " + different);
+			}
+		}
+
+		[Fact]
+		public void HistogramCountsThePixelsPerLevel()
+		{
+			// 30 pixels of (10, 20, 200) and 10 of (250, 20, 0)
+			using (Bitmap bitmap = Image(10, 4, (x, y) => y < 3 ? Color.FromArgb(10, 20, 200) : Color.FromArgb(250, 20, 0)))
+			using (var histogram = new ImageHistogram(bitmap))
+			{
+				Assert.Equal(30, histogram.CountHistogram[1, 10]);
+				Assert.Equal(10, histogram.CountHistogram[1, 250]);
+				Assert.Equal(40, histogram.CountHistogram[2, 20]);
+				Assert.Equal(30, histogram.CountHistogram[0, 200]);
+				Assert.Equal(40, histogram.MaxCount[2]);
+				Assert.Equal(0.75, histogram.ProbabilityHistogram[3, 200], 3);
+			}
+		}
+	}
+}
