@@ -104,13 +104,13 @@ namespace FilterPanels
             System.Collections.Generic.List<string> list = null;
             switch (filterType)
             {
-                case FilterTypes.RepairFilters:
+                case FilterTypes.Fix:
                     list = PluginsManager.FilteringPlugins.FixCategories;
                     break;
-                case FilterTypes.AdjustmentFilters:
+                case FilterTypes.Adjustment:
                     list = PluginsManager.FilteringPlugins.AdjustmentCategories;
                     break;
-                case FilterTypes.EffectFilters:
+                case FilterTypes.Effect:
                     list = PluginsManager.FilteringPlugins.EffectCategories;
                     break;
             }
