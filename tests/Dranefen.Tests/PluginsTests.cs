@@ -110,6 +110,23 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void AbortedFilterEndsCanceledNotFinished()
+		{
+			using (Bitmap bitmap = Image(300, 300, (x, y) => Color.FromArgb(x % 256, y % 256, 7)))
+			{
+				var processor = new FilterProcessor(bitmap);
+				var canceled = new ManualResetEvent(false);
+				bool finished = false;
+				processor.Finished += (s, e) => finished = true;
+				processor.Canceled += (s, e) => canceled.Set();
+				processor.Apply(Filter("RemoveNoiseFilter"), null, false);
+				processor.Abort();
+				Assert.True(canceled.WaitOne(10000));
+				Assert.False(finished);
+			}
+		}
+
+		[Fact]
 		public void AutoLevelsStretchesTheLevelsAndBringsTheMedianToTheMidtones()
 		{
 			using (Bitmap bitmap = Image(31, 1, (x, y) => Color.FromArgb(60 + x * 3, 60 + x * 3, 60 + x * 3)))

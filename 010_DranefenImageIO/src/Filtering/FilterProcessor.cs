@@ -73,10 +73,10 @@ namespace Dranefen.ImageIO.Filtering
 
 			if (wait)
 			{
-				Run(plugin, parameters, selection, enableMultiThreadingOnWait ? totalThreads : 1);
+				Run(plugin, parameters, selection, enableMultiThreadingOnWait ? totalThreads : 1, !enableMultiThreadingOnWait);
 				return;
 			}
-			Thread thread = new Thread(delegate() { Run(plugin, parameters, selection, totalThreads); });
+			Thread thread = new Thread(delegate() { Run(plugin, parameters, selection, totalThreads, false); });
 			thread.IsBackground = true;
 			thread.Start();
 		}
@@ -94,7 +94,7 @@ namespace Dranefen.ImageIO.Filtering
 			}
 		}
 
-		private void Run(FilteringPluginBase plugin, FilterParameters parameters, Rectangle[] selection, int threads)
+		private void Run(FilteringPluginBase plugin, FilterParameters parameters, Rectangle[] selection, int threads, bool inline)
 		{
 			Surface target = null;
 			Surface source = null;
@@ -106,7 +106,7 @@ namespace Dranefen.ImageIO.Filtering
 
 				plugin.PreProcess(source, target, parameters, args);
 				if (!aborted)
-					ProcessParts(plugin, parameters, source, target, args, selection, threads);
+					ProcessParts(plugin, parameters, source, target, args, selection, threads, inline);
 				if (!aborted)
 					plugin.PostProcess(source, target, parameters, args);
 			}
@@ -123,7 +123,8 @@ namespace Dranefen.ImageIO.Filtering
 			OnEvent(aborted ? Canceled : Finished);
 		}
 
-		private void ProcessParts(FilteringPluginBase plugin, FilterParameters parameters, Surface source, Surface target, ProcessArguments args, Rectangle[] selection, int threads)
+		/// <param name="inline">Process on the calling thread (one part), else one thread per part, which <see cref="Abort"/> stops.</param>
+		private void ProcessParts(FilteringPluginBase plugin, FilterParameters parameters, Surface source, Surface target, ProcessArguments args, Rectangle[] selection, int threads, bool inline)
 		{
 			long totalPixels = 0;
 			foreach (Rectangle bound in selection)
@@ -158,14 +159,14 @@ namespace Dranefen.ImageIO.Filtering
 					thread.IsBackground = true;
 					partThreads.Add(thread);
 				}
-				if (threads == 1)
+				if (inline)
 					partThreads.Clear();
 				else
 					foreach (Thread thread in partThreads)
 						thread.Start();
 			}
 
-			if (threads == 1)
+			if (inline)
 			{
 				plugin.Process(source, target, parameters, args, parts[0]);
 			}
