@@ -5,7 +5,6 @@ using System.Net;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
-using General;
 
 namespace Dranefen.FlickrServices
 {
@@ -383,7 +382,8 @@ namespace Dranefen.FlickrServices
 					// Weird, not text so forget
 				}
 				// else, no cache data, so load from webserver
-				yn2NFht8P.s(p);
+				if (p != null)
+					yn2NFht8P.s(p);
 			}
 
 			// Do web call
@@ -454,8 +454,8 @@ namespace Dranefen.FlickrServices
 				//
 				// Only added if it has not been passed as a parameter already.
 				//
-				if (!arguments.ContainsKey(b.l("YQF5GMTVcIEiAVLPwhHeURTWpdA=")))
-					arguments.Add(b.l("YQF5GMTVcIEiAVLPwhHeURTWpdA="), authToken);
+				if (!arguments.ContainsKey(b.l("YQB1AHQAaABfAHQAbwBrAGUAbgA=")))
+					arguments.Add(b.l("YQB1AHQAaABfAHQAbwBrAGUAbgA="), authToken);
 			}
 			string[] w_Keys = new String[arguments.Keys.Count];
 			arguments.Keys.CopyTo(w_Keys, 0);

@@ -7,7 +7,6 @@ namespace Dranefen.FlickrServices {
 
 	using ArrayList = System.Collections.ArrayList;
 	using ApiMethod = eiNJI4eV0NBPVyn2Fh.c;
-	using Game.Config;
 
 	#region FlickrConnector Class
 	/// <summary>
@@ -203,7 +202,7 @@ namespace Dranefen.FlickrServices {
 			if( max_taken_date != DateTime.MinValue ) 
 				ht.Add( NLogzp4DP43.Id5iOoUcLP(method6BB.sPa1SoEDpN), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD( max_taken_date ) );
 			if( privacy_filter != PrivacyFilters.None ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(string35D.sPa1SoEDpN), privacy_filter );
+				ht.Add( NLogzp4DP43.Id5iOoUcLP(string35D.sPa1SoEDpN), ((int)privacy_filter).ToString() );
 			if( (extras != null) && (extras != string.Empty)) ht.Add(NLogzp4DP43.Id5iOoUcLP(string5F3.sPa1SoEDpN), extras);
 			if (per_page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string2DD.sPa1SoEDpN), per_page.ToString());
 			if (page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string321.sPa1SoEDpN), page.ToString());
@@ -284,7 +283,7 @@ namespace Dranefen.FlickrServices {
 			if( max_taken_date != DateTime.MinValue ) 
 				ht.Add( NLogzp4DP43.Id5iOoUcLP(method6BB.sPa1SoEDpN), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD( max_taken_date ) );
 			if( privacy_filter != PrivacyFilters.None ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(string35D.sPa1SoEDpN), privacy_filter );
+				ht.Add( NLogzp4DP43.Id5iOoUcLP(string35D.sPa1SoEDpN), ((int)privacy_filter).ToString() );
 			if( (extras != null) && (extras != string.Empty)) ht.Add(NLogzp4DP43.Id5iOoUcLP(string5F3.sPa1SoEDpN), extras);
 			if (per_page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string2DD.sPa1SoEDpN), per_page.ToString());
 			if (page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string321.sPa1SoEDpN), page.ToString());

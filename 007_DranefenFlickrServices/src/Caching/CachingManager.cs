@@ -16,7 +16,7 @@ namespace Dranefen.FlickrServices.Caching
     {
         private string cacheFolder;
 
-        private readonly string indexFileName = EncodedStrings.Decode("");
+        private readonly string indexFileName = EncodedStrings.Decode("YwBhAGwAbABpAG4AZABlAHgALgB4AG0AbAA=");
         private long minimumItemSize = 1000;
         private long totalBufferSize;
         private long maximumBufferSize = 10000000;
@@ -46,7 +46,7 @@ namespace Dranefen.FlickrServices.Caching
                     fileStream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     XmlSerializer xmlSerializer = new XmlSerializer(typeof(CallDetailsIndex));
                     this.callIndex = (CallDetailsIndex)xmlSerializer.Deserialize(fileStream);
-                    string[] files = Directory.GetFiles(cacheFolder, EncodedStrings.Decode(""), SearchOption.TopDirectoryOnly);
+                    string[] files = Directory.GetFiles(cacheFolder, EncodedStrings.Decode("ZgBsAGkAYwBrAHIAYwBhAGMAaABlAF8AKgAuAGQAYQB0AA=="), SearchOption.TopDirectoryOnly);
                     if (files != null)
                     {
                         foreach (string filePath in files)
@@ -82,7 +82,7 @@ namespace Dranefen.FlickrServices.Caching
                 catch
                 {
                     this.callIndex = new CallDetailsIndex();
-                    string[] cacheFiles = Directory.GetFiles(cacheFolder, EncodedStrings.Decode(""), SearchOption.TopDirectoryOnly);
+                    string[] cacheFiles = Directory.GetFiles(cacheFolder, EncodedStrings.Decode("ZgBsAGkAYwBrAHIAYwBhAGMAaABlAF8AKgAuAGQAYQB0AA=="), SearchOption.TopDirectoryOnly);
                     foreach (string path in cacheFiles)
                     {
                         try
@@ -193,7 +193,7 @@ namespace Dranefen.FlickrServices.Caching
 
         public void Flush()
         {
-            string[] files = Directory.GetFiles(this.cacheFolder, EncodedStrings.Decode(""));
+            string[] files = Directory.GetFiles(this.cacheFolder, EncodedStrings.Decode("ZgBsAGkAYwBrAHIAYwBhAGMAaABlAF8AKgAuAGQAYQB0AA=="));
             if (files != null)
             {
                 foreach (string filePath in files)
@@ -206,8 +206,9 @@ namespace Dranefen.FlickrServices.Caching
                             if (cacheItem.GetCallKey() != null)
                             {
                                 string itemCallId = cacheItem.GetCallId();
-                                CallDetails callDetails = this.callIndex.GetCalls()[cacheItem.GetCallKey()];
-                                if (itemCallId != callDetails.CallID)
+                                Dictionary<string, CallDetails> calls = this.callIndex.GetCalls();
+                                CallDetails callDetails = calls.ContainsKey(cacheItem.GetCallKey()) ? calls[cacheItem.GetCallKey()] : null;
+                                if (callDetails == null || itemCallId != callDetails.CallID)
                                 {
                                     this.Remove(cacheItem);
                                     continue;
@@ -515,6 +516,24 @@ namespace Dranefen.FlickrServices.Caching
                 this.cachedFiles.Remove(key);
             }
         }
+
+        #region ICachingManager, under the names FlickrConnector calls
+
+        CallDetails ICachingManager.tQS0fpPIq(ServiceCall call, string argument) { return this.GetCallDetails(call, argument); }
+
+        void ICachingManager.oAqxekYTg(ServiceCall call, string argument) { this.RemoveCallDetails(call, argument); }
+
+        string ICachingManager.EY5oQLjdS(ServiceCall call, string argument) { return this.CreateCallKey(call, argument); }
+
+        void ICachingManager.qHaEuR6ag(CacheItem cacheItem, bool replace, string callKey) { this.Add(cacheItem, replace, callKey); }
+
+        bool ICachingManager.jxf9HZqiE(string request, string callKey) { return this.Contains(request, callKey); }
+
+        CacheItem ICachingManager.tVj5xKTOD(string request) { return this.GetBufferedItem(CacheUtility.CreateKey(request)); }
+
+        void ICachingManager.s(CacheItem cacheItem) { this.Remove(cacheItem); }
+
+        #endregion
 
         private bool IsValid(CacheItem callInformation, string callID)
         {

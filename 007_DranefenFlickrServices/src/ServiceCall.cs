@@ -1,0 +1,27 @@
+global using ServiceCall = eiNJI4eV0NBPVyn2Fh.c;
+
+namespace eiNJI4eV0NBPVyn2Fh
+{
+	/// <summary>
+	/// The service calls whose replies are cached under a call key (ServiceCall in the caching
+	/// code). Only ToString() of a value is used, as the first half of the key; the values cast
+	/// from numbers in FlickrConnector.2.cs keep their numbers, 19 stands for no key.
+	/// </summary>
+	internal enum c
+	{
+		yn2NFht8P = 1,
+		oAqxekYTg = 2,
+		Lk1FxG74T = 3,
+		xLNl8ZfkP = 4,
+		bLQ0PIeH2 = 5,
+		qHaEuR6ag = 6,
+		EY5oQLjdS = 7,
+		u6UJJALSQ = 8,
+		PhotoContext = 9,
+		u5wIqb7gr = 10,
+		WUB29D7Gt = 11,
+		SPa1SoEDp = 12,
+		tQS0fpPIq = 13,
+		ContactsPhotos = 15
+	}
+}
