@@ -266,6 +266,36 @@ namespace Dranefen.FlickrServices
 		}
 
 		/// <summary>
+		/// flickr.photos.setMeta: a photo's title and description.
+		/// </summary>
+		public void Photos_SetMeta(string photo_id, string title, string description)
+		{
+			Hashtable ht = new Hashtable();
+			ht.Add("method", "flickr.photos.setMeta");
+			ht.Add("photo_id", photo_id);
+			ht.Add("title", title ?? string.Empty);
+			ht.Add("description", description ?? string.Empty);
+			this.DoWrite(ht);
+		}
+
+		/// <summary>
+		/// flickr.photos.setDates: when a photo was posted and taken (DateTime.MinValue leaves a date).
+		/// </summary>
+		public void Photos_SetDates(string photo_id, DateTime date_posted, DateTime date_taken, Granularity date_taken_granularity)
+		{
+			Hashtable ht = new Hashtable();
+			ht.Add("method", "flickr.photos.setDates");
+			ht.Add("photo_id", photo_id);
+			if (date_posted != DateTime.MinValue) ht.Add("date_posted", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq(date_posted));
+			if (date_taken != DateTime.MinValue)
+			{
+				ht.Add("date_taken", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD(date_taken));
+				ht.Add("date_taken_granularity", ((int)date_taken_granularity).ToString());
+			}
+			this.DoWrite(ht);
+		}
+
+		/// <summary>
 		/// flickr.photos.setPerms: who sees the photo, who may comment and add meta data.
 		/// </summary>
 		public void Photos_SetPerms(string photo_id, int is_public, int is_friend, int is_family, PermissionGroups perm_comment, PermissionGroups perm_addmeta)

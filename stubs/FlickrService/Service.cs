@@ -237,6 +237,14 @@ namespace FlickrService
 					p.Description = a["description"] ?? p.Description;
 					return Changed(p);
 				}
+				case "flickr.photos.setDates":
+				{
+					StoredPhoto p = Photo(a["photo_id"]);
+					if (!string.IsNullOrEmpty(a["date_posted"])) p.Posted = Number(a["date_posted"]);
+					if (!string.IsNullOrEmpty(a["date_taken"])) p.Taken = a["date_taken"];
+					if (!string.IsNullOrEmpty(a["date_taken_granularity"])) p.TakenGranularity = (int)Number(a["date_taken_granularity"]);
+					return Changed(p);
+				}
 				case "flickr.photos.addTags":
 				{
 					StoredPhoto p = Photo(a["photo_id"]);

@@ -172,6 +172,20 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void EditsTheTitleAndDatesOfAPhoto()
+		{
+			string id = StreamIds()[0];
+			var taken = new DateTime(2001, 2, 3, 4, 5, 6);
+			connector.Photos_SetMeta(id, "Harbour", "at dusk");
+			connector.Photos_SetDates(id, DateTime.MinValue, taken, Granularity.YearMonth);
+			FullPhotoDetails info = connector.Photos_GetInfo(id);
+			Assert.Equal("Harbour", info.Title);
+			Assert.Equal("at dusk", info.Description);
+			Assert.Equal(taken, info.Dates.Taken);
+			Assert.Equal(Granularity.YearMonth, info.Dates.TakenGranularity);
+		}
+
+		[Fact]
 		public void DownloadsAPhoto()
 		{
 			FullPhotoDetails info = connector.Photos_GetInfo(service.Store.Photos.Single(p => p.File == "photo0.jpg").Id);
