@@ -9,8 +9,6 @@ using System.Drawing;
 using SlimDX;
 using SlimDX.Direct3D9;
 using Effect = SlimDX.Direct3D9.Effect;
-using PixelFormat = SlimDX.Direct3D9.PixelFormat;
-using Font = SlimDX.Direct3D9.Font;
 using Dranefen.General;
 using Dranefen.General.Threading;
 
