@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Dranefen.Slideshow.Renderers;
 using Dranefen.Thumbnails;
 
 namespace Dranefen.Slideshow.Engines
@@ -23,7 +22,7 @@ namespace Dranefen.Slideshow.Engines
 		/// Holdes cache cleanup queue
 		/// </summary>
 		Queue<string> thumbQueue = new Queue<string>();
-		ThumbnailFitTypes imageFitType = ThumbnailFitTypes.CROP;
+		ThumbnailFitTypes imageFitType = ThumbnailFitTypes.FitWithoutStretch;
 		short thumbCacheMax = 10;
 
 		#region ISlideshowEngine Properties

@@ -7,7 +7,6 @@ using System.IO;
 using System.Drawing;
 using SlimDX;
 using SlimDX.Direct3D9;
-using Dranefen.General.Specialized;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
 
@@ -35,7 +34,7 @@ namespace Dranefen.Slideshow.Engines
         /// </summary>
         Queue<string> textures = new Queue<string>();
 
-        ThumbnailFitTypes ithumbnailFitType = ThumbnailFitTypes.FitWithinCentered;
+        ThumbnailFitTypes ithumbnailFitType = ThumbnailFitTypes.FitWithoutStretch;
         short maximalImageCaching = 10;
 
         #region Constructors

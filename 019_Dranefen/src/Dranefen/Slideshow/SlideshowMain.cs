@@ -4,8 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Dranefen.GeneralLibrary;
-using Dranefen.GeneralLibrary.SideForms;
 using Dranefen.Thumbnails;
 
 namespace Dranefen.Slideshow

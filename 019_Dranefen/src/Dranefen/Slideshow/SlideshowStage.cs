@@ -70,6 +70,33 @@ namespace Dranefen.Slideshow
 		}
 
 		/// <summary>
+		/// Creates the stage: its slide list and timers, with the properties at their default values.
+		/// </summary>
+		public SlideshowStage()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.slides = new SlideCollection(this);
+			this.slideTimer = new Timer(this.components);
+			this.slideTimer.Interval = 25;
+			this.slideTimer.Tick += new EventHandler(SlideTimer_Tick);
+			this.panelTimer = new Timer(this.components);
+			this.panelTimer.Interval = 25;
+			this.panelTimer.Tick += new EventHandler(PanelTimer_Tick);
+			this.idleCommand = new OnIdleCommand(3000);
+			this.idleCommand.Idle += new EventHandler(HideCursor);
+
+			this.stageSize = new Size(800, 600);
+			this.allowPlaying = true;
+			this.engineType = EngineType.Best;
+			this.imageFitType = ThumbnailFitTypes.FitWithoutStretch;
+			this.panelHideEffectTime = 1000;
+			this.panelHideTweenType = Tween.TweenType.EaseIn;
+			this.visibleHeightOnHidden = 5;
+
+			InitializeComponent();
+		}
+
+		/// <summary>
 		/// Gets or sets the size of the stage
 		/// </summary>
 		[DefaultValue(typeof(Size), "800, 600")]
@@ -395,7 +422,7 @@ namespace Dranefen.Slideshow
 		{
 			if(Slides.Count <= 0) return;
 
-			Slide lastSlide = previousSlide;
+			Slide lastSlide = previousSlide != null ? previousSlide : Slides[PreviousSlideIndex()];
 			Slide currentSlide = Slides[currentSlideIndex];
 			int timePosition = System.Environment.TickCount - phaseStartTime;
 			if(pausedTime > 0) timePosition = pausedTime - phaseStartTime;
@@ -560,7 +587,7 @@ namespace Dranefen.Slideshow
 		{
 			try
 			{
-				string enginePath = Application.StartupPath + TextCodec.DecodeBase64Text("XABTAGwAaQBkAGUAcwBoAG8AdwBHAEQASQBFAG4AZwBpAG4AZQAuAGQAbABsAA==");
+				string enginePath = Application.StartupPath + TextCodec.DecodeBase64Text("XABTAGwAaQBkAGUAcwBoAG8AdwBHAEQASQBFAG4AZwBpAG4AZQAuAGQAbABsAA==").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 				
 				System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile(enginePath);
 				Type[] exportedTypes = ass.GetTypes();
