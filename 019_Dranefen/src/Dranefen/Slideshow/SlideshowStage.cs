@@ -83,7 +83,7 @@ namespace Dranefen.Slideshow
 			this.panelTimer.Interval = 25;
 			this.panelTimer.Tick += new EventHandler(PanelTimer_Tick);
 			this.idleCommand = new OnIdleCommand(3000);
-			this.idleCommand.Idle += new EventHandler(HideCursor);
+			this.idleCommand.Update += new EventHandler(HideCursor);
 
 			this.stageSize = new Size(800, 600);
 			this.allowPlaying = true;
