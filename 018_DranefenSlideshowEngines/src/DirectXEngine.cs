@@ -34,7 +34,7 @@ namespace Dranefen.Slideshow.Engines
         /// </summary>
         Queue<string> textures = new Queue<string>();
 
-        ThumbnailFitTypes ithumbnailFitType = ThumbnailFitTypes.FitWithoutStretch;
+        ThumbnailFitTypes ithumbnailFitType = ThumbnailFitTypes.ProportionalFit;
         short maximalImageCaching = 10;
 
         #region Constructors
