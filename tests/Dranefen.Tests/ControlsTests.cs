@@ -98,5 +98,112 @@ namespace Dranefen.Tests
 			Color dark = picker.PickColor(new Point(0, 10));
 			Assert.True(dark.B < 15, dark.ToString());
 		}
+	
+		private static ZalbeTia.Button FindButton(Control parent, string text)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control is ZalbeTia.Button && control.Text == text && control.Parent.Visible)
+					return (ZalbeTia.Button)control;
+				ZalbeTia.Button found = FindButton(control, text);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void MsgBoxReturnsTheButtonPressedOrItsAllVariant()
+		{
+			var cases = new[]
+			{
+				Tuple.Create(MessageBoxButtons.OK, "OK", ZalbeTia.DialogResultType.OK, ZalbeTia.DialogResultType.OKAll),
+				Tuple.Create(MessageBoxButtons.OKCancel, "Cancel", ZalbeTia.DialogResultType.Cancel, ZalbeTia.DialogResultType.CancelAll),
+				Tuple.Create(MessageBoxButtons.AbortRetryIgnore, "Ignore", ZalbeTia.DialogResultType.Ignore, ZalbeTia.DialogResultType.IgnoreAll),
+				Tuple.Create(MessageBoxButtons.RetryCancel, "Retry", ZalbeTia.DialogResultType.Retry, ZalbeTia.DialogResultType.RetryAll),
+				Tuple.Create(MessageBoxButtons.YesNoCancel, "No", ZalbeTia.DialogResultType.No, ZalbeTia.DialogResultType.NoToAll),
+				Tuple.Create(MessageBoxButtons.YesNo, "Yes", ZalbeTia.DialogResultType.Yes, ZalbeTia.DialogResultType.YesToAll),
+			};
+			string press = null;
+			using (var timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+					{
+						ZalbeTia.Button button = FindButton(form, press);
+						if (button != null)
+						{
+							button.PerformClick();
+							return;
+						}
+					}
+				};
+				timer.Start();
+				foreach (var c in cases)
+				{
+					press = c.Item2;
+					Assert.Equal(c.Item3, ZalbeTia.MsgBox.Show("Message", "Caption", c.Item1, "All", false, true, null, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, null));
+					Assert.Equal(c.Item4, ZalbeTia.MsgBox.Show("Message", "Caption", c.Item1, "All", true, true, null, MessageBoxIcon.None, MessageBoxDefaultButton.Button2, null));
+					// A hidden "apply to all" box never turns the answer into its "all" variant.
+					Assert.Equal(c.Item3, ZalbeTia.MsgBox.Show("Message", "Caption", c.Item1, "All", true, false, null, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, null));
+				}
+			}
+		}
+
+		[Fact]
+		public void TabbedPanelsHostShowsOnePageAndReportsTheChange()
+		{
+			var host = new ZalbeTia.TabbedPanelsHost { Size = new Size(300, 200) };
+			var first = new ZalbeTia.HostedPanel { Text = "First" };
+			var second = new ZalbeTia.HostedPanel { Text = "Second", Name = "second" };
+			host.Controls.Add(first);
+			host.Controls.Add(second);
+			ZalbeTia.HostedPanel reported = null;
+			host.SelectedPanelChanged += (s, e) => reported = e.SelectedPanel;
+
+			Assert.Same(first, host.SelectedPanel);
+			host.SelectPanel("second");
+			Assert.Same(second, reported);
+			Assert.Equal(1, host.SelectedIndex);
+			Assert.False(first.Visible && second.Visible);
+			Assert.Equal(host.DisplayRectangle, second.Bounds);
+
+			host.HostedPanels.Remove(second);
+			Assert.Same(first, host.SelectedPanel);
+			Assert.Equal(1, host.HostedPanels.Count);
+		}
+
+		[Fact]
+		public void MenuItemOpensAndClosesItsItems()
+		{
+			using (var form = new ZalbeTia.SkinnedForm { ClientSize = new Size(300, 200) })
+			{
+				var menu = new ZalbeTia.Menu { Size = new Size(280, 24) };
+				var file = new ZalbeTia.MenuItem { Text = "File", Size = new Size(80, 24), ItemsWidth = 120 };
+				var open = new ZalbeTia.MenuItem { Text = "Open" };
+				var close = new ZalbeTia.MenuItem { Text = "Close" };
+				file.Items.Add(open);
+				file.Items.Add(close);
+				menu.Items.Add(file);
+				form.ContainerPanel.Controls.Add(menu);
+				form.Shown += (s, e) =>
+				{
+					Assert.Equal(2, file.ControlHandles.Length);
+					Assert.False(open.Visible);
+					file.OpenMenu();
+					Assert.True(file.MenuOpen);
+					Assert.True(open.Visible);
+					Assert.Same(open.Parent, close.Parent);
+					Assert.Equal(open.Bottom, close.Top);
+					menu.CloseMenuItems();
+					Assert.False(file.MenuOpen);
+					Assert.Same(file, open.Parent);
+					Assert.False(open.Visible);
+					form.Close();
+				};
+				Application.Run(form);
+			}
+		}
 	}
 }
