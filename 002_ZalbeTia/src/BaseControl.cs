@@ -479,7 +479,7 @@ namespace ZalbeTia
 			ImagesStructure images = StateImages;
 			OnNonClientPaint(e);
 			DrawControl(e, images, 1f);
-			if (UseBaseColor && !BaseColor.IsEmpty)
+			if (UseBaseColor && !BaseColor.IsEmpty && !OwnBackColor)
 				DrawControl(e, currentStructure.GetColoredBase(BaseColor), 1f);
 
 			Rectangle inner = GetClientRectangle();
@@ -573,11 +573,23 @@ namespace ZalbeTia
 			}
 		}
 
+		/// <summary>A panel whose BackColor was set to another colour than its skin's shows that colour.</summary>
+		private bool OwnBackColor
+		{
+			get { return this is Panel && BackColor != ((Panel)this).GetPanelBackColor(); }
+		}
+
 		/// <summary>Draws the centre piece: stretched over the area inside the frame, or unscaled at the top left.</summary>
 		protected virtual void DrawControl(PaintEventArgs pevent, ImagesStructure images, float transparency)
 		{
 			if (images.Center == null)
 				return;
+			if (OwnBackColor)
+			{
+				using (SolidBrush brush = new SolidBrush(BackColor))
+					pevent.Graphics.FillRectangle(brush, GetClientRectangle());
+				return;
+			}
 			using (ImageAttributes attributes = Attributes(transparency))
 			{
 				if (currentStructure.CenterWrap == TextureWrapMode.None)

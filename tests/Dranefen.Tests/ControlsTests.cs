@@ -205,5 +205,28 @@ namespace Dranefen.Tests
 				Application.Run(form);
 			}
 		}
+	
+		[Fact]
+		public void ColorDialogReturnsTheColourChosenInIt()
+		{
+			using (var dialog = new ZalbeTia.Dialogs.ColorDialog())
+			{
+				dialog.Color = Color.FromArgb(255, 10, 20, 30);
+				dialog.Shown += (s, e) =>
+				{
+					var red = (NumericUpDown)dialog.Controls.Find("numericUpDown_RGB_Red", true)[0];
+					var text = (TextBox)dialog.Controls.Find("textBox_ColorInfo", true)[0];
+					Assert.Equal("FF0A141E", text.Text);
+					red.Value = 200;
+					Assert.Equal(Color.FromArgb(255, 200, 20, 30), dialog.Color);
+					Assert.Equal("FFC8141E", text.Text);
+					text.Text = "80336699";
+					((ZalbeTia.Button)dialog.Controls.Find("button1", true)[0]).PerformClick();
+				};
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+				Assert.Equal(Color.FromArgb(128, 51, 102, 153), dialog.Color);
+				Assert.Equal(210f, dialog.Hue, 1);
+			}
+		}
 	}
 }

@@ -6,8 +6,6 @@ using System.Drawing;
 
 namespace ZalbeTia.Dialogs
 {
-    using General;
-
     public sealed partial class ColorDialog : SkinnedForm
     {
         #region Controls
@@ -174,7 +172,7 @@ namespace ZalbeTia.Dialogs
         }
         private void ConvertColorToHSV()
         {
-            General.Imaging.RGBtoHSV(color.R, color.G, color.B, ref hue, ref saturation, ref brightness);
+            Dranefen.General.Imaging.RGBtoHSV(color.R, color.G, color.B, out hue, out saturation, out brightness);
         }
 
         /// <summary>
@@ -194,7 +192,7 @@ namespace ZalbeTia.Dialogs
             byte red = 0;
             byte green = 0;
             byte blue = 0;
-            General.Imaging.HSVtoRGB(hue, saturation, brightness, ref red, ref green, ref blue);
+            Dranefen.General.Imaging.HSVtoRGB(hue, saturation, brightness, out red, out green, out blue);
             return Color.FromArgb(alpha, red, green, blue);
         }
         #endregion
@@ -409,7 +407,7 @@ namespace ZalbeTia.Dialogs
 
             // Color.Empty is shown as "0".
             if (color != Color.Empty)
-                textBox_ColorInfo.Text = string.Format("{0}{1}{2}{3}", color.A, color.R, color.G, color.B);
+                textBox_ColorInfo.Text = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", color.A, color.R, color.G, color.B);
             else
                 textBox_ColorInfo.Text = "0";
 
