@@ -13,8 +13,17 @@ namespace Dranefen.Tests
 	}
 
 	[Collection("Controls")]
-	public class ControlsTests
+	public class ControlsTests : IDisposable
 	{
+		// Windows Forms installs its synchronization context on the test's thread; later tests on that
+		// thread must not post to it.
+		private readonly System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+
+		public void Dispose()
+		{
+			System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+		}
+
 		// Raises a control's own protected handler, as a key press or click would.
 		private static void Raise(Control control, string handler, EventArgs e)
 		{
