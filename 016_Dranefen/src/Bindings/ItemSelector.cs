@@ -5,7 +5,7 @@ namespace Bindings {
     using Dranefen.Showroom;
 
     internal sealed class ItemSelector {
-        public Graphics2.Room Scene;
+        public Cameras.Room Scene;
         public int frameIndex;
         public Animation.KeyframeList items;
 

@@ -3,7 +3,7 @@ namespace Cameras;
 using Commands;
 using Items;
 using System;
-using Dranefen.General.Tween;
+using static Dranefen.General.Tween;
 using Dranefen.Showroom;
 using Bindings;
 
@@ -21,6 +21,11 @@ internal sealed class Room
     public bool IsBusy;
     public TweenType Tween = TweenType.Linear;
     public int TweenForce = 2;
+
+    /// <summary>
+    /// The name the frame loop reads the last frame index by.
+    /// </summary>
+    public int ZeeaR2H0U => this.LastFrameIndex;
 
     public Room()
     {

@@ -78,6 +78,11 @@ internal sealed class SlotCollection : CollectionBase
     }
 
     /// <summary>
+    /// The name the thumbnail collection adds its slots by.
+    /// </summary>
+    public void w(ItemSelector value) => this.InsertSorted(value);
+
+    /// <summary>
     /// Removing a slot does not lower the room's LastFrameIndex.
     /// </summary>
     public void RemoveSlot(ItemSelector e)

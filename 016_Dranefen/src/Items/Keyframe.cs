@@ -1,7 +1,7 @@
 namespace Items;
 
 using global::Dranefen.Showroom;
-using global::Dranefen.General.Tween;
+using static global::Dranefen.General.Tween;
 using SlimDX;
 using System.Runtime.CompilerServices;
 using Bindings;
@@ -25,6 +25,11 @@ internal sealed class Keyframe
     /// Set by KeyframeList.AddKey to the track the key was added to.
     /// </summary>
     private ItemSelector owner;
+
+    /// <summary>
+    /// The name the frame loop reads the key's own tween by.
+    /// </summary>
+    public TweenType ZeeaR2H0U => this.Tween;
 
     public Keyframe()
     {

@@ -31,6 +31,11 @@ internal sealed class RoomList : CollectionBase
         return this.currentRoom;
     }
 
+    /// <summary>
+    /// The name the showroom and the board collection call the current room by.
+    /// </summary>
+    public Room ZeeaR2H0U() => this.GetCurrentRoom();
+
     public void AddRoom(Room room)
     {
         base.List.Add(room);

@@ -76,7 +76,7 @@ namespace Dranefen.Showroom
 
         internal Room GetScene()
         {
-            return this.Showroom.Scene.GetRoom();
+            return this.Showroom.Scene.GetCurrentRoom();
         }
 
         public BoardCollection BoardCollection

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using General.Collections;
-using General.Collections.Event;
-
 using SlimDX;
 using SlimDX.Direct3D9;
 

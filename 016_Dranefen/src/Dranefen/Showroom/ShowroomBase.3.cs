@@ -2,7 +2,6 @@ using System.IO;
 using System.Drawing.Imaging;
 using SlimDX;
 using SlimDX.Direct3D9;
-using ResourceUtils;
 using GraphicsVertices;
 
 namespace Dranefen.Showroom

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using Dranefen.General.Tween;
+using static Dranefen.General.Tween;
 using Dranefen.General;
-using Dranefen.General.Graphic;
-using Dranefen.General.Graphic.Animation;
 using SlimDX.Direct3D9;
 using SlimDX;
 using Rendering;
