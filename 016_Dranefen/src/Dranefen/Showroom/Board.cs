@@ -404,6 +404,35 @@ namespace Dranefen.Showroom
             }
         }
 
+        /// <summary>
+        /// Converts TextImage at once into the title texture, by way of an in-memory PNG, so the
+        /// caller may dispose the image right after. The old texture is released; with no image
+        /// or no device the board has no title texture.
+        /// </summary>
+        public void UpdateTextTexture()
+        {
+            Texture texture = null;
+            if (this.textImage != null && this.Device != null)
+            {
+                using (MemoryStream m = new MemoryStream())
+                {
+                    this.textImage.Save(m, ImageFormat.Png);
+                    m.Position = 0;
+                    texture = Texture.FromStream(this.Device, m, 0, 0,
+                        1, Usage.None, Format.A8R8G8B8, Pool.Managed, Filter.None, Filter.None, 0);
+                }
+            }
+
+            // DrawBoard reads the title texture under the same lock.
+            lock (this.Showroom.cacheLock)
+            {
+                Memory.DisposeObject(this.textTexture);
+                this.textTexture = texture;
+            }
+
+            this.Showroom.UpdateScene();
+        }
+
         public void Select()
         {
             Board board = this;

@@ -69,6 +69,46 @@ namespace Dranefen.Showroom
         }
 
         /// <summary>
+        /// Splits the boards into rows (Heading) of HeadingInterval boards on a half cylinder
+        /// behind the origin, like one colosseum row repeated upwards, and works out how far back
+        /// the camera must stand to frame the height (UpOffset) and the width (SideOffset).
+        /// </summary>
+        public void UpdateEngineParams()
+        {
+            if (!CanLayout)
+                return;
+            Heading = (int)Math.Ceiling(Math.Sqrt(Boards.Count / 2.0));
+            HeadingInterval = (int)Math.Ceiling(Boards.Count / (float)Heading);
+            // Half the angular step between the boards of a row, as in the colosseum.
+            LineInterval = (float)(Math.PI / (HeadingInterval * 2));
+            Radius = (float)((Boards.BoardWidth + Boards.HorizontalSpacing) / (2 * Math.Tan(LineInterval)));
+            BoardHeight = Boards.BoardHeight + Boards.VerticalSpacing;
+            BottomOffset = 0;
+            CurrentHeading = (Heading - 1) * BoardHeight;
+            // The camera aims at the middle row.
+            TargetZ = BottomOffset + CurrentHeading / 2;
+
+            Camera camera = Boards.GetSceneContext().Cameras.CurrentCamera;
+            double tanHalfFov = Math.Tan(camera.Fov / 2);
+            // The outermost boards of a row stand nearest to the camera.
+            float frontZ = -Radius * (float)Math.Sin(LineInterval);
+            float halfWidth = Radius * (float)Math.Cos(LineInterval) + Boards.BoardWidth / 2;
+            UpOffset = (float)((CurrentHeading + Boards.BoardHeight) / 2 / tanHalfFov) + frontZ + Boards.BoardDepth;
+            if (FitCameraByBoardsHeight || camera.AspectRatio == 0)
+                SideOffset = 0;
+            else
+                SideOffset = (float)(halfWidth / (tanHalfFov * camera.AspectRatio)) + frontZ + Boards.BoardDepth;
+        }
+        /// <summary>
+        /// Rows fill from the top; each board sits on the arc at the same angle as its rotation.
+        /// </summary>
+        public Vector3 GetBoardPosition(int index)
+        {
+            float angle = LineInterval * (index % HeadingInterval * 2 + 1);
+            int row = (int)(index / HeadingInterval);
+            return new Vector3(Radius * (float)Math.Cos(angle), BottomOffset + (Heading - 1 - row) * BoardHeight, -Radius * (float)Math.Sin(angle));
+        }
+        /// <summary>
         /// This layout keeps no per-board state, so both hooks are empty.
         /// </summary>
         public void BeforeCurrentBoard()

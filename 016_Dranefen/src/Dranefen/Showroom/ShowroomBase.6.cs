@@ -125,6 +125,8 @@ namespace Dranefen.Showroom
             {
                 CheckDeviceState();
             }
+
+            Draw2D();
         }
 
         private void DrawSkyBox()

@@ -431,7 +431,7 @@ namespace Dranefen.Showroom
 
 			ThumbnailAttributes attr=new ThumbnailAttributes();
 			attr.Size=size;
-			attr.FitType=ThumbnailFitTypes.FitToHeight;
+			attr.FitType=ThumbnailFitTypes.ProportionalFit;
 			attr.LeaveEmptyRegions=false;
 
 			String tpath=value.Info.FullName;

@@ -390,14 +390,14 @@ namespace Dranefen.Showroom
 					attributes.Size = new System.Drawing.Size(ts, ts);
 					if (aspectSet)
 					{
-						attributes.FitType = ThumbnailFitTypes.Qualitative;
+						attributes.FitType = ThumbnailFitTypes.ProportionalFit;
 						attributes.LeaveEmptyRegions = false;
-						attributes.FastAddPattern(Resources.GetBitmapFive(), new ThumbnailAttributes(attributes.Size, ThumbnailFitTypes.Speed));
+						attributes.FastAddPattern(Resources.GetBitmapFive(), new ThumbnailAttributes(attributes.Size, ThumbnailFitTypes.StretchToFit));
 					}
 					else
 					{
-						attributes.FitType = ThumbnailFitTypes.Speed;
-						attributes.FastAddPattern(Resources.GetBitmapFive(), new ThumbnailAttributes(attributes.Size, ThumbnailFitTypes.Speed));
+						attributes.FitType = ThumbnailFitTypes.StretchToFit;
+						attributes.FastAddPattern(Resources.GetBitmapFive(), new ThumbnailAttributes(attributes.Size, ThumbnailFitTypes.StretchToFit));
 					}
 
 					// Clears the cached path so that ThumbnailPath resolves it again at the
