@@ -24,7 +24,7 @@ namespace Dranefen.Showroom
 		protected override void Dispose(bool disposing)
 		{	// Thread zuerst stoppen
 			if (threadQueueManager != null)
-				threadQueueManager.Abort(AbortMethods.Immediate);
+				threadQueueManager.Abort(AbortMethods.Aggresive);
 
 			this.StopDrag();
 

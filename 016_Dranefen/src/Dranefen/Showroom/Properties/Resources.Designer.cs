@@ -47,11 +47,11 @@ namespace Dranefen.Showroom.Properties
 
         [SpecialName]
         internal static Bitmap GetEmptyBitmapOne() =>
-            (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode(""), resourceCulture);
+            (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("QgBvAGEAcgBkAFIAZQBmAGwAZQBjAHQAaQBvAG4A"), resourceCulture);
 
         [SpecialName]
         internal static Bitmap GetEmptyBitmapTwo() =>
-            (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode(""), resourceCulture);
+            (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("QgBvAGEAcgBkAFMAaABhAGQAbwB3AA=="), resourceCulture);
 
         [SpecialName]
         internal static Bitmap GetBitmapOne() =>
@@ -79,7 +79,7 @@ namespace Dranefen.Showroom.Properties
 
         [SpecialName]
         internal static Bitmap GetEmptyBitmapThree() =>
-            (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode(""), resourceCulture);
+            (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("QgBvAGEAcgBkAEIAYQBjAGsAZwByAG8AdQBuAGQA"), resourceCulture);
 
         [SpecialName]
         internal static Bitmap GetBitmapSix() =>
