@@ -35,8 +35,7 @@ internal static class Program
 				string extension = Path.GetExtension(file).ToLowerInvariant();
 				if (extension == ".png" || extension == ".jpg")
 				{
-					using (Bitmap bitmap = new Bitmap(file))
-						writer.AddResource(name, new Bitmap(bitmap));
+					writer.AddResource(name, new Bitmap(new MemoryStream(File.ReadAllBytes(file))));
 				}
 				else if (extension == ".x")
 				{

@@ -135,8 +135,10 @@ namespace Dranefen.Thumbnails
 			thumbnailBitmap = new Bitmap(thumbnailSize.Width, thumbnailSize.Height);
 
 			// Matching the source DPI makes DrawImage scale by pixels instead of physical size
-			// while drawing.
-			thumbnailBitmap.SetResolution(sourceImage.HorizontalResolution, sourceImage.VerticalResolution);
+			// while drawing. A source without a resolution (JPEG with aspect-only density under
+			// Mono) keeps the new bitmap's.
+			if (sourceImage.HorizontalResolution > 0 && sourceImage.VerticalResolution > 0)
+				thumbnailBitmap.SetResolution(sourceImage.HorizontalResolution, sourceImage.VerticalResolution);
 
 			int nx = 0, ny = 0;
 			Size sourceSize = Size.Empty;

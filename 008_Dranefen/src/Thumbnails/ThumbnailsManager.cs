@@ -220,7 +220,9 @@ namespace Dranefen.Thumbnails
 			}
 			if (bmpNew != null)
 			{
-				bmpNew.Save(td.ThumbnailPath, _CurrentCodec, _EncoderParams);
+				// Written through a managed stream, so the path is resolved as the readers resolve it.
+				using (FileStream stream = File.Create(td.ThumbnailPath))
+					bmpNew.Save(stream, _CurrentCodec, _EncoderParams);
 			}
 			td.ProcessedNow = true;
 			TA.Dispose();
