@@ -969,6 +969,8 @@ namespace Dranefen.Showroom {
                 }
                 // The marker that ends one board's entry list.
                 if (paramName == Utilities.FromBase64Unicode("ZQBuAGQAbwBmAHAAYQByAGEAbQBlAHQAZQByAHMA")) {
+                    // Kept as the list's last entry, as GetState gives it, so saving writes it again.
+                    states.Add(paramName);
                     m_BoardsStates.Add(boardId, states);
                     states = new List<string>();
                     b = true;
