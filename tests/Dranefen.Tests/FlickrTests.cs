@@ -123,6 +123,31 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void CachedCommentsGiveWayToAnAddedComment()
+		{
+			string id = StreamIds()[0];
+			for (int i = 0; i < 3; i++)
+				connector.Photos_Comments_AddComment(id, new string('x', 400));
+			Assert.Equal(3, connector.Photos_Comments_GetList(id).CommentsList.Length);
+			int calls = service.RestCalls;
+			Assert.Equal(3, connector.Photos_Comments_GetList(id).CommentsList.Length);
+			Assert.Equal(calls, service.RestCalls);
+
+			connector.Photos_Comments_AddComment(id, "one more");
+			connector.FlushCache();
+			Assert.Equal(4, connector.Photos_Comments_GetList(id).CommentsList.Length);
+		}
+
+		[Fact]
+		public void ADeletedPhotoIsNotFound()
+		{
+			string id = StreamIds()[0];
+			connector.Photos_Delete(id);
+			Assert.Equal(1, Assert.Throws<FlickrException>(() => connector.Photos_GetInfo(id)).Code);
+			Assert.Equal(3, StreamIds().Length);
+		}
+
+		[Fact]
 		public void AddsAndDeletesANote()
 		{
 			string id = StreamIds()[0];

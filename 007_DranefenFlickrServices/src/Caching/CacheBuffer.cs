@@ -41,9 +41,13 @@ namespace Dranefen.FlickrServices.Caching
 			return true;
 		}
 
+		/// <summary>
+		/// Drops the buffered item with the item's key (an item read again from its file stands
+		/// for the same entry).
+		/// </summary>
 		public bool Remove(CacheItem item)
 		{
-			return items.Remove(item);
+			return items.Remove(Find(item.GetKey()));
 		}
 
 		public void RemoveAt(int index)
