@@ -59,6 +59,11 @@ namespace Dranefen.Tests
 		[Fact]
 		public void LogsInAndReadsTheAccount()
 		{
+			string frob = connector.Auth_GetFrob();
+			new System.Net.WebClient().DownloadString(connector.Auth_CalcUrl(frob, PermissionLevels.Write));
+			Auth auth = connector.Auth_GetToken(frob);
+			Assert.Equal(service.Store.NSID, auth.User.NSID);
+			connector.ApiToken = auth.Token;
 			Assert.True(connector.IsConnected);
 			Assert.Equal(service.Store.NSID, connector.Caller.ID);
 			Assert.Equal(PermissionLevels.Delete, connector.ApplicationPermissoions);
