@@ -28,6 +28,7 @@ namespace FlickrService
 		private Thread thread;
 		private string root;
 		private int restCalls;
+		private string lastToken;
 
 		public Service(string storeFolder)
 		{
@@ -36,6 +37,9 @@ namespace FlickrService
 
 		/// <summary>http://127.0.0.1:port/ once started.</summary>
 		public string Root { get { return root; } }
+
+		/// <summary>The auth_token of the last REST call (not checked).</summary>
+		public string LastToken { get { return lastToken; } }
 
 		/// <summary>Number of REST calls answered so far.</summary>
 		public int RestCalls { get { return restCalls; } }
@@ -141,6 +145,7 @@ namespace FlickrService
 		private string Rest(NameValueCollection a)
 		{
 			Interlocked.Increment(ref restCalls);
+			lastToken = a["auth_token"];
 			object content;
 			try
 			{

@@ -65,6 +65,7 @@ namespace Dranefen.Tests
 			Assert.Equal(service.Store.NSID, auth.User.NSID);
 			connector.ApiToken = auth.Token;
 			Assert.True(connector.IsConnected);
+			Assert.Equal(auth.Token, service.LastToken);
 			Assert.Equal(service.Store.NSID, connector.Caller.ID);
 			Assert.Equal(PermissionLevels.Delete, connector.ApplicationPermissoions);
 			Person person = connector.AccountDetails;
