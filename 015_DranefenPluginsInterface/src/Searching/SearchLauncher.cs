@@ -119,6 +119,15 @@ namespace Dranefen.PluginsInterface.Searching
 			}
 		}
 
+		public void LoadFiles(List<string> files)
+		{
+			ClearAll();
+
+			_srcFiles = new List<ExaminedFile>();
+			foreach (string file in files)
+				_srcFiles.Add(new ExaminedFile(file));
+		}
+
 #endregion
 
 #region Search
@@ -344,6 +353,7 @@ namespace Dranefen.PluginsInterface.Searching
 					{
 						OnSearchCompleted(EventArgs.Empty);
 						_searchActive = false;
+						_threads = null;
 					}
 				}
 			}
