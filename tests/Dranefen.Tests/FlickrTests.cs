@@ -59,7 +59,13 @@ namespace Dranefen.Tests
 		[Fact]
 		public void LogsInAndReadsTheAccount()
 		{
+			string frob = connector.Auth_GetFrob();
+			new System.Net.WebClient().DownloadString(connector.Auth_CalcUrl(frob, PermissionLevels.Write));
+			Auth auth = connector.Auth_GetToken(frob);
+			Assert.Equal(service.Store.NSID, auth.User.NSID);
+			connector.ApiToken = auth.Token;
 			Assert.True(connector.IsConnected);
+			Assert.Equal(auth.Token, service.LastToken);
 			Assert.Equal(service.Store.NSID, connector.Caller.ID);
 			Assert.Equal(PermissionLevels.Delete, connector.ApplicationPermissoions);
 			Person person = connector.AccountDetails;
@@ -120,6 +126,31 @@ namespace Dranefen.Tests
 			connector.Photos_Comments_DeleteComment(id, commentId);
 			Assert.Null(connector.Photos_Comments_GetList(id).CommentsList);
 			Assert.Equal(2, Assert.Throws<FlickrException>(() => connector.Photos_Comments_DeleteComment(id, commentId)).Code);
+		}
+
+		[Fact]
+		public void CachedCommentsGiveWayToAnAddedComment()
+		{
+			string id = StreamIds()[0];
+			for (int i = 0; i < 3; i++)
+				connector.Photos_Comments_AddComment(id, new string('x', 400));
+			Assert.Equal(3, connector.Photos_Comments_GetList(id).CommentsList.Length);
+			int calls = service.RestCalls;
+			Assert.Equal(3, connector.Photos_Comments_GetList(id).CommentsList.Length);
+			Assert.Equal(calls, service.RestCalls);
+
+			connector.Photos_Comments_AddComment(id, "one more");
+			connector.FlushCache();
+			Assert.Equal(4, connector.Photos_Comments_GetList(id).CommentsList.Length);
+		}
+
+		[Fact]
+		public void ADeletedPhotoIsNotFound()
+		{
+			string id = StreamIds()[0];
+			connector.Photos_Delete(id);
+			Assert.Equal(1, Assert.Throws<FlickrException>(() => connector.Photos_GetInfo(id)).Code);
+			Assert.Equal(3, StreamIds().Length);
 		}
 
 		[Fact]
