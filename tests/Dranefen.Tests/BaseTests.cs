@@ -65,7 +65,7 @@ namespace Dranefen.Tests
 		public void OnIdleUpdateListRaisesUpdateOnceWithAllItems()
 		{
 			var list = new OnIdleUpdateList<int>();
-			list.Interval = 100;
+			list.Interval = 1000;
 			var batches = new List<List<int>>();
 			list.Update += (s, e) => { lock (batches) batches.Add(new List<int>(list)); };
 			for (int i = 0; i < 5; i++)
@@ -73,7 +73,9 @@ namespace Dranefen.Tests
 				list.Add(i);
 				Thread.Sleep(20);
 			}
-			Thread.Sleep(600);
+			for (int i = 0; i < 100 && batches.Count == 0; i++)
+				Thread.Sleep(50);
+			Thread.Sleep(1500);
 			lock (batches)
 			{
 				Assert.Single(batches);
