@@ -3,60 +3,63 @@ using System.Windows.Forms;
 using Dranefen.FlickrServices;
 using ZalbeTia;
 
-/// <summary>
-/// Arguments carrying photo details together with mouse button state
-/// </summary>
-internal sealed class PhotoMouseArgs : System.EventArgs
+namespace sesidNknlAT53bGBGSO
 {
-	#region Construction
-
 	/// <summary>
-	/// Default constructor
+	/// Arguments carrying photo details together with mouse button state
 	/// </summary>
-	public PhotoMouseArgs(FullPhotoDetails photoDetails, MouseEventArgs mouseArgs)
+	internal sealed class PhotoMouseArgs : System.EventArgs
 	{
-		this.photoDetails = photoDetails;
-		this.photoID = photoDetails.ID;
-		this.mouseArgs = mouseArgs;
+		#region Construction
+
+		/// <summary>
+		/// Default constructor
+		/// </summary>
+		public PhotoMouseArgs(FullPhotoDetails photoDetails, MouseEventArgs mouseArgs)
+		{
+			this.photoDetails = photoDetails;
+			this.photoID = photoDetails.ID;
+			this.mouseArgs = mouseArgs;
+		}
+
+		#endregion
+
+		#region Public methods
+
+		/// <summary>
+		/// ID of the photo
+		/// </summary>
+		public string GetPhotoId()
+		{
+			return photoID;
+		}
+
+		/// <summary>
+		/// Detailed information about the photo
+		/// </summary>
+		public FullPhotoDetails GetPhotoDetails()
+		{
+			return photoDetails;
+		}
+
+		/// <summary>
+		/// Mouse button state information
+		/// </summary>
+		public MouseEventArgs GetMouseArgs()
+		{
+			return mouseArgs;
+		}
+
+		#endregion
+
+		#region Fields
+		#region Private fields
+
+		private string photoID;
+		private FullPhotoDetails photoDetails;
+		private MouseEventArgs mouseArgs;
+
+		#endregion
+		#endregion
 	}
-
-	#endregion
-
-	#region Public methods
-
-	/// <summary>
-	/// ID of the photo
-	/// </summary>
-	public string GetPhotoId()
-	{
-		return photoID;
-	}
-
-	/// <summary>
-	/// Detailed information about the photo
-	/// </summary>
-	public FullPhotoDetails GetPhotoDetails()
-	{
-		return photoDetails;
-	}
-
-	/// <summary>
-	/// Mouse button state information
-	/// </summary>
-	public MouseEventArgs GetMouseArgs()
-	{
-		return mouseArgs;
-	}
-
-	#endregion
-
-	#region Fields
-	#region Private fields
-
-	private string photoID;
-	private FullPhotoDetails photoDetails;
-	private MouseEventArgs mouseArgs;
-
-	#endregion
-	#endregion
 }

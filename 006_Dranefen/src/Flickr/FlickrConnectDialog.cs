@@ -61,7 +61,7 @@ namespace Flickr
 
     private void InitializeComponent()
     {
-      this.lblMessage = new Label();
+      this.lblMessage = new System.Windows.Forms.Label();
       this.ContainerPanel.SuspendLayout();
       this.SuspendLayout();
       this.ContainerPanel.Controls.Add((Control) this.lblMessage);

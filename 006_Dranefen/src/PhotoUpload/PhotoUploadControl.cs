@@ -143,7 +143,7 @@ namespace PhotoUpload
 		{
 			thumbnailPictureBox = new ZalbeTia.PictureBox();
 			uploadProgressBar = new ZalbeTia.ProgressBar();
-			statusLabel = new Label();
+			statusLabel = new System.Windows.Forms.Label();
 			cancelButton = new ZalbeTia.Button();
 			this.SuspendLayout();
 			this.thumbnailPictureBox.Image = null;
@@ -161,7 +161,7 @@ namespace PhotoUpload
 			this.uploadProgressBar.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			this.uploadProgressBar.Location = new Point(61, 39);
 			this.uploadProgressBar.Name = TextCodec.DecodeBase64Unicode("cABiAEQAbwB3AG4AbABvAGEAZAA=");
-			uploadProgressBar.ProgressWrap = TextureWrapMode.Clamp;
+			uploadProgressBar.ProgressWrap = TextureWrapMode.Stretch;
 			uploadProgressBar.Pushed = false;
 			uploadProgressBar.Size = new Size(274, 14);
 			uploadProgressBar.TabIndex = 6;
@@ -214,7 +214,7 @@ namespace PhotoUpload
 		IContainer components = null;
 		ZalbeTia.PictureBox thumbnailPictureBox;
 		ZalbeTia.ProgressBar uploadProgressBar;
-		Label statusLabel;
+		System.Windows.Forms.Label statusLabel;
 		ZalbeTia.Button cancelButton;
 	}
 }

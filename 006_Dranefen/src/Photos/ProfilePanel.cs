@@ -226,12 +226,9 @@ namespace Photos
 		#endregion
 
 		#region public bool CanContact
-		public bool CanContact
+		public bool CanContact()
 		{
-			get
-			{
-				return isLoaded;
-			}
+			return isLoaded;
 		} 
 		#endregion
 

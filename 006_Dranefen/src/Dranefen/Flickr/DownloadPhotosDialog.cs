@@ -106,7 +106,7 @@ namespace Dranefen.Flickr
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.pbOverall.Location = new System.Drawing.Point(87, 6);
             this.pbOverall.Name = "";
-            this.pbOverall.ProgressWrap = ZalbeTia.TextureWrapMode.Once;
+            this.pbOverall.ProgressWrap = ZalbeTia.TextureWrapMode.None;
             this.pbOverall.Pushed = false;
             this.pbOverall.Size = new System.Drawing.Size(344, 14);
             this.pbOverall.TabIndex = 3;
@@ -260,34 +260,34 @@ namespace Dranefen.Flickr
 		private void Item_DownloadStopped(object e, PhotoDownloadEventArgs h)
 		{
             failedCount++;
-            CompleteItem(e as PhotoDownloadItem, false);
+            CompleteItem(e as PhotoDownloadControl, false);
 		}
 
 		private void Item_DownloadFailed(object e, PhotoDownloadFailedEventArgs h)
 		{
             failedCount++;
-            RemoveItem(e as PhotoDownloadItem, false, false);
+            RemoveItem(e as PhotoDownloadControl, false, false);
 		}
 
 		private void Item_DownloadFinished(object e, PhotoDownloadFinishedEventArgs h)
 		{
             downloadedCount++;
-            CompleteItem(e as PhotoDownloadItem, true);
+            CompleteItem(e as PhotoDownloadControl, true);
 		}
 
-        private void CompleteItem(PhotoDownloadItem e, bool h)
+        private void CompleteItem(PhotoDownloadControl e, bool h)
         {
             RemoveItem(e, h, true);
         }
 
-        private void RemoveItem(PhotoDownloadItem e, bool h, bool w)
+        private void RemoveItem(PhotoDownloadControl e, bool h, bool w)
         {
             if (h)
             {
-                string key = e.PhotoId();
-                string photoId = e.PhotoId();
-                PhotoDownloadItem item = e;
-                DownloadedPhoto downloadedPhoto = new DownloadedPhoto(photoId, item.PhotoTitle(), e.Thumbnail());
+                string key = e.PhotoId;
+                string photoId = e.PhotoId;
+                PhotoDownloadControl item = e;
+                DownloadedPhoto downloadedPhoto = new DownloadedPhoto(photoId, item.SavedPath, e.Thumbnail);
                 downloadedPhotos.Add(key, downloadedPhoto);
             }
             activeItems.Remove(e);
@@ -333,9 +333,9 @@ namespace Dranefen.Flickr
             }
             float progress = 0.0f;
             float share = 1f / ((float)this.totalCount);
-            foreach (PhotoDownloadItem item in this.activeItems)
+            foreach (PhotoDownloadControl item in this.activeItems)
             {
-                progress += item.ProgressPercent() * share;
+                progress += item.ProgressPercent * share;
             }
             int activeProgress = ((int)progress);
             float completed = this.downloadedCount + this.failedCount;

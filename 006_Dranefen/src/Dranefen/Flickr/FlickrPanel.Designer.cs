@@ -8,7 +8,7 @@ using ZalbeTia;
 using PhotoViewer;
 using PhotoBrowser;
 using FlickrAccountsUi;
-using xwuuTEkOqWqb7FqHT1x;
+using PhotoBrowser3;
 using sesidNknlAT53bGBGSO;
 
 namespace Dranefen.Flickr
@@ -352,7 +352,7 @@ namespace Dranefen.Flickr
 		{
 			var thisControl = sender as PhotoDetailsPanel;
 
-			string photoID = thisControl.CurrentPhotoId();
+			string photoID = thisControl.CurrentPhotoId;
 			if (!AddedImages.ContainsKey(photoID))
 				return;
 

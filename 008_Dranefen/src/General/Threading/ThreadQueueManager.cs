@@ -34,6 +34,10 @@ namespace Dranefen.General.Threading
 		public event EventHandler AllThreadsCompleted;
 		public event EventHandler AllThreadsAborted;
 		public event QueuedThreadExceptionHandler ThreadThrewException;
+		/// <summary>
+		/// Raised on the worker thread when an item's work has run to its end (not aborted, no exception).
+		/// </summary>
+		public event EventHandler<QueuedThreadEventArgs> ThreadCompleted;
 
 		/// <summary>
 		/// Gets whether an item runs or waits.
@@ -135,6 +139,8 @@ namespace Dranefen.General.Threading
 				{
 					thread = (QueuedThread)item;
 					thread.MethodToExecute(thread.State);
+					if (ThreadCompleted != null)
+						ThreadCompleted(this, new QueuedThreadEventArgs(thread));
 				}
 				catch (ThreadAbortException)
 				{

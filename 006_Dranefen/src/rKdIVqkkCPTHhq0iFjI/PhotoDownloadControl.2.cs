@@ -1,0 +1,77 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Threading;
+using Dranefen.FlickrServices;
+
+namespace rKdIVqkkCPTHhq0iFjI
+{
+	internal sealed partial class PhotoDownloadControl
+	{
+		private string savedPath;
+
+		/// <summary>
+		/// The file the photo was saved to, once downloaded.
+		/// </summary>
+		public string SavedPath
+		{
+			get { return savedPath; }
+		}
+
+		/// <summary>
+		/// Downloader thread: fetches the photo's details when only its id is known, downloads the
+		/// image, saves it as JPEG in the target folder and reports the end.
+		/// </summary>
+		private void DownloadPhoto()
+		{
+			SwitchCursor(true);
+			try
+			{
+				if (this.photoDetails == null)
+					this.photoDetails = this.flickr.Photos_GetInfo(this.photoID);
+				this.photoTitle = this.photoDetails.Title;
+
+				string url = FlickrConnector.GetPhotoSourceUrl(this.photoDetails, null);
+				FlickrPhotoDownloader downloader = new FlickrPhotoDownloader(this.flickr, this.photoID, url);
+				downloader.PhotoDownloadStarted += new EventHandler<FlickrPhotoEventArgs>(Flickr_PhotoDownloadStarted);
+				downloader.TransferProgress += new EventHandler<TransferProgressEventArgs>(Flickr_TransferProgress);
+				this.currentlyDownloadingPhoto = downloader;
+				downloader.Download();
+
+				Bitmap photo = downloader.DownloadedPhoto;
+				if (photo == null)
+				{
+					LoadSelectedPicture();
+					return;
+				}
+
+				Directory.CreateDirectory(this.targetLocation);
+				string name = string.IsNullOrEmpty(this.photoTitle) ? this.photoID : this.photoTitle;
+				foreach (char c in Path.GetInvalidFileNameChars())
+					name = name.Replace(c, '_');
+				string path = Path.Combine(this.targetLocation, name + ".jpg");
+				if (File.Exists(path))
+					path = Path.Combine(this.targetLocation, name + " (" + this.photoID + ").jpg");
+				photo.Save(path, ImageFormat.Jpeg);
+				this.savedPath = path;
+				this.thumbnail = photo;
+
+				OnLoad(this, new PhotoDownloadFinishedEventArgs(this.photoID));
+			}
+			catch (ThreadAbortException)
+			{
+				LoadSelectedPicture();
+			}
+			catch (Exception e)
+			{
+				LoadSelectedPicture(e);
+			}
+			finally
+			{
+				this.currentlyDownloadingPhoto = null;
+				SwitchCursor(false);
+			}
+		}
+	}
+}
