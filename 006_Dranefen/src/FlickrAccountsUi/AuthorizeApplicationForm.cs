@@ -96,10 +96,10 @@ namespace Dranefen.Flickr
 			this.messageLabel.SetBounds(8, 8, 330, 60);
 			this.messageLabel.Text = "Open the authorization page, allow Dranefen Visions to use your Flickr account, then click Done.";
 			this.openPageButton.SetBounds(8, 76, 150, 23);
-			this.openPageButton.Text = "&Open authorization page";
+			this.openPageButton.Text = "Open authorization page";
 			this.openPageButton.Click += new EventHandler(this.OnOpenPageClicked);
 			this.doneButton.SetBounds(176, 76, 75, 23);
-			this.doneButton.Text = "&Done";
+			this.doneButton.Text = "Done";
 			this.doneButton.Click += new EventHandler(this.OnDoneClicked);
 			this.cancelButton.SetBounds(263, 76, 75, 23);
 			this.cancelButton.Text = "Cancel";

@@ -49,7 +49,7 @@ namespace FlickrAccountsUi
 			// 
 			this.addUserButton.SetBounds(4, 326, 100, 23);
 			this.addUserButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-			this.addUserButton.Text = "&Add account...";
+			this.addUserButton.Text = "Add account...";
 			this.addUserButton.Name = "addUserButton";
 			this.addUserButton.Click += new EventHandler(this.addUserButton_Click);
 			// 
@@ -57,7 +57,7 @@ namespace FlickrAccountsUi
 			// 
 			this.selectUserButton.SetBounds(112, 326, 100, 23);
 			this.selectUserButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-			this.selectUserButton.Text = "&Select";
+			this.selectUserButton.Text = "Select";
 			this.selectUserButton.Enabled = false;
 			this.selectUserButton.Name = "selectUserButton";
 			this.selectUserButton.Click += new EventHandler(this.selectUserButton_Click);

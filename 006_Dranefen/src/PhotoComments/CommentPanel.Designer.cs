@@ -41,17 +41,17 @@ namespace PhotoComments
 			// 
 			// edit buttons: save, reload, delete
 			// 
-			this.iconButton1.Text = "&Save";
+			this.iconButton1.Text = "Save";
 			this.iconButton1.Dock = DockStyle.Left;
 			this.iconButton1.Width = 60;
 			this.iconButton1.Name = "saveButton";
 			this.iconButton1.Click += new EventHandler(this.SaveButton_Click);
-			this.iconButton2.Text = "&Reload";
+			this.iconButton2.Text = "Reload";
 			this.iconButton2.Dock = DockStyle.Left;
 			this.iconButton2.Width = 60;
 			this.iconButton2.Name = "reloadButton";
 			this.iconButton2.Click += new EventHandler(this.ReloadButton_Click);
-			this.iconButton3.Text = "&Delete";
+			this.iconButton3.Text = "Delete";
 			this.iconButton3.Dock = DockStyle.Left;
 			this.iconButton3.Width = 60;
 			this.iconButton3.Name = "deleteButton";

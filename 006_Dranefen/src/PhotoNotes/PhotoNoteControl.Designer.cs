@@ -36,15 +36,15 @@ namespace PhotoNotes
 			// 
 			// buttons
 			// 
-			this.saveButton.Text = "&Save";
+			this.saveButton.Text = "Save";
 			this.saveButton.Dock = DockStyle.Left;
 			this.saveButton.Width = 60;
 			this.saveButton.Click += new EventHandler(this.saveButton_Click);
-			this.deleteButton.Text = "&Delete";
+			this.deleteButton.Text = "Delete";
 			this.deleteButton.Dock = DockStyle.Left;
 			this.deleteButton.Width = 60;
 			this.deleteButton.Click += new EventHandler(this.deleteButton_Click);
-			this.cancelButton.Text = "&Cancel";
+			this.cancelButton.Text = "Cancel";
 			this.cancelButton.Dock = DockStyle.Left;
 			this.cancelButton.Width = 60;
 			this.cancelButton.Click += new EventHandler(this.cancelButton_Click);

@@ -81,7 +81,7 @@ namespace Dranefen.Flickr
 			this.UpdateStatus();
 			this.StartNextUpload();
 			if (this.activeUploads == 0 && this.pendingUploads.Count == 0)
-				this.closeButton.Text = "&Close";
+				this.closeButton.Text = "Close";
 		}
 
 		private void UpdateStatus()
@@ -116,7 +116,7 @@ namespace Dranefen.Flickr
 			this.statusLabel.TextAlign = ContentAlignment.MiddleLeft;
 			this.closeButton.Dock = DockStyle.Right;
 			this.closeButton.Width = 90;
-			this.closeButton.Text = "&Cancel";
+			this.closeButton.Text = "Cancel";
 			this.closeButton.Click += new EventHandler(this.OnCloseClicked);
 			this.bottomPanel.Dock = DockStyle.Bottom;
 			this.bottomPanel.Height = 25;

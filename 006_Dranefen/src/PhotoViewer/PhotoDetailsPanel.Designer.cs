@@ -49,6 +49,14 @@ namespace PhotoViewer {
             notesList.Controls.Add(note);
         }
 
+        private static void StackRadios(Control parent, params ZalbeTia.RadioButton[] radios) {
+            // A radio button keeps its own height, so the group places them rather than docking them.
+            for (int i = 0; i < radios.Length; i++) {
+                radios[i].Location = new Point(4, i * 20);
+                parent.Controls.Add(radios[i]);
+            }
+        }
+
         private static void Stack(Control parent, params Control[] children) {
             for (int i = children.Length - 1; i >= 0; i--) {
                 if (children[i].Dock == DockStyle.None)
@@ -59,8 +67,7 @@ namespace PhotoViewer {
 
         private static void SetRadio(ZalbeTia.RadioButton radio, string text, EventHandler click) {
             radio.Text = text;
-            radio.Height = 20;
-            radio.Dock = DockStyle.Top;
+            radio.Size = new Size(180, 20);
             if (click != null)
                 radio.Click += click;
         }
@@ -359,19 +366,19 @@ namespace PhotoViewer {
             SetRadio(friendsFamilyRadio, "Friends and family", OnFriendsFamilyClicked);
             SetRadio(publicRadio, "Public", OnPublicClicked);
             visibilityGroup.Height = 100;
-            Stack(visibilityGroup, privateRadio, familyRadio, friendsRadio, friendsFamilyRadio, publicRadio);
+            StackRadios(visibilityGroup, privateRadio, familyRadio, friendsRadio, friendsFamilyRadio, publicRadio);
             SetRadio(commentNobodyRadio, "Only you", null);
             SetRadio(commentFriendsFamilyRadio, "Friends and family", null);
             SetRadio(commentContactsRadio, "Contacts", null);
             SetRadio(commentEverybodyRadio, "Everybody", null);
             commentPermissionGroup.Height = 80;
-            Stack(commentPermissionGroup, commentNobodyRadio, commentFriendsFamilyRadio, commentContactsRadio, commentEverybodyRadio);
+            StackRadios(commentPermissionGroup, commentNobodyRadio, commentFriendsFamilyRadio, commentContactsRadio, commentEverybodyRadio);
             SetRadio(addMetaNobodyRadio, "Only you", null);
             SetRadio(addMetaFriendsFamilyRadio, "Friends and family", null);
             SetRadio(addMetaContactsRadio, "Contacts", null);
             SetRadio(addMetaEverybodyRadio, "Everybody", null);
             addMetaPermissionGroup.Height = 80;
-            Stack(addMetaPermissionGroup, addMetaNobodyRadio, addMetaFriendsFamilyRadio, addMetaContactsRadio, addMetaEverybodyRadio);
+            StackRadios(addMetaPermissionGroup, addMetaNobodyRadio, addMetaFriendsFamilyRadio, addMetaContactsRadio, addMetaEverybodyRadio);
             privacyInfoLabel.Text = "Who can see this photo?";
             privacyInfoLabel.Height = 18;
             commentPermissionLabel.Text = "Who can comment?";

@@ -98,7 +98,7 @@ namespace Photos
 			// 
 			// btRefresh
 			// 
-			this.btRefresh.Text = "&Refresh";
+			this.btRefresh.Text = "Refresh";
 			this.btRefresh.SetBounds(4, 268, 80, 22);
 			this.btRefresh.Enabled = false;
 			this.btRefresh.Click += new EventHandler(this.btRefresh_Click);

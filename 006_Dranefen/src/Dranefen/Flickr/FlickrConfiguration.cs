@@ -42,6 +42,8 @@ namespace Dranefen.Flickr
 		{
 			base.LoadDefaults();
 			Parameters.SetDefaultParameter(PhotosPerPageName, "24");
+			Parameters.SetDefaultParameter(CurrentUserTokenName, string.Empty);
+			Parameters.SetDefaultParameter(AllUserTokensName, new string[0]);
 			Parameters.SetDefaultParameter(ServiceAddressName, "http://127.0.0.1:8765/");
 			Parameters.SetDefaultParameter(ApiKeyName, "dranefen");
 			Parameters.SetDefaultParameter(SharedSecretName, string.Empty);

@@ -164,12 +164,21 @@ namespace Dranefen.Flickr
 
 		private static System.Windows.Forms.Panel Row(System.Windows.Forms.Panel panel, int height, params Control[] children)
 		{
+			// Placed side by side; ZalbeTia's radio buttons and check boxes keep their own height,
+			// so nothing is docked. The last child takes the rest of the row.
 			panel.Height = height;
 			panel.Dock = DockStyle.Top;
-			for (int i = children.Length - 1; i >= 0; i--)
+			panel.Width = 240;
+			int x = 2;
+			for (int i = 0; i < children.Length; i++)
 			{
-				if (children[i].Dock == DockStyle.None)
-					children[i].Dock = DockStyle.Left;
+				children[i].Location = new Point(x, 2);
+				if (i == children.Length - 1 && children.Length > 1 && (children[i] is TextBoxBase || children[i] is DateTimePicker))
+				{
+					children[i].Width = panel.Width - x - 2;
+					children[i].Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+				}
+				x += children[i].Width + 2;
 				panel.Controls.Add(children[i]);
 			}
 			return panel;
@@ -282,7 +291,7 @@ namespace Dranefen.Flickr
 			this.apiKeyStatus.SetBounds(76, 20, 360, 48);
 			this.apiKeyStatus.Text = "Connect Dranefen Visions to your Flickr account to browse, download and upload your photos.";
 			this.loginButton.SetBounds(76, 76, 140, 24);
-			this.loginButton.Text = "&Connect to Flickr...";
+			this.loginButton.Text = "Connect to Flickr...";
 			this.loginButton.Click += new EventHandler(this.loginButton_Click);
 			this.loginPanel.Name = "loginPanel";
 			this.loginPanel.Controls.AddRange(new Control[] { this.pictureBox1, this.apiKeyStatus, this.loginButton });
@@ -390,16 +399,15 @@ namespace Dranefen.Flickr
 			this.dbCheckBox.Text = "Taken before";
 			this.dbCheckBox.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.dbCheckBox_CheckedChanged);
 			this.dateTextBox1.Enabled = false;
-			this.searchButton.Text = "&Search";
+			this.searchButton.Text = "Search";
 			this.searchButton.Click += new EventHandler(this.searchButton_Click);
-			this.doSearchButton.Text = "&Reload";
+			this.doSearchButton.Text = "Reload";
 			this.doSearchButton.Click += new EventHandler(this.reloadButton_Click);
 			foreach (Control control in new Control[] { this.searchLabel, this.tagsLabel, this.label5 })
 				control.Width = 70;
-			foreach (Control control in new Control[] { this.plainTextTagsRadioButton, this.bothTagsRadioButton, this.textRadioButton, this.userNameRadioButton, this.dateCheckBox, this.checkBox4, this.checkBox1, this.dbCheckBox })
-				control.Width = 110;
-			this.searchTextBox.Dock = this.tagsTextBox.Dock = this.userNameTextBox.Dock = DockStyle.Fill;
-			this.updatedDateTextBox.Dock = this.maximumUploadDateTextBox.Dock = this.dateTextBox.Dock = this.dateTextBox1.Dock = DockStyle.Fill;
+			foreach (Control control in new Control[] { this.plainTextTagsRadioButton, this.bothTagsRadioButton, this.htmlTagsRadioButton, this.textRadioButton, this.userNameRadioButton, this.dateCheckBox, this.checkBox4, this.checkBox1, this.dbCheckBox })
+				control.Size = new Size(110, 20);
+			this.searchButton.Size = this.doSearchButton.Size = new Size(70, 22);
 			this.searchPanel.Dock = DockStyle.Fill;
 			StackTop(this.searchPanel,
 				Row(this.panel1, 24, this.searchLabel, this.searchTextBox),
@@ -421,7 +429,6 @@ namespace Dranefen.Flickr
 			this.favouritesPanel.Controls.Add(this.favouritesPanelTag);
 			this.label1.Text = "Since:";
 			this.label1.Width = 50;
-			this.recentActivityDateTimePicker.Dock = DockStyle.Fill;
 			this.recentActivityDateTimePicker.Value = DateTime.Today.AddDays(-7);
 			this.recentActivityDateTimePicker.ValueChanged += new EventHandler(this.recentActivityTaskPanel_Activate);
 			this.recentActivityPanel.Text = "Recent Activity";
