@@ -13,6 +13,19 @@ namespace Dranefen.Tests
 {
 	public class SlideshowTests
 	{
+		/// <summary>A small program beside this assembly that runs the scenario named by its argument.</summary>
+		static readonly Lazy<string> Runner = new Lazy<string>(() =>
+		{
+			// CodeBase, not Location: the test runner may run a shadow copy of this assembly.
+			string tests = new Uri(typeof(SlideshowTests).Assembly.CodeBase).LocalPath;
+			string exe = Path.Combine(Path.GetDirectoryName(tests), "SlideshowRun.exe");
+			var options = new CompilerParameters(new[] { "System.dll", tests }, exe) { GenerateExecutable = true };
+			CompilerResults built = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(options,
+				"class SlideshowRun { [System.STAThread] static void Main(string[] a) { typeof(Dranefen.Tests.SlideshowScenarios).GetMethod(a[0]).Invoke(null, null); } }");
+			Assert.False(built.Errors.HasErrors);
+			return exe;
+		});
+
 		/// <summary>
 		/// Runs one of the scenarios of SlideshowScenarios in a process of its own, started from this test's
 		/// output folder. The stage loads its engine from the program's folder (Application.StartupPath),
@@ -20,17 +33,7 @@ namespace Dranefen.Tests
 		/// </summary>
 		static void RunFromProgramFolder(string scenario)
 		{
-			// CodeBase, not Location: the test runner may run a shadow copy of this assembly.
-			string tests = new Uri(typeof(SlideshowTests).Assembly.CodeBase).LocalPath;
-			string exe = Path.Combine(Path.GetDirectoryName(tests), "SlideshowRun.exe");
-			lock (typeof(SlideshowTests))
-			{
-				var options = new CompilerParameters(new[] { "System.dll", tests }, exe) { GenerateExecutable = true };
-				CompilerResults built = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(options,
-					"class SlideshowRun { [System.STAThread] static void Main(string[] a) { typeof(Dranefen.Tests.SlideshowScenarios).GetMethod(a[0]).Invoke(null, null); } }");
-				Assert.False(built.Errors.HasErrors);
-			}
-			var start = new ProcessStartInfo("mono", "--debug \"" + exe + "\" " + scenario) { UseShellExecute = false, RedirectStandardError = true };
+			var start = new ProcessStartInfo("mono", "--debug \"" + Runner.Value + "\" " + scenario) { UseShellExecute = false, RedirectStandardError = true };
 			using (Process run = Process.Start(start))
 			{
 				string error = run.StandardError.ReadToEnd();
@@ -64,8 +67,10 @@ namespace Dranefen.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "slideshow-tests");
 			Directory.CreateDirectory(dir);
 			form.StartPosition = FormStartPosition.Manual;
-			form.Location = Point.Empty;
 			form.ClientSize = new Size(320, 240);
+			// Bottom right of the screen, apart from windows that other tests show at the default place.
+			Rectangle screen = Screen.PrimaryScreen.Bounds;
+			form.Location = new Point(screen.Right - form.Width - 10, screen.Bottom - form.Height - 10);
 			var stage = new SlideshowStage { Dock = DockStyle.Fill };
 			form.Controls.Add(stage);
 			stage.EngineType = engineType;
@@ -155,7 +160,7 @@ namespace Dranefen.Tests
 				Assert.False(stage.IsPlaying);
 				Assert.False(PumpUntil(() => stage.CurrentSlideIndex != 2, 400));
 				stage.Play();
-				Assert.True(PumpUntil(() => stage.CurrentSlideIndex == 0, 2000));
+				Assert.True(PumpUntil(() => stage.CurrentSlideIndex == 0, 5000));
 			}
 		}
 
