@@ -213,15 +213,18 @@ namespace Dranefen.Tests
 			using (Scene scene = new Scene())
 			{
 				scene.AddTwoBoards();
-				WaitFor(() => scene.Log.Contains("loaded") && scene.Showroom.UntexturedThumbnails.Count == 0);
+				Func<bool> allLoaded = () =>
+				{
+					foreach (Board board in scene.Showroom.Boards)
+						foreach (Thumbnail thumbnail in board.Thumbnails)
+							if (thumbnail.TextureLoadingState != Thumbnail.TextureLoadingStates.Loaded || thumbnail.Texture == null)
+								return false;
+					return true;
+				};
+				WaitFor(() => allLoaded() && scene.Log.LastIndexOf("loaded") > scene.Log.LastIndexOf("loading"));
 
 				Assert.True(scene.Log.IndexOf("loading") < scene.Log.IndexOf("loaded"));
-				foreach (Board board in scene.Showroom.Boards)
-					foreach (Thumbnail thumbnail in board.Thumbnails)
-					{
-						Assert.Equal(Thumbnail.TextureLoadingStates.Loaded, thumbnail.TextureLoadingState);
-						Assert.NotNull(thumbnail.Texture);
-					}
+				Assert.Equal(0, scene.Showroom.UntexturedThumbnails.Count);
 				// The widest picture (104x48) keeps its proportions.
 				Thumbnail wide = scene.A.Thumbnails[scene.A.Thumbnails.GetPaths().FindIndex(p => p.EndsWith("image5.jpg"))];
 				Assert.Equal(48f / 104f, wide.AspectRatio.Height, 2);

@@ -129,10 +129,14 @@ namespace Dranefen.Showroom
 		/// </summary>
 		private void LoadUntexturedThumbnails()
 		{
-			if (loadingTextures || untexturedThumbnails.Count == 0)
-				return;
-
-			loadingTextures = true;
+			// The flag is set and cleared under the lock the loader takes the list under, so a
+			// thumbnail added while the loader finishes starts a new run.
+			lock (renderLock)
+			{
+				if (loadingTextures || untexturedThumbnails.Count == 0)
+					return;
+				loadingTextures = true;
+			}
 			textureLoadQueue.EnqueueThread(LoadTexturesFromThreadState);
 		}
 
@@ -144,6 +148,7 @@ namespace Dranefen.Showroom
 		private void LoadTexturesFromThreadState(QueuedThreadState state)
 		{
 			int loaded = 0;
+			bool emptied = false;
 			RaiseOnControlThread(delegate { OnStartingLoadingTextures(this, EventArgs.Empty); });
 			try
 			{
@@ -154,7 +159,11 @@ namespace Dranefen.Showroom
 					{
 						waiting = untexturedThumbnails.Count;
 						if (waiting == 0)
+						{
+							loadingTextures = false;
+							emptied = true;
 							break;
+						}
 
 						Thumbnail thumbnail = untexturedThumbnails[0];
 						untexturedThumbnails.Remove(ref thumbnail);
@@ -173,7 +182,9 @@ namespace Dranefen.Showroom
 			}
 			finally
 			{
-				loadingTextures = false;
+				if (!emptied)
+					lock (renderLock)
+						loadingTextures = false;
 			}
 			RaiseOnControlThread(delegate { OnCompletingLoadingTexture(this, EventArgs.Empty); });
 		}
@@ -190,9 +201,10 @@ namespace Dranefen.Showroom
 
 		/// <summary>
 		/// Draws a thumbnail as a thin box with its picture on the front; dragged thumbnails are
-		/// already in world space, the others in their board's. A thumbnail without a texture asks
-		/// for one and shows the shadow texture meanwhile. Selection and hover are drawn over the
-		/// front.
+		/// already in world space, the others in their board's. A thumbnail without a texture, or
+		/// whose texture is of another quality than its size now asks for (Unloaded), has it loaded;
+		/// meanwhile it shows what it has, or the shadow texture. Selection and hover are drawn over
+		/// the front.
 		/// </summary>
 		private void DrawThumbnail(Thumbnail thumbnail)
 		{
@@ -202,12 +214,14 @@ namespace Dranefen.Showroom
 			Texture texture;
 			lock (loadLock)
 				texture = thumbnail.Texture;
-			if (texture == null || texture.Disposed)
+			if (thumbnail.TextureLoadingState == Thumbnail.TextureLoadingStates.Unloaded)
 			{
-				texture = shadowTexture;
-				thumbnail.LoadTextureAsync();
+				lock (renderLock)
+					thumbnail.LoadTextureAsync();
 				LoadUntexturedThumbnails();
 			}
+			if (texture == null || texture.Disposed)
+				texture = shadowTexture;
 
 			if (pixelShaderSupported)
 			{
