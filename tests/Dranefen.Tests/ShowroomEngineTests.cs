@@ -296,6 +296,29 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void BoardToCameraFocusBringsTheBoardBeforeTheStillCamera()
+		{
+			using (Scene scene = new Scene())
+			{
+				scene.AddTwoBoards();
+				Camera camera = scene.Showroom.CurrentCamera;
+				Vector3 eye = camera.Position;
+
+				scene.Showroom.Boards.FocusType = BoardCollection.FocusTypes.BoardToCamera;
+				scene.B.Focus();
+				scene.Settle();
+
+				// The camera looks down -Z at the origin; the board stands on that line, facing it,
+				// where a board fills the view.
+				float distance = (5f + scene.Showroom.Boards.HorizontalSpacing) / (float)Math.Tan(camera.Fov / 2);
+				Assert.Equal(eye, camera.Position);
+				Assert.Equal(0f, scene.B.Position.X, 3);
+				Assert.Equal(eye.Z - distance, scene.B.Position.Z, 3);
+				Assert.Equal(0f, scene.B.Rotation.X, 3);
+			}
+		}
+
+		[Fact]
 		public void SelectsThumbnailsByClickShiftAndCtrl()
 		{
 			using (Scene scene = new Scene())
