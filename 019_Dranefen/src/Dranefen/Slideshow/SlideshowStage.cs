@@ -711,6 +711,7 @@ namespace Dranefen.Slideshow
 			{
 				disposed = true;
 				this.Stop();
+				this.idleCommand.Stop();
 				if(this.engine != null) engine.FinalizeEngine();
 			}
 			if( disposing )
