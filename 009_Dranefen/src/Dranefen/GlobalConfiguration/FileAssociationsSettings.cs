@@ -26,7 +26,7 @@ namespace Dranefen.GlobalConfiguration
 		private ZalbeTia.Button selectAllButton;
 		private ZalbeTia.PictureBox thumbailPictureBox;
 		private ZalbeTia.HorizontalTrackBar iconSizeTrackBar;
-		private Panel panel1;
+		private System.Windows.Forms.Panel panel1;
 		private ListView lvwFileAssociations;
 
 		/// <summary>
@@ -147,7 +147,7 @@ namespace Dranefen.GlobalConfiguration
             if (regKey != null)
             {
                 isExists =
-                    regKey.GetValue(string.Empty) as String == string.Empty;
+                    regKey.GetValue(string.Empty) as String == TextCollection.FileProgID;
 
                 regKey.Close();
             }
@@ -378,6 +378,11 @@ namespace Dranefen.GlobalConfiguration
 			}
 
 			this.settingChanged = true;
+		}
+
+		private void applyButton_Click(object sender, EventArgs e)
+		{
+			this.SaveSettings();
 		}
 
 		private void Changed(object sender, EventArgs e)

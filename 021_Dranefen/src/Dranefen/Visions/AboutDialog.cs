@@ -10,17 +10,17 @@ namespace Dranefen.Visions
 	{
 		private System.ComponentModel.IContainer components;
 
-		private Panel contentPanel;
+		private System.Windows.Forms.Panel contentPanel;
 
-		private Label versionLabel;
+		private System.Windows.Forms.Label versionLabel;
 
-		private Label productLabel;
+		private System.Windows.Forms.Label productLabel;
 
-		private Label copyrightLabel;
+		private System.Windows.Forms.Label copyrightLabel;
 
-		private PictureBox logoPictureBox;
+		private System.Windows.Forms.PictureBox logoPictureBox;
 
-		private PictureBox bannerPictureBox;
+		private System.Windows.Forms.PictureBox bannerPictureBox;
 
 		private RichTextBox creditsTextBox;
 

@@ -29,6 +29,14 @@ namespace Dranefen.Visions
 				return this.foundFolders;
 			}
 		}
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+			this.searchThread = new Thread(new ThreadStart(this.SearchDrives));
+			this.searchThread.IsBackground = true;
+			this.ShowBusyCursor();
+			this.searchThread.Start();
+		}
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
 			if (base.DialogResult == DialogResult.Cancel)
@@ -93,7 +101,7 @@ namespace Dranefen.Visions
 				this.CountPictures(node);
 				string folderPath = node.folderPath;
 				this.UpdateStatus(folderPath);
-				if (node.pictureCount > this.minimumPictures)
+				if (node.pictureCount >= this.minimumPictures)
 				{
 					this.foundFolders.Add(node.folderPath);
 				}
@@ -113,7 +121,7 @@ namespace Dranefen.Visions
 						{
 							FindPictureFoldersDialog.FolderNode child = children[j];
 							this.CountPictures(child);
-							if (children[j].pictureCount > this.minimumPictures)
+							if (children[j].pictureCount >= this.minimumPictures)
 							{
 								flag = true;
 								break;
@@ -185,11 +193,11 @@ namespace Dranefen.Visions
 		}
 		private void InitializeComponent()
 		{
-			this.lblCurrentFolderCaption = new Label();
-			this.lblTotalFoldersCaption = new Label();
+			this.lblCurrentFolderCaption = new System.Windows.Forms.Label();
+			this.lblTotalFoldersCaption = new System.Windows.Forms.Label();
 			this.cancelButton = new ZalbeTia.Button();
-			this.lblCurrentFolder = new Label();
-			this.lblTotalFolders = new Label();
+			this.lblCurrentFolder = new System.Windows.Forms.Label();
+			this.lblTotalFolders = new System.Windows.Forms.Label();
 			this.ContainerPanel.SuspendLayout();
 			base.SuspendLayout();
 			this.ContainerPanel.Controls.Add(this.cancelButton);
@@ -249,11 +257,11 @@ namespace Dranefen.Visions
 		private string[] drives;
 		private Thread searchThread;
 		private IContainer components;
-		private Label lblCurrentFolderCaption;
-		private Label lblTotalFoldersCaption;
+		private System.Windows.Forms.Label lblCurrentFolderCaption;
+		private System.Windows.Forms.Label lblTotalFoldersCaption;
 		private ZalbeTia.Button cancelButton;
-		private Label lblCurrentFolder;
-		private Label lblTotalFolders;
+		private System.Windows.Forms.Label lblCurrentFolder;
+		private System.Windows.Forms.Label lblTotalFolders;
 		private static string[] imageExtensions;
 		private class FolderNode
 		{

@@ -1,0 +1,18 @@
+using System.Reflection;
+
+namespace Dranefen
+{
+	/// <summary>
+	/// Facts about the running program.
+	/// </summary>
+	internal static class AppInfo
+	{
+		/// <summary>
+		/// The program's version text (the assembly version).
+		/// </summary>
+		internal static string oG6m7q9LLd()
+		{
+			return typeof(AppInfo).Assembly.GetName().Version.ToString();
+		}
+	}
+}
