@@ -22,7 +22,7 @@ namespace Dranefen.General
 		private readonly string picturesFoldersKey = StringHelpers.DecodeBase64Unicode("UABpAGMAdAB1AHIAZQBzAEYAbwBsAGQAZQByAHMA");
 		private readonly string showFoldersWithImagesOnlyKey = "ShowFoldersWithImagesOnly";
 
-		public GlobalConfiguration() : base("GlobalConfiguration")
+		public GlobalConfiguration() : base("")
 		{
 		}
 

@@ -313,8 +313,8 @@ namespace Dranefen.Visions
 			basketImageList.Images.RemoveByKey(filename);
 			try
 			{
-				using (Bitmap thumbnail = ThumbnailCreator.FromFile(filename, new ThumbnailAttributes(basketImageList.ImageSize, ThumbnailFitTypes.ProportionalFit)))
-					basketImageList.Images.Add(filename, thumbnail);
+				// Not disposed: Mono's ImageList reads the image again when its handle is made.
+				basketImageList.Images.Add(filename, ThumbnailCreator.FromFile(filename, new ThumbnailAttributes(basketImageList.ImageSize, ThumbnailFitTypes.ProportionalFit)));
 			}
 			catch (Exception)
 			{
