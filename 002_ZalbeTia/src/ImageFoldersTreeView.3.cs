@@ -4,10 +4,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Dranefen.General;
-using Dranefen.General.Consts;
-using Dranefen.General.Controls;
-using Dranefen.General.Services;
-using Dranefen.General.Structs;
 using Dranefen.General.Threading;
 using ZalbeTia.Drawing;
 
@@ -498,7 +494,7 @@ namespace ZalbeTia
                 {
                     // wF7kC6EVZl is aborted before the nodes are disposed, so it cannot keep
                     // working on a disposed tree.
-                    this.wF7kC6EVZl.Abort(AbortMethods.Immediately);
+                    this.wF7kC6EVZl.Abort(AbortMethods.Aggresive);
                     this.wF7kC6EVZl = null;
                 }
 
