@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text;
+using ZalbeTia;
 
 namespace Dranefen.General
 {
 	/// <summary>
 	/// The settings shared by the whole program (MainApplication.Configuration).
 	/// </summary>
-	public sealed partial class GlobalConfiguration : Configuration
+	public sealed class GlobalConfiguration : Configuration
 	{
 		/// <summary>
 		/// The image file extensions the program reads (those GDI+ decodes).
@@ -21,12 +22,11 @@ namespace Dranefen.General
 		private readonly string totalThreadsKey = "TotalThreads";
 		private readonly string picturesFoldersKey = StringHelpers.DecodeBase64Unicode("UABpAGMAdAB1AHIAZQBzAEYAbwBsAGQAZQByAHMA");
 		private readonly string showFoldersWithImagesOnlyKey = "ShowFoldersWithImagesOnly";
+		private readonly string printUnitsKey = "PrintUnits";
 
 		public GlobalConfiguration() : base("")
 		{
 		}
-
-		partial void LoadPrintDefaults();
 
 		public override void LoadDefaults()
 		{
@@ -36,7 +36,7 @@ namespace Dranefen.General
 			Parameters.SetDefaultParameter(totalThreadsKey, Environment.ProcessorCount.ToString());
 			Parameters.SetDefaultParameter(picturesFoldersKey, new string[] { Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) });
 			Parameters.SetDefaultParameter(showFoldersWithImagesOnlyKey, bool.TrueString);
-			LoadPrintDefaults();
+			Parameters.SetDefaultEnumParameter(printUnitsKey, Units.cm);
 		}
 
 		/// <summary>
@@ -46,6 +46,15 @@ namespace Dranefen.General
 		{
 			get { return bool.Parse(Parameters.GetParameter(useSameFolderForTempFilesKey)); }
 			set { Parameters.SetParameter(useSameFolderForTempFilesKey, value.ToString()); }
+		}
+
+		/// <summary>
+		/// The units the print preview measures margins in.
+		/// </summary>
+		public Units PrintUnits
+		{
+			get { return Parameters.GetEnumParameter<Units>(printUnitsKey); }
+			set { Parameters.SetEnumParameter(printUnitsKey, value); }
 		}
 
 		/// <summary>

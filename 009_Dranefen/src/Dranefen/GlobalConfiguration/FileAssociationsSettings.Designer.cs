@@ -88,7 +88,7 @@ namespace Dranefen.GlobalConfiguration
 			this.iconSizeTrackBar.Size = new System.Drawing.Size(260, 32);
 			this.iconSizeTrackBar.TabIndex = 0;
 			this.iconSizeTrackBar.Value = 1;
-			this.iconSizeTrackBar.ValueChanged += new System.EventHandler(this.iconSizeTrackBar_ValueChanged);
+			this.iconSizeTrackBar.ValueChanged += new ZalbeTia.TrackBarBase.ValueChangedHandler(this.iconSizeTrackBar_ValueChanged);
 			// 
 			// thumbailPictureBox
 			// 
