@@ -22,6 +22,11 @@ internal sealed class Room
     public TweenType Tween = TweenType.Linear;
     public int TweenForce = 2;
 
+    /// <summary>
+    /// The name the frame loop reads the last frame index by.
+    /// </summary>
+    public int ZeeaR2H0U => this.LastFrameIndex;
+
     public Room()
     {
         this.Slots = new SlotCollection(this);
