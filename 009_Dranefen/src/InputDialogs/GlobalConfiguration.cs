@@ -51,7 +51,7 @@ namespace InputDialogs
         private ZalbeTia.Button cancelButton;
         private TextBox inputTextBox;
         private ZalbeTia.Button okButton;
-        private Label validationLabel;
+        private System.Windows.Forms.Label validationLabel;
         private bool isInputValid;
         private OnIdleCommand idleCommand;
         private string enteredText = string.Empty;
