@@ -57,7 +57,8 @@ namespace InputDialogs
 			this.AcceptButton = this.okButton;
 			this.CancelButton = this.cancelButton;
 			this.CanSize = false;
-			this.ClientSize = new System.Drawing.Size(300, 84);
+			this.ContainerPanel.Size = new System.Drawing.Size(300, 84);
+			this.ClientSize = new System.Drawing.Size(310, 116);
 			this.Name = "InputDialog";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

@@ -124,7 +124,7 @@ namespace Dranefen.Downloads
 			this.AcceptButton = this.confirmButton;
 			this.CancelButton = this.cancelButton;
 			this.CanSize = false;
-			this.ClientSize = new System.Drawing.Size(400, 176);
+			this.ClientSize = new System.Drawing.Size(410, 208);
 			this.Name = "DownloadForm";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

@@ -126,7 +126,7 @@ namespace Dranefen.Visions
 			// 
 			this.CancelButton = closeButton;
 			this.CanSize = false;
-			this.ClientSize = new System.Drawing.Size(400, 236);
+			this.ClientSize = new System.Drawing.Size(410, 268);
 			this.Name = "About";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

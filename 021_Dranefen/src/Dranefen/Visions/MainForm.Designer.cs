@@ -142,7 +142,7 @@ namespace Dranefen.Visions
 			// 
 			// MainForm
 			// 
-			this.ClientSize = new System.Drawing.Size(800, 560);
+			this.ClientSize = new System.Drawing.Size(810, 592);
 			this.KeyPreview = true;
 			this.MainMenuStrip = this.mainMenu;
 			this.Name = "MainForm";

@@ -69,7 +69,7 @@ namespace Dranefen.Visions
 			// 
 			this.AcceptButton = this.okButton;
 			this.CancelButton = this.cancelButton;
-			this.ClientSize = new System.Drawing.Size(520, 512);
+			this.ClientSize = new System.Drawing.Size(530, 544);
 			this.Name = "PreferencesDialog";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

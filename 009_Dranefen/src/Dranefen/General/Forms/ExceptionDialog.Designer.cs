@@ -68,7 +68,8 @@ namespace Dranefen.General.Forms
 			this.AcceptButton = this.continueButton;
 			this.CancelButton = this.abortButton;
 			this.CanSize = false;
-			this.ClientSize = new System.Drawing.Size(440, 244);
+			this.ContainerPanel.Size = new System.Drawing.Size(440, 244);
+			this.ClientSize = new System.Drawing.Size(450, 276);
 			this.Name = "ExceptionDialog";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
