@@ -165,13 +165,26 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
-		public void ExifEditorWritesAndReadsATagOfAJpeg()
+		public void ExifEditorReadsAndWritesTagsOfAJpeg()
 		{
-			string file = Path.Combine(Path.GetTempPath(), "dranefen-exif.jpg");
+			// a JPEG with an Exif segment holding one tag: Software (0x131, ASCII) = "Dranefen"
+			byte[] exif = { 0xFF, 0xE1, 0, 43, (byte)'E', (byte)'x', (byte)'i', (byte)'f', 0, 0,
+				(byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0, 1, 0, 0x31, 0x01, 2, 0, 9, 0, 0, 0, 26, 0, 0, 0, 0, 0, 0, 0,
+				(byte)'D', (byte)'r', (byte)'a', (byte)'n', (byte)'e', (byte)'f', (byte)'e', (byte)'n', 0 };
+			var jpeg = new MemoryStream();
 			using (Bitmap bitmap = Image(16, 16, (x, y) => Color.Gray))
-				bitmap.Save(file, ImageFormat.Jpeg);
+				bitmap.Save(jpeg, ImageFormat.Jpeg);
+			byte[] data = jpeg.ToArray();
+			string file = Path.Combine(Path.GetTempPath(), "dranefen-exif.jpg");
+			using (FileStream stream = File.Create(file))
+			{
+				stream.Write(data, 0, 2);
+				stream.Write(exif, 0, exif.Length);
+				stream.Write(data, 2, data.Length - 2);
+			}
 			using (var editor = new ExifEditor(file))
 			{
+				Assert.Equal("Dranefen", editor.GetPropertyString(EXIFIDCodes.Software));
 				Assert.Null(editor.GetPropertyByID(EXIFIDCodes.ImageDescription));
 				editor.SetProperty((int)EXIFIDCodes.ImageDescription, "A lake", EncodingType.ASCII);
 				editor.SetProperty((int)EXIFIDCodes.XResolution, 300, 1, false);
