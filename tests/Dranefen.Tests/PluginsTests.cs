@@ -88,6 +88,10 @@ namespace Dranefen.Tests
 			Assert.Contains(Filter("AutoLevelsFilter").Category, filters.FixCategories);
 			Assert.Contains(Filter("SwirlFilter").Category, filters.EffectCategories);
 			Assert.DoesNotContain(Filter("SwirlFilter").Category, filters.AdjustmentCategories);
+
+			var searching = new SearchingPluginControllers();
+			searching.LoadPluginsFromPath(PluginsFolder);
+			Assert.Equal(1, searching.Count);
 		}
 
 		[Fact]
@@ -139,6 +143,30 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void AutoBrightnessStretchesTheIntensityRange()
+		{
+			using (Bitmap bitmap = Image(31, 1, (x, y) => Color.FromArgb(80 + x * 3, 80 + x * 3, 80 + x * 3)))
+			{
+				Apply("AutoBrightnessFilter", Parameters("AutoBrightnessParameters", 0.025f), bitmap);
+				Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
+				Assert.Equal(255, bitmap.GetPixel(30, 0).G);
+				Assert.Equal(127, bitmap.GetPixel(15, 0).G);
+			}
+		}
+
+		[Fact]
+		public void SharpenRaisesTheContrastOfEdges()
+		{
+			using (Bitmap bitmap = Image(10, 5, (x, y) => x < 5 ? Color.FromArgb(100, 100, 100) : Color.FromArgb(160, 160, 160)))
+			{
+				Apply("SharpenFilter", Parameters("SharpenParameters", 1, 5), bitmap);
+				Assert.Equal(80, bitmap.GetPixel(4, 2).G);
+				Assert.Equal(180, bitmap.GetPixel(5, 2).G);
+				Assert.Equal(100, bitmap.GetPixel(1, 2).G);
+			}
+		}
+
+		[Fact]
 		public void RemoveNoiseReplacesALonePixelByItsSurroundings()
 		{
 			using (Bitmap bitmap = Image(9, 9, (x, y) => x == 4 && y == 4 ? Color.White : Color.FromArgb(90, 100, 110)))
@@ -162,6 +190,51 @@ namespace Dranefen.Tests
 				Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
 				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(20, 20).ToArgb());
 			}
+		}
+
+		[Fact]
+		public void ImageSearchFindsTheImagesOfTheChosenSizeAndOrientation()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "dranefen-search");
+			Directory.CreateDirectory(folder);
+			foreach (string file in Directory.GetFiles(folder))
+				File.Delete(file);
+			new Bitmap(100, 50).Save(Path.Combine(folder, "wide.jpg"), ImageFormat.Jpeg);
+			new Bitmap(50, 120).Save(Path.Combine(folder, "tall.png"), ImageFormat.Png);
+			new Bitmap(120, 60).Save(Path.Combine(folder, "wide.bmp"), ImageFormat.Bmp);
+			new Bitmap(130, 130).Save(Path.Combine(folder, "square.gif"), ImageFormat.Gif);
+
+			var searching = new SearchingPluginControllers();
+			searching.LoadPluginsFromPath(PluginsFolder);
+			SearchingPluginBase plugin = null;
+			foreach (SearchingPluginController controller in searching)
+				plugin = controller.Instance;
+			BaseSearchDialog dialog = plugin.CreateSearchDialog();
+			// the user picks: landscape, width at least 110
+			Action<string, string, object> set = (field, property, value) =>
+			{
+				object control = dialog.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+				control.GetType().GetProperty(property).SetValue(control, value);
+			};
+			set("rBtnSprConApproximate", "Checked", true);
+			set("rBtnTrtConGS", "Checked", true);
+			set("rBtnTrtConNone", "Checked", true);
+			set("cmboxTGCompMode", "SelectedIndex", (int)CompareModes.AtLeast);
+			set("nudTGContrast", "Value", 110m);
+
+			var launcher = new SearchLauncher();
+			launcher.LoadFiles(folder, "*.*", false);
+			var found = new List<string>();
+			int analyzed = 0;
+			var completed = new ManualResetEvent(false);
+			launcher.FoundMatch += (s, e) => { lock (found) found.Add(Path.GetFileName(e.CurrentFile.Filename.FullName)); };
+			launcher.FileAnalyzed += (s, e) => Interlocked.Increment(ref analyzed);
+			launcher.SearchCompleted += (s, e) => completed.Set();
+			launcher.BeginSearch(new List<ProviderInstance> { new ProviderInstance(plugin, dialog.Settings) },
+				new SearchParameters(StringComparison.Ordinal, 0, true));
+			Assert.True(completed.WaitOne(10000));
+			Assert.Equal(4, analyzed);
+			Assert.Equal(new[] { "wide.bmp" }, found);
 		}
 
 		[Fact]
