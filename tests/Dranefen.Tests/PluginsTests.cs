@@ -155,6 +155,26 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void SettingsEditorStateIsKeptInThePluginConfiguration()
+		{
+			FilterSettingsEditor editor = Filter("AutoBrightnessFilter").CreateSettingsDialog();
+			Func<float> sensitivity = () => (float)editor.Parameters.GetType().GetProperty("Sensitivity").GetValue(editor.Parameters);
+			object trackBar = editor.GetType().GetField("value", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+			editor.ResetSettings();
+			Assert.Equal(0.2575f, sensitivity(), 4);
+
+			var configuration = new FilterConfiguration("PluginsTests");
+			configuration.DialogState = editor.SaveState();
+			configuration.SaveConfiguration();
+			trackBar.GetType().GetProperty("Value").SetValue(trackBar, 100);
+			Assert.Equal(1f, sensitivity(), 4);
+
+			editor.LoadState(new FilterConfiguration("PluginsTests").DialogState);
+			Assert.Equal(0.2575f, sensitivity(), 4);
+			File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Dranefen", "Plugins", "Filtering", "PluginsTests.xml"));
+		}
+
+		[Fact]
 		public void SharpenRaisesTheContrastOfEdges()
 		{
 			using (Bitmap bitmap = Image(10, 5, (x, y) => x < 5 ? Color.FromArgb(100, 100, 100) : Color.FromArgb(160, 160, 160)))
