@@ -88,6 +88,10 @@ namespace Dranefen.Tests
 			Assert.Contains(Filter("AutoLevelsFilter").Category, filters.FixCategories);
 			Assert.Contains(Filter("SwirlFilter").Category, filters.EffectCategories);
 			Assert.DoesNotContain(Filter("SwirlFilter").Category, filters.AdjustmentCategories);
+
+			var searching = new SearchingPluginControllers();
+			searching.LoadPluginsFromPath(PluginsFolder);
+			Assert.Equal(1, searching.Count);
 		}
 
 		[Fact]
@@ -139,6 +143,50 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void AutoBrightnessStretchesTheIntensityRange()
+		{
+			using (Bitmap bitmap = Image(31, 1, (x, y) => Color.FromArgb(80 + x * 3, 80 + x * 3, 80 + x * 3)))
+			{
+				Apply("AutoBrightnessFilter", Parameters("AutoBrightnessParameters", 0.025f), bitmap);
+				Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
+				Assert.Equal(255, bitmap.GetPixel(30, 0).G);
+				Assert.Equal(127, bitmap.GetPixel(15, 0).G);
+			}
+		}
+
+		[Fact]
+		public void SettingsEditorStateIsKeptInThePluginConfiguration()
+		{
+			FilterSettingsEditor editor = Filter("AutoBrightnessFilter").CreateSettingsDialog();
+			Func<float> sensitivity = () => (float)editor.Parameters.GetType().GetProperty("Sensitivity").GetValue(editor.Parameters);
+			object trackBar = editor.GetType().GetField("value", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+			editor.ResetSettings();
+			Assert.Equal(0.2575f, sensitivity(), 4);
+
+			var configuration = new FilterConfiguration("PluginsTests");
+			configuration.DialogState = editor.SaveState();
+			configuration.SaveConfiguration();
+			trackBar.GetType().GetProperty("Value").SetValue(trackBar, 100);
+			Assert.Equal(1f, sensitivity(), 4);
+
+			editor.LoadState(new FilterConfiguration("PluginsTests").DialogState);
+			Assert.Equal(0.2575f, sensitivity(), 4);
+			File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Dranefen", "Plugins", "Filtering", "PluginsTests.xml"));
+		}
+
+		[Fact]
+		public void SharpenRaisesTheContrastOfEdges()
+		{
+			using (Bitmap bitmap = Image(10, 5, (x, y) => x < 5 ? Color.FromArgb(100, 100, 100) : Color.FromArgb(160, 160, 160)))
+			{
+				Apply("SharpenFilter", Parameters("SharpenParameters", 1, 5), bitmap);
+				Assert.Equal(80, bitmap.GetPixel(4, 2).G);
+				Assert.Equal(180, bitmap.GetPixel(5, 2).G);
+				Assert.Equal(100, bitmap.GetPixel(1, 2).G);
+			}
+		}
+
+		[Fact]
 		public void RemoveNoiseReplacesALonePixelByItsSurroundings()
 		{
 			using (Bitmap bitmap = Image(9, 9, (x, y) => x == 4 && y == 4 ? Color.White : Color.FromArgb(90, 100, 110)))
@@ -165,13 +213,71 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
-		public void ExifEditorWritesAndReadsATagOfAJpeg()
+		public void ImageSearchFindsTheImagesOfTheChosenSizeAndOrientation()
 		{
-			string file = Path.Combine(Path.GetTempPath(), "dranefen-exif.jpg");
+			string folder = Path.Combine(Path.GetTempPath(), "dranefen-search");
+			Directory.CreateDirectory(folder);
+			foreach (string file in Directory.GetFiles(folder))
+				File.Delete(file);
+			new Bitmap(100, 50).Save(Path.Combine(folder, "wide.jpg"), ImageFormat.Jpeg);
+			new Bitmap(50, 120).Save(Path.Combine(folder, "tall.png"), ImageFormat.Png);
+			new Bitmap(120, 60).Save(Path.Combine(folder, "wide.bmp"), ImageFormat.Bmp);
+			new Bitmap(130, 130).Save(Path.Combine(folder, "square.gif"), ImageFormat.Gif);
+
+			var searching = new SearchingPluginControllers();
+			searching.LoadPluginsFromPath(PluginsFolder);
+			SearchingPluginBase plugin = null;
+			foreach (SearchingPluginController controller in searching)
+				plugin = controller.Instance;
+			BaseSearchDialog dialog = plugin.CreateSearchDialog();
+			// the user picks: landscape, width at least 110
+			Action<string, string, object> set = (field, property, value) =>
+			{
+				object control = dialog.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+				control.GetType().GetProperty(property).SetValue(control, value);
+			};
+			set("rBtnSprConApproximate", "Checked", true);
+			set("rBtnTrtConGS", "Checked", true);
+			set("rBtnTrtConNone", "Checked", true);
+			set("cmboxTGCompMode", "SelectedIndex", (int)CompareModes.AtLeast);
+			set("nudTGContrast", "Value", 110m);
+
+			var launcher = new SearchLauncher();
+			launcher.LoadFiles(folder, "*.*", false);
+			var found = new List<string>();
+			int analyzed = 0;
+			var completed = new ManualResetEvent(false);
+			launcher.FoundMatch += (s, e) => { lock (found) found.Add(Path.GetFileName(e.CurrentFile.Filename.FullName)); };
+			launcher.FileAnalyzed += (s, e) => Interlocked.Increment(ref analyzed);
+			launcher.SearchCompleted += (s, e) => completed.Set();
+			launcher.BeginSearch(new List<ProviderInstance> { new ProviderInstance(plugin, dialog.Settings) },
+				new SearchParameters(StringComparison.Ordinal, 0, true));
+			Assert.True(completed.WaitOne(10000));
+			Assert.Equal(4, analyzed);
+			Assert.Equal(new[] { "wide.bmp" }, found);
+		}
+
+		[Fact]
+		public void ExifEditorReadsAndWritesTagsOfAJpeg()
+		{
+			// a JPEG with an Exif segment holding one tag: Software (0x131, ASCII) = "Dranefen"
+			byte[] exif = { 0xFF, 0xE1, 0, 43, (byte)'E', (byte)'x', (byte)'i', (byte)'f', 0, 0,
+				(byte)'I', (byte)'I', 42, 0, 8, 0, 0, 0, 1, 0, 0x31, 0x01, 2, 0, 9, 0, 0, 0, 26, 0, 0, 0, 0, 0, 0, 0,
+				(byte)'D', (byte)'r', (byte)'a', (byte)'n', (byte)'e', (byte)'f', (byte)'e', (byte)'n', 0 };
+			var jpeg = new MemoryStream();
 			using (Bitmap bitmap = Image(16, 16, (x, y) => Color.Gray))
-				bitmap.Save(file, ImageFormat.Jpeg);
+				bitmap.Save(jpeg, ImageFormat.Jpeg);
+			byte[] data = jpeg.ToArray();
+			string file = Path.Combine(Path.GetTempPath(), "dranefen-exif.jpg");
+			using (FileStream stream = File.Create(file))
+			{
+				stream.Write(data, 0, 2);
+				stream.Write(exif, 0, exif.Length);
+				stream.Write(data, 2, data.Length - 2);
+			}
 			using (var editor = new ExifEditor(file))
 			{
+				Assert.Equal("Dranefen", editor.GetPropertyString(EXIFIDCodes.Software));
 				Assert.Null(editor.GetPropertyByID(EXIFIDCodes.ImageDescription));
 				editor.SetProperty((int)EXIFIDCodes.ImageDescription, "A lake", EncodingType.ASCII);
 				editor.SetProperty((int)EXIFIDCodes.XResolution, 300, 1, false);
