@@ -213,15 +213,18 @@ namespace Dranefen.Tests
 			using (Scene scene = new Scene())
 			{
 				scene.AddTwoBoards();
-				WaitFor(() => scene.Log.Contains("loaded") && scene.Showroom.UntexturedThumbnails.Count == 0);
+				Func<bool> allLoaded = () =>
+				{
+					foreach (Board board in scene.Showroom.Boards)
+						foreach (Thumbnail thumbnail in board.Thumbnails)
+							if (thumbnail.TextureLoadingState != Thumbnail.TextureLoadingStates.Loaded || thumbnail.Texture == null)
+								return false;
+					return true;
+				};
+				WaitFor(() => allLoaded() && scene.Log.LastIndexOf("loaded") > scene.Log.LastIndexOf("loading"));
 
 				Assert.True(scene.Log.IndexOf("loading") < scene.Log.IndexOf("loaded"));
-				foreach (Board board in scene.Showroom.Boards)
-					foreach (Thumbnail thumbnail in board.Thumbnails)
-					{
-						Assert.Equal(Thumbnail.TextureLoadingStates.Loaded, thumbnail.TextureLoadingState);
-						Assert.NotNull(thumbnail.Texture);
-					}
+				Assert.Equal(0, scene.Showroom.UntexturedThumbnails.Count);
 				// The widest picture (104x48) keeps its proportions.
 				Thumbnail wide = scene.A.Thumbnails[scene.A.Thumbnails.GetPaths().FindIndex(p => p.EndsWith("image5.jpg"))];
 				Assert.Equal(48f / 104f, wide.AspectRatio.Height, 2);
@@ -289,6 +292,29 @@ namespace Dranefen.Tests
 				float cross = toCamera.X * face.Z - toCamera.Z * face.X;
 				Assert.True(Math.Abs(cross) < 0.01f && toCamera.X * face.X + toCamera.Z * face.Z > 0);
 				Assert.True(Math.Abs(camera.Target.X - scene.B.Position.X) < 0.01f && Math.Abs(camera.Target.Z - scene.B.Position.Z) < 0.01f);
+			}
+		}
+
+		[Fact]
+		public void BoardToCameraFocusBringsTheBoardBeforeTheStillCamera()
+		{
+			using (Scene scene = new Scene())
+			{
+				scene.AddTwoBoards();
+				Camera camera = scene.Showroom.CurrentCamera;
+				Vector3 eye = camera.Position;
+
+				scene.Showroom.Boards.FocusType = BoardCollection.FocusTypes.BoardToCamera;
+				scene.B.Focus();
+				scene.Settle();
+
+				// The camera looks down -Z at the origin; the board stands on that line, facing it,
+				// where a board fills the view.
+				float distance = (5f + scene.Showroom.Boards.HorizontalSpacing) / (float)Math.Tan(camera.Fov / 2);
+				Assert.Equal(eye, camera.Position);
+				Assert.Equal(0f, scene.B.Position.X, 3);
+				Assert.Equal(eye.Z - distance, scene.B.Position.Z, 3);
+				Assert.Equal(0f, scene.B.Rotation.X, 3);
 			}
 		}
 
