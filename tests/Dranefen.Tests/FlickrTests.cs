@@ -76,8 +76,8 @@ namespace Dranefen.Tests
 		[Fact]
 		public void ListsThePhotosPageByPage()
 		{
-			Photos first = connector.People_GetPublicPhotos(connector.Caller.ID, "date_upload, owner_name", 3, 1);
-			Photos second = connector.People_GetPublicPhotos(connector.Caller.ID, "date_upload, owner_name", 3, 2);
+			Dranefen.FlickrServices.Photos first = connector.People_GetPublicPhotos(connector.Caller.ID, "date_upload, owner_name", 3, 1);
+			Dranefen.FlickrServices.Photos second = connector.People_GetPublicPhotos(connector.Caller.ID, "date_upload, owner_name", 3, 2);
 			Assert.Equal(2, ((IPageDetails)first).Pages);
 			Assert.Equal(3, first.PhotoIDCollection.Length);
 			Assert.Single(second.PhotoIDCollection);
@@ -264,7 +264,7 @@ namespace Dranefen.Tests
 			AppDomain.Unload(run);
 
 			int calls = service.RestCalls;
-			Photos page = Connect().People_GetPublicPhotos(service.Store.NSID, "date_upload, date_taken, owner_name, original_format, last_update", 4, 1);
+			Dranefen.FlickrServices.Photos page = Connect().People_GetPublicPhotos(service.Store.NSID, "date_upload, date_taken, owner_name, original_format, last_update", 4, 1);
 			Assert.Equal(first, page.PhotoCollection.Select(p => p.ID).ToArray());
 			Assert.Equal(calls, service.RestCalls);
 		}
@@ -274,7 +274,7 @@ namespace Dranefen.Tests
 			AppDomain domain = AppDomain.CurrentDomain;
 			var c = new FlickrConnector("key", "secret", "token", Path.Combine((string)domain.GetData("folder"), "cache"));
 			c.BaseUrl = (string)domain.GetData("url");
-			Photos page = c.People_GetPublicPhotos("10000001@N00", "date_upload, date_taken, owner_name, original_format, last_update", 4, 1);
+			Dranefen.FlickrServices.Photos page = c.People_GetPublicPhotos("10000001@N00", "date_upload, date_taken, owner_name, original_format, last_update", 4, 1);
 			domain.SetData("ids", page.PhotoCollection.Select(p => p.ID).ToArray());
 		}
 	}

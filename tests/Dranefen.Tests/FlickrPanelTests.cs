@@ -1,0 +1,189 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dranefen.Flickr;
+using Dranefen.FlickrServices;
+using Xunit;
+
+namespace Dranefen.Tests
+{
+	// The Flickr panel (006) against the Flickr stand-in, which each test starts on 127.0.0.1 over
+	// a store of five photos. The panel's configuration is pointed at it.
+	public class FlickrPanelTests : IDisposable
+	{
+		private readonly string folder = Path.Combine(Path.GetTempPath(), "flickr-panel-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly FlickrService.Service service;
+		private readonly FlickrConnector connector;
+
+		public FlickrPanelTests()
+		{
+			Directory.CreateDirectory(Path.Combine(folder, "store"));
+			for (int i = 0; i < 5; i++)
+				SaveImage(Path.Combine(folder, "store", "photo" + i + ".jpg"), 160 + i * 10, 120);
+			service = new FlickrService.Service(Path.Combine(folder, "store"));
+			service.Start(0);
+			FlickrPanel.Configuration.ServiceAddress = service.Root;
+			FlickrPanel.Configuration.CurrentUserToken = service.Store.Token;
+			FlickrPanel.Configuration.TargetStorageLocation = Path.Combine(folder, "downloads");
+			connector = FlickrPanel.Configuration.GenerateConnector();
+		}
+
+		public void Dispose()
+		{
+			service.Stop();
+			try { Directory.Delete(folder, true); } catch (IOException) { }
+		}
+
+		private static void SaveImage(string path, int width, int height)
+		{
+			using (var bitmap = new Bitmap(width, height))
+			{
+				using (var g = Graphics.FromImage(bitmap))
+					g.Clear(Color.SeaGreen);
+				bitmap.Save(path, ImageFormat.Jpeg);
+			}
+		}
+
+		private static object Call(object target, string name, params object[] args)
+		{
+			return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
+		}
+
+		private static object Field(object target, string name)
+		{
+			return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		private static void Pump(Func<bool> done, int milliseconds = 20000)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+			while (!done() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.True(done());
+		}
+
+		private static Form Host(Control control)
+		{
+			Form form = new Form { ClientSize = new Size(800, 600), ShowInTaskbar = false };
+			control.Dock = DockStyle.Fill;
+			form.Controls.Add(control);
+			form.Show();
+			return form;
+		}
+
+		private FullPhotoDetails[] Stream()
+		{
+			return service.Store.Stream().Select(p => connector.Photos_GetInfo(p.Id)).ToArray();
+		}
+
+		public static IPhotosPage OwnPhotos(long page, long perPage, params object[] parameters)
+		{
+			return FlickrPanel.Configuration.DefaultConnector.People_GetPublicPhotos((string)parameters[0], null, perPage, page);
+		}
+
+		[Fact]
+		public void AuthorizesAnAccount()
+		{
+			using (var form = new AuthorizeApplicationForm())
+			{
+				Assert.Contains("frob=", form.AuthorizationUrl);
+				Assert.True(form.CompleteAuthorization());
+				Assert.Equal(service.Store.Token, form.AuthToken.Token);
+				Assert.Equal(service.Store.NSID, form.AuthToken.User.NSID);
+			}
+		}
+
+		[Fact]
+		public void BrowsesThePhotosPageByPage()
+		{
+			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");
+			Type handlerType = typeof(FlickrPanel).Assembly.GetType("sesidNknlAT53bGBGSO.GetPhotosHandler");
+			var browser = (Control)Activator.CreateInstance(browserType);
+			using (Form form = Host(browser))
+			{
+				Call(browser, "SetPhotosPerPage", 2L);
+				Delegate handler = Delegate.CreateDelegate(handlerType, GetType().GetMethod("OwnPhotos"));
+				Call(browser, "LoadPhotos", handler, true, new object[] { service.Store.NSID });
+				Pump(() => (int)browserType.GetProperty("ImageCount").GetValue(browser) == 2);
+				Assert.Equal(3L, Call(browser, "GetTotalPages"));
+
+				Call(browser, "ShowLastPage", browser, EventArgs.Empty);
+				Pump(() => (long)Call(browser, "GetPageNumber") == 3 && (int)browserType.GetProperty("ImageCount").GetValue(browser) == 1);
+			}
+		}
+
+		[Fact]
+		public void DetailsPanelAddsATagAndMakesThePhotoPrivate()
+		{
+			string id = service.Store.Stream()[0].Id;
+			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
+			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			using (Form form = Host(panel))
+			{
+				Call(panel, "ShowStatus", id);
+				Pump(() => ((ZalbeTia.PanelsHost)Field(panel, "mainHost")).SelectedPanel == Field(panel, "infoPanel"));
+
+				((TextBox)Field(panel, "newTagsTextBox")).Text = "harbour";
+				Call(panel, "OnAddTagsClicked", panel, EventArgs.Empty);
+				Assert.Contains(service.Store.Find(id).Tags, t => t.Clean == "harbour");
+
+				((ZalbeTia.RadioButton)Field(panel, "privateRadio")).Checked = true;
+				Call(panel, "OnSavePermissionsClicked", panel, EventArgs.Empty);
+				Assert.Equal(0, service.Store.Find(id).IsPublic);
+			}
+		}
+
+		[Fact]
+		public void CommentPanelPostsANewComment()
+		{
+			string id = service.Store.Stream()[1].Id;
+			Type commentType = typeof(FlickrPanel).Assembly.GetType("PhotoComments.CommentPanel");
+			var comment = (Control)Activator.CreateInstance(commentType, id);
+			((TextBox)Field(comment, "commentTextBox")).Text = "Nice light";
+			Call(comment, "SaveComment");
+			Assert.Equal("Nice light", service.Store.Find(id).Comments.Single().Text);
+		}
+
+		[Fact]
+		public void DownloadedPhotoGoesToTheEditorWithItsFile()
+		{
+			FullPhotoDetails photo = Stream()[2];
+			var panel = new FlickrPanel();
+			Dranefen.General.UploadEventArgs request = null;
+			panel.EditRequest += (s, e) => request = e as Dranefen.General.UploadEventArgs;
+			var timer = new Timer { Interval = 20000 };
+			timer.Tick += delegate { timer.Stop(); foreach (Form open in Application.OpenForms.Cast<Form>().ToArray()) if (open is DownloadPhotosDialog) open.Close(); };
+			timer.Start();
+			Call(panel, "OnDownloadPhotosHandler", panel, new PhotoDownloadEventArgs(photo));
+			timer.Stop();
+
+			Assert.NotNull(request);
+			Assert.Equal(photo.ID, request.PhotoId);
+			Assert.True(File.Exists(request.SourcePath));
+			Assert.StartsWith(Path.Combine(folder, "downloads"), request.SourcePath);
+		}
+
+		[Fact]
+		public void UploadsTwoImages()
+		{
+			string[] files = { Path.Combine(folder, "up1.jpg"), Path.Combine(folder, "up2.jpg") };
+			foreach (string file in files)
+				SaveImage(file, 100, 80);
+			var details = files.Select(f => new PhotoUploadDetails(f, Path.GetFileNameWithoutExtension(f), string.Empty)).ToArray();
+			using (var dialog = new UploadPhotosDialog(details, 3))
+			{
+				dialog.Show();
+				Pump(() => dialog.UploadedCount == 2);
+			}
+			Assert.Equal(7, service.Store.Stream().Count);
+			Assert.Contains(service.Store.Stream(), p => p.Title == "up2");
+		}
+	}
+}
