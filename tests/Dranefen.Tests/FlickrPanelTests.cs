@@ -152,6 +152,28 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void NoteControlAddsANoteThenEditsIt()
+		{
+			string id = service.Store.Stream()[1].Id;
+			Type noteType = typeof(FlickrPanel).Assembly.GetType("PhotoNotes.PhotoNoteControl");
+			var note = (Control)Activator.CreateInstance(noteType, id);
+			int saved = 0;
+			EventHandler count = (s, e) => saved++;
+			EventInfo savedEvent = noteType.GetEvent("Saved");
+			savedEvent.AddEventHandler(note, Delegate.CreateDelegate(savedEvent.EventHandlerType, count.Target, count.Method));
+			Call(note, "SetNoteLocation", new Point(10, 20));
+			Call(note, "SetNoteSize", new Size(30, 40));
+			Call(note, "SetNoteText", "A boat");
+			Call(note, "SaveNote");
+			Call(note, "SetNoteText", "Two boats");
+			Call(note, "SaveNote");
+			var stored = service.Store.Find(id).Notes.Single();
+			Assert.Equal("Two boats", stored.Text);
+			Assert.Equal(30, stored.W);
+			Assert.Equal(2, saved);
+		}
+
+		[Fact]
 		public void DownloadedPhotoGoesToTheEditorWithItsFile()
 		{
 			FullPhotoDetails photo = Stream()[2];

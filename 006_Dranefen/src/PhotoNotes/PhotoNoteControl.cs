@@ -367,11 +367,13 @@ namespace PhotoNotes
 					// need.
 					this.noteId = FlickrPanel.Configuration.DefaultConnector.Photos_Notes_Add
 						(this.photoId, this.noteLocation.X, this.noteLocation.Y, this.noteSize.Width, this.noteSize.Height, this.GetNoteText());
+					this.isNew = false;
 				}
 
 				// Only reached when the service call succeeded, so the cancel snapshot always
 				// matches what the service holds.
 				this.StoreOriginalValues();
+				raiseTextChanged = true;
 			}
 			catch (Exception x)
 			{

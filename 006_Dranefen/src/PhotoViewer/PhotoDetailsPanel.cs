@@ -199,8 +199,8 @@ namespace PhotoViewer {
 
         private void OnMetadataSaved(object sender, EventArgs e) {
             PhotoMetadataEditor.PhotoDetailsPanel editor = (PhotoMetadataEditor.PhotoDetailsPanel)sender;
-            titleHeader.Text = editor.Description();
-            descriptionLabel.Text = editor.Title();
+            titleHeader.Text = editor.Title();
+            descriptionLabel.Text = editor.Description();
         }
 
         public void ShowStatus(string photoId) {

@@ -508,6 +508,7 @@ namespace Dranefen.Flickr
 			this.label7.TextAlign = ContentAlignment.MiddleCenter;
 			this.dropTargetPanel.Controls.Add(this.label7);
 			this.toolTip1.SetToolTipText(this.dropTargetPanel, "Drop photos here to upload them");
+			this.ActionsContainer.Size = new Size(900, 570);
 			this.ActionsContainer.Dock = DockStyle.Fill;
 			this.ActionsContainer.SplitterDistance = 240;
 			this.ActionsContainer.FixedPanel = FixedPanel.Panel1;
