@@ -38,7 +38,7 @@ namespace ZalbeTia
             //Remove this node from the ChildNodes collection of this node parent (recursive removing from the tip back up to the root)
             if (this is ChildFolderTreeNode)
             {
-                List<ChildFolderTreeNode> parents_children = (this as ChildFolderTreeNode).PathParent.ChildNodes;
+                List<ChildFolderTreeNode> parents_children = (this as ChildFolderTreeNode).ParentFolder.ChildNodes;
                 ChildFolderTreeNode THIS = this as ChildFolderTreeNode;
 
                 parents_children.Remove(THIS);
@@ -105,7 +105,7 @@ namespace ZalbeTia
             foreach (string str in this.FolderData.SubFolders)
             {
                 //  Find the root node
-                RootFolderTreeNode root = (currentParent is RootFolderTreeNode) ? currentParent as RootFolderTreeNode : (currentParent as ChildFolderTreeNode).RootNode;
+                RootFolderTreeNode root = (currentParent is RootFolderTreeNode) ? currentParent as RootFolderTreeNode : (currentParent as ChildFolderTreeNode).RootFolder;
 
                 //  Create Node
                 childnode = new ChildFolderTreeNode(root, currentParent, str, Patterns);
@@ -137,7 +137,7 @@ namespace ZalbeTia
                         //  Create Children of this node
                         if (childnode.Depth - baseDepth < root.MaxLoadingDepth)
                         {
-                            childnode.LoadingState = NodeLoadingState.Loaded;
+                            childnode.LoadingState = NodeLoadingState.Full;
                             childnode.CreateChildren(childnode, baseDepth);
                         }
                         else
@@ -159,7 +159,7 @@ namespace ZalbeTia
 
             // The node that started the load is marked Loaded after all of its children have been
             // built, including those that were moved up from hidden folders.
-            LoadingState = NodeLoadingState.Loaded;
+            LoadingState = NodeLoadingState.Full;
             OnNodeCompletedLoadingChildren(this, new TreeNodeEventArgs(this));
         }
 

@@ -52,6 +52,15 @@ namespace ZalbeTia {
                     this,
                     this.Depth});
     }
+    /// <summary>
+    /// Called for a shown, fully loaded node: its sub-folders that only hold their meta-data load
+    /// their own sub-folders.
+    /// </summary>
+    internal void cache_RequestingChildNodeDetails() {
+      foreach (ChildFolderTreeNode node in ChildNodes.ToArray()) {
+        node.LoadClosestChildren();
+      }
+    }
     internal void AbortClosestChildrenLoading() {
       if (loadChildrenThread != null) {
         loadChildrenThread.Abort();

@@ -109,7 +109,7 @@ namespace ZalbeTia
             readStr = reader.ReadElementString(c.w("SQBzAEUAeABwAGEAbgBkAGUAZAA="));
             this.l_wasExpanded = this.l_isExpanded = bool.Parse(readStr);
 
-            readStr = reader.ReadElementString(c.w(""));
+            readStr = reader.ReadElementString(c.w("UwBtAGEAbABsAEkAbQBhAGcAZQA="));
 
             // smallImage
             if (string.IsNullOrEmpty(readStr))
@@ -140,7 +140,7 @@ namespace ZalbeTia
 
             // smallImage
             if (l_smallImage != null)
-                writer.WriteElementString(c.w(""), Base64Encoding.ToBase64<Bitmap>(l_smallImage));
+                writer.WriteElementString(c.w("UwBtAGEAbABsAEkAbQBhAGcAZQA="), Base64Encoding.ToBase64<Bitmap>(l_smallImage));
             else
                 writer.WriteElementString(c.w("UwBtAGEAbABsAEkAbQBhAGcAZQA="), string.Empty);
 
@@ -152,9 +152,9 @@ namespace ZalbeTia
 
             // largeImage
             if (l_largeImage != null)
-                writer.WriteElementString(c.w(""), Base64Encoding.ToBase64<Bitmap>(l_largeImage));
+                writer.WriteElementString(c.w("TABhAHIAZwBlAEkAbQBhAGcAZQA="), Base64Encoding.ToBase64<Bitmap>(l_largeImage));
             else
-                writer.WriteElementString(c.w(""), string.Empty);
+                writer.WriteElementString(c.w("TABhAHIAZwBlAEkAbQBhAGcAZQA="), string.Empty);
         }
 
         #endregion

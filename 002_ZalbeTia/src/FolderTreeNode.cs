@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 
 using Dranefen.General;
-using Dranefen.IO;
 using Dranefen.Skin;
 
 namespace ZalbeTia
@@ -73,12 +72,12 @@ namespace ZalbeTia
             FolderTreeView view = TreeView as FolderTreeView;
             // The tree view, and so its Cache, must be set when details are requested; this runs
             // only while the node is part of a FolderTreeView.
-            e.FolderData = view.Cache.GetCachedFolder(e.Node.Path, e.Node.Patterns);
+            e.FolderData = view.Cache.GetCachedFolder(e.FolderTree.Path, e.FolderTree.Patterns);
         }
 
         private void FolderTreeNode_NodeCompletedLoadingChildren(object sender, TreeNodeEventArgs e)
         {
-            ExtendedFolderData folder = (e.Node.FolderData as ExtendedFolderData);
+            ExtendedFolderData folder = (e.FolderTree.FolderData as ExtendedFolderData);
 
             // Update node if we have a cache file...
             if (folder.SmallImage != null)
@@ -98,7 +97,19 @@ namespace ZalbeTia
             this.gDfQxQksW(false);
         }
         #endregion
-        private void folder_NodeSubFolderAdded(object sender, TreeNodeEventArgs e) { }
+        /// <summary>
+        /// A reload starts: the sub-folder nodes are built again as the folders are added.
+        /// </summary>
+        private void FolderTreeNode_StartedLoadingChildren(object sender, TreeNodeEventArgs e)
+        {
+            isLoaded = false;
+            Nodes.Clear();
+        }
+
+        private void folder_NodeSubFolderAdded(object sender, TreeNodeEventArgs e)
+        {
+            Nodes.Add(new FolderTreeNode(e.FolderTree));
+        }
         private void folder_NodeLoadedClosestChildren(object sender, TreeNodeEventArgs e) { }
         private void logicalNode_ChildNodeMetaDetailsLoaded(object sender, TreeNodeEventArgs e) { }
         private void logicalNode_NodeRemoved(object sender, TreeNodeEventArgs e)
@@ -141,6 +152,9 @@ namespace ZalbeTia
         public override void Expand()
         {
             base.Expand();
+            // The shown sub-folders load their own sub-folders, so they can be expanded in turn.
+            foreach (ChildFolderTreeNode child in logicalNode.ChildNodes.ToArray())
+                child.LoadClosestChildren();
             // Saved in the folder metadata so the state lasts across loads through the cache.
             GetExtendedMetaData(this).IsExpanded = true;
         }

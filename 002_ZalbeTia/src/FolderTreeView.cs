@@ -8,7 +8,6 @@ using System.Threading;
 using Dranefen.General;
 using Dranefen.General.Threading;
 using Dranefen.General.Collections;
-using Dranefen.IO;
 using Dranefen.Skin;
 
 namespace ZalbeTia
@@ -114,7 +113,7 @@ namespace ZalbeTia
 				(GetExtendedMetaData(child) as ExtendedFolderData).SmallImage = child.smallImage;
 			}
 			else
-				child.smallImage = Skin.Skin.Skin_FolderTreeViewImageBackground_SmallEmpty;
+				child.smallImage = Skin.Skin_FolderTreeViewImageBackground_SmallEmpty;
 
 			// Set on both branches so an empty folder is not rebuilt on every draw.
 			child.smallViewBuilt = true;
@@ -145,7 +144,7 @@ namespace ZalbeTia
 				(GetExtendedMetaData(child) as ExtendedFolderData).MediumImage = child.mediumImage;
 			}
 			else
-				child.mediumImage = Skin.Skin.Skin_FolderTreeViewImageBackground_MediumEmpty;
+				child.mediumImage = Skin.Skin_FolderTreeViewImageBackground_MediumEmpty;
 
 			child.mediumViewBuilt = true;
 
@@ -175,7 +174,7 @@ namespace ZalbeTia
 				(GetExtendedMetaData(child) as ExtendedFolderData).LargeImage = child.largeImage;
 			}
 			else
-				child.largeImage = Skin.Skin.Skin_FolderTreeViewImageBackground_LargeEmpty;
+				child.largeImage = Skin.Skin_FolderTreeViewImageBackground_LargeEmpty;
 
 			child.largeViewBuilt = true;
 
@@ -255,11 +254,11 @@ namespace ZalbeTia
 				else
 				{
 					if (ItemHeight <= SmallFolderViewSize)
-						node.Image = Skin.Skin.Skin_FolderTreeViewImageBackground_SmallEmpty;
+						node.Image = Skin.Skin_FolderTreeViewImageBackground_SmallEmpty;
 					else if (ItemHeight <= MediumFolderViewSize)
-						node.Image = Skin.Skin.Skin_FolderTreeViewImageBackground_MediumEmpty;
+						node.Image = Skin.Skin_FolderTreeViewImageBackground_MediumEmpty;
 					else
-						node.Image = Skin.Skin.Skin_FolderTreeViewImageBackground_LargeEmpty;
+						node.Image = Skin.Skin_FolderTreeViewImageBackground_LargeEmpty;
 				}
 
 				// isQueued keeps a node from being queued twice while its preview is still being
@@ -302,7 +301,7 @@ namespace ZalbeTia
 			// Draws the processing overlay in a square as high as the row, at the left edge, while
 			// the folder is still loading or its preview is queued.
 			if (node.LogicalNode.LoadingState != NodeLoadingState.Full || node.isQueued)
-				e.Graphics.DrawImage(Skin.Skin.Skin_ImagesFolderTreeView_ProcessingSubFolders, new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Height, e.Bounds.Height));
+				e.Graphics.DrawImage(Skin.Skin_ImagesFolderTreeView_ProcessingSubFolders, new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Height, e.Bounds.Height));
 
 			base.OnDrawNode(e);
 		}

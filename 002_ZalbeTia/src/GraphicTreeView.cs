@@ -9,6 +9,7 @@ using System.Timers;
 using System.Runtime.CompilerServices;
 using Dranefen.General;
 using Dranefen.Skin;
+using Cursors = System.Windows.Forms.Cursors;
 
 namespace ZalbeTia
 {

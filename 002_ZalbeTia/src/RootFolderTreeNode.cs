@@ -75,7 +75,7 @@ namespace ZalbeTia
                 // Terminate all children
                 if (ChildNodes == null) return;
                 foreach (ChildFolderTreeNode cNode in ChildNodes)
-                    cNode.AbortLoading();
+                    cNode.AbortClosestChildrenLoading();
             }
         }
 
