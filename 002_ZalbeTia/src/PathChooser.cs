@@ -76,6 +76,24 @@ namespace ZalbeTia
                 InnerUpdate(node);
         }
 
+        /// <summary>
+        /// Carries the check of each checked folder down to its loaded sub-folders.
+        /// </summary>
+        private void InnerUpdate(DirectoryNode dirNode)
+        {
+            if (dirNode.Checked)
+            {
+                ClickAll(dirNode);
+                return;
+            }
+
+            if (dirNode.IsEmpty)
+                return;
+
+            foreach (DirectoryNode node in dirNode.Nodes)
+                InnerUpdate(node);
+        }
+
         private void UpdateSelectedPaths_Intl()
         {
             // Stops AfterCheck from editing SelectedPaths or cascading to children while checks

@@ -114,5 +114,47 @@ namespace Dranefen.Tests
 			Assert.Null(read.MediumImage);
 			Assert.Equal(new Size(16, 16), read.LargeImage.Size);
 		}
+
+		private static DirectoryNode Find(TreeNodeCollection nodes, string path)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				var folder = node as DirectoryNode;
+				if (folder == null)
+					continue;
+				if (folder.Info.FullName == path)
+					return folder;
+				if (path.StartsWith(folder.Info.FullName))
+					return Find(folder.Nodes, path);
+			}
+			return null;
+		}
+
+		[Fact]
+		public void PathChooserChecksSelectedFoldersAndKeepsOnlyTheTopmostPath()
+		{
+			using (var chooser = new PathChooser())
+			{
+				// the chooser opens a stored path from the file system's root down
+				chooser.SelectedPaths = new System.Collections.Generic.List<string> { Path.Combine(root, "b") };
+				chooser.InitalDirectories = new[] { Path.GetPathRoot(root) };
+				DirectoryNode top = Find(chooser.Nodes, root), a = Find(chooser.Nodes, Path.Combine(root, "a")), b = Find(chooser.Nodes, Path.Combine(root, "b"));
+
+				Assert.True(top.IsExpanded);
+				Assert.True(b.Checked);
+				Assert.False(a.Checked);
+
+				// checking a folder selects it alone; its checked sub-folder cannot be unchecked
+				top.Checked = true;
+				Assert.Equal(new[] { top.Info.FullName }, chooser.SelectedPaths.ToArray());
+				Assert.True(a.Checked);
+				b.Checked = false;
+				Assert.True(b.Checked);
+
+				top.Checked = false;
+				Assert.Empty(chooser.SelectedPaths);
+				Assert.False(b.Checked);
+			}
+		}
 	}
 }
