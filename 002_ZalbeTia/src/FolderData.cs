@@ -75,6 +75,29 @@ namespace ZalbeTia
         }
 
         /// <summary>
+        /// Number of files matching the patterns.
+        /// </summary>
+        public int PicturesCount
+        {
+            get { return files.Count; }
+        }
+
+        /// <summary>
+        /// Up to three of the files, picked at random (for folder previews).
+        /// </summary>
+        public string[] RandomItems
+        {
+            get
+            {
+                List<string> items = new List<string>(files);
+                Random random = new Random();
+                while (items.Count > 3)
+                    items.RemoveAt(random.Next(items.Count));
+                return items.ToArray();
+            }
+        }
+
+        /// <summary>
         /// The folder's last write time when its content was read.
         /// </summary>
         public DateTime LastSavedWriteTime

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Dranefen.General;
 using Dranefen.General.Threading;
-using ZalbeTia.Drawing;
 
 namespace ZalbeTia
 {

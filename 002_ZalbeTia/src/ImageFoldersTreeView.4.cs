@@ -33,7 +33,7 @@ namespace ZalbeTia
                 }
             }
 
-            private ImageFoldersTreeView.FoldersSelection Selection
+            private KsuvubCBjS5NE3SeNh Selection
             {
                 get
                 {
@@ -136,7 +136,7 @@ namespace ZalbeTia
 
                     if (filePaths == null || filePaths.Length == 0)
                     {
-                        gfx.DrawImage(Skin.Skin.Skin_ImagesFolderTreeView_EmptyFolder,
+                        gfx.DrawImage(Skin.Skin_ImagesFolderTreeView_EmptyFolder,
                             new Rectangle(0, 0, nodeHeight, nodeHeight));
 
                         return bitmap;
@@ -217,7 +217,7 @@ namespace ZalbeTia
 
                 gfx.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
-                gfx.DrawImage(Skin.Skin.Skin_ImagesFolderTreeView_PictureBackground,
+                gfx.DrawImage(Skin.Skin_ImagesFolderTreeView_PictureBackground,
                     new Rectangle(
                     pos.X - raW, pos.Y - raH, size.Width + raW * 2, size.Height + raH * 2));
 

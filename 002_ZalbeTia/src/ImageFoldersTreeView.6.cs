@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Dranefen.Abstract;
-using Dranefen.Messaging;
 using Dranefen.Skin;
 
 
@@ -11,16 +9,16 @@ namespace ZalbeTia
 {
 	public class ImageMouseEventArgs
 	{
-		private Dranefen.Data.Transientdata.GraphicImage graphicImage;
+		private GraphicImage graphicImage;
 		private System.Windows.Forms.MouseEventArgs mouseArgs;
 
-		public ImageMouseEventArgs(Dranefen.Data.Transientdata.GraphicImage image, System.Windows.Forms.MouseEventArgs mouseEventArgs)
+		public ImageMouseEventArgs(GraphicImage image, System.Windows.Forms.MouseEventArgs mouseEventArgs)
 		{
 			graphicImage = image;
 			mouseArgs = mouseEventArgs;
 		}
 
-        public Dranefen.Data.Transientdata.GraphicImage Image
+        public GraphicImage Image
         {
             get
             {
@@ -55,13 +53,13 @@ namespace ZalbeTia
                 // factor never asks for a zero-size font.
                 GW3sLKdN4 = new System.Drawing.Font(TitleFontFamily, (float)Math.Round(ScaledAtLeastOne(TitleFontSize)), fontStyle);
                 Tq1tgEueJ = new System.Drawing.Font(BodyFontFamily, (float)Math.Round(ScaledAtLeastOne(BodyFontSize)));
-                fh = Scaled(Skin.Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width);
+                fh = Scaled(Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width);
                 // Only the vertical spacing is scaled here; FolderHeight is added as it stands.
                 XLQEofXpB = Host.FolderHeight + Scaled(Host.VerticalSpacing);
                 // Half of what the plus glyph's width leaves after the pen's width; the cast
                 // truncates, and the result is never below 1.
-                mKFIEpbih = (int)ScaledAtLeastOne((Skin.Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width - GuidesPen.Width) * 0.5f);
-                mL3nXufUa = (int)ScaledAtLeastOne((Skin.Skin.Skin_ImagesFolderTreeView_Guides_Plus.Height - GuidesPen.Width) * 0.5f);
+                mKFIEpbih = (int)ScaledAtLeastOne((Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width - GuidesPen.Width) * 0.5f);
+                mL3nXufUa = (int)ScaledAtLeastOne((Skin.Skin_ImagesFolderTreeView_Guides_Plus.Height - GuidesPen.Width) * 0.5f);
                 XburJOESk = new Point(fh + Host.FolderHeight, Scaled(3));
                 Pbq6GQcDH = new Point(fh + Host.FolderHeight, Scaled(45));
                 gDfQxQksW.Alignment = System.Drawing.StringAlignment.Near;
@@ -119,7 +117,7 @@ namespace ZalbeTia
 			}
         }
 
-        private interface IFolderNodeCollection
+        private interface KsuvubCBjS5NE3SeNh
         {
             void Clear();
             void Add(ImagesFolderNode nodeWithoutChildren);

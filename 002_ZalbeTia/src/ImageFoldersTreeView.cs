@@ -198,6 +198,7 @@ namespace ZalbeTia
 				node = new ImagesFolderNode(this, parent);
 
 			node.Info = new DirectoryInfo(path);
+			node.Parent.AddFolder(node);
 			RecalculateLayout();
 		}
 
