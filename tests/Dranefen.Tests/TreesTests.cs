@@ -156,5 +156,96 @@ namespace Dranefen.Tests
 				Assert.False(b.Checked);
 			}
 		}
+
+		// A real click through the X server (xdotool), with a modifier key held if given.
+		private static void Click(Control control, Point point, string modifier)
+		{
+			Point screen = control.PointToScreen(point);
+			Xdotool(string.Format("mousemove {0} {1}", screen.X, screen.Y));
+			if (modifier != null)
+				Xdotool("keydown " + modifier);
+			Xdotool("click 1");
+			if (modifier != null)
+				Xdotool("keyup " + modifier);
+		}
+
+		private static void Xdotool(string arguments)
+		{
+			using (var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+				process.WaitForExit();
+			for (int i = 0; i < 20; i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+		}
+
+		[Fact]
+		public void ImagesFlowPanelShowsImagesAndSelectsWithClickShiftAndCtrl()
+		{
+			using (var form = new Form { ClientSize = new Size(500, 400), StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) })
+			{
+				var panel = new ImagesFlowPanel { Dock = DockStyle.Fill, ImageSize = new Size(60, 60), UseScrollEffect = false };
+				form.Controls.Add(panel);
+				string[] files = Directory.GetFiles(Path.Combine(root, "a")).Concat(Directory.GetFiles(Path.Combine(root, "a/a1"))).Concat(Directory.GetFiles(Path.Combine(root, "b/b1"))).OrderBy(f => f).ToArray();
+				foreach (string file in files)
+					panel.Images.Add(new GraphicImage(panel, file) { Caption = Path.GetFileName(file) });
+				int changes = 0;
+				panel.SelectionChanged += (s, e) => changes++;
+				form.Show();
+				Application.DoEvents();
+
+				// four thumbnails in one row, each with its own place
+				Assert.Equal(4, panel.Images.Count);
+				Assert.Equal(4, panel.Images.Select(i => i.Location).Distinct().Count());
+				Assert.All(panel.Images, i => Assert.Equal(new Size(60, 60), i.Image.Size));
+				Point[] at = panel.Images.Select(i => i.Location + new Size(10, 10)).ToArray();
+
+				Click(panel, at[1], null);
+				Assert.Equal(new[] { panel.Images[1] }, panel.Selection.ToArray());
+				Click(panel, at[3], "shift");
+				Assert.Equal(new[] { 1, 2, 3 }, panel.Selection.Select(i => panel.Images.IndexOf(i)).OrderBy(i => i).ToArray());
+				Click(panel, at[2], "ctrl");
+				Assert.Equal(new[] { 1, 3 }, panel.Selection.Select(i => panel.Images.IndexOf(i)).OrderBy(i => i).ToArray());
+				Click(panel, at[0], null);
+				Assert.Equal(new[] { panel.Images[0] }, panel.Selection.ToArray());
+				Assert.True(changes > 0);
+			}
+		}
+
+		[Fact]
+		public void ImageFoldersTreeViewBrowsesFoldersWithImagesAndSelects()
+		{
+			using (var form = new Form { ClientSize = new Size(500, 500), StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) })
+			{
+				var tree = new ImageFoldersTreeView { Dock = DockStyle.Fill, NodeHeight = 64, SearchPatterns = new[] { "*.png" } };
+				form.Controls.Add(tree);
+				form.Show();
+				tree.AddFolder(root);
+				var top = tree.Root.SubFolders.Single();
+				tree.Invalidate();
+				WaitFor(() => top.IsSubFoldersBuilded);
+
+				// b has no image: its sub-folder b1 shows in its place; c is left out
+				Assert.Equal(new[] { "a", "b1" }, top.SubFolders.Select(n => n.Title).OrderBy(t => t).ToArray());
+				Assert.Equal(0, top.PicturesCount);
+				var a = top.SubFolders.Single(n => n.Title == "a");
+				Assert.Equal(2, a.PicturesCount);
+
+				top.Collapsed = false;
+				tree.Invalidate();
+				WaitFor(() => a.IsSubFoldersBuilded && a.IsVisible);
+				Assert.Equal("a1", a.SubFolders.Single().Title);
+				Assert.True(a.Location.Y > top.Location.Y);
+
+				var first = top.SubFolders[0];
+				Click(tree, new Point(first.Location.X + 100, first.Location.Y + tree.VerticalOffset + 10), null);
+				Assert.Equal(new[] { first }, tree.Selection.ToArray());
+				var next = top.SubFolders[1];
+				Xdotool("key Down");
+				Assert.Equal(new[] { next }, tree.Selection.ToArray());
+				Assert.Same(a, tree.Root.Search(Path.Combine(root, "a"), root, true));
+			}
+		}
 	}
 }
