@@ -247,5 +247,67 @@ namespace Dranefen.Tests
 				Assert.Same(a, tree.Root.Search(Path.Combine(root, "a"), root, true));
 			}
 		}
+
+		private static void Mouse(Control control, string handler, MouseButtons button, int x, int y)
+		{
+			typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null)
+				.Invoke(control, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+		}
+
+		[Fact]
+		public void AdvancedPictureBoxFitsZoomsAndSelectsInImageCoordinates()
+		{
+			using (var image = new Bitmap(400, 200))
+			using (var box = new AdvancedPictureBox { Size = new Size(200, 200) })
+			{
+				int zoomChanges = 0;
+				box.ZoomChanged += (s, e) => zoomChanges++;
+				box.Image = image;
+
+				box.Fit(AdvancedPictureBox.FitTypes.Autofit);
+				Assert.Equal(0.5f, box.Zoom);
+				box.Size = new Size(800, 400);
+				Assert.Equal(2f, box.Zoom);
+				box.Fit(AdvancedPictureBox.FitTypes.ShrinkToFit);
+				Assert.Equal(1f, box.Zoom);
+				Assert.Equal(new Rectangle(200, 100, 400, 200), box.ImageToScreen(new Rectangle(0, 0, 400, 200)));
+
+				// zoomed in, the scroll offset stays within the image
+				box.Size = new Size(200, 200);
+				box.Zoom = 2f;
+				box.ScrollOffset = new Point(5000, -20);
+				Assert.Equal(new Point(600, 0), box.ScrollOffset);
+				Assert.True(zoomChanges >= 4);
+
+				// a drag draws the selection in image coordinates
+				box.ScrollOffset = Point.Empty;
+				box.AllowSelection = true;
+				Mouse(box, "OnMouseDown", MouseButtons.Left, 20, 40);
+				Mouse(box, "OnMouseMove", MouseButtons.Left, 60, 100);
+				Assert.True(box.IsSelecting);
+				Mouse(box, "OnMouseUp", MouseButtons.Left, 60, 100);
+				Assert.Equal(new RectangleF(10, 20, 20, 30), box.SelectionRectangles.Single());
+			}
+		}
+
+		[Fact]
+		public void ExtendedListViewWritesAnAttachedControlsValueToItsSubitem()
+		{
+			using (var list = new ExtendedListView { View = View.Details })
+			{
+				list.Columns.Add("Name");
+				list.Columns.Add("Value");
+				var item = list.Items.Add(new ListViewItem(new[] { "width", "" }));
+				var box = new TextBox { Text = "10" };
+				ListViewItem changed = null;
+				list.ItemValueChanged += (s, e) => changed = e.Item;
+
+				list.AttachControlToItem(0, 1, box, true, DockStyle.Fill);
+				Assert.Equal("10", item.SubItems[1].Text);
+				box.Text = "25";
+				Assert.Equal("25", item.SubItems[1].Text);
+				Assert.Same(item, changed);
+			}
+		}
 	}
 }
