@@ -57,10 +57,10 @@ namespace ZalbeTia {
         public void Dispose() {
             // Each field is passed to DisposeObject even when it was never assigned, so this call
             // must accept null fields.
-            Normal.DisposeObject();
-            Hover.DisposeObject();
-            Active.DisposeObject();
-            Disabled.DisposeObject();
+            Memory.DisposeObject(Normal);
+            Memory.DisposeObject(Hover);
+            Memory.DisposeObject(Active);
+            Memory.DisposeObject(Disabled);
         }
 
         #endregion Public Methods

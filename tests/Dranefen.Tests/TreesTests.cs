@@ -10,6 +10,13 @@ using ZalbeTia;
 
 namespace Dranefen.Tests
 {
+	// The tests click through the X server, so no other test may show windows meanwhile.
+	[CollectionDefinition("X server input", DisableParallelization = true)]
+	public class XServerInput
+	{
+	}
+
+	[Collection("X server input")]
 	public class TreesTests : IDisposable
 	{
 		private readonly string root = Path.Combine(Path.GetTempPath(), "trees-" + Guid.NewGuid().ToString("N"));
@@ -124,7 +131,8 @@ namespace Dranefen.Tests
 					continue;
 				if (folder.Info.FullName == path)
 					return folder;
-				if (path.StartsWith(folder.Info.FullName))
+				string prefix = folder.Info.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+				if (path.StartsWith(prefix) && Find(folder.Nodes, path) != null)
 					return Find(folder.Nodes, path);
 			}
 			return null;
@@ -193,6 +201,7 @@ namespace Dranefen.Tests
 				int changes = 0;
 				panel.SelectionChanged += (s, e) => changes++;
 				form.Show();
+				form.Activate();
 				Application.DoEvents();
 
 				// four thumbnails in one row, each with its own place
@@ -221,6 +230,7 @@ namespace Dranefen.Tests
 				var tree = new ImageFoldersTreeView { Dock = DockStyle.Fill, NodeHeight = 64, SearchPatterns = new[] { "*.png" } };
 				form.Controls.Add(tree);
 				form.Show();
+				form.Activate();
 				tree.AddFolder(root);
 				var top = tree.Root.SubFolders.Single();
 				tree.Invalidate();
