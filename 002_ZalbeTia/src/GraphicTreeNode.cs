@@ -7,7 +7,8 @@ namespace ZalbeTia
     /// <summary>
     /// A node of a GraphicTreeView: text, image, child nodes, expanded and selected state.
     /// The view and GraphicTreeNodeCollection link it through FN2NlKwdY (the parent node) and
-    /// uhjCCYFql (the tree view); gDfQxQksW redraws the view after a change.
+    /// uhjCCYFql (the tree view); gDfQxQksW redraws the view after a change. Setting the text,
+    /// image or colours does not redraw (the view's draw handlers set them while painting).
     /// </summary>
     public class GraphicTreeNode
     {
@@ -81,25 +82,25 @@ namespace ZalbeTia
         public string Text
         {
             get { return text; }
-            set { text = value; gDfQxQksW(false); }
+            set { text = value; }
         }
 
         public Image Image
         {
             get { return image; }
-            set { image = value; gDfQxQksW(false); }
+            set { image = value; }
         }
 
         public Padding ImagePadding
         {
             get { return imagePadding; }
-            set { imagePadding = value; gDfQxQksW(false); }
+            set { imagePadding = value; }
         }
 
         public Font Font
         {
             get { return font; }
-            set { font = value; gDfQxQksW(false); }
+            set { font = value; }
         }
 
         /// <summary>
@@ -113,7 +114,7 @@ namespace ZalbeTia
                     return foreColor;
                 return TreeView != null ? TreeView.ForeColor : Color.Black;
             }
-            set { foreColor = value; gDfQxQksW(false); }
+            set { foreColor = value; }
         }
 
         /// <summary>
@@ -122,7 +123,7 @@ namespace ZalbeTia
         public Color BackColor
         {
             get { return backColor; }
-            set { backColor = value; gDfQxQksW(false); }
+            set { backColor = value; }
         }
 
         public bool IsRoot
@@ -406,13 +407,27 @@ namespace ZalbeTia
         }
 
         /// <summary>
-        /// Redraws the view the node is in; with resizeBars the scroll bars are laid out again
-        /// (the rows changed).
+        /// Redraws the view the node is in, on the view's thread; with resizeBars the scroll bars
+        /// are laid out again (the rows changed).
         /// </summary>
         internal void gDfQxQksW(bool resizeBars)
         {
             GraphicTreeView view = TreeView;
-            if (view != null)
+            if (view == null)
+                return;
+            // Nodes change on loading threads too (FolderTreeView); the view redraws on its own.
+            if (view.InvokeRequired)
+            {
+                try
+                {
+                    view.BeginInvoke(new Action<bool>(view.UpdateView), resizeBars);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The view's window is gone: nothing to redraw.
+                }
+            }
+            else
                 view.UpdateView(resizeBars);
         }
 

@@ -57,8 +57,11 @@ namespace Dranefen.Tests
 		{
 			string cache = Path.Combine(root, "cache");
 			string[] patterns = { "*.png" };
-			using (var view = new FolderTreeView { CacheFolder = cache, Size = new Size(300, 400) })
+			using (var form = new Form { ClientSize = new Size(300, 400) })
+			using (var view = new FolderTreeView { CacheFolder = cache, Dock = DockStyle.Fill })
 			{
+				form.Controls.Add(view);
+				form.Show();
 				view.AddRoot(root, patterns, 1, false);
 				FolderTreeNode top = (FolderTreeNode)view.Nodes[0];
 				WaitFor(() => top.LogicalNode.LoadingState == NodeLoadingState.Full);
@@ -74,6 +77,11 @@ namespace Dranefen.Tests
 				Assert.Equal(2, a.GetFilesList(false).Count);
 				Assert.Equal(3, a.GetFilesList(true).Count);
 				Assert.Equal(2, top.GetVisibleNodeCount(true));
+
+				// shown, a folder with images gets a preview of them (kept with its cached data)
+				view.Refresh();
+				WaitFor(() => ((ExtendedFolderData)a.LogicalNode.FolderData).MediumImage != null);
+				Assert.Same(((ExtendedFolderData)a.LogicalNode.FolderData).MediumImage, a.Image);
 				view.FlushCacheChanges();
 			}
 			Assert.NotEmpty(Directory.GetFiles(cache));
@@ -86,6 +94,9 @@ namespace Dranefen.Tests
 				WaitFor(() => top.LogicalNode.LoadingState == NodeLoadingState.Full && top.IsExpanded);
 				Assert.True(((ExtendedFolderData)top.LogicalNode.FolderData).IsExpanded);
 				Assert.False(top.LogicalNode.FolderData.Modified);
+				FolderTreeNode a = Child(top, "a");
+				WaitFor(() => a.LogicalNode.LoadingState == NodeLoadingState.Full);
+				Assert.Equal(new Size(64, 64), ((ExtendedFolderData)a.LogicalNode.FolderData).MediumImage.Size);
 			}
 		}
 
