@@ -13,8 +13,17 @@ namespace Dranefen.Tests
 	}
 
 	[Collection("Controls")]
-	public class ControlsTests
+	public class ControlsTests : IDisposable
 	{
+		// Windows Forms installs its synchronization context on the test's thread; later tests on that
+		// thread must not post to it.
+		private readonly System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+
+		public void Dispose()
+		{
+			System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+		}
+
 		// Raises a control's own protected handler, as a key press or click would.
 		private static void Raise(Control control, string handler, EventArgs e)
 		{
@@ -203,6 +212,29 @@ namespace Dranefen.Tests
 					form.Close();
 				};
 				Application.Run(form);
+			}
+		}
+	
+		[Fact]
+		public void ColorDialogReturnsTheColourChosenInIt()
+		{
+			using (var dialog = new ZalbeTia.Dialogs.ColorDialog())
+			{
+				dialog.Color = Color.FromArgb(255, 10, 20, 30);
+				dialog.Shown += (s, e) =>
+				{
+					var red = (NumericUpDown)dialog.Controls.Find("numericUpDown_RGB_Red", true)[0];
+					var text = (TextBox)dialog.Controls.Find("textBox_ColorInfo", true)[0];
+					Assert.Equal("FF0A141E", text.Text);
+					red.Value = 200;
+					Assert.Equal(Color.FromArgb(255, 200, 20, 30), dialog.Color);
+					Assert.Equal("FFC8141E", text.Text);
+					text.Text = "80336699";
+					((ZalbeTia.Button)dialog.Controls.Find("button1", true)[0]).PerformClick();
+				};
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+				Assert.Equal(Color.FromArgb(128, 51, 102, 153), dialog.Color);
+				Assert.Equal(210f, dialog.Hue, 1);
 			}
 		}
 	}
