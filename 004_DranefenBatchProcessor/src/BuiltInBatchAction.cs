@@ -148,7 +148,7 @@ namespace Dranefen.BatchProcessor
             // Calculate new size
             Size newImageSize = new Size(m_NewWidth, m_NewHeight);
 			ThumbnailAttributes attributes = new ThumbnailAttributes(newImageSize,
-				ThumbnailFitTypes.Resize);
+				ThumbnailFitTypes.StretchToFit);
 			// Empty regions are turned off so the output has exactly the requested size without
 			// padding.
 			attributes.LeaveEmptyRegions = false;

@@ -135,8 +135,9 @@ namespace Dranefen.Thumbnails
 			thumbnailBitmap = new Bitmap(thumbnailSize.Width, thumbnailSize.Height);
 
 			// Matching the source DPI makes DrawImage scale by pixels instead of physical size
-			// while drawing.
-			thumbnailBitmap.SetResolution(sourceImage.HorizontalResolution, sourceImage.VerticalResolution);
+			// while drawing. A source without a resolution (0 under libgdiplus) leaves it as it is.
+			if(sourceImage.HorizontalResolution > 0 && sourceImage.VerticalResolution > 0)
+				thumbnailBitmap.SetResolution(sourceImage.HorizontalResolution, sourceImage.VerticalResolution);
 
 			int nx = 0, ny = 0;
 			Size sourceSize = Size.Empty;
