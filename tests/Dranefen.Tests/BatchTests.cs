@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Dranefen.BatchProcessor;
+using Dranefen.General;
+using Xunit;
+
+namespace Dranefen.Tests
+{
+	// The batch dialog runs a message loop; it shares the Controls collection (no parallel runs).
+	[Collection("Controls")]
+	public class BatchTests
+	{
+		static string Folder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "batch-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		// An image file whose pixel (x, y) has the given colour.
+		static string MakeImage(string folder, string name, int width, int height, ImageFormat format, Func<int, int, Color> color)
+		{
+			string file = Path.Combine(folder, name);
+			using (var bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb))
+			{
+				for (int y = 0; y < height; y++)
+					for (int x = 0; x < width; x++)
+						bitmap.SetPixel(x, y, color(x, y));
+				bitmap.Save(file, format);
+			}
+			return file;
+		}
+
+		static Bitmap Load(string file)
+		{
+			return new Bitmap(new MemoryStream(File.ReadAllBytes(file)));
+		}
+
+		static void Process(string file, IBatchAction action)
+		{
+			using (var dialog = new BatchProcessDialog(new[] { file }, new[] { action }))
+				dialog.ShowDialog();
+		}
+
+		// Runs the program's entry point; each message box it shows is answered with the button named.
+		static int RunProgram(string answer, params string[] args)
+		{
+			int answered = 0;
+			using (var timer = new Timer { Interval = 50 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form form in Application.OpenForms)
+						if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+							foreach (IButtonControl button in Buttons(form))
+								if (((Control)button).Visible && ((Control)button).Text.Replace("&", "") == answer)
+								{
+									answered++;
+									button.PerformClick();
+									return;
+								}
+				};
+				timer.Start();
+				typeof(BatchProcessDialog).Assembly.EntryPoint.Invoke(null, new object[] { args });
+			}
+			return answered;
+		}
+
+		static IEnumerable<IButtonControl> Buttons(Control parent)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				if (child is IButtonControl)
+					yield return (IButtonControl)child;
+				foreach (IButtonControl button in Buttons(child))
+					yield return button;
+			}
+		}
+
+		[Fact]
+		public void RotateClockwiseTurnsThePngOnDisk()
+		{
+			string file = MakeImage(Folder(), "a.png", 40, 20, ImageFormat.Png, (x, y) => x < 20 ? Color.Red : Color.Blue);
+			Process(file, new RotateFlipBatchAction(RotateFlipType.Rotate90FlipNone));
+			using (Bitmap result = Load(file))
+			{
+				Assert.Equal(new Size(20, 40), result.Size);
+				Assert.Equal(ImageFormat.Png, result.RawFormat);
+				// the left half comes to the top
+				Assert.Equal(Color.Red.ToArgb(), result.GetPixel(10, 5).ToArgb());
+				Assert.Equal(Color.Blue.ToArgb(), result.GetPixel(10, 35).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void FixedResizeGivesTheJpegExactlyThatSize()
+		{
+			string file = MakeImage(Folder(), "a.jpg", 400, 200, ImageFormat.Jpeg, (x, y) => Color.FromArgb(x / 2, y, 90));
+			Process(file, new ResizeBatchAction(800, 600));
+			using (Bitmap result = Load(file))
+			{
+				Assert.Equal(new Size(800, 600), result.Size);
+				Assert.Equal(ImageFormat.Jpeg, result.RawFormat);
+			}
+		}
+
+		[Fact]
+		public void FixBrightnessStretchesADimImage()
+		{
+			// grey levels 60..110, one level per two columns
+			string file = MakeImage(Folder(), "a.png", 102, 50, ImageFormat.Png, (x, y) => Color.FromArgb(60 + x / 2, 60 + x / 2, 60 + x / 2));
+			Process(file, new AutoFixBatchAction(AutoFixType.Brightness));
+			using (Bitmap result = Load(file))
+			{
+				Assert.True(result.GetPixel(0, 25).R < 10);
+				Assert.True(result.GetPixel(101, 25).R > 170);
+			}
+		}
+
+		[Fact]
+		public void FromListProcessesEveryImageAfterTheUserAgrees()
+		{
+			string folder = Folder();
+			string first = MakeImage(folder, "a.jpg", 64, 48, ImageFormat.Jpeg, (x, y) => Color.Olive);
+			string second = MakeImage(folder, "b.png", 30, 10, ImageFormat.Png, (x, y) => Color.Teal);
+			string list = Files.SaveListToTemp(new[] { first, second });
+
+			Assert.Equal(1, RunProgram("Yes", "/action", "reduce_50", "/fromlist", list));
+			using (Bitmap a = Load(first))
+			using (Bitmap b = Load(second))
+			{
+				Assert.Equal(new Size(32, 24), a.Size);
+				Assert.Equal(new Size(15, 5), b.Size);
+			}
+			Assert.False(File.Exists(list));
+		}
+
+		[Fact]
+		public void EmptyListShowsTheCodesMessage()
+		{
+			Assert.Equal(1, RunProgram("OK", "/action", "rotate_clockwise", "/fromlist", Files.SaveListToTemp(new string[0])));
+		}
+
+		[Fact]
+		public void UnknownActionClosesTheDialogAndLeavesTheImage()
+		{
+			string file = MakeImage(Folder(), "a.png", 30, 10, ImageFormat.Png, (x, y) => Color.Teal);
+			DateTime written = File.GetLastWriteTimeUtc(file);
+			Assert.Equal(0, RunProgram("OK", "/action", "spin", "/image", file));
+			Assert.Equal(written, File.GetLastWriteTimeUtc(file));
+		}
+	}
+}
