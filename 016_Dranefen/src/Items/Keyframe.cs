@@ -26,6 +26,11 @@ internal sealed class Keyframe
     /// </summary>
     private ItemSelector owner;
 
+    /// <summary>
+    /// The name the frame loop reads the key's own tween by.
+    /// </summary>
+    public TweenType ZeeaR2H0U => this.Tween;
+
     public Keyframe()
     {
     }
