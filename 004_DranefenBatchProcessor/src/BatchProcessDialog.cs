@@ -377,16 +377,7 @@ namespace Dranefen.BatchProcessor
                                     // so it survives the re-save.
                                     foreach (PropertyItem item in sourceImage.PropertyItems)
                                     {
-                                        // libgdiplus (Mono) holds property items only on decoded
-                                        // JPEG, PNG and TIFF images, not on new bitmaps: there the
-                                        // item is left out instead of failing the file.
-                                        try
-                                        {
-                                            destImage.SetPropertyItem(item);
-                                        }
-                                        catch (NotSupportedException)
-                                        {
-                                        }
+                                        destImage.SetPropertyItem(item);
                                     }
                                 }
 
