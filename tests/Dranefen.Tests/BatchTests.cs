@@ -82,14 +82,14 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
-		public void RotateClockwiseTurnsThePngOnDisk()
+		public void RotateClockwiseTurnsTheBmpOnDisk()
 		{
-			string file = MakeImage(Folder(), "a.png", 40, 20, ImageFormat.Png, (x, y) => x < 20 ? Color.Red : Color.Blue);
+			string file = MakeImage(Folder(), "a.bmp", 40, 20, ImageFormat.Bmp, (x, y) => x < 20 ? Color.Red : Color.Blue);
 			Process(file, new RotateFlipBatchAction(RotateFlipType.Rotate90FlipNone));
 			using (Bitmap result = Load(file))
 			{
 				Assert.Equal(new Size(20, 40), result.Size);
-				Assert.Equal(ImageFormat.Png, result.RawFormat);
+				Assert.Equal(ImageFormat.Bmp, result.RawFormat);
 				// the left half comes to the top
 				Assert.Equal(Color.Red.ToArgb(), result.GetPixel(10, 5).ToArgb());
 				Assert.Equal(Color.Blue.ToArgb(), result.GetPixel(10, 35).ToArgb());
@@ -112,7 +112,7 @@ namespace Dranefen.Tests
 		public void FixBrightnessStretchesADimImage()
 		{
 			// grey levels 60..110, one level per two columns
-			string file = MakeImage(Folder(), "a.png", 102, 50, ImageFormat.Png, (x, y) => Color.FromArgb(60 + x / 2, 60 + x / 2, 60 + x / 2));
+			string file = MakeImage(Folder(), "a.bmp", 102, 50, ImageFormat.Bmp, (x, y) => Color.FromArgb(60 + x / 2, 60 + x / 2, 60 + x / 2));
 			Process(file, new AutoFixBatchAction(AutoFixType.Brightness));
 			using (Bitmap result = Load(file))
 			{
@@ -126,7 +126,7 @@ namespace Dranefen.Tests
 		{
 			string folder = Folder();
 			string first = MakeImage(folder, "a.jpg", 64, 48, ImageFormat.Jpeg, (x, y) => Color.Olive);
-			string second = MakeImage(folder, "b.png", 30, 10, ImageFormat.Png, (x, y) => Color.Teal);
+			string second = MakeImage(folder, "b.bmp", 30, 10, ImageFormat.Bmp, (x, y) => Color.Teal);
 			string list = Files.SaveListToTemp(new[] { first, second });
 
 			Assert.Equal(1, RunProgram("Yes", "/action", "reduce_50", "/fromlist", list));
@@ -148,7 +148,7 @@ namespace Dranefen.Tests
 		[Fact]
 		public void UnknownActionClosesTheDialogAndLeavesTheImage()
 		{
-			string file = MakeImage(Folder(), "a.png", 30, 10, ImageFormat.Png, (x, y) => Color.Teal);
+			string file = MakeImage(Folder(), "a.bmp", 30, 10, ImageFormat.Bmp, (x, y) => Color.Teal);
 			DateTime written = File.GetLastWriteTimeUtc(file);
 			Assert.Equal(0, RunProgram("OK", "/action", "spin", "/image", file));
 			Assert.Equal(written, File.GetLastWriteTimeUtc(file));
