@@ -13,7 +13,7 @@ namespace ExifTagSelection
 		private IContainer			components = null;
 		private ZalbeTia.Button	cancelButton;
 		private ZalbeTia.Button	okButton;
-		private Label				descriptionLabel;
+		private System.Windows.Forms.Label	descriptionLabel;
 		private ListView			tagsListView;
 		private ColumnHeader		titleColumn;
 		private ColumnHeader		idColumn;

@@ -67,7 +67,7 @@ namespace FilterGallery
             lock (thumbnailLock)
             {
                 Dranefen.Thumbnails.ThumbnailAttributes attributes = new Dranefen.Thumbnails.ThumbnailAttributes();
-                attributes.FitType = Dranefen.Thumbnails.ThumbnailFitTypes.ResizeFit;
+                attributes.FitType = Dranefen.Thumbnails.ThumbnailFitTypes.ProportionalFit;
                 attributes.Size = flowPanel.ImageSize;
                 return Dranefen.Thumbnails.ThumbnailCreator.FromImage(source, attributes);
             }
@@ -124,7 +124,7 @@ namespace FilterGallery
             this.flowPanel.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
             this.flowPanel.HorizontalSpacing = 5;
             this.flowPanel.ImageCaptionHeight = 26;
-            this.flowPanel.ImageFitType = Dranefen.Thumbnails.ThumbnailFitTypes.Resize;
+            this.flowPanel.ImageFitType = Dranefen.Thumbnails.ThumbnailFitTypes.ProportionalFit;
             this.flowPanel.ImageSize = new System.Drawing.Size(64, 64);
             this.flowPanel.Location = new System.Drawing.Point(0, 20);
             this.flowPanel.Name = "flowPanel1";

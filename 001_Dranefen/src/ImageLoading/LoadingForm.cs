@@ -11,7 +11,7 @@ namespace ImageLoading
 	internal sealed class	LoadingForm : SkinnedForm
 	{
 		private IContainer		components = null;
-		private Label			messageLabel;
+		private System.Windows.Forms.Label			messageLabel;
 		
 		private QueuedThreadStart	loadingMethod;
 		private object[]			loadingParameters;
@@ -57,7 +57,7 @@ namespace ImageLoading
 
 		private void				InitializeComponent()
 		{
-			messageLabel = new Label();
+			messageLabel = new System.Windows.Forms.Label();
 			ContainerPanel.SuspendLayout();
 			SuspendLayout();
 			// 

@@ -4,7 +4,6 @@ using Dranefen.Editor.ToggleStates;
 using Dranefen.Editor.ViewModes;
 using Dranefen.General;
 using Dranefen.ImageIO.Exif;
-using Dranefen.ImageIO.ImageProcess;
 
 namespace ImageProcessing
 {

@@ -57,7 +57,7 @@ namespace Dranefen.Editor
 			// Установка имени.
 			this.progressBar.Name = "progressBar1";
 
-			this.progressBar.ProgressWrap = TextureWrapMode.StretchImage;
+			this.progressBar.ProgressWrap = TextureWrapMode.Stretch;
 			this.progressBar.Pushed = false;
 
 			// Установка размера.

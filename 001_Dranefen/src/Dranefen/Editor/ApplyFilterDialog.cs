@@ -60,6 +60,27 @@ namespace Dranefen.Editor
 			get { return resultImage; }
 		}
 
+		/// <summary>
+		/// Диалог применения фильтра к копии изображения (в областях выделения; null - всё изображение).
+		/// </summary>
+		public ApplyFilterDialog(FilteringPluginBase plugin, FilterParameters parameters, Bitmap sourceImage, Rectangle[] selection)
+		{
+			InitializeComponent();
+
+			this.plugin = plugin;
+			this.parameters = parameters;
+			this.sourceImage = sourceImage;
+			this.selection = selection;
+
+			// фильтр работает на месте, поэтому исходное изображение остается нетронутым в копии
+			processor = new FilterProcessor((Bitmap)sourceImage.Clone());
+			processor.Failed += new EventHandler(FilterProcessor_Failed);
+			processor.Finished += new EventHandler(FilterProcessor_Finished);
+			processor.Canceled += new EventHandler(FilterProcessor_Canceled);
+			processor.Progress += new EventHandler<FilterProgressEventArgs>(FilterProcessor_Progress);
+			cancelButton.Enabled = true;
+		}
+
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);

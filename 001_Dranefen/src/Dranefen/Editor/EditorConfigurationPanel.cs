@@ -25,6 +25,13 @@ namespace Dranefen.Editor {
         private System.Windows.Forms.Label label1;
 		private EditorConfiguration m_Config;
 
+		public EditorConfigurationPanel(EditorConfiguration config)
+		{
+			m_Config = config;
+			InitializeComponent();
+			m_Config.SavingConfiguration += new EventHandler(configurationPanelSavingHandler);
+			this.Disposed += new EventHandler(configurationPanelUnloadingHandler);
+		}
 
         #region Cleanup
 
@@ -69,13 +76,13 @@ namespace Dranefen.Editor {
 			// 
 			this.chbEnableWarnings.Checked = false;
 			this.chbEnableWarnings.CheckState = System.Windows.Forms.CheckState.Unchecked;
-			this.chbEnableWarnings.Font = new System.Drawing.Font(TextHelpers.DecodeBase64Text("v=F@{UC=O^Wo"), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.chbEnableWarnings.Font = new System.Drawing.Font(TextHelpers.DecodeBase64Text("VABhAGgAbwBtAGEA"), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.chbEnableWarnings.Location = new System.Drawing.Point(12, 16);
 			this.chbEnableWarnings.Name = TextHelpers.DecodeBase64Text("YwBoAGIARQBuAGEAYgBsAGUAVwBhAHIAbgBpAG4AZwBzAA==");
 			this.chbEnableWarnings.Pushed = false;
 			this.chbEnableWarnings.ShadowEnabled = ZalbeTia.ExpandedBoolean.True;
 			this.chbEnableWarnings.Size = new System.Drawing.Size(109, 17);
-			this.chbEnableWarnings.SkinPath = TextHelpers.DecodeBase64Text("XGxWDHTJm=~");
+			this.chbEnableWarnings.SkinPath = TextHelpers.DecodeBase64Text("UwBrAGkAbgBfAEQAYQB0AGEAXwBDAGgAZQBjAGsAQgBvAHgA");
 			this.chbEnableWarnings.TabIndex = 0;
 			this.chbEnableWarnings.Text = TextHelpers.DecodeBase64Text("RQBuAGEAYgBsAGUAIAB3AGEAcgBuAGkAbgBnAHMA");
 			this.chbEnableWarnings.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -134,7 +141,7 @@ namespace Dranefen.Editor {
 			this.group2.Controls.Add(this.label1);
 			this.group2.Dock = System.Windows.Forms.DockStyle.Top;
 			this.group2.Location = new System.Drawing.Point(0, 63);
-			this.group2.Name = TextHelpers.DecodeBase64Text("X0P@AnfJ");
+			this.group2.Name = TextHelpers.DecodeBase64Text("ZwByAG8AdQBwADIA");
 			this.group2.Size = new System.Drawing.Size(490, 64);
 			this.group2.TabIndex = 6;
 			this.group2.Text = TextHelpers.DecodeBase64Text("");
@@ -143,13 +150,13 @@ namespace Dranefen.Editor {
 			// 
 			this.cbUseScaledPreview.Checked = false;
 			this.cbUseScaledPreview.CheckState = System.Windows.Forms.CheckState.Unchecked;
-			this.cbUseScaledPreview.Font = new System.Drawing.Font(TextHelpers.DecodeBase64Text("v=F@{UC=O^Wo"), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.cbUseScaledPreview.Font = new System.Drawing.Font(TextHelpers.DecodeBase64Text("VABhAGgAbwBtAGEA"), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cbUseScaledPreview.Location = new System.Drawing.Point(12, 18);
 			this.cbUseScaledPreview.Name = TextHelpers.DecodeBase64Text("YwBoAGsAVQBzAGUAUwBjAGEAbABlAGQAUAByAGUAdgBpAGUAdwA=");
 			this.cbUseScaledPreview.Pushed = false;
 			this.cbUseScaledPreview.ShadowEnabled = ZalbeTia.ExpandedBoolean.True;
 			this.cbUseScaledPreview.Size = new System.Drawing.Size(210, 17);
-			this.cbUseScaledPreview.SkinPath = TextHelpers.DecodeBase64Text("XGxWDHTJm=~");
+			this.cbUseScaledPreview.SkinPath = TextHelpers.DecodeBase64Text("UwBrAGkAbgBfAEQAYQB0AGEAXwBDAGgAZQBjAGsAQgBvAHgA");
 			this.cbUseScaledPreview.TabIndex = 10;
 			this.cbUseScaledPreview.Text = TextHelpers.DecodeBase64Text("VQBzAGUAIABzAGMAYQBsAGUAZAAgAHAAcgBlAHYAaQBlAHcAIABmAG8AcgAgAGwAYQByAGcAZQAgAGkAbQBhAGcAZQBzAA==");
 			this.cbUseScaledPreview.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -199,8 +206,8 @@ namespace Dranefen.Editor {
 			// 
 			this.Controls.Add(this.group2);
 			this.Controls.Add(this.group1);
-			this.Font = new System.Drawing.Font(TextHelpers.DecodeBase64Text("v=F@{UC=O^Wo"), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
-			this.Name = TextHelpers.DecodeBase64Text("v=F@{Ihy_jg;");
+			this.Font = new System.Drawing.Font(TextHelpers.DecodeBase64Text("VABhAGgAbwBtAGEA"), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+			this.Name = TextHelpers.DecodeBase64Text("RQBkAGkAdABvAHIAQwBvAG4AZgBpAGcAdQByAGEAdABpAG8AbgBQAGEAbgBlAGwA");
 			this.Size = new System.Drawing.Size(490, 433);
 			((System.ComponentModel.ISupportInitialize)(this.nudMaxHistoryItems)).EndInit();
 			this.group1.ResumeLayout(false);

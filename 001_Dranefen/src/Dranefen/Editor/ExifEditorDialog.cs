@@ -26,7 +26,7 @@ namespace Dranefen.Editor
 	{
 		private IconButton redoButton;
 		private IconButton undoButton;
-		private Panel buttonPanel;
+		private System.Windows.Forms.Panel buttonPanel;
 		private ZalbeTia.Button closeButton;
 		private System.ComponentModel.IContainer components;
 		

@@ -2,7 +2,7 @@ namespace Dranefen.Editor.Dialogs {
     using System;
     using Dranefen.Editor.Properties;
     using ZalbeTia;
-    using ZalbeTia.AdvancedPictureBox;
+    using SelectionTypes = ZalbeTia.AdvancedPictureBox.SelectionTypes;
     
     internal sealed partial class GridSettingsForm : SkinnedForm {
         
