@@ -73,6 +73,30 @@ namespace FilterGallery
             }
         }
 
+        /// <summary>
+        /// Preview thumbnail of the image with the plugin's preview parameters applied (resized to the
+        /// thumbnail when the plugin can scale them); the plain thumbnail when the plugin has no preview,
+        /// null when the filter fails.
+        /// </summary>
+        private System.Drawing.Bitmap wHm1pBmL2(System.Drawing.Bitmap preview, Dranefen.PluginsInterface.Filtering.FilteringPluginBase plugin)
+        {
+            System.Drawing.Bitmap thumbnail = CreateThumbnail(preview);
+            if (plugin.PreviewImageType == Dranefen.PluginsInterface.Filtering.PreviewImageTypes.NotAvailable)
+                return thumbnail;
+            Dranefen.PluginsInterface.Filtering.FilterParameters parameters = plugin.PreviewParameters;
+            Dranefen.PluginsInterface.Filtering.IParameterResizable resizable = parameters as Dranefen.PluginsInterface.Filtering.IParameterResizable;
+            if (resizable != null)
+                parameters = resizable.Resize((double)thumbnail.Width / preview.Width);
+            bool failed = false;
+            Dranefen.ImageIO.Filtering.FilterProcessor processor = new Dranefen.ImageIO.Filtering.FilterProcessor(thumbnail);
+            processor.Failed += delegate { failed = true; };
+            processor.Apply(plugin, parameters, true);
+            if (!failed)
+                return thumbnail;
+            thumbnail.Dispose();
+            return null;
+        }
+
         private void flowPanel_ImageMouseClick(object sender, ZalbeTia.ImageMouseEventArgs args)
         {
             if (args.MouseEventArgs.Button != System.Windows.Forms.MouseButtons.Left)
@@ -136,7 +160,7 @@ namespace FilterGallery
             this.flowPanel.ImageMouseDoubleClick += new ZalbeTia.ImagesFlowPanel.ImageMouseHandler(this.flowPanel_ImageMouseDoubleClick);
             this.flowPanel.ImageMouseClick += new ZalbeTia.ImagesFlowPanel.ImageMouseHandler(this.flowPanel_ImageMouseClick);
             this.headerCategory.BaseColor = System.Drawing.Color.DimGray;
-            this.headerCategory.BaseColorType = ZalbeTia.SkinType.Blended;
+            this.headerCategory.BaseColorType = ZalbeTia.SkinType.Custom;
             this.headerCategory.Dock = System.Windows.Forms.DockStyle.Top;
             this.headerCategory.Location = new System.Drawing.Point(0, 0);
             this.headerCategory.Name = TextHelpers.DecodeBase64Text("aABlAGEAZABlAHIAQwBhAHQAZQBnAG8AcgB5AA==");
