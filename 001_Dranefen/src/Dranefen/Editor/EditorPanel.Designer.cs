@@ -103,7 +103,7 @@ namespace Dranefen.Editor
 			// 
 			this.exifButton.Name = "exifButton";
 			this.exifButton.Text = TextHelpers.DecodeBase64Text("RQB4AGkAZgA=");
-			this.exifButton.Click += new System.EventHandler(this.exifButton_Click);
+			this.exifButton.Visible = false;
 			// 
 			// fixButton
 			// 

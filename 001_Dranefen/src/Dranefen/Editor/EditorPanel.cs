@@ -37,8 +37,14 @@ namespace Dranefen.Editor
 			InitializeComponent();
 			undoStack = new UndoStack(Configuration.MaximumHistoryItems);
 			pictureBox.ShowImageTracker = Configuration.ShowImageTracker;
+			AttachExifEditor();
 			UpdateButtons();
 		}
+
+		/// <summary>
+		/// Shows the Exif button and hooks it to the Exif editor dialog (EditorPanel.Exif.cs).
+		/// </summary>
+		partial void AttachExifEditor();
 
 		/// <summary>
 		/// The edited image (null when none is open).
@@ -250,18 +256,6 @@ namespace Dranefen.Editor
 		}
 
 		/// <summary>
-		/// Edits the image's Exif tags; the dialog saves the file, which is then opened again.
-		/// </summary>
-		public void EditExif()
-		{
-			using (ExifEditorDialog dialog = new ExifEditorDialog(fileName, (Bitmap)image.Clone()))
-			{
-				if (dialog.ShowDialog(this) == DialogResult.OK)
-					OpenImage(fileName);
-			}
-		}
-
-		/// <summary>
 		/// Selection settings: selection type, aspect and fixed size (kept in the configuration).
 		/// </summary>
 		public void EditSelectionSettings()
@@ -341,7 +335,6 @@ namespace Dranefen.Editor
 		private void redoButton_Click(object sender, EventArgs e) { Redo(); }
 		private void rotateButton_Click(object sender, EventArgs e) { Rotate(); }
 		private void resizeButton_Click(object sender, EventArgs e) { ResizeImage(); }
-		private void exifButton_Click(object sender, EventArgs e) { EditExif(); }
 		private void selectionButton_Click(object sender, EventArgs e) { EditSelectionSettings(); }
 
 		public override void OnBasketImageDoubleClicked(string imagePath, MouseEventArgs e)
