@@ -138,5 +138,44 @@ namespace Dranefen.Tests
 				Assert.True((bool)type.GetProperty("IsModified").GetValue(form));
 			}
 		}
+
+		static EventArgs lastExifArgs;
+
+		public static void KeepExifArgs(object sender, EventArgs e)
+		{
+			lastExifArgs = e;
+		}
+
+		static string Description(Bitmap bitmap)
+		{
+			return System.Text.Encoding.ASCII.GetString(bitmap.GetPropertyItem(0x010E).Value).TrimEnd('\0');
+		}
+
+		[Fact]
+		public void TagEditorSetsATagAndHandsTheHistoryItsFormerValue()
+		{
+			string file = Path.GetTempFileName();
+			Gradient(8, 8).Save(file, ImageFormat.Jpeg);
+			Bitmap bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(file)));
+			File.Delete(file);
+			new Dranefen.ImageIO.Exif.ExifEditor(bitmap).SetProperty(0x010E, "first", Dranefen.ImageIO.Exif.EncodingType.ASCII);
+			using (UserControl control = (UserControl)Activator.CreateInstance(Editor.GetType("ExifEditing.ExifTagEditorControl"), true))
+			{
+				Call(control, "SetImage", bitmap);
+				EventInfo tagsSet = control.GetType().GetEvent("TagsSet");
+				tagsSet.AddEventHandler(control, Delegate.CreateDelegate(tagsSet.EventHandlerType, typeof(EditorTests).GetMethod("KeepExifArgs")));
+				ListView list = (ListView)control.GetType().GetField("tagsListView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+				control.CreateControl(); // the list selects once it has a handle
+				foreach (ListViewItem item in list.Items)
+					item.Selected = item.SubItems[2].Text == 0x010E.ToString();
+				Call(control, "SetSelectedTag", "second");
+
+				Assert.Equal("second", Description(bitmap));
+				// ExifEditorDialog records these for undo: the tag and its value before the change
+				var former = (PropertyItem[])Call(lastExifArgs, "Properties");
+				Assert.Equal("first", System.Text.Encoding.ASCII.GetString(former[0].Value).TrimEnd('\0'));
+				Assert.Equal(0x010E, ((Dranefen.ImageIO.Exif.ExifTag[])Call(lastExifArgs, "ExifTags"))[0].ID);
+			}
+		}
 	}
 }
