@@ -72,5 +72,23 @@ namespace Dranefen.Tests
 				Assert.Equal(new Size(15, 20), saved.Size);
 			File.Delete(file);
 		}
+
+		[Fact]
+		public void PreferencesPageShowsAndSavesTheEditorSettings()
+		{
+			EditorConfiguration configuration = EditorPanel.Configuration;
+			int history = configuration.MaximumHistoryItems;
+			using (ConfigurationPanel page = configuration.ConfigurationPanel)
+			{
+				page.UpdateConfigurationPanel();
+				NumericUpDown historyBox = (NumericUpDown)page.GetType().GetField("nudMaxHistoryItems", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(page);
+				Assert.Equal(history, (int)historyBox.Value);
+				historyBox.Value = 40;
+				configuration.SaveConfiguration();
+				Assert.Equal(40, configuration.MaximumHistoryItems);
+			}
+			configuration.MaximumHistoryItems = history;
+			configuration.SaveConfiguration();
+		}
 	}
 }
