@@ -33,3 +33,11 @@ namespace AlbumEvents
 		}
 	}
 }
+
+namespace AlbumEvents
+{
+	/// <summary>
+	/// Handles an event that carries an album.
+	/// </summary>
+	internal delegate void AlbumEventHandler(object sender, AlbumEventArgs e);
+}

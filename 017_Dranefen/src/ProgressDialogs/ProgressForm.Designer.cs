@@ -34,6 +34,20 @@ namespace ProgressDialogs
             get { return progress; }
         }
 
+        public void SetStatusText(string text)
+        {
+            StatusText = text;
+        }
+
+        /// <summary>
+        /// Shows the progress, a part (0..1) of the work.
+        /// </summary>
+        public void ReportProgress(float value)
+        {
+            progress = value;
+            Dranefen.General.InvokeManager.Generic.InvokeMethod(progressBar, SetProgressBarValue, progressBar, (int)(value * 100));
+        }
+
         private void SetProgressBarValue(params object[] args)
         {
             ZalbeTia.ProgressBar bar = (ZalbeTia.ProgressBar)args[0];

@@ -1,4 +1,3 @@
-using Dranefen.GeneralCode;
 using Dranefen.PluginsInterface;
 
 

@@ -115,6 +115,45 @@ namespace Dranefen.Showroom.Albums
             }
         }
 
+        /// <summary>
+        /// Draws the snapshot: the album's first images as a grid of thumbnails (at most 2 by 2) on SnapshotSize.
+        /// </summary>
+        private void UpdateSnapshot()
+        {
+            Bitmap bitmap = new Bitmap(snapshotSize.Width, snapshotSize.Height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.Transparent);
+                int count = Math.Min(imagesList.Count, 4);
+                int columns = count > 1 ? 2 : 1;
+                int rows = count > 2 ? 2 : 1;
+                Size cell = new Size(snapshotSize.Width / columns, snapshotSize.Height / rows);
+                for (int i = 0; i < count; i++)
+                {
+                    try
+                    {
+                        Dranefen.Thumbnails.ThumbnailData data = Dranefen.Thumbnails.ThumbnailsManager.GetThumbnail(imagesList[i], cell);
+                        using (Image thumbnail = Image.FromFile(data.ThumbnailPath))
+                        {
+                            Rectangle bounds = new Rectangle((i % columns) * cell.Width, (i / columns) * cell.Height, cell.Width, cell.Height);
+                            float scale = Math.Min((float)bounds.Width / thumbnail.Width, (float)bounds.Height / thumbnail.Height);
+                            int width = (int)(thumbnail.Width * scale), height = (int)(thumbnail.Height * scale);
+                            g.DrawImage(thumbnail, bounds.X + (bounds.Width - width) / 2, bounds.Y + (bounds.Height - height) / 2, width, height);
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // an image that can't be read leaves its cell empty
+                    }
+                }
+            }
+
+            if (snapshot != null)
+                snapshot.Dispose();
+            snapshot = bitmap;
+            snapshotIsValid = true;
+        }
+
         private void OnDataChanged(object sender, EventArgs e)
         {
             if (Changed != null)
@@ -163,7 +202,7 @@ namespace Dranefen.Showroom.Albums
         {
             reader.Read();
 
-            title = reader.ReadElementString("titlestring");
+            title = reader.ReadElementString(TextHelpers.DecodeBase64Text("dABpAHQAbABlAA=="));
             description = reader.ReadElementString(TextHelpers.DecodeBase64Text("ZABlAHMAYwByAGkAcAB0AGkAbwBuAA=="));
             dateCreated = DateTime.Parse(reader.ReadElementString(TextHelpers.DecodeBase64Text("ZABhAHQAZQBjAHIAZQBhAHQAZQBkAA==")));
             dateModified = DateTime.Parse(reader.ReadElementString(TextHelpers.DecodeBase64Text("ZABhAHQAZQBtAG8AZABpAGYAaQBlAGQA")));
@@ -182,7 +221,7 @@ namespace Dranefen.Showroom.Albums
             writer.WriteElementString(TextHelpers.DecodeBase64Text("ZABhAHQAZQBjAHIAZQBhAHQAZQBkAA=="), dateCreated.ToString());
             writer.WriteElementString(TextHelpers.DecodeBase64Text("ZABhAHQAZQBtAG8AZABpAGYAaQBlAGQA"), dateModified.ToString());
             foreach (string path in imagesList)
-                writer.WriteElementString("", path);
+                writer.WriteElementString(TextHelpers.DecodeBase64Text("aQBtAGEAZwBlAHAAYQB0AGgA"), path);
         } // WriteXml()
 
         #endregion
