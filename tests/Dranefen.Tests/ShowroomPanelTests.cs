@@ -1,0 +1,70 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using Dranefen.Showroom.Albums;
+using Xunit;
+
+namespace Dranefen.Tests
+{
+	/// <summary>
+	/// The Showroom panel (017): its albums, settings and boards.
+	/// </summary>
+	public class ShowroomPanelTests
+	{
+		private static string NewFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "showroom-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		private static string NewImage(string folder, string name, Color color)
+		{
+			string path = Path.Combine(folder, name);
+			using (Bitmap bitmap = new Bitmap(40, 30))
+			{
+				using (Graphics g = Graphics.FromImage(bitmap))
+					g.Clear(color);
+				bitmap.Save(path, ImageFormat.Jpeg);
+			}
+			return path;
+		}
+
+		private static void Call(object target, string method)
+		{
+			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
+		}
+
+		/// <summary>
+		/// Albums are saved to their data file and are back, with their texts and images, in a new manager.
+		/// </summary>
+		[Fact]
+		public void AlbumsAreBackAfterRestart()
+		{
+			string folder = NewFolder();
+			string image1 = NewImage(folder, "a.jpg", Color.Red), image2 = NewImage(folder, "b.jpg", Color.Blue);
+			string dataFile = Path.Combine(folder, "albums.xml");
+
+			AlbumsManager manager = new AlbumsManager { DataFilePath = dataFile };
+			Album album = new Album(manager.Albums) { Title = "Holidays", Description = "Sea & sun" };
+			album.Images.Add(image1);
+			album.Images.Add(image2);
+			new Album(manager.Albums) { Title = "Empty" };
+			Call(manager, "Save");
+
+			AlbumsManager loaded = new AlbumsManager { DataFilePath = dataFile };
+			Call(loaded, "Load");
+
+			Assert.Equal(2, loaded.Albums.Count);
+			Album back = loaded.Albums[0];
+			Assert.Equal("Holidays", back.Title);
+			Assert.Equal("Sea & sun", back.Description);
+			Assert.Equal(new[] { image1, image2 }, new[] { back.Images[0], back.Images[1] });
+			Assert.Same(loaded, back.AlbumsManager);
+			Assert.Equal("Empty", loaded.Albums[1].Title);
+			Assert.Equal(0, loaded.Albums[1].Images.Count);
+		}
+	}
+}
