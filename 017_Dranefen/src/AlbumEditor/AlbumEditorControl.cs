@@ -16,8 +16,8 @@ namespace AlbumEditor
         private ZalbeTia.Button reloadButton;
         private TextBox titleTextBox;
         private TextBox descriptionTextBox;
-        private Label titleLabel;
-        private Label descriptionLabel;
+        private System.Windows.Forms.Label titleLabel;
+        private System.Windows.Forms.Label descriptionLabel;
         private ZalbeTia.Components.ToolTip toolTip;
         private ZalbeTia.Button imagesButton;
         private ContextMenuStrip imagesContextMenu;

@@ -9,7 +9,6 @@ using SearchPlugin.Forms;
 using ZalbeTia;
 using ZalbeTia.Dialogs;
 using Dranefen.PluginsInterface.Searching;
-using Dranefen.PluginsInterface.SettingsProperties;
 using Dranefen.PluginServices;
 using Dranefen.Showroom;
 

@@ -12,7 +12,6 @@ using Dranefen.General;
 using Dranefen.General.Threading;
 using Dranefen.Showroom;
 using Dranefen.Showroom.Albums;
-using App.Boards;
 using SearchPanel;
 using SearchPlugin.Models;
 using ProgressDialogs;

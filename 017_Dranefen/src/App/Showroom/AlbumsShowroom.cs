@@ -169,7 +169,7 @@ namespace App.Showroom
 		public void RemoveAlbum( Album a )
 		{
 			GraphicImage gi = null ;
-			albumImages.TryGetMember( a, ref gi ) ;
+			albumImages.TryGetMember( a, out gi ) ;
 			if( gi == null )
 				return ;
 				

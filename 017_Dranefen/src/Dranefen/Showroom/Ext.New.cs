@@ -802,6 +802,10 @@ namespace Dranefen.Showroom
 			}
 		}
 
+		public delegate void FileInfoEventHandler(object sender, FileEventArgs e);
+
+		public delegate void QuickEditEventHandler(object sender, QuickEditEventArgs e);
+
 		public class QuickEditEventArgs : FileEventArgs {
 			private QuickEditActions _action;
 

@@ -116,7 +116,7 @@ namespace Dranefen.Showroom
 			Parameters.SetDefaultParameter(carouselWheelCameraPositionOffestKey, VectorToText(new Vector3()));
 			Parameters.SetDefaultParameter(thumbnailSizeTrackbarValueKey, "50");
 			Parameters.SetDefaultParameter(showImagePreviewKey, bool.TrueString);
-			Parameters.SetDefaultEnumParameter<ShowroomBase.ImagePreviewSizes>(imagePreviewSizeKey, ShowroomBase.ImagePreviewSizes.Medium);
+			Parameters.SetDefaultEnumParameter<ShowroomBase.ImagePreviewSizes>(imagePreviewSizeKey, ShowroomBase.ImagePreviewSizes.Normal);
 			Parameters.SetDefaultParameter(bringBoardsToCameraKey, bool.FalseString);
 			Parameters.SetDefaultParameter(showQuickEditKey, bool.TrueString);
 			Parameters.SetDefaultParameter(animateThumbnailsSizeChangeKey, bool.TrueString);

@@ -71,13 +71,13 @@ namespace Dranefen.Showroom
             // Unlike the ratio block, this chain has no final else, so when no fit radio is
             // checked the stored fit type keeps its previous value.
             if (fitAutoRadio.Checked)
-                configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.ByFitBoardFitPicture;
+                configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.ProportionalFit;
             else if (fitFillRadio.Checked)
-                configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.ByCropBoardCropPicture;
+                configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.FitWithoutStretch;
             else if (fitCropRadio.Checked)
-                configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.NoFitPictureInActualSize;
+                configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.StretchToFit;
             else if (U3UBFfenS.Checked)
-                configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.ByFitBoardFitPictureInActualSize;
+                configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.NoResize;
 
             this.configuration.SlideshowShowText = showTextCheckBox.Checked;
             this.configuration.SlideshowTextColor = vXV7THOWA.BackColor;

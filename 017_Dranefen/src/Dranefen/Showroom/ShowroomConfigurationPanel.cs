@@ -189,16 +189,16 @@ namespace Dranefen.Showroom
             // selection stays visible.
             switch (configuration.SlideshowImageFitType)
             {
-                case ThumbnailFitTypes.fitBoth:
+                case ThumbnailFitTypes.ProportionalFit:
                     this.fitAutoRadio.Checked = true;
                     break;
-                case ThumbnailFitTypes.fitHeight:
+                case ThumbnailFitTypes.FitWithoutStretch:
                     this.fitFillRadio.Checked = true;
                     break;
-                case ThumbnailFitTypes.fitWidth:
+                case ThumbnailFitTypes.StretchToFit:
                     this.fitCropRadio.Checked = true;
                     break;
-                case ThumbnailFitTypes.noEnlarge:
+                case ThumbnailFitTypes.NoResize:
                     this.fitNoEnlargeRadio.Checked = true;
                     break;
             }

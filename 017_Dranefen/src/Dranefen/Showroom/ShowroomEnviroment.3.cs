@@ -6,14 +6,12 @@ using System.Xml.Serialization;
 using SlimDX;
 using SlimDX.Direct3D9;
 
-using Dranefen.BatchProcess;
 using Dranefen.General;
 using Dranefen.GlobalConfiguration;
 using ZalbeTia;
-using Dranefen.SlideshowMain;
+using Dranefen.Slideshow;
 using Dranefen.PluginServices;
 
-using BoardEngine;
 using App.Showroom;
 
 namespace Dranefen.Showroom
@@ -234,7 +232,7 @@ namespace Dranefen.Showroom
                         break;
 
                     case Keys.D6:
-                        ApplyFormation(BoardCollection.FormationTypes.CarouselWheel);
+                        ApplyFormation(BoardCollection.FormationTypes.Carousel);
                         break;
 
                     case Keys.T:
@@ -380,8 +378,8 @@ namespace Dranefen.Showroom
             ManualFocusMenuItem.Checked = !configuration.BringBoardsToCamera;
 
             Host.Boards.FocusType = configuration.BringBoardsToCamera ?
-                                  BoardCollection.FocusTypes.Pushing :
-                                  BoardCollection.FocusTypes.Selecting;
+                                  BoardCollection.FocusTypes.BoardToCamera :
+                                  BoardCollection.FocusTypes.CameraToBoard;
 			
 			QuickEditPanel.Visible = GetConfiguration().ShowQuickEdit;
             UpdateThumbnailButtons();
@@ -438,7 +436,7 @@ namespace Dranefen.Showroom
 				Host.ImagePreviewSize;
 
             GetConfiguration().BringBoardsToCamera = 
-                Host.Boards.FocusType == BoardCollection.FocusTypes.Pushing;
+                Host.Boards.FocusType == BoardCollection.FocusTypes.BoardToCamera;
 		}
 
         #endregion

@@ -1,9 +1,7 @@
 using Dranefen.General;
 using ZalbeTia;
 using ZalbeTia.Components;
-using Dranefen.PluginService;
 using Dranefen.Showroom.Albums;
-using Dranefen.Showroom.Events;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

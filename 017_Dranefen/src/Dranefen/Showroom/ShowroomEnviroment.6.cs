@@ -5,7 +5,6 @@ using ZalbeTia;
 using System.Drawing;
 using System.IO;
 using Dranefen.Slideshow;
-using BoardEngine;
 
 namespace Dranefen.Showroom
 {
@@ -185,7 +184,7 @@ namespace Dranefen.Showroom
             }
             catch
             {
-                stage.EngineType = EngineType.Gdi;
+                stage.EngineType = EngineType.GDI;
                 stage.InitializeEngine();
             }
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
-using PluginsInterface;
 using ZalbeTia;
 using Dranefen.General;
 using Dranefen.BatchProcessor;
@@ -81,10 +80,10 @@ namespace Dranefen.Showroom {
           actions[0] = new AutoFixBatchAction(AutoFixType.Brightness);
           break;
         case QuickEditActions.FixLevels:
-          actions[0] = new AutoFixBatchAction(AutoFixType.AllChannels);
+          actions[0] = new AutoFixBatchAction(AutoFixType.Levels);
           break;
         case QuickEditActions.RemoveNoise:
-          actions[0] = new AutoFixBatchAction(AutoFixType.Noise);
+          actions[0] = new AutoFixBatchAction(AutoFixType.RemoveNoise);
           break;
       }
       BatchProcessDialog dialog = new BatchProcessDialog(paths, actions);

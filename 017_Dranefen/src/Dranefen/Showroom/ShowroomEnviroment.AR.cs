@@ -5,10 +5,6 @@ using System.Windows.Forms;
 
 
 using ZalbeTia;
-using ZalbeTia.Localization;
-using ZalbeTia.Miniatures;
-using Dranefen.Utils;
-using Dranefen.Utils.Reflection;
 
 
 namespace Dranefen.Showroom

@@ -14,7 +14,7 @@ namespace Dranefen.Showroom
     using ZalbeTia.Controls;
     using Dranefen.PluginServices;
     using Dranefen.PluginsInterface;
-    using Dranefen.SlideshowMain;
+    using Dranefen.Slideshow;
     using Dranefen.General;
     
     public partial class ShowroomEnviroment : UserControl
@@ -197,7 +197,7 @@ namespace Dranefen.Showroom
 
         private ToolStripMenuItem horizontalWheelSecondMenuItem;
 
-        private Panel fullScreenPanel;
+        private System.Windows.Forms.Panel fullScreenPanel;
 
         private SimplePanel leftPanel;
 
@@ -239,7 +239,7 @@ namespace Dranefen.Showroom
 
         private IconButton sideToggleButton;
 
-        private Panel bottomPanel;
+        private System.Windows.Forms.Panel bottomPanel;
 
         private IconButton infoButton;
 
@@ -259,7 +259,7 @@ namespace Dranefen.Showroom
 
         internal ShowroomHost Host;
 
-        private Label StatusLabel;
+        private System.Windows.Forms.Label StatusLabel;
 
         private Separator bottomSeparator;
 
@@ -512,14 +512,14 @@ namespace Dranefen.Showroom
         {
             this.BringBoardsToCameraMenuItem.Checked = false;
             this.ManualFocusMenuItem.Checked = true;
-            this.Host.Boards.FocusType = BoardCollection.FocusTypes.Manual;
+            this.Host.Boards.FocusType = BoardCollection.FocusTypes.CameraToBoard;
         }
 
         private void OnFocusModeOn(object sender, EventArgs e)
         {
             this.BringBoardsToCameraMenuItem.Checked = true;
             this.ManualFocusMenuItem.Checked = false;
-            this.Host.Boards.FocusType = BoardCollection.FocusTypes.BringToCamera;
+            this.Host.Boards.FocusType = BoardCollection.FocusTypes.BoardToCamera;
         }
 
         private void OnPrintClick(object sender, EventArgs e)

@@ -9,12 +9,12 @@ using Dranefen.General;
 using ZalbeTia;
 using ZalbeTia.Components;
 using ZalbeTia.Controls;
-using ZalbeTia.PanelsHost;
+using static ZalbeTia.PanelsHost;
 using Dranefen.Showroom.Albums;
 using Dranefen.Slideshow;
 using App.Showroom;
-using BoardEngine;
-using ImageSources;
+using SearchPanel;
+using ShowroomBoards;
 using AlbumEvents;
 using FolderRename;
 
@@ -66,7 +66,7 @@ namespace Dranefen.Showroom
 
         private SimplePanel localFoldersPanelContent;
 
-        private Panel pnlLocalBrowserRecursive;
+        private System.Windows.Forms.Panel pnlLocalBrowserRecursive;
 
         private TextBox txtLocalBrowserDirectoryPath;
 
@@ -74,7 +74,7 @@ namespace Dranefen.Showroom
 
         private ZalbeTia.Button btnAddFiles;
 
-        private Panel pnlBrowserFile;
+        private System.Windows.Forms.Panel pnlBrowserFile;
 
         private ZalbeTia.RadioButton radBrowserFile;
 
@@ -86,7 +86,7 @@ namespace Dranefen.Showroom
 
         private Header headerFiles;
 
-        private Panel pnlBrowserAlbum;
+        private System.Windows.Forms.Panel pnlBrowserAlbum;
 
         private ZalbeTia.RadioButton radBrowserSelectedFolders;
 
@@ -114,7 +114,7 @@ namespace Dranefen.Showroom
 
         private HorizontalTrackBar trkFoldersRowHeight;
 
-        private Panel pnlLocalButtons;
+        private System.Windows.Forms.Panel pnlLocalButtons;
 
         private IconButton btnFoldersExpand;
 

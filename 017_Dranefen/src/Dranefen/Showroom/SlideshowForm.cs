@@ -75,7 +75,7 @@ namespace Dranefen.Showroom
             }
             catch
             {
-                this.Stage.EngineType = EngineType.GDIPlus;
+                this.Stage.EngineType = EngineType.GDI;
                 this.Stage.InitializeEngine();
             }
 
