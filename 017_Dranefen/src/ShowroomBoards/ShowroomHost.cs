@@ -638,13 +638,13 @@ namespace ShowroomBoards
         /// <summary>
         /// Unregisters the specified board and removes it from the showroom.
         /// </summary>
-        public void SelectBoard(Board board)
+        public void DeleteBoard(Board board)
         {
             if (this.IsSourceBoard(board))
             {
-                ImageSource source = this.GetBoardSource(this.currentBoard);
-                source.SaveMatches(false);
-                source.SaveMatchesEnabled(false);
+                ImageSource source = this.GetBoardSource(board);
+                source.SaveMatches = false;
+                source.SaveMatchesEnabled = false;
             }
 
             this.UnregisterBoard(board);
@@ -1546,6 +1546,9 @@ namespace ShowroomBoards
         protected override void OnThumbnailsDropped(object sender, ThumbnailsDropEventArgs e)
         {
             base.OnThumbnailsDropped(sender, e);
+
+            if (!this.editable)
+                return;
 
             int destinationIndex = -1;
             

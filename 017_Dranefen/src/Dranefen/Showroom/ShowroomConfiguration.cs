@@ -121,7 +121,7 @@ namespace Dranefen.Showroom
 			Parameters.SetDefaultParameter(showQuickEditKey, bool.TrueString);
 			Parameters.SetDefaultParameter(animateThumbnailsSizeChangeKey, bool.TrueString);
 			Parameters.SetDefaultParameter(checkAvailableMemoryKey, bool.TrueString);
-			Parameters.SetDefaultParameter(availableMemoryLimitKey, "16");
+			Parameters.SetDefaultParameter(availableMemoryLimitKey, (16 * 1024 * 1024).ToString(CultureInfo.InvariantCulture));
 			Parameters.SetDefaultParameter(checkBoardsCountKey, bool.TrueString);
 			Parameters.SetDefaultParameter(boardsCountLimitKey, "20");
 			Parameters.SetDefaultParameter(askTransferFilesKey, bool.TrueString);
@@ -449,7 +449,7 @@ namespace Dranefen.Showroom
 		}
 
 		/// <summary>
-		/// The video memory, in megabytes, that loading boards leaves free.
+		/// The video memory, in bytes, that loading boards leaves free.
 		/// </summary>
 		public int AvailableMemoryLimit
 		{
