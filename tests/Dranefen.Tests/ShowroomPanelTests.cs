@@ -3,7 +3,9 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
+using Dranefen.Showroom;
 using Dranefen.Showroom.Albums;
+using SlimDX;
 using Xunit;
 
 namespace Dranefen.Tests
@@ -65,6 +67,43 @@ namespace Dranefen.Tests
 			Assert.Same(loaded, back.AlbumsManager);
 			Assert.Equal("Empty", loaded.Albums[1].Title);
 			Assert.Equal(0, loaded.Albums[1].Images.Count);
+		}
+	
+		/// <summary>
+		/// Changed showroom settings are saved and read back by a new configuration (a restart); lists left at
+		/// their empty defaults come back empty.
+		/// </summary>
+		[Fact]
+		public void ShowroomSettingsAreBackAfterRestart()
+		{
+			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Dranefen", "ShowroomConfiguration.xml");
+			byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
+			try
+			{
+				if (kept != null)
+					File.Delete(file);
+				ShowroomConfiguration configuration = new ShowroomConfiguration();
+				configuration.SlideshowBackgroundColor = Color.FromArgb(10, 20, 30);
+				configuration.CylinderCameraPositionOffest = new Vector3(1.5f, -2f, 0.25f);
+				configuration.BoardsState = new[] { "board 1", "board 2" };
+				configuration.ImagePreviewSize = ShowroomBase.ImagePreviewSizes.Large;
+				configuration.MaximalBoardRatio = 16f / 9f;
+				configuration.SaveConfiguration();
+
+				ShowroomConfiguration loaded = new ShowroomConfiguration();
+				Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), loaded.SlideshowBackgroundColor.ToArgb());
+				Assert.Equal(new Vector3(1.5f, -2f, 0.25f), loaded.CylinderCameraPositionOffest);
+				Assert.Equal(new[] { "board 1", "board 2" }, loaded.BoardsState);
+				Assert.Equal(ShowroomBase.ImagePreviewSizes.Large, loaded.ImagePreviewSize);
+				Assert.Equal(16f / 9f, loaded.MaximalBoardRatio);
+				Assert.Empty(loaded.LoadedBoards);
+			}
+			finally
+			{
+				File.Delete(file);
+				if (kept != null)
+					File.WriteAllBytes(file, kept);
+			}
 		}
 	}
 }

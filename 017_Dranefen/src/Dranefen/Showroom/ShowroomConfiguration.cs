@@ -183,6 +183,15 @@ namespace Dranefen.Showroom
 				float.Parse(values[1], CultureInfo.InvariantCulture), float.Parse(values[2], CultureInfo.InvariantCulture));
 		}
 
+		/// <summary>
+		/// A stored empty list is read back as no values at all.
+		/// </summary>
+		private string[] GetList(string key)
+		{
+			string[] values = Parameters.GetParameterValues(key);
+			return values ?? new string[0];
+		}
+
 		private void SetBool(string key, bool value)
 		{
 			Parameters.SetParameter(key, value.ToString());
@@ -315,7 +324,7 @@ namespace Dranefen.Showroom
 		/// </summary>
 		public string[] BoardsState
 		{
-			get { return Parameters.GetParameterValues(boardsStateKey); }
+			get { return GetList(boardsStateKey); }
 			set { Parameters.SetParameter(boardsStateKey, value); }
 		}
 
@@ -324,7 +333,7 @@ namespace Dranefen.Showroom
 		/// </summary>
 		public string[] LoadedBoards
 		{
-			get { return Parameters.GetParameterValues(loadedBoardsKey); }
+			get { return GetList(loadedBoardsKey); }
 			set { Parameters.SetParameter(loadedBoardsKey, value); }
 		}
 
