@@ -6,7 +6,7 @@ namespace Dranefen.Showroom.Properties {
     // class via a tool like ResGen or Visual Studio.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class Resources {
+    internal partial class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -229,7 +229,7 @@ namespace Dranefen.Showroom.Properties {
         }
         
         internal static System.Drawing.Bitmap GetBitmapResource038() {
-            object obj = ResourceStore.GetObject(global::TextHelpers.DecodeBase64Text(""), resourceCulture);
+            object obj = ResourceStore.GetObject(global::TextHelpers.DecodeBase64Text("QgBvAGEAcgBkAFAAbABhAGMAZQBoAG8AbABkAGUAcgA="), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
         
