@@ -105,5 +105,41 @@ namespace Dranefen.Tests
 					File.WriteAllBytes(file, kept);
 			}
 		}
+	
+		private static object Field(object target, string name)
+		{
+			return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		/// <summary>
+		/// The album editor saves the title and description typed in it to its album, and shows the album's
+		/// changes made elsewhere.
+		/// </summary>
+		[Fact]
+		public void AlbumEditorSavesTitleAndDescription()
+		{
+			AlbumsManager manager = new AlbumsManager();
+			Album album = new Album(manager.Albums) { Title = "Album 1" };
+			Type editorType = typeof(Album).Assembly.GetType("AlbumEditor.AlbumEditorControl");
+			using (System.Windows.Forms.Control editor = (System.Windows.Forms.Control)Activator.CreateInstance(editorType, true))
+			{
+				editorType.GetProperty("CurrentAlbum").SetValue(editor, album);
+				System.Windows.Forms.TextBox title = (System.Windows.Forms.TextBox)Field(editor, "titleTextBox");
+				System.Windows.Forms.TextBox description = (System.Windows.Forms.TextBox)Field(editor, "descriptionTextBox");
+				Assert.Equal("Album 1", title.Text);
+
+				bool saved = false;
+				editorType.GetEvent("Saved").AddEventHandler(editor, new EventHandler((s, e) => saved = true));
+				title.Text = "Beach";
+				description.Text = "Summer";
+				editorType.GetMethod("SaveButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { null, EventArgs.Empty });
+				Assert.True(saved);
+				Assert.Equal("Beach", album.Title);
+				Assert.Equal("Summer", album.Description);
+
+				album.Title = "Mountains";
+				Assert.Equal("Mountains", title.Text);
+			}
+		}
 	}
 }

@@ -195,8 +195,10 @@ namespace AlbumEditor
         {
             if (this.currentAlbum != null)
             {
+                // The title's change is shown back in both boxes, so the description is read first.
+                string description = this.descriptionTextBox.Text;
                 this.currentAlbum.Title = this.titleTextBox.Text;
-                this.currentAlbum.Description = this.descriptionTextBox.Text;
+                this.currentAlbum.Description = description;
                 this.OnSaved(this, EventArgs.Empty);
             }
         }
