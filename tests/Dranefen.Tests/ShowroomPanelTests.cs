@@ -141,5 +141,36 @@ namespace Dranefen.Tests
 				Assert.Equal("Mountains", title.Text);
 			}
 		}
+	
+		/// <summary>
+		/// A setting changed on the showroom's settings page is written when the configuration saves, and is
+		/// back after a restart.
+		/// </summary>
+		[Fact]
+		public void SettingsPageChangeIsSavedAndBack()
+		{
+			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Dranefen", "ShowroomConfiguration.xml");
+			byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
+			try
+			{
+				if (kept != null)
+					File.Delete(file);
+				ShowroomConfiguration configuration = new ShowroomConfiguration();
+				Assert.True(configuration.ShowSkyBox);
+				using (Dranefen.General.ConfigurationPanel page = configuration.ConfigurationPanel)
+				{
+					page.UpdateConfigurationPanel();
+					((ZalbeTia.CheckBox)Field(page, "skyBoxCheckBox")).Checked = false;
+					configuration.SaveConfiguration();
+				}
+				Assert.False(new ShowroomConfiguration().ShowSkyBox);
+			}
+			finally
+			{
+				File.Delete(file);
+				if (kept != null)
+					File.WriteAllBytes(file, kept);
+			}
+		}
 	}
 }

@@ -139,6 +139,11 @@ namespace Dranefen.Showroom
 			Parameters.SetDefaultParameter(viewDisplayNextPreviousKey, bool.TrueString);
 		}
 
+		public override ConfigurationPanel ConfigurationPanel
+		{
+			get { return new ShowroomConfigurationPanel(this); }
+		}
+
 		#region Value conversions
 
 		private static string FloatToText(float value)

@@ -47,6 +47,9 @@ namespace Dranefen.Showroom
         {
             this.configuration = configuration;
             BuildSettingsControls();
+            // The slide and transition times are in milliseconds (019's Slide.Time, TransitionTime).
+            slideTimeUpDown.Maximum = transitionTimeUpDown.Maximum = 60000;
+            slideTimeUpDown.Increment = transitionTimeUpDown.Increment = 500;
             FillEnumComboBox(engineComboBox, typeof(Dranefen.Slideshow.EngineType));
             FillEnumComboBox(imageTransitionComboBox, typeof(Dranefen.Slideshow.TransitionType));
             FillEnumComboBox(textTransitionComboBox, typeof(Dranefen.Slideshow.TransitionType));
