@@ -16,8 +16,8 @@ namespace AlbumEditor
         private ZalbeTia.Button reloadButton;
         private TextBox titleTextBox;
         private TextBox descriptionTextBox;
-        private Label titleLabel;
-        private Label descriptionLabel;
+        private System.Windows.Forms.Label titleLabel;
+        private System.Windows.Forms.Label descriptionLabel;
         private ZalbeTia.Components.ToolTip toolTip;
         private ZalbeTia.Button imagesButton;
         private ContextMenuStrip imagesContextMenu;
@@ -195,8 +195,10 @@ namespace AlbumEditor
         {
             if (this.currentAlbum != null)
             {
+                // The title's change is shown back in both boxes, so the description is read first.
+                string description = this.descriptionTextBox.Text;
                 this.currentAlbum.Title = this.titleTextBox.Text;
-                this.currentAlbum.Description = this.descriptionTextBox.Text;
+                this.currentAlbum.Description = description;
                 this.OnSaved(this, EventArgs.Empty);
             }
         }
