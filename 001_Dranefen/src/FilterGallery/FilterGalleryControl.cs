@@ -67,10 +67,34 @@ namespace FilterGallery
             lock (thumbnailLock)
             {
                 Dranefen.Thumbnails.ThumbnailAttributes attributes = new Dranefen.Thumbnails.ThumbnailAttributes();
-                attributes.FitType = Dranefen.Thumbnails.ThumbnailFitTypes.ResizeFit;
+                attributes.FitType = Dranefen.Thumbnails.ThumbnailFitTypes.ProportionalFit;
                 attributes.Size = flowPanel.ImageSize;
                 return Dranefen.Thumbnails.ThumbnailCreator.FromImage(source, attributes);
             }
+        }
+
+        /// <summary>
+        /// Preview thumbnail of the image with the plugin's preview parameters applied (resized to the
+        /// thumbnail when the plugin can scale them); the plain thumbnail when the plugin has no preview,
+        /// null when the filter fails.
+        /// </summary>
+        private System.Drawing.Bitmap wHm1pBmL2(System.Drawing.Bitmap preview, Dranefen.PluginsInterface.Filtering.FilteringPluginBase plugin)
+        {
+            System.Drawing.Bitmap thumbnail = CreateThumbnail(preview);
+            if (plugin.PreviewImageType == Dranefen.PluginsInterface.Filtering.PreviewImageTypes.NotAvailable)
+                return thumbnail;
+            Dranefen.PluginsInterface.Filtering.FilterParameters parameters = plugin.PreviewParameters;
+            Dranefen.PluginsInterface.Filtering.IParameterResizable resizable = parameters as Dranefen.PluginsInterface.Filtering.IParameterResizable;
+            if (resizable != null)
+                parameters = resizable.Resize((double)thumbnail.Width / preview.Width);
+            bool failed = false;
+            Dranefen.ImageIO.Filtering.FilterProcessor processor = new Dranefen.ImageIO.Filtering.FilterProcessor(thumbnail);
+            processor.Failed += delegate { failed = true; };
+            processor.Apply(plugin, parameters, true);
+            if (!failed)
+                return thumbnail;
+            thumbnail.Dispose();
+            return null;
         }
 
         private void flowPanel_ImageMouseClick(object sender, ZalbeTia.ImageMouseEventArgs args)
@@ -124,7 +148,7 @@ namespace FilterGallery
             this.flowPanel.Font = new System.Drawing.Font("Tahoma", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
             this.flowPanel.HorizontalSpacing = 5;
             this.flowPanel.ImageCaptionHeight = 26;
-            this.flowPanel.ImageFitType = Dranefen.Thumbnails.ThumbnailFitTypes.Resize;
+            this.flowPanel.ImageFitType = Dranefen.Thumbnails.ThumbnailFitTypes.ProportionalFit;
             this.flowPanel.ImageSize = new System.Drawing.Size(64, 64);
             this.flowPanel.Location = new System.Drawing.Point(0, 20);
             this.flowPanel.Name = "flowPanel1";
@@ -136,7 +160,7 @@ namespace FilterGallery
             this.flowPanel.ImageMouseDoubleClick += new ZalbeTia.ImagesFlowPanel.ImageMouseHandler(this.flowPanel_ImageMouseDoubleClick);
             this.flowPanel.ImageMouseClick += new ZalbeTia.ImagesFlowPanel.ImageMouseHandler(this.flowPanel_ImageMouseClick);
             this.headerCategory.BaseColor = System.Drawing.Color.DimGray;
-            this.headerCategory.BaseColorType = ZalbeTia.SkinType.Blended;
+            this.headerCategory.BaseColorType = ZalbeTia.SkinType.Custom;
             this.headerCategory.Dock = System.Windows.Forms.DockStyle.Top;
             this.headerCategory.Location = new System.Drawing.Point(0, 0);
             this.headerCategory.Name = TextHelpers.DecodeBase64Text("aABlAGEAZABlAHIAQwBhAHQAZQBnAG8AcgB5AA==");

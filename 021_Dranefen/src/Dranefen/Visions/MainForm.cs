@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Dranefen.Downloads;
+using Dranefen.Editor;
 using Dranefen.General;
 using Dranefen.Modes;
 using Dranefen.Thumbnails;
@@ -38,6 +39,8 @@ namespace Dranefen.Visions
 		{
 			switch (id)
 			{
+				case ApplicationPanels.Editor:
+					return new EditorPanel();
 				default:
 					return null;
 			}
@@ -48,7 +51,11 @@ namespace Dranefen.Visions
 		/// </summary>
 		private IEnumerable<Configuration> Configurations
 		{
-			get { yield return MainApplication.Configuration; }
+			get
+			{
+				yield return MainApplication.Configuration;
+				yield return EditorPanel.Configuration;
+			}
 		}
 
 		#region Panels
@@ -125,7 +132,8 @@ namespace Dranefen.Visions
 
 		private void OnPanelEditRequest(object sender, BitmapEventArgs e)
 		{
-			SwitchToPanel(ApplicationPanels.Editor);
+			if (SwitchToPanel(ApplicationPanels.Editor))
+				((EditorPanel)panels[ApplicationPanels.Editor]).EditImage(e);
 		}
 
 		private void OnPanelUploadRequest(object sender, BitmapEventArgs e)
