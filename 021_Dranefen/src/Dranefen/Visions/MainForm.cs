@@ -41,6 +41,8 @@ namespace Dranefen.Visions
 			{
 				case ApplicationPanels.Editor:
 					return new EditorPanel();
+				case ApplicationPanels.Sharing:
+					return new Dranefen.Flickr.FlickrPanel();
 				default:
 					return null;
 			}
@@ -55,6 +57,7 @@ namespace Dranefen.Visions
 			{
 				yield return MainApplication.Configuration;
 				yield return EditorPanel.Configuration;
+				yield return Dranefen.Flickr.FlickrPanel.Configuration;
 			}
 		}
 
