@@ -72,7 +72,8 @@ namespace Dranefen.Tests
 					Assert.False(host.AddImageToBasket(Path.Combine(folder, "missing.png")));
 					Assert.Equal(2, host.BasketImagesCount);
 
-					Find<ListView>(window).Items[0].Selected = true;
+					var basket = (ListView)typeof(Dranefen.Visions.MainForm).GetField("basketListView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(window);
+					basket.Items[0].Selected = true;
 					Assert.Equal(a, host.CurrentBasketFile);
 					host.RemoveSelectionFromBasket();
 					Assert.Equal(new[] { b }, host.GetFilenamesFromBasket());

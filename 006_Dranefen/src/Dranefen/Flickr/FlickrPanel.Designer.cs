@@ -169,6 +169,7 @@ namespace Dranefen.Flickr
 				{
 					this.QueueTManager.Abort(Dranefen.General.Threading.AbortMethods.Aggresive, false);
 				}
+				Configuration.ParameterChanged -= this.OnConfigurationParameterChanged;
 			}
 
 			if (disposing && this.components != null)
