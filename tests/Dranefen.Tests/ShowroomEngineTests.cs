@@ -34,9 +34,11 @@ namespace Dranefen.Tests
 		/// </summary>
 		private sealed class TestShowroom : InputShowroom
 		{
-			public void Down(MouseButtons button, Point p) { OnMouseDown(new MouseEventArgs(button, 1, p.X, p.Y, 0)); }
-			public void Move(MouseButtons button, Point p) { OnMouseMove(new MouseEventArgs(button, 0, p.X, p.Y, 0)); }
-			public void Up(MouseButtons button, Point p) { OnMouseUp(new MouseEventArgs(button, 1, p.X, p.Y, 0)); }
+			// The pointer is put where the event says it is: the showroom reads the real pointer
+			// (a drag leaving the control turns into a system drag), whatever earlier tests left it.
+			public void Down(MouseButtons button, Point p) { Cursor.Position = PointToScreen(p); OnMouseDown(new MouseEventArgs(button, 1, p.X, p.Y, 0)); }
+			public void Move(MouseButtons button, Point p) { Cursor.Position = PointToScreen(p); OnMouseMove(new MouseEventArgs(button, 0, p.X, p.Y, 0)); }
+			public void Up(MouseButtons button, Point p) { Cursor.Position = PointToScreen(p); OnMouseUp(new MouseEventArgs(button, 1, p.X, p.Y, 0)); }
 
 			public void Click(MouseButtons button, Point p)
 			{
