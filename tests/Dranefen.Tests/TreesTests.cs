@@ -176,23 +176,25 @@ namespace Dranefen.Tests
 			}
 		}
 
-		// A real click through the X server (xdotool), with a modifier key held if given.
-		private static void Click(Control control, Point point, string modifier)
+		// A real click through the X server (xdotool), with a modifier key held if given; the click
+		// waits for the watched state (the selection) to change, as a loaded machine delivers late.
+		private static void Click(Control control, Point point, string modifier, Func<string> watched)
 		{
 			Point screen = control.PointToScreen(point);
 			Xdotool(string.Format("mousemove {0} {1}", screen.X, screen.Y));
 			if (modifier != null)
 				Xdotool("keydown " + modifier);
-			Xdotool("click 1");
+			Xdotool("click 1", watched);
 			if (modifier != null)
 				Xdotool("keyup " + modifier);
 		}
 
-		private static void Xdotool(string arguments)
+		private static void Xdotool(string arguments, Func<string> watched = null)
 		{
+			string before = watched == null ? null : watched();
 			using (var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
 				process.WaitForExit();
-			for (int i = 0; i < 20; i++)
+			for (int i = 0; i < 20 || (watched != null && i < 500 && watched() == before); i++)
 			{
 				Application.DoEvents();
 				Thread.Sleep(10);
@@ -220,14 +222,15 @@ namespace Dranefen.Tests
 				Assert.Equal(4, panel.Images.Select(i => i.Location).Distinct().Count());
 				Assert.All(panel.Images, i => Assert.Equal(new Size(60, 60), i.Image.Size));
 				Point[] at = panel.Images.Select(i => i.Location + new Size(10, 10)).ToArray();
+				Func<string> selection = () => string.Join(",", panel.Selection.Select(i => panel.Images.IndexOf(i)));
 
-				Click(panel, at[1], null);
+				Click(panel, at[1], null, selection);
 				Assert.Equal(new[] { panel.Images[1] }, panel.Selection.ToArray());
-				Click(panel, at[3], "shift");
+				Click(panel, at[3], "shift", selection);
 				Assert.Equal(new[] { 1, 2, 3 }, panel.Selection.Select(i => panel.Images.IndexOf(i)).OrderBy(i => i).ToArray());
-				Click(panel, at[2], "ctrl");
+				Click(panel, at[2], "ctrl", selection);
 				Assert.Equal(new[] { 1, 3 }, panel.Selection.Select(i => panel.Images.IndexOf(i)).OrderBy(i => i).ToArray());
-				Click(panel, at[0], null);
+				Click(panel, at[0], null, selection);
 				Assert.Equal(new[] { panel.Images[0] }, panel.Selection.ToArray());
 				Assert.True(changes > 0);
 			}
@@ -260,10 +263,11 @@ namespace Dranefen.Tests
 				Assert.True(a.Location.Y > top.Location.Y);
 
 				var first = top.SubFolders[0];
-				Click(tree, new Point(first.Location.X + 100, first.Location.Y + tree.VerticalOffset + 10), null);
+				Func<string> selection = () => string.Join(",", tree.Selection.Select(n => n.Title));
+				Click(tree, new Point(first.Location.X + 100, first.Location.Y + tree.VerticalOffset + 10), null, selection);
 				Assert.Equal(new[] { first }, tree.Selection.ToArray());
 				var next = top.SubFolders[1];
-				Xdotool("key Down");
+				Xdotool("key Down", selection);
 				Assert.Equal(new[] { next }, tree.Selection.ToArray());
 				Assert.Same(a, tree.Root.Search(Path.Combine(root, "a"), root, true));
 			}
