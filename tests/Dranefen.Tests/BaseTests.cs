@@ -64,6 +64,8 @@ namespace Dranefen.Tests
 		[Fact]
 		public void OnIdleUpdateListRaisesUpdateOnceWithAllItems()
 		{
+			// A forms test before this one may have left its context on the thread; no loop pumps it here.
+			SynchronizationContext.SetSynchronizationContext(null);
 			var list = new OnIdleUpdateList<int>();
 			list.Interval = 1000;
 			var batches = new List<List<int>>();
