@@ -2,7 +2,8 @@
 // answers the REST methods the Flickr client calls (services/rest/), the photo image GETs
 // (farm{farm}/{server}/{id}_{secret}[_{size}].{format}), the upload and replace POSTs
 // (services/upload/, services/replace/) and the authorization page (services/auth/), computing
-// every reply from its Store. One account; no signature or token is checked. Failures come back
+// every reply from its Store. One account (other members' photos can be seen and faved); no
+// signature or token is checked. Failures come back
 // as <rsp stat="fail"><err code msg/></rsp> with the service's codes (1: photo, note or set not
 // found, 2: comment not found, 112: unknown method).
 using System;
@@ -178,13 +179,14 @@ namespace FlickrService
 				case "flickr.people.getInfo":
 					return PersonElement(a["user_id"]);
 				case "flickr.urls.getUserProfile":
-					User(a["user_id"]);
-					return new XElement("user", new XAttribute("nsid", store.NSID), new XAttribute("url", root + "people/" + store.NSID + "/"));
+				{
+					string nsid = User(a["user_id"]).NSID;
+					return new XElement("user", new XAttribute("nsid", nsid), new XAttribute("url", root + "people/" + nsid + "/"));
+				}
 				case "flickr.people.getPublicPhotos":
-					User(a["user_id"]);
-					return Page("photos", store.Stream().FindAll(delegate(StoredPhoto p) { return p.IsPublic == 1; }), a);
+					return Page("photos", store.Stream(User(a["user_id"]).NSID).FindAll(delegate(StoredPhoto p) { return p.IsPublic == 1; }), a);
 				case "flickr.favorites.getList":
-					return Page("photos", store.Stream().FindAll(delegate(StoredPhoto p) { return p.Favourite; }), a);
+					return Page("photos", store.Stream(null).FindAll(delegate(StoredPhoto p) { return p.Favourite; }), a);
 				case "flickr.photos.recentlyUpdated":
 				{
 					long min = Number(a["min_date"]);
@@ -392,10 +394,12 @@ namespace FlickrService
 			return photo;
 		}
 
-		private void User(string id)
+		private StoredMember User(string id)
 		{
-			if (id != store.NSID && id != store.UserName)
+			StoredMember member = store.Member(id);
+			if (member == null)
 				throw new Fail(1, "User not found");
+			return member;
 		}
 
 		private XElement AuthElement(string token)
@@ -409,8 +413,8 @@ namespace FlickrService
 
 		private XElement PersonElement(string id)
 		{
-			User(id);
-			List<StoredPhoto> photos = store.Stream();
+			StoredMember member = User(id);
+			List<StoredPhoto> photos = store.Stream(member.NSID);
 			long first = long.MaxValue;
 			string firstTaken = null;
 			foreach (StoredPhoto p in photos)
@@ -419,19 +423,18 @@ namespace FlickrService
 				if (firstTaken == null || string.CompareOrdinal(p.Taken, firstTaken) < 0)
 					firstTaken = p.Taken;
 			}
-			return new XElement("person", new XAttribute("nsid", store.NSID), new XAttribute("ispro", 0),
-				new XElement("username", store.UserName), new XElement("realname", store.RealName),
-				new XElement("location", store.Location),
-				new XElement("photosurl", root + "photos/" + store.NSID + "/"),
-				new XElement("profileurl", root + "people/" + store.NSID + "/"),
+			return new XElement("person", new XAttribute("nsid", member.NSID), new XAttribute("ispro", 0),
+				new XElement("username", member.UserName), new XElement("realname", member.RealName ?? string.Empty),
+				new XElement("location", member.Location ?? string.Empty),
+				new XElement("photosurl", root + "photos/" + member.NSID + "/"),
+				new XElement("profileurl", root + "people/" + member.NSID + "/"),
 				new XElement("photos", new XElement("firstdate", photos.Count == 0 ? string.Empty : first.ToString(CultureInfo.InvariantCulture)),
 					new XElement("firstdatetaken", firstTaken ?? string.Empty), new XElement("count", photos.Count)));
 		}
 
 		private List<StoredPhoto> Search(NameValueCollection a)
 		{
-			if (!string.IsNullOrEmpty(a["user_id"]))
-				User(a["user_id"]);
+			string owner = string.IsNullOrEmpty(a["user_id"]) ? null : User(a["user_id"]).NSID;
 			List<string> tags = new List<string>();
 			foreach (string tag in (a["tags"] ?? string.Empty).Split(','))
 				if (Clean(tag).Length > 0)
@@ -440,7 +443,7 @@ namespace FlickrService
 			string text = (a["text"] ?? string.Empty).ToLowerInvariant();
 			long minUpload = Number(a["min_upload_date"]), maxUpload = Number(a["max_upload_date"]);
 			string minTaken = a["min_taken_date"], maxTaken = a["max_taken_date"];
-			return store.Stream().FindAll(delegate(StoredPhoto p)
+			return store.Stream(owner).FindAll(delegate(StoredPhoto p)
 			{
 				if (tags.Count > 0)
 				{
@@ -480,7 +483,8 @@ namespace FlickrService
 			for (long i = (page - 1) * perPage; i < photos.Count && i < page * perPage; i++)
 			{
 				StoredPhoto p = photos[(int)i];
-				XElement photo = new XElement("photo", new XAttribute("id", p.Id), new XAttribute("owner", store.NSID),
+				StoredMember owner = store.OwnerOf(p);
+				XElement photo = new XElement("photo", new XAttribute("id", p.Id), new XAttribute("owner", owner.NSID),
 					new XAttribute("secret", p.Secret), new XAttribute("server", p.Server), new XAttribute("farm", p.Farm),
 					new XAttribute("title", p.Title ?? string.Empty), new XAttribute("ispublic", p.IsPublic),
 					new XAttribute("isfriend", p.IsFriend), new XAttribute("isfamily", p.IsFamily));
@@ -491,7 +495,7 @@ namespace FlickrService
 					photo.Add(new XAttribute("datetaken", p.Taken));
 					photo.Add(new XAttribute("datetakengranularity", p.TakenGranularity));
 				}
-				if (extras.Contains("owner_name")) photo.Add(new XAttribute("ownername", store.UserName));
+				if (extras.Contains("owner_name")) photo.Add(new XAttribute("ownername", owner.UserName));
 				if (extras.Contains("icon_server")) photo.Add(new XAttribute("iconserver", 0));
 				if (extras.Contains("original_format")) photo.Add(new XAttribute("originalsecret", p.Secret), new XAttribute("originalformat", p.Format));
 				if (extras.Contains("last_update")) photo.Add(new XAttribute("lastupdate", p.LastUpdate));
@@ -525,13 +529,14 @@ namespace FlickrService
 
 		private string PhotoPage(StoredPhoto p)
 		{
-			return root + "photos/" + store.NSID + "/" + p.Id + "/";
+			return root + "photos/" + store.OwnerOf(p).NSID + "/" + p.Id + "/";
 		}
 
 		private XElement InfoElement(StoredPhoto p)
 		{
 			p.Views++;
 			store.Save();
+			StoredMember owner = store.OwnerOf(p);
 			XElement notes = new XElement("notes");
 			foreach (StoredNote n in p.Notes)
 				notes.Add(new XElement("note", new XAttribute("id", n.Id), new XAttribute("author", store.NSID),
@@ -545,8 +550,8 @@ namespace FlickrService
 				new XAttribute("server", p.Server), new XAttribute("farm", p.Farm), new XAttribute("dateuploaded", p.Posted),
 				new XAttribute("isfavorite", p.Favourite ? 1 : 0), new XAttribute("license", 0), new XAttribute("rotation", 0),
 				new XAttribute("originalsecret", p.Secret), new XAttribute("originalformat", p.Format), new XAttribute("views", p.Views),
-				new XElement("owner", new XAttribute("nsid", store.NSID), new XAttribute("username", store.UserName),
-					new XAttribute("realname", store.RealName), new XAttribute("location", store.Location)),
+				new XElement("owner", new XAttribute("nsid", owner.NSID), new XAttribute("username", owner.UserName),
+					new XAttribute("realname", owner.RealName ?? string.Empty), new XAttribute("location", owner.Location ?? string.Empty)),
 				new XElement("title", p.Title ?? string.Empty),
 				new XElement("description", p.Description ?? string.Empty),
 				new XElement("visibility", new XAttribute("ispublic", p.IsPublic), new XAttribute("isfriend", p.IsFriend),
@@ -563,7 +568,7 @@ namespace FlickrService
 
 		private object[] Context(StoredPhoto p)
 		{
-			List<StoredPhoto> stream = store.Stream();
+			List<StoredPhoto> stream = store.Stream(store.OwnerOf(p).NSID);
 			int index = stream.IndexOf(p);
 			return new object[] {
 				new XElement("count", stream.Count),
@@ -577,7 +582,7 @@ namespace FlickrService
 				return new XElement(name, new XAttribute("id", 0));
 			return new XElement(name, new XAttribute("id", p.Id), new XAttribute("secret", p.Secret),
 				new XAttribute("server", p.Server), new XAttribute("farm", p.Farm), new XAttribute("title", p.Title ?? string.Empty),
-				new XAttribute("url", "/photos/" + store.NSID + "/" + p.Id + "/"),
+				new XAttribute("url", "/photos/" + store.OwnerOf(p).NSID + "/" + p.Id + "/"),
 				new XAttribute("thumb", root + "farm" + p.Farm + "/" + p.Server + "/" + p.Id + "_" + p.Secret + "_s.jpg"));
 		}
 

@@ -1,7 +1,8 @@
 // Stand-in for the Flickr web service: the store it serves from. A folder of photo files plus
 // store.xml (one account, the photos' titles, dates, visibility, permissions, tags, notes,
 // comments, favourites and sets). Image files found in the folder and not yet in store.xml join
-// it as public photos of the account. Every change is written back at once.
+// it as public photos of the account; those in a sub-folder join as public photos of another
+// member named after the sub-folder. Every change is written back at once.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,6 +25,8 @@ namespace FlickrService
 		public List<StoredPhoto> Photos = new List<StoredPhoto>();
 		[XmlElement("set")]
 		public List<StoredSet> Sets = new List<StoredSet>();
+		[XmlElement("member")]
+		public List<StoredMember> Members = new List<StoredMember>();
 
 		[XmlIgnore]
 		public string Folder;
@@ -57,23 +60,63 @@ namespace FlickrService
 			}
 			store.Folder = folder;
 
+			store.AddFiles(folder, null);
+			foreach (string sub in Directory.GetDirectories(folder))
+			{
+				string name = Path.GetFileName(sub);
+				StoredMember member = store.Member(name);
+				if (member == null)
+				{
+					member = new StoredMember();
+					member.NSID = store.NewId() + "@N00";
+					member.UserName = name;
+					store.Members.Add(member);
+				}
+				store.AddFiles(sub, member.NSID);
+			}
+			store.Save();
+			return store;
+		}
+
+		// The image files of a folder not yet in the store join it as photos of the owner (null: the account).
+		private void AddFiles(string folder, string owner)
+		{
 			List<string> files = new List<string>(Directory.GetFiles(folder));
 			files.Sort(StringComparer.Ordinal);
 			foreach (string file in files)
 			{
-				string name = Path.GetFileName(file);
+				string name = file.Substring(Folder.Length).TrimStart(Path.DirectorySeparatorChar).Replace(Path.DirectorySeparatorChar, '/');
 				if (Array.IndexOf(ImageExtensions, Path.GetExtension(name).ToLowerInvariant()) < 0)
 					continue;
-				if (store.Photos.Exists(delegate(StoredPhoto p) { return p.File == name; }))
+				if (Photos.Exists(delegate(StoredPhoto p) { return p.File == name; }))
 					continue;
 				DateTime written = File.GetLastWriteTimeUtc(file);
-				StoredPhoto photo = store.NewPhoto(name, Path.GetFileNameWithoutExtension(name), string.Empty);
+				StoredPhoto photo = NewPhoto(name, Path.GetFileNameWithoutExtension(name), string.Empty);
+				photo.Owner = owner;
 				photo.Posted = ToUnix(written);
 				photo.Taken = written.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 				photo.LastUpdate = photo.Posted;
 			}
-			store.Save();
-			return store;
+		}
+
+		/// <summary>The account or another member, by id or name; null when there is none.</summary>
+		public StoredMember Member(string idOrName)
+		{
+			if (idOrName == NSID || idOrName == UserName)
+			{
+				StoredMember account = new StoredMember();
+				account.NSID = NSID;
+				account.UserName = UserName;
+				account.RealName = RealName;
+				account.Location = Location;
+				return account;
+			}
+			return Members.Find(delegate(StoredMember m) { return m.NSID == idOrName || m.UserName == idOrName; });
+		}
+
+		public StoredMember OwnerOf(StoredPhoto photo)
+		{
+			return Member(photo.Owner ?? NSID);
 		}
 
 		public StoredPhoto NewPhoto(string file, string title, string description)
@@ -120,7 +163,13 @@ namespace FlickrService
 		/// <summary>The account's photos in stream order (newest first).</summary>
 		public List<StoredPhoto> Stream()
 		{
-			List<StoredPhoto> list = Photos.FindAll(delegate(StoredPhoto p) { return !p.Deleted; });
+			return Stream(NSID);
+		}
+
+		/// <summary>A member's photos (null: everyone's) in stream order (newest first).</summary>
+		public List<StoredPhoto> Stream(string owner)
+		{
+			List<StoredPhoto> list = Photos.FindAll(delegate(StoredPhoto p) { return !p.Deleted && (owner == null || (p.Owner ?? NSID) == owner); });
 			list.Sort(delegate(StoredPhoto a, StoredPhoto b)
 			{
 				int order = b.Posted.CompareTo(a.Posted);
@@ -137,6 +186,7 @@ namespace FlickrService
 		[XmlAttribute] public int Server = 1;
 		[XmlAttribute] public int Farm = 1;
 		[XmlAttribute] public string File;
+		[XmlAttribute] public string Owner;
 		[XmlAttribute] public int IsPublic;
 		[XmlAttribute] public int IsFriend;
 		[XmlAttribute] public int IsFamily;
@@ -159,6 +209,14 @@ namespace FlickrService
 		{
 			get { return System.IO.Path.GetExtension(File).TrimStart('.').ToLowerInvariant(); }
 		}
+	}
+
+	public sealed class StoredMember
+	{
+		[XmlAttribute] public string NSID;
+		[XmlAttribute] public string UserName;
+		[XmlAttribute] public string RealName;
+		[XmlAttribute] public string Location;
 	}
 
 	public sealed class StoredTag
