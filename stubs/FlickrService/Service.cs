@@ -423,7 +423,7 @@ namespace FlickrService
 				if (firstTaken == null || string.CompareOrdinal(p.Taken, firstTaken) < 0)
 					firstTaken = p.Taken;
 			}
-			return new XElement("person", new XAttribute("nsid", member.NSID), new XAttribute("ispro", 0),
+			return new XElement("person", new XAttribute("nsid", member.NSID), new XAttribute("ispro", member.IsPro),
 				new XElement("username", member.UserName), new XElement("realname", member.RealName ?? string.Empty),
 				new XElement("location", member.Location ?? string.Empty),
 				new XElement("photosurl", root + "photos/" + member.NSID + "/"),

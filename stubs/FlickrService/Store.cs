@@ -20,6 +20,7 @@ namespace FlickrService
 		public string Location = "127.0.0.1";
 		public string Token = "10000001-standintoken";
 		public string Perms = "delete";
+		public int IsPro = 1;
 		public long NextId = 1000001;
 		[XmlElement("photo")]
 		public List<StoredPhoto> Photos = new List<StoredPhoto>();
@@ -109,6 +110,7 @@ namespace FlickrService
 				account.UserName = UserName;
 				account.RealName = RealName;
 				account.Location = Location;
+				account.IsPro = IsPro;
 				return account;
 			}
 			return Members.Find(delegate(StoredMember m) { return m.NSID == idOrName || m.UserName == idOrName; });
@@ -217,6 +219,7 @@ namespace FlickrService
 		[XmlAttribute] public string UserName;
 		[XmlAttribute] public string RealName;
 		[XmlAttribute] public string Location;
+		[XmlAttribute] public int IsPro;
 	}
 
 	public sealed class StoredTag

@@ -12,7 +12,8 @@ using Xunit;
 namespace Dranefen.Tests
 {
 	// The Flickr panel (006) against the Flickr stand-in, which each test starts on 127.0.0.1 over
-	// a store of five photos. The panel's configuration is pointed at it.
+	// a store of five photos of the account and one of another member (marina). The panel's
+	// configuration is pointed at it.
 	public class FlickrPanelTests : IDisposable
 	{
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "flickr-panel-tests-" + Guid.NewGuid().ToString("N"));
@@ -24,6 +25,8 @@ namespace Dranefen.Tests
 			Directory.CreateDirectory(Path.Combine(folder, "store"));
 			for (int i = 0; i < 5; i++)
 				SaveImage(Path.Combine(folder, "store", "photo" + i + ".jpg"), 160 + i * 10, 120);
+			Directory.CreateDirectory(Path.Combine(folder, "store", "marina"));
+			SaveImage(Path.Combine(folder, "store", "marina", "boat.jpg"), 150, 100);
 			service = new FlickrService.Service(Path.Combine(folder, "store"));
 			service.Start(0);
 			FlickrPanel.Configuration.ServiceAddress = service.Root;
@@ -83,6 +86,20 @@ namespace Dranefen.Tests
 			return service.Store.Stream().Select(p => connector.Photos_GetInfo(p.Id)).ToArray();
 		}
 
+		// Closes the forms of that type that the code shows modally, after the interval.
+		private static Timer Closer(string formType, int milliseconds)
+		{
+			var timer = new Timer { Interval = milliseconds };
+			timer.Tick += delegate { foreach (Form open in Application.OpenForms.Cast<Form>().ToArray()) if (open.GetType().Name == formType) open.Close(); };
+			timer.Start();
+			return timer;
+		}
+
+		private static int ImageCount(Control browser)
+		{
+			return (int)browser.GetType().GetProperty("ImageCount").GetValue(browser);
+		}
+
 		public static IPhotosPage OwnPhotos(long page, long perPage, params object[] parameters)
 		{
 			return FlickrPanel.Configuration.DefaultConnector.People_GetPublicPhotos((string)parameters[0], null, perPage, page);
@@ -138,6 +155,69 @@ namespace Dranefen.Tests
 				Call(panel, "OnSavePermissionsClicked", panel, EventArgs.Empty);
 				Assert.Equal(0, service.Store.Find(id).IsPublic);
 			}
+		}
+
+		[Fact]
+		public void SearchesByTag()
+		{
+			string id = service.Store.Stream()[3].Id;
+			connector.Photos_AddTags(id, "harbour");
+			// a known account, as once connected: without one the panel logs out when it shows the results
+			if (FlickrPanel.Configuration.AllUsers.Count == 0)
+				FlickrPanel.Configuration.AllUsers.Add(service.Store.Token, service.Store.UserName, service.Store.NSID);
+			var panel = new FlickrPanel();
+			using (Form form = Host(panel))
+			{
+				((TextBox)Field(panel, "tagsTextBox")).Text = "harbour";
+				Call(panel, "searchButton_Click", panel, EventArgs.Empty);
+				var results = (Control)Field(panel, "searchPhotosPanelTag");
+				Pump(() => ImageCount(results) == 1);
+				Call(results, "tsmAll_Click", results, EventArgs.Empty);
+				Assert.Equal(id, ((FullPhotoDetails[])Call(results, "CaTkV8IC3V")).Single().ID);
+			}
+		}
+
+		[Fact]
+		public void FavouriteToggleAddsAnotherMembersPhotoToTheFavourites()
+		{
+			var boat = service.Store.Photos.Single(p => p.Owner != null);
+			var flickrPanel = new FlickrPanel();
+			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
+			var panel = (Control)Activator.CreateInstance(detailsType, flickrPanel, connector);
+			using (Form form = Host(panel))
+			using (Timer closer = Closer("MessageBoxForm", 500))
+			{
+				Call(panel, "ShowStatus", boat.Id);
+				Pump(() => ((ZalbeTia.PanelsHost)Field(panel, "mainHost")).SelectedPanel == Field(panel, "infoPanel"));
+				Assert.True(((Control)Field(panel, "favoriteButton")).Enabled);
+				Call(panel, "OnFavoriteButtonClick", panel, EventArgs.Empty);
+				Assert.True(service.Store.Find(boat.Id).Favourite);
+			}
+			using (Form form = Host(flickrPanel))
+			{
+				Call(flickrPanel, "favTaskPanel_Activate", flickrPanel, EventArgs.Empty);
+				Pump(() => ImageCount((Control)Field(flickrPanel, "favouritesPanelTag")) == 1);
+			}
+		}
+
+		[Fact]
+		public void DownloadsTwoSelectedPhotosToAChosenFolder()
+		{
+			string chosen = Path.Combine(folder, "chosen");
+			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");
+			Type handlerType = typeof(FlickrPanel).Assembly.GetType("sesidNknlAT53bGBGSO.GetPhotosHandler");
+			var browser = (Control)Activator.CreateInstance(browserType);
+			using (Form form = Host(browser))
+			using (Timer closer = Closer("DownloadPhotosDialog", 20000))
+			{
+				Call(browser, "SetPhotosPerPage", 2L);
+				Call(browser, "LoadPhotos", Delegate.CreateDelegate(handlerType, GetType().GetMethod("OwnPhotos")), true, new object[] { service.Store.NSID });
+				Pump(() => ImageCount(browser) == 2);
+				Call(browser, "tsmAll_Click", browser, EventArgs.Empty);
+				Call(browser, "DownloadAll", chosen);
+			}
+			var titles = service.Store.Stream().Take(2).Select(p => p.Title + ".jpg").OrderBy(t => t);
+			Assert.Equal(titles, Directory.GetFiles(chosen).Select(Path.GetFileName).OrderBy(t => t));
 		}
 
 		[Fact]

@@ -27,6 +27,7 @@ namespace Dranefen.Flickr
 		private UserTokensCollection allUsers;
 		private FlickrConnector defaultConnector;
 		private string defaultConnectorToken;
+		private readonly List<WeakReference> generatedConnectors = new List<WeakReference>();
 
 		public FlickrConfiguration()
 			: base("Flickr")
@@ -35,6 +36,8 @@ namespace Dranefen.Flickr
 			{
 				if (e.Name == ServiceAddressName || e.Name == ApiKeyName || e.Name == SharedSecretName)
 					this.defaultConnector = null;
+				else if (e.Name == CurrentUserTokenName)
+					this.FollowCurrentUser();
 			};
 		}
 
@@ -159,7 +162,8 @@ namespace Dranefen.Flickr
 		}
 
 		/// <summary>
-		/// A new connector for the current account, pointed at the service address.
+		/// A new connector for the current account, pointed at the service address; its token
+		/// follows the current account when that changes.
 		/// </summary>
 		public FlickrConnector GenerateConnector()
 		{
@@ -173,7 +177,23 @@ namespace Dranefen.Flickr
 				FlickrConnector.StaticPhotoUrl = root + "farm{0}/";
 				FlickrConnector.BaseWebUrl = root;
 			}
+			lock (this.generatedConnectors)
+				this.generatedConnectors.Add(new WeakReference(connector));
 			return connector;
+		}
+
+		private void FollowCurrentUser()
+		{
+			lock (this.generatedConnectors)
+			{
+				this.generatedConnectors.RemoveAll(delegate(WeakReference reference) { return !reference.IsAlive; });
+				foreach (WeakReference reference in this.generatedConnectors)
+				{
+					FlickrConnector connector = reference.Target as FlickrConnector;
+					if (connector != null)
+						connector.ApiToken = this.CurrentUserToken;
+				}
+			}
 		}
 	}
 
