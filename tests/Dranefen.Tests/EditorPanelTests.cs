@@ -1,72 +1,162 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Dranefen.Editor;
 using Dranefen.General;
-using Dranefen.PluginServices.Filtering;
 using Dranefen.PluginsInterface.Filtering;
 using Xunit;
 
 namespace Dranefen.Tests
 {
 	/// <summary>
-	/// The Editor panel (001) as the main window uses it: an edit request opens a file, a filter, a
-	/// rotation and a resize change it, undo and redo walk the history and save writes the file.
+	/// The Editor panel (001) as the main window uses it, and its preferences page.
 	/// </summary>
 	[Collection("Controls")]
 	public class EditorPanelTests
 	{
-		[Fact]
-		public void EditRequestOpensTheImageThatIsFilteredRotatedResizedUndoneRedoneAndSaved()
+		static T Field<T>(object target, string name)
 		{
-			string file = Path.Combine(Path.GetTempPath(), "editor-panel-test.png");
-			using (Bitmap bitmap = new Bitmap(40, 30, PixelFormat.Format32bppArgb))
+			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		/// <summary>
+		/// Acts, in order, on the dialogs the flow opens: each step waits for a visible form of its type
+		/// (a message box: for a visible button with the step's text) and runs once, posted to the form.
+		/// </summary>
+		sealed class Dialogs : IDisposable
+		{
+			readonly Queue<Func<Form, bool>> steps = new Queue<Func<Form, bool>>();
+			readonly Timer timer = new Timer { Interval = 50 };
+
+			public Dialogs()
 			{
-				for (int y = 0; y < 30; y++)
-					for (int x = 0; x < 40; x++)
-						bitmap.SetPixel(x, y, Color.FromArgb(255, 40 + x * 2, 60 + y, 100));
-				bitmap.Save(file, ImageFormat.Png);
+				timer.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms)
+						if (steps.Count > 0 && form.Visible && steps.Peek()(form))
+						{
+							steps.Dequeue();
+							return;
+						}
+				};
+				timer.Start();
 			}
-			DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!Directory.Exists(Path.Combine(dir.FullName, "bin", "Plugins")))
-				dir = dir.Parent;
-			var filters = new FilteringPluginControllers();
-			filters.LoadPluginsFromPath(Path.Combine(dir.FullName, "bin", "Plugins"));
-			FilteringPluginBase levels = null;
-			foreach (FilteringPluginController controller in filters)
-				if (controller.PluginType.Name == "AutoLevelsFilter")
-					levels = controller.Instance;
 
-			using (Form form = new Form())
-			using (EditorPanel panel = new EditorPanel())
+			public Dialogs On(string formType, Action<Form> act)
 			{
-				form.Controls.Add(panel);
-				form.Show();
-				panel.EditImage(new BitmapEventArgs(file));
-				int opened = panel.Image.GetPixel(3, 3).ToArgb();
+				steps.Enqueue(form => form.GetType().Name == formType && form.BeginInvoke(act, form) != null);
+				return this;
+			}
 
-				Assert.True(panel.ApplyFilter(levels, levels.PreviewParameters));
-				int filtered = panel.Image.GetPixel(3, 3).ToArgb();
+			public Dialogs Press(string text)
+			{
+				steps.Enqueue(form => form.GetType().Name == "MessageBoxForm" && Press(form, text));
+				return this;
+			}
+
+			static bool Press(Control parent, string text)
+			{
+				foreach (Control child in parent.Controls)
+					if (child is IButtonControl && child.Visible && child.Text.Replace("&", "") == text
+						? child.BeginInvoke(new Action(((IButtonControl)child).PerformClick)) != null
+						: Press(child, text))
+						return true;
+				return false;
+			}
+
+			public void Dispose()
+			{
+				timer.Dispose();
+				Assert.Empty(steps);
+			}
+		}
+
+		static string Description(string file)
+		{
+			using (Bitmap saved = new Bitmap(new MemoryStream(File.ReadAllBytes(file))))
+				return System.Text.Encoding.ASCII.GetString(saved.GetPropertyItem(0x010E).Value).TrimEnd('\0');
+		}
+
+		/// <summary>
+		/// From the program's start: the main window sends a basket image to the Editor (edit request), its
+		/// Exif tag is edited and saved, then it is filtered, rotated and resized through the dialogs, undone,
+		/// redone and saved. TIFF: the one format libgdiplus writes an edited tag into.
+		/// </summary>
+		[Fact]
+		public void BasketImageSentToTheEditorIsTaggedFilteredRotatedResizedUndoneRedoneAndSaved()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "editor-flow-test.tif");
+			using (MemoryStream tiff = new MemoryStream())
+			{
+				EditorTests.Gradient(40, 30).Save(tiff, ImageFormat.Tiff);
+				using (Bitmap tagged = new Bitmap(tiff))
+				{
+					new Dranefen.ImageIO.Exif.ExifEditor(tagged).SetProperty(0x010E, "first", Dranefen.ImageIO.Exif.EncodingType.ASCII);
+					tagged.Save(file, ImageFormat.Tiff);
+				}
+			}
+			FilteringPluginBase levels = EditorTests.Filter("AutoLevelsFilter");
+
+			using (var window = new Dranefen.Visions.MainForm())
+			{
+				window.Show();
+				IApplicationHost host = window;
+				host.AddImageToBasket(file);
+				Field<ListView>(window, "basketListView").Items[0].Selected = true;
+				window.ActivePanel.OnEditRequest(window.ActivePanel, new BitmapEventArgs(host.CurrentBasketFile));
+				EditorPanel editor = (EditorPanel)window.ActivePanel;
+				Assert.Equal(new Size(40, 30), editor.Image.Size);
+
+				using (new Dialogs().On("ExifEditorDialog", dialog =>
+					{
+						UserControl tags = Field<UserControl>(dialog, "tagEditor");
+						foreach (ListViewItem item in Field<ListView>(tags, "tagsListView").Items)
+							item.Selected = item.SubItems[2].Text == 0x010E.ToString();
+						Field<TextBox>(tags, "valueTextBox").Text = "second";
+						Field<ZalbeTia.Button>(tags, "setButton").PerformClick();
+						Field<ZalbeTia.Button>(dialog, "closeButton").PerformClick();
+					}).Press("Yes").Press("OK"))
+					editor.EditExif();
+				Assert.Equal("second", Description(file));
+				int opened = editor.Image.GetPixel(3, 3).ToArgb();
+
+				Assert.True(editor.ApplyFilter(levels, levels.PreviewParameters));
+				int filtered = editor.Image.GetPixel(3, 3).ToArgb();
 				Assert.NotEqual(opened, filtered);
-				panel.Rotate(RotateFlipType.Rotate90FlipNone);
-				panel.ResizeImage(new Size(15, 20));
-				Assert.True(panel.IsModified);
+				using (new Dialogs().On("RotationDialog", dialog =>
+					{
+						Field<ZalbeTia.AngleSelector>(dialog, "angleSelector").Angle = 90;
+						Field<ZalbeTia.Button>(dialog, "button1").PerformClick();
+					}))
+					editor.Rotate();
+				Assert.Equal(new Size(30, 40), editor.Image.Size);
+				using (new Dialogs().On("ImageResizeForm", dialog =>
+					{
+						Field<ComboBox>(dialog, "comboBox3").SelectedIndex = 1;
+						Field<ZalbeTia.CheckBox>(dialog, "cbTamanio").Checked = true;
+						Field<NumericUpDown>(dialog, "numericOutWidth").Value = 15;
+						Field<ZalbeTia.Button>(dialog, "buttonOk").PerformClick();
+					}))
+					editor.ResizeImage();
+				Assert.Equal(new Size(15, 20), editor.Image.Size);
 
-				panel.Undo();
-				Assert.Equal(new Size(30, 40), panel.Image.Size);
-				panel.Undo();
-				panel.Undo();
-				Assert.Equal(opened, panel.Image.GetPixel(3, 3).ToArgb());
-				Assert.False(panel.IsModified);
-				panel.Redo();
-				Assert.Equal(filtered, panel.Image.GetPixel(3, 3).ToArgb());
-				panel.Redo();
-				panel.Redo();
+				editor.Undo();
+				Assert.Equal(new Size(30, 40), editor.Image.Size);
+				editor.Undo();
+				editor.Undo();
+				Assert.Equal(opened, editor.Image.GetPixel(3, 3).ToArgb());
+				Assert.False(editor.IsModified);
+				editor.Redo();
+				Assert.Equal(filtered, editor.Image.GetPixel(3, 3).ToArgb());
+				editor.Redo();
+				editor.Redo();
 
-				panel.SaveImage();
-				Assert.False(panel.IsModified);
+				editor.SaveImage();
+				Assert.False(editor.IsModified);
 			}
 			using (Bitmap saved = new Bitmap(new MemoryStream(File.ReadAllBytes(file))))
 				Assert.Equal(new Size(15, 20), saved.Size);

@@ -19,7 +19,7 @@ namespace Dranefen.Tests
 	{
 		static readonly Assembly Editor = typeof(ApplyFilterDialog).Assembly;
 
-		static Bitmap Gradient(int width, int height)
+		internal static Bitmap Gradient(int width, int height)
 		{
 			var bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
 			for (int y = 0; y < height; y++)
@@ -28,7 +28,7 @@ namespace Dranefen.Tests
 			return bitmap;
 		}
 
-		static FilteringPluginBase Filter(string typeName)
+		internal static FilteringPluginBase Filter(string typeName)
 		{
 			DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
 			while (!Directory.Exists(Path.Combine(dir.FullName, "bin", "Plugins")))
