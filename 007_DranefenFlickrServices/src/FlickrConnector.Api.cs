@@ -204,12 +204,13 @@ namespace Dranefen.FlickrServices
 			return this.GetPhotosPage(ht, extras, per_page, page);
 		}
 
+		// Pages are asked anew each time (not cached): an upload, a new tag or a new favourite changes them.
 		private Photos GetPhotosPage(Hashtable ht, string extras, long per_page, long page)
 		{
 			if (!string.IsNullOrEmpty(extras)) ht.Add("extras", extras);
 			if (per_page > 0) ht.Add("per_page", per_page.ToString());
 			if (page > 0) ht.Add("page", page.ToString());
-			PhotosResponse res = (PhotosResponse)this.GetResponse(ht, typeof(PhotosResponse));
+			PhotosResponse res = (PhotosResponse)this.GetResponse(ht, typeof(PhotosResponse), CachingModes.None);
 			if (res.Status != ResponseStatus.OK)
 				throw new FlickrException(res.Error);
 			return res.Photos;

@@ -129,7 +129,7 @@ namespace PhotoUpload
 		void CancelButton_Click(object e, EventArgs h)
 		{
 			if (this.InvokeRequired) { this.BeginInvoke(new EventHandler(CancelButton_Click), e, h); return; }
-			if (cancelButton.Tag as string == TextCodec.DecodeBase64Unicode(""))
+			if (cancelButton.Tag as string == TextCodec.DecodeBase64Unicode("QwBhAG4AYwBlAGwA"))
 				CancelUpload();
 			else
 				base.Dispose();

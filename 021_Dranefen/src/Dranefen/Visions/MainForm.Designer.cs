@@ -93,6 +93,7 @@ namespace Dranefen.Visions
 			this.basketListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.OnBasketMouseDoubleClick);
 			this.basketListView.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnBasketMouseUp);
 			this.basketListView.SelectedIndexChanged += new System.EventHandler(this.OnBasketSelectedIndexChanged);
+			this.basketListView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.OnBasketItemDrag);
 			// 
 			// extraCaptionLabel
 			// 

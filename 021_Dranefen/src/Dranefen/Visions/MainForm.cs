@@ -300,6 +300,14 @@ namespace Dranefen.Visions
 				activePanel.BasketGeneralContextMenuStrip.Show(basketListView, e.Location);
 		}
 
+		/// <summary>
+		/// The selected images are dragged out as a list of their files (the Sharing panel's drop target uploads them).
+		/// </summary>
+		private void OnBasketItemDrag(object sender, ItemDragEventArgs e)
+		{
+			basketListView.DoDragDrop(new List<string>(GetSelectedFilenamesFromBasket()), DragDropEffects.Copy);
+		}
+
 		private void OnBasketSelectedIndexChanged(object sender, EventArgs e)
 		{
 			string file = CurrentBasketFile;
