@@ -201,16 +201,21 @@ namespace Dranefen.FlickrServices
 			if (max_taken_date != DateTime.MinValue) ht.Add("max_taken_date", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD(max_taken_date));
 			if (!string.IsNullOrEmpty(license)) ht.Add("license", license);
 			if (!string.IsNullOrEmpty(media)) ht.Add("media", media);
-			return this.GetPhotosPage(ht, extras, per_page, page);
+			// asked anew each time: the account's own photos are searched, and an upload or a new tag changes them
+			return this.GetPhotosPage(ht, extras, per_page, page, CachingModes.None);
 		}
 
-		// Pages are asked anew each time (not cached): an upload, a new tag or a new favourite changes them.
 		private Photos GetPhotosPage(Hashtable ht, string extras, long per_page, long page)
+		{
+			return this.GetPhotosPage(ht, extras, per_page, page, CachingModes.Custom);
+		}
+
+		private Photos GetPhotosPage(Hashtable ht, string extras, long per_page, long page, CachingModes caching)
 		{
 			if (!string.IsNullOrEmpty(extras)) ht.Add("extras", extras);
 			if (per_page > 0) ht.Add("per_page", per_page.ToString());
 			if (page > 0) ht.Add("page", page.ToString());
-			PhotosResponse res = (PhotosResponse)this.GetResponse(ht, typeof(PhotosResponse), CachingModes.None);
+			PhotosResponse res = (PhotosResponse)this.GetResponse(ht, typeof(PhotosResponse), caching);
 			if (res.Status != ResponseStatus.OK)
 				throw new FlickrException(res.Error);
 			return res.Photos;
