@@ -172,28 +172,28 @@ namespace Dranefen.Showroom
 			// The thumbnail passed on is always null here.
 			Thumbnail focusedThumb = null;
 
-			RunQuickEdit(focusedThumb, QuickEditActions.Normal);
+			RunQuickEdit(focusedThumb, QuickEditActions.RotateCounterclockwise);
 		}
 
 		private void RunQuickEditSecond(object sender, EventArgs e)
 		{
 			Thumbnail focusedThumb = null;
 
-			RunQuickEdit(focusedThumb, QuickEditActions.Miniarure);
+			RunQuickEdit(focusedThumb, QuickEditActions.RotateClockwise);
 		}
 
 		private void RunQuickEditThird(object sender, EventArgs e)
 		{
 			Thumbnail focusedThumb = null;
 
-			RunQuickEdit(focusedThumb, QuickEditActions.Secondary);
+			RunQuickEdit(focusedThumb, QuickEditActions.FlipHorizontally);
 		}
 
 		private void RunQuickEditFourth(object sender, EventArgs e)
 		{
 			Thumbnail focusedThumb = null;
 
-			RunQuickEdit(focusedThumb, QuickEditActions.Zoom);
+			RunQuickEdit(focusedThumb, QuickEditActions.FlipVertically);
 		}
 		#endregion
 		#region Private Methods

@@ -71,5 +71,36 @@ namespace Dranefen.Showroom
         {
             OnTourTick(sender, e);
         }
+
+        // The refresh calls, joined to the Update methods they run.
+        private void RefreshAlbumsList() { UpdateBoardsMenu(); }
+
+        private void RefreshFormationMenu() { UpdateFormationMenus(); UpdateFormationButton(); }
+
+        private void UpdateToolstrip() { UpdateSelectionMenus(); UpdatePlaybackMenu(); UpdateBoardsMenu(); UpdateFormationMenus(); }
+
+        private void RefreshBoardButtons() { UpdateNavigationButtons(); }
+
+        private void PositionComboBox() { UpdateThumbnailsLevelControls(); }
+
+        private void l1p1xVto6A() { UpdateThumbnailButtons(); }
+
+        private void gc() { UpdateStatusText(); }
+
+        private void DH91boKjWx() { UpdateFormationButton(); }
+
+        private void uUQ1KwUSWV() { UpdateNavigationButtons(); }
+
+        private void bqj1DqONsq() { UpdateThumbnailsLevelControls(); }
+
+        private void GIr1CcHAQ9() { SyncZoomTrackBar(); }
+
+        private void AdvanceTour() { OnTourTick(this, EventArgs.Empty); }
+
+        private void ResetToIdleView() { Host.C6Tlt0Mlr(); }
+
+        private bool ApplyQuickEdit(string path, QuickEditActions action) { return RunBatchEdit(path, action); }
+
+        private void UsW1lwhKE0() { ReleaseController(); }
     }
 }

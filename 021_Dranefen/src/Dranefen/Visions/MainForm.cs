@@ -39,6 +39,8 @@ namespace Dranefen.Visions
 		{
 			switch (id)
 			{
+				case ApplicationPanels.Showroom:
+					return new Dranefen.Showroom.ShowroomPanel();
 				case ApplicationPanels.Editor:
 					return new EditorPanel();
 				case ApplicationPanels.Sharing:
@@ -56,6 +58,7 @@ namespace Dranefen.Visions
 			get
 			{
 				yield return MainApplication.Configuration;
+				yield return Dranefen.Showroom.ShowroomPanel.Configuration;
 				yield return EditorPanel.Configuration;
 				yield return Dranefen.Flickr.FlickrPanel.Configuration;
 			}

@@ -1,0 +1,379 @@
+namespace Dranefen.Showroom
+{
+    using System;
+    using System.Drawing;
+    using System.Windows.Forms;
+    using Dranefen.General;
+    using ShowroomBoards;
+    using ZalbeTia;
+    using ZalbeTia.Controls;
+
+    /// <summary>
+    /// The environment's constructor and designer part: the showroom host with its toolbars, menus and
+    /// the handlers wired by what their bodies do.
+    /// </summary>
+    public partial class ShowroomEnviroment
+    {
+        private IconButton menuButton;
+
+        private IconButton fullScreenButton;
+
+        private IconButton overlayButton;
+
+        private IconButton boardOptionsButton;
+
+        private IconButton M9pmF2TENW;
+
+        private ToolStripMenuItem boardOptionsMenuItem;
+
+        private ToolStripMenuItem thumbnailMenuItem;
+
+        private ToolStripMenuItem boardTitleMenuItem;
+
+        private ToolStripMenuItem focusMenuItem;
+
+        private ToolStripMenuItem addToBasketMenuItem;
+
+        private ToolStripMenuItem thumbnailSelectionMenuItem;
+
+        private ToolStripMenuItem thumbnailSelectionActionMenuItem;
+
+        private ToolStripMenuItem selectedBoardsMenuItem;
+
+        private ToolStripMenuItem selectedBoardsActionMenuItem;
+
+        private ToolStripMenuItem boardEditMenuItem;
+
+        private ToolStripSeparator boardEditSeparator;
+
+        private ToolStripMenuItem customBoardMenuItem;
+
+        /// <summary>
+        /// The options menu opened from the menu button.
+        /// </summary>
+        private ContextMenuStrip mainContextMenu
+        {
+            get { return this.boardContextMenu; }
+        }
+
+        public ShowroomEnviroment()
+        {
+            this.ZoomFactor = 50f;
+            this.CameraSwingOnLabel = "Camera swing: on";
+            this.CameraSwingOffLabel = "Camera swing: off";
+            this.CameraControlKey = Keys.Space;
+            this.maxLength = 40;
+            this.InitializeComponent();
+            this.InitializeFormats();
+            this.idleCommand = new OnIdleCommand(60000);
+            this.idleCommand.Update += new EventHandler(this.OnIdleTimeout);
+        }
+
+        private static ToolStripMenuItem MenuItem(string text, EventHandler click)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text);
+            if (click != null)
+                item.Click += click;
+            return item;
+        }
+
+        private IconButton ToolButton(Control parent, string text, string toolTipText, EventHandler click)
+        {
+            IconButton button = new IconButton();
+            button.Dock = DockStyle.Left;
+            button.Width = text.Length > 2 ? 64 : 28;
+            button.Text = text;
+            this.toolTip.SetToolTipText(button, toolTipText);
+            if (click != null)
+                button.Click += click;
+            parent.Controls.Add(button);
+            button.BringToFront();
+            return button;
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.toolTip = new ZalbeTia.Components.ToolTip();
+            this.Host = new ShowroomHost();
+            this.fullScreenPanel = new System.Windows.Forms.Panel();
+            this.toolbarPanel = new SimplePanel();
+            this.QuickEditPanel = new SimplePanel();
+            this.leftPanel = new SimplePanel();
+            this.bottomPanel = new System.Windows.Forms.Panel();
+            this.LevelScrollBar = new VScrollBar();
+            this.ThumbnailSizeTrackBar = new HorizontalTrackBar();
+            this.StatusLabel = new System.Windows.Forms.Label();
+            this.mainMenu = new ShowroomMenuStrip();
+            this.viewMenu = new ShowroomMenuStrip();
+            this.helpMenu = new ShowroomMenuStrip();
+            this.boardContextMenu = new ContextMenuStrip(this.components);
+            this.contextMenu = new ContextMenuStrip(this.components);
+            this.contextMenu2 = new ContextMenuStrip(this.components);
+            this.treeContextMenu = new ContextMenuStrip(this.components);
+            this.fullScreenPanel.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // Host: the 3-D showroom and its context menus (general, board, thumbnail)
+            // 
+            this.Host.Dock = DockStyle.Fill;
+            this.Host.AllowDrop = true;
+            this.Host.Name = "Host";
+            this.Host.GeneralContextMenu = this.mainMenu;
+            this.Host.BoardContextMenu = this.viewMenu;
+            this.Host.ThumbnailContextMenu = this.helpMenu;
+            this.Host.DragEnter += new DragEventHandler(this.OnFileDragEnter);
+            this.Host.DragDrop += new DragEventHandler(this.HandleDragDrop);
+            this.Host.KeyDown += new KeyEventHandler(this.PreviewKeyDownHandler);
+            this.Host.KeyUp += new KeyEventHandler(this.PreviewKeyUpHandler);
+            this.Host.FormationChanged += new EventHandler(this.OnShowroomResized);
+            this.Host.RefreshRequested += new EventHandler(this.OnLayoutRefreshRequested);
+            this.Host.ThumbnailsSelectionChanged += new EventHandler(this.OnLayoutRefreshRequested);
+            this.Host.BoardsSelectionChanged += new EventHandler(this.OnLayoutRefreshRequested);
+            this.Host.BoardAdded += new BoardEventEventHandler(this.OnBoardSelectionChanged);
+            this.Host.BoardRemoved += new BoardEventEventHandler(this.OnBoardSelectionChanged);
+            this.Host.BoardRemoved += new BoardEventEventHandler(this.OnBoardRemoved);
+            this.Host.FocusChanged += new BoardEventEventHandler(this.OnBoardFocusChanged);
+            this.Host.FocusChanged += new BoardEventEventHandler(this.UpdateMenuEnabledState);
+            this.Host.ThumbnailsCountChanged += new BoardEventEventHandler(this.OnBoardMoved);
+            this.Host.ThumbnailsLevelChanged += new BoardEventEventHandler(this.OnBoardActivity);
+            this.Host.BoardsCleared += new EventHandler(this.OnTourEnded);
+            this.Host.BoardStateCleaning += new BoardStateEventHandler(this.OnBoardStateRequested);
+            this.Host.FullScreenModeChanged += new EventHandler(this.UpdateFullScreenToolTip);
+            this.Host.StartingLoadingTextures += new EventHandler(this.ResetProgress);
+            this.Host.LoadingTexturesProgressChanged += new ProgressEventHandler(this.OnLoadProgressChanged);
+            this.Host.CompletingLoadingTextures += new EventHandler(this.CompleteProgress);
+            this.Host.ContentChanged += new EventHandler(this.ShowOverlayButton);
+            this.Host.ProgressChanged += new ProgressEventHandler(this.OnTourProgressChanged);
+            this.Host.LoadCompleted += new EventHandler(this.HideOverlayButton);
+            this.Host.Drawing2D += new PaintEventHandler(this.OnShowroomPaint);
+            this.Host.GeneralContextShowing += new ContextMenuShow(this.UpdateSelectionMenuState);
+            this.Host.BoardContextShowing += new ContextMenuShow(this.UpdateBoardMenuText);
+            this.Host.ThumbnailContextShowing += new ContextMenuShow(this.UpdateThumbnailMenuText);
+            this.Host.BoardDoubleClick += new BoardEventHandler(this.SyncBoardFocus);
+            this.Host.ThumbnailDoubleClick += new ThumbnailEventHandler(this.OnThumbnailSelected);
+            this.Host.MouseClick += new ItemEventHandler(this.OnItemSelected);
+            this.Host.MouseDown += new ItemEventHandler(this.OnItemActivated);
+            this.Host.MouseWheel += new ItemEventHandler(this.OnItemActivated2);
+            // 
+            // toolbarPanel: options, formations, navigation, selection actions, quick edit, full screen
+            // 
+            this.toolbarPanel.Dock = DockStyle.Top;
+            this.toolbarPanel.Height = 28;
+            this.toolbarPanel.Name = "toolbarPanel";
+            this.menuButton = ToolButton(this.toolbarPanel, "Menu", "Showroom options", new EventHandler(this.UpdateTourMenu));
+            this.formationButton = ToolButton(this.toolbarPanel, "Formation", "Formation of the boards", new EventHandler(this.OpenFormationMenu));
+            this.previousButton = ToolButton(this.toolbarPanel, "<", "Previous board", new EventHandler(this.RotateFormationPrevious));
+            this.nextButton = ToolButton(this.toolbarPanel, ">", "Next board", new EventHandler(this.RotateFormationNext));
+            this.focusedBoardButton = ToolButton(this.toolbarPanel, "Unfocus", "Stop the tour and zoom out", new EventHandler(this.OnStopAndUnfocus));
+            this.boardOptionsButton = ToolButton(this.toolbarPanel, "Basket", "Add the focused board to the basket", new EventHandler(this.ActivateFocusedBoard));
+            this.ZoomButton = ToolButton(this.toolbarPanel, "Center", "Center the view", new EventHandler(this.RecenterView));
+            this.SlideshowButton = ToolButton(this.toolbarPanel, "Actions", "Actions on the boards", new EventHandler(this.OnMenuButtonClick));
+            this.ReferenceButton = ToolButton(this.toolbarPanel, "To basket", "Add the selected images to the basket", new EventHandler(this.InvokeHostAction4));
+            this.RemoveButton = ToolButton(this.toolbarPanel, "Remove", "Remove the selected images", new EventHandler(this.OnRemoveSelected));
+            this.DeleteButton = ToolButton(this.toolbarPanel, "Delete", "Delete the selected images", new EventHandler(this.OnRemoveSelected));
+            this.ExportButton = ToolButton(this.toolbarPanel, "Print", "Print the selected images", new EventHandler(this.OnPrintThumbnails));
+            this.M9pmF2TENW = ToolButton(this.toolbarPanel, "Upload", "Upload the selected images", new EventHandler(this.OnUploadToFlickr));
+            this.QuickEditPanel.Dock = DockStyle.Left;
+            this.QuickEditPanel.Width = 112;
+            this.QuickEditPanel.Name = "QuickEditPanel";
+            this.toolbarPanel.Controls.Add(this.QuickEditPanel);
+            this.QuickEditPanel.BringToFront();
+            ToolButton(this.QuickEditPanel, "L", "Rotate the selected images counterclockwise", new EventHandler(this.RunQuickEditFirst));
+            ToolButton(this.QuickEditPanel, "R", "Rotate the selected images clockwise", new EventHandler(this.RunQuickEditSecond));
+            ToolButton(this.QuickEditPanel, "H", "Flip the selected images horizontally", new EventHandler(this.RunQuickEditThird));
+            ToolButton(this.QuickEditPanel, "V", "Flip the selected images vertically", new EventHandler(this.RunQuickEditFourth));
+            this.fullScreenButton = ToolButton(this.toolbarPanel, "Full", "Enter Full Screen Mode", new EventHandler(this.ToggleFullScreen));
+            this.overlayButton = ToolButton(this.toolbarPanel, "Loading", "Loading boards", null);
+            this.overlayButton.Visible = false;
+            // 
+            // leftPanel: thumbnails level of the focused board
+            // 
+            this.leftPanel.Dock = DockStyle.Left;
+            this.leftPanel.Width = 24;
+            this.leftPanel.Name = "leftPanel";
+            this.PrimaryButton = new IconButton();
+            this.PrimaryButton.Dock = DockStyle.Top;
+            this.PrimaryButton.Height = 24;
+            this.PrimaryButton.Text = "-";
+            this.PrimaryButton.Click += new EventHandler(this.ResetLevelToMinimum);
+            this.SecondaryButton = new IconButton();
+            this.SecondaryButton.Dock = DockStyle.Bottom;
+            this.SecondaryButton.Height = 24;
+            this.SecondaryButton.Text = "+";
+            this.SecondaryButton.Click += new EventHandler(this.ResetLevelToMaximum);
+            this.LevelScrollBar.Dock = DockStyle.Fill;
+            this.LevelScrollBar.Enabled = false;
+            this.LevelScrollBar.Name = "LevelScrollBar";
+            this.LevelScrollBar.ValueChanged += new EventHandler(this.ApplyThumbnailsLevel);
+            this.LevelScrollBar.Scroll += new ScrollEventHandler(this.OnTrackBarScroll);
+            this.LevelScrollBar.MouseEnter += new EventHandler(this.FocusLevelScrollBar);
+            this.leftPanel.Controls.Add(this.LevelScrollBar);
+            this.leftPanel.Controls.Add(this.PrimaryButton);
+            this.leftPanel.Controls.Add(this.SecondaryButton);
+            // 
+            // bottomPanel: status and thumbnail size
+            // 
+            this.bottomPanel.Dock = DockStyle.Bottom;
+            this.bottomPanel.Height = 34;
+            this.bottomPanel.Name = "bottomPanel";
+            this.StatusLabel.Dock = DockStyle.Fill;
+            this.StatusLabel.Name = "StatusLabel";
+            this.ThumbnailSizeTrackBar.Dock = DockStyle.Right;
+            this.ThumbnailSizeTrackBar.Width = 160;
+            this.ThumbnailSizeTrackBar.Minimum = 10;
+            this.ThumbnailSizeTrackBar.Maximum = 200;
+            this.ThumbnailSizeTrackBar.LargeChange = 10;
+            this.ThumbnailSizeTrackBar.Value = 70;
+            this.ThumbnailSizeTrackBar.Name = "ThumbnailSizeTrackBar";
+            this.toolTip.SetToolTipText(this.ThumbnailSizeTrackBar, "Thumbnails size");
+            this.ThumbnailSizeTrackBar.ValueChanged += new TrackBarBase.ValueChangedHandler(this.OnThumbnailSizeChanged);
+            this.bottomPanel.Controls.Add(this.StatusLabel);
+            this.bottomPanel.Controls.Add(this.ThumbnailSizeTrackBar);
+            this.MoveDownButton = ToolButton(this.bottomPanel, "-", "Smaller thumbnails", new EventHandler(this.ScrollTrackBarBackward));
+            this.MoveDownButton.Dock = DockStyle.Right;
+            this.MoveUpButton = ToolButton(this.bottomPanel, "+", "Larger thumbnails", new EventHandler(this.ScrollTrackBarForward));
+            this.MoveUpButton.Dock = DockStyle.Right;
+            // 
+            // mainMenu: the showroom's general menu
+            // 
+            this.SelectionMenuItem = MenuItem("Boards selection", null);
+            this.SelectionMenuItem.DropDownItems.Add(MenuItem("Select all boards", new EventHandler(this.OnSelectAllBoards)));
+            this.SelectionMenuItem.DropDownItems.Add(MenuItem("Clear the selection", new EventHandler(this.OnClearBoardSelection)));
+            this.selectedBoardsActionMenuItem = MenuItem("Selected boards", null);
+            this.selectedBoardsActionMenuItem.DropDownItems.Add(MenuItem("Add their selected images to the basket", new EventHandler(this.OnRefreshRequested)));
+            this.selectedBoardsActionMenuItem.DropDownItems.Add(MenuItem("Remove them", new EventHandler(this.OnCloseClick)));
+            this.BoardsMenuItem = MenuItem("All boards", null);
+            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Add all images to the basket", new EventHandler(this.OnStartTourClick)));
+            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Slideshow", new EventHandler(this.OnPrintClick)));
+            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Remove all boards", new EventHandler(this.OnOpenClick)));
+            this.ThumbnailsMenuItem = MenuItem("Thumbnails level", null);
+            this.ThumbnailsMenuItem.DropDownItems.Add(MenuItem("Minimum", new EventHandler(this.ResetLevelToMinimum)));
+            this.ThumbnailsMenuItem.DropDownItems.Add(MenuItem("Maximum", new EventHandler(this.ResetLevelToMaximum)));
+            this.ImagesMenuItem = MenuItem("Thumbnails size", null);
+            this.ImagesMenuItem.DropDownItems.Add(MenuItem("Larger", new EventHandler(this.ScrollTrackBarForward)));
+            this.ImagesMenuItem.DropDownItems.Add(MenuItem("Smaller", new EventHandler(this.ScrollTrackBarBackward)));
+            this.ThumbnailSelectionMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.InvokeHostAction4));
+            this.SelectedBoardsMenuItem = MenuItem("Remove the selected images", new EventHandler(this.OnRemoveSelected));
+            this.mainMenu.Items.AddRange(new ToolStripItem[] { this.SelectionMenuItem, this.selectedBoardsActionMenuItem, this.BoardsMenuItem,
+                new ToolStripSeparator(), this.ThumbnailsMenuItem, this.ImagesMenuItem, new ToolStripSeparator(), this.ThumbnailSelectionMenuItem, this.SelectedBoardsMenuItem });
+            // 
+            // viewMenu: a board's menu
+            // 
+            this.boardTitleMenuItem = MenuItem(string.Empty, new EventHandler(this.OnShowBoardProperties));
+            this.boardTitleMenuItem.Paint += new PaintEventHandler(this.PaintMenuItem);
+            this.focusMenuItem = MenuItem("Zoom In", new EventHandler(this.OnBoardFocusRequested));
+            this.addToBasketMenuItem = MenuItem("Add to Basket", new EventHandler(this.OnBoardActivated));
+            this.thumbnailSelectionMenuItem = MenuItem("Images selection", null);
+            this.thumbnailSelectionMenuItem.DropDownItems.Add(MenuItem("Select all images", new EventHandler(this.OnSelectAllThumbnails)));
+            this.thumbnailSelectionMenuItem.DropDownItems.Add(MenuItem("Clear the selection", new EventHandler(this.OnClearThumbnailSelection)));
+            this.thumbnailSelectionActionMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.OnBoardRemoveClick));
+            this.PlaybackMenuItem = MenuItem("Slideshow", new EventHandler(this.OnBoardDeleted));
+            this.ViewMenuItem = MenuItem("Paste", new EventHandler(this.OnBoardMoved));
+            this.selectedBoardsMenuItem = MenuItem("Remove the selected boards", new EventHandler(this.OnCloseAllClick));
+            this.boardEditSeparator = new ToolStripSeparator();
+            this.boardEditMenuItem = MenuItem("Workspace", null);
+            this.boardEditMenuItem.DropDownItems.Add(MenuItem("Lock", new EventHandler(this.OnLockWorkspace)));
+            this.boardEditMenuItem.DropDownItems.Add(MenuItem("Unlock", new EventHandler(this.OnUnlockWorkspace)));
+            this.customBoardMenuItem = MenuItem("Refresh", new EventHandler(this.OnBoardSelected));
+            this.viewMenu.Items.AddRange(new ToolStripItem[] { this.boardTitleMenuItem, this.focusMenuItem, this.addToBasketMenuItem,
+                this.thumbnailSelectionMenuItem, this.thumbnailSelectionActionMenuItem, this.PlaybackMenuItem, this.ViewMenuItem,
+                new ToolStripSeparator(), MenuItem("Remove board", new EventHandler(this.OnBoardOpened)), this.selectedBoardsMenuItem,
+                this.boardEditSeparator, this.boardEditMenuItem, this.customBoardMenuItem });
+            // 
+            // helpMenu: a thumbnail's menu
+            // 
+            this.thumbnailMenuItem = MenuItem(string.Empty, new EventHandler(this.OnThumbnailSelected));
+            this.thumbnailMenuItem.Paint += new PaintEventHandler(this.PaintMenuItem);
+            ToolStripMenuItem quickEditMenuItem = MenuItem("Quick edit", null);
+            quickEditMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+                MenuItem("Rotate clockwise", new EventHandler(this.OnRotateClockwise)),
+                MenuItem("Rotate counterclockwise", new EventHandler(this.OnRotateCounterclockwise)),
+                MenuItem("Flip horizontally", new EventHandler(this.OnFlipHorizontal)),
+                MenuItem("Flip vertically", new EventHandler(this.OnFlipVertical)),
+                new ToolStripSeparator(),
+                MenuItem("Resize to 800x600", new EventHandler(this.OnResizeTo800x600)),
+                MenuItem("Resize to 1024x768", new EventHandler(this.OnResizeTo1024x768)),
+                MenuItem("Resize to 1920x1440", new EventHandler(this.OnResizeTo1920x1440)),
+                MenuItem("Reduce by 50%", new EventHandler(this.OnReduceBy50)),
+                MenuItem("Enlarge by 100%", new EventHandler(this.OnIncreaseBy100)),
+                new ToolStripSeparator(),
+                MenuItem("Fix brightness", new EventHandler(this.OnFixBrightness)),
+                MenuItem("Fix levels", new EventHandler(this.OnFixLevels)),
+                MenuItem("Remove noise", new EventHandler(this.OnRemoveNoise)) });
+            this.helpMenu.Items.AddRange(new ToolStripItem[] { this.thumbnailMenuItem,
+                MenuItem("View", new EventHandler(this.OnThumbnailSelected)),
+                MenuItem("Edit", new EventHandler(this.OnEditThumbnail)),
+                MenuItem("EXIF", new EventHandler(this.OnShowExifEditor)),
+                quickEditMenuItem,
+                new ToolStripSeparator(),
+                MenuItem("Add to Basket", new EventHandler(this.OnAddToBasket)),
+                MenuItem("Slideshow from here", new EventHandler(this.OnAddFileToBoard)),
+                MenuItem("Paste here", new EventHandler(this.OnMoveToBoard)),
+                MenuItem("Remove", new EventHandler(this.OnRemoveSelected)),
+                new ToolStripSeparator(),
+                MenuItem("Print", new EventHandler(this.OnPrintThumbnails)),
+                MenuItem("Upload", new EventHandler(this.OnUploadToFlickr)),
+                MenuItem("Properties", new EventHandler(this.OnShowThumbnailProperties)) });
+            // 
+            // boardContextMenu (the options menu): tour, camera, focus mode, focused board
+            // 
+            this.boardsMenuItem = MenuItem(string.Empty, new EventHandler(this.OnToggleTourClick));
+            this.CameraSwingMenuItem = MenuItem(this.CameraSwingOffLabel, new EventHandler(this.ToggleCameraSwing));
+            this.ManualFocusMenuItem = MenuItem("Move the camera to the boards", new EventHandler(this.OnFocusModeOff));
+            this.BringBoardsToCameraMenuItem = MenuItem("Bring the boards to the camera", new EventHandler(this.OnFocusModeOn));
+            this.boardOptionsMenuItem = MenuItem("Focused board", null);
+            this.boardOptionsMenuItem.Enabled = false;
+            this.boardOptionsMenuItem.DropDownItems.Add(MenuItem("Add to Basket", new EventHandler(this.OnFocusedBoardChanged)));
+            this.boardOptionsMenuItem.DropDownItems.Add(MenuItem("Zoom Out", new EventHandler(this.OnStopAndUnfocus)));
+            this.boardContextMenu.Items.AddRange(new ToolStripItem[] { this.boardsMenuItem, this.CameraSwingMenuItem, new ToolStripSeparator(),
+                this.ManualFocusMenuItem, this.BringBoardsToCameraMenuItem, this.boardOptionsMenuItem });
+            // 
+            // contextMenu: the formations
+            // 
+            this.cylinderMenuItem = MenuItem("Cylinder", new EventHandler(this.SetFormationCylinder));
+            this.colosseumMenuItem = MenuItem("Colosseum", new EventHandler(this.SetFormationColosseum));
+            this.horizontalWheelMenuItem = MenuItem("Horizontal Wheel", new EventHandler(this.SetFormationHorizontalWheel));
+            this.verticalWheelMenuItem = MenuItem("Vertical Wheel", new EventHandler(this.SetFormationVerticalWheel));
+            this.horizontalWheelSecondMenuItem = MenuItem("Discs", new EventHandler(this.SetFormationDiscs));
+            this.carouselMenuItem = MenuItem("Carousel", new EventHandler(this.SetFormationCarousel));
+            this.contextMenu.Items.AddRange(new ToolStripItem[] { this.cylinderMenuItem, this.colosseumMenuItem, this.horizontalWheelMenuItem,
+                this.verticalWheelMenuItem, this.horizontalWheelSecondMenuItem, this.carouselMenuItem, new ToolStripSeparator(),
+                MenuItem("Camera offset on", new EventHandler(this.EnableFormationCameraOffset)),
+                MenuItem("Camera offset off", new EventHandler(this.DisableFormationCameraOffset)) });
+            // 
+            // contextMenu2: actions on the boards
+            // 
+            this.contextMenu2.Items.AddRange(new ToolStripItem[] {
+                MenuItem("Slideshow of all boards", new EventHandler(this.InvokeHostAction2)),
+                MenuItem("Add all images to the basket", new EventHandler(this.InvokeHostAction3)),
+                MenuItem("Add the selected images to the basket", new EventHandler(this.InvokeHostAction4)),
+                MenuItem("Remove all boards", new EventHandler(this.InvokeHostAction1)) });
+            // 
+            // treeContextMenu: folder nodes dragged with the right button
+            // 
+            this.treeNewFolderItem = MenuItem("Add the folders", new EventHandler(this.OnAddFolderClick));
+            this.treeExpandItem = MenuItem("Add the folders and their subfolders", new EventHandler(this.OnAddFolderTreeClick));
+            this.treeSubfolderItem = MenuItem("Add the subfolders", new EventHandler(this.OnAddSubFoldersClick));
+            this.treeContextMenu.Items.AddRange(new ToolStripItem[] { this.treeNewFolderItem, this.treeExpandItem, this.treeSubfolderItem });
+            // 
+            // fullScreenPanel: what full screen mode shows
+            // 
+            this.fullScreenPanel.Dock = DockStyle.Fill;
+            this.fullScreenPanel.Name = "fullScreenPanel";
+            this.fullScreenPanel.Controls.Add(this.Host);
+            this.fullScreenPanel.Controls.Add(this.leftPanel);
+            this.fullScreenPanel.Controls.Add(this.bottomPanel);
+            this.fullScreenPanel.Controls.Add(this.toolbarPanel);
+            // 
+            // ShowroomEnviroment
+            // 
+            this.Controls.Add(this.fullScreenPanel);
+            this.Name = "ShowroomEnviroment";
+            this.Size = new Size(640, 480);
+            this.Disposed += new EventHandler(this.OnComponentDisposing);
+            this.fullScreenPanel.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+    }
+}
