@@ -27,7 +27,7 @@ namespace Dranefen.Tests
 		/// Acts, in order, on the dialogs the flow opens: each step waits for a visible form of its type
 		/// (a message box: for a visible button with the step's text) and runs once, posted to the form.
 		/// </summary>
-		sealed class Dialogs : IDisposable
+		internal sealed class Dialogs : IDisposable
 		{
 			readonly Queue<Func<Form, bool>> steps = new Queue<Func<Form, bool>>();
 			readonly Timer timer = new Timer { Interval = 50 };

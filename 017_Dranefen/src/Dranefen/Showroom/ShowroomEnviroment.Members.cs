@@ -87,7 +87,7 @@ namespace Dranefen.Showroom
 
         private void gc() { UpdateStatusText(); }
 
-        private void DH91boKjWx() { UpdateFormationButton(); }
+        private void DH91boKjWx() { RefreshFormationMenu(); }
 
         private void uUQ1KwUSWV() { UpdateNavigationButtons(); }
 

@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Dranefen.General;
+using Dranefen.Showroom;
+using Xunit;
+
+namespace Dranefen.Tests
+{
+	/// <summary>
+	/// The 3-D showroom (017 ShowroomEnviroment and its host) in the main window, from the program's start.
+	/// </summary>
+	[Collection("Showroom window")]
+	public class ShowroomWindowTests : IDisposable
+	{
+		private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		private readonly string root = Path.Combine(Path.GetTempPath(), "showroom-window-" + Guid.NewGuid().ToString("N"));
+		private readonly List<string> kept;
+		private readonly Dranefen.Visions.MainForm window;
+		private readonly IApplicationHost host;
+		private readonly ShowroomPanel panel;
+		private readonly ShowroomEnviroment environment;
+		private readonly InputShowroom showroom;
+
+		public ShowroomWindowTests()
+		{
+			Directory.CreateDirectory(root);
+			kept = MainApplication.Configuration.PicturesFolders;
+			MainApplication.Configuration.PicturesFolders = new List<string> { root };
+			ShowroomPanel.Configuration.LoadedBoards = new string[0];
+			window = new Dranefen.Visions.MainForm();
+			host = window;
+			window.Show();
+			Application.DoEvents();
+			panel = (ShowroomPanel)host.ActivePanel;
+			environment = (ShowroomEnviroment)Field(panel, "showroomEnviroment");
+			showroom = (InputShowroom)Field(environment, "Host");
+		}
+
+		public void Dispose()
+		{
+			window.Close();
+			window.Dispose();
+			MainApplication.Configuration.PicturesFolders = kept;
+			Directory.Delete(root, true);
+		}
+
+		private static object Field(object target, string name)
+		{
+			return target.GetType().GetField(name, Any).GetValue(target);
+		}
+
+		private static object Call(object target, string name, params object[] args)
+		{
+			return target.GetType().GetMethod(name, Any).Invoke(target, args);
+		}
+
+		private string Folder(string name, params int[] widths)
+		{
+			string folder = Path.Combine(root, name);
+			Directory.CreateDirectory(folder);
+			for (int i = 0; i < widths.Length; i++)
+				using (Bitmap bitmap = new Bitmap(widths[i], 30))
+					bitmap.Save(Path.Combine(folder, name + i + ".jpg"), ImageFormat.Jpeg);
+			return folder;
+		}
+
+		private void WaitFor(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!condition() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.True(condition());
+		}
+
+		/// <summary>
+		/// Folders dropped on the showroom become boards, one per folder, each with its images.
+		/// </summary>
+		private void DropFolders(params string[] folders)
+		{
+			DataObject data = new DataObject(DataFormats.FileDrop, folders);
+			Call(environment, "HandleDragDrop", showroom, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+			Control loading = (Control)Field(environment, "overlayButton");
+			WaitFor(() => showroom.Boards.Count == folders.Length && !loading.Visible);
+		}
+
+		private Board BoardOf(string folder)
+		{
+			foreach (Board board in showroom.Boards)
+				if (board.Subtitle == folder)
+					return board;
+			return null;
+		}
+
+		/// <summary>
+		/// Runs an item of one of the showroom's menus as if it was clicked on the item.
+		/// </summary>
+		private void Click(string menu, Item clicked, string text)
+		{
+			ShowroomMenuStrip strip = (ShowroomMenuStrip)Field(environment, menu);
+			strip.ClickedItem = clicked;
+			Find(strip.Items, text).PerformClick();
+		}
+
+		private static ToolStripMenuItem Find(ToolStripItemCollection items, string text)
+		{
+			foreach (ToolStripItem item in items)
+			{
+				ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+				if (menuItem == null)
+					continue;
+				if (menuItem.Text == text)
+					return menuItem;
+				ToolStripMenuItem found = Find(menuItem.DropDownItems, text);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		private void Key(Keys keys)
+		{
+			Call(environment, "PreviewKeyDownHandler", showroom, new KeyEventArgs(keys));
+		}
+
+		[Fact]
+		public void FoldersBecomeBoardsThatFormFocusZoomAndTour()
+		{
+			string a = Folder("a", 40, 50), b = Folder("b", 60);
+			DropFolders(a, b);
+			Assert.Equal(2, BoardOf(a).Thumbnails.Count);
+			Assert.Equal(1, BoardOf(b).Thumbnails.Count);
+
+			Find(((ContextMenuStrip)Field(environment, "contextMenu")).Items, "Colosseum").PerformClick();
+			Assert.Equal(BoardCollection.FormationTypes.Colosseum, showroom.Boards.Formation);
+
+			Click("viewMenu", BoardOf(a), "Zoom In");
+			Assert.Same(BoardOf(a), showroom.Boards.FocusedBoard);
+			float width = BoardOf(a).ThumbnailWidth;
+			Key(Keys.Control | Keys.Add);
+			Assert.True(BoardOf(a).ThumbnailWidth > width);
+
+			environment.PerformKeyDown(new KeyEventArgs(Keys.Control | Keys.T));
+			Assert.True(environment.IsTouring);
+			environment.PerformKeyDown(new KeyEventArgs(Keys.Escape));
+			Assert.False(environment.IsTouring);
+		}
+
+		[Fact]
+		public void BoardAndSelectionGoToTheBasket()
+		{
+			string a = Folder("a", 40, 50, 60);
+			DropFolders(a);
+			Board board = BoardOf(a);
+			Click("viewMenu", board, "Select all images");
+			Assert.Equal(3, showroom.SelectedThumbnails.Count);
+			Click("viewMenu", board, "Add the selected images to the basket");
+			Assert.Equal(3, host.BasketImagesCount);
+		}
+
+		[Fact]
+		public void QuickEditRotatesTheFileAndEditSendsItToTheEditor()
+		{
+			string a = Folder("a", 40);
+			DropFolders(a);
+			Thumbnail thumbnail = BoardOf(a).Thumbnails[0];
+			string file = thumbnail.Info.FullName;
+			Click("helpMenu", thumbnail, "Rotate clockwise");
+			using (Image image = Image.FromFile(file))
+				Assert.Equal(new Size(30, 40), image.Size);
+
+			Click("helpMenu", thumbnail, "Edit");
+			Assert.IsType<Dranefen.Editor.EditorPanel>(host.ActivePanel);
+			Assert.Equal(file, ((Dranefen.Editor.EditorPanel)host.ActivePanel).FileName);
+		}
+
+		[Fact]
+		public void ThumbnailMenuOpensItsExifAndDeletesItsFile()
+		{
+			string a = Folder("a", 40, 50);
+			DropFolders(a);
+			Thumbnail thumbnail = BoardOf(a).Thumbnails[0];
+			string file = thumbnail.Info.FullName, opened = null;
+			using (new EditorPanelTests.Dialogs().On("ExifEditorDialog", dialog => { opened = (string)Field(dialog, "fileName"); dialog.Close(); }))
+				Click("helpMenu", thumbnail, "EXIF");
+			Assert.Equal(file, opened);
+
+			using (new EditorPanelTests.Dialogs().Press("Yes"))
+				Click("helpMenu", thumbnail, "Remove");
+			Assert.False(File.Exists(file));
+			Assert.Equal(1, BoardOf(a).Thumbnails.Count);
+		}
+
+		[Fact]
+		public void CutThumbnailsPastedOnAFolderBoardMoveTheirFiles()
+		{
+			string a = Folder("a", 40, 50), b = Folder("b", 60);
+			DropFolders(a, b);
+			Click("viewMenu", BoardOf(a), "Select all images");
+			ShowroomPanel.Configuration.AskTransferFiles = false;
+			Key(Keys.Control | Keys.X);
+			Click("viewMenu", BoardOf(b), "Paste");
+			WaitFor(() => Directory.GetFiles(b).Length == 3);
+			Assert.Empty(Directory.GetFiles(a));
+		}
+	}
+}
