@@ -130,10 +130,10 @@ namespace Dranefen.Showroom
 			string next = _imageFIles[GetNextImageIndex()];
 			string prev = _imageFIles[GetPreviousImageIndex()];
 			try {
-				pbxPrevImage.Text = Path.GetFileName(next);
-				toolTip.SetToolTipText(pbxPrevImage, next);
+				pbxPrevImage.Text = Path.GetFileName(prev);
+				toolTip.SetToolTipText(pbxPrevImage, prev);
 				Dranefen.General.Memory.DisposeObject(pbxPrevImage.Image);
-				string filename = next;
+				string filename = prev;
 				int desiredWidth = 128;
 				int desiredHeight = 128;
 				string path = Dranefen.Thumbnails.ThumbnailsManager.GetThumbnail(filename, new Size(desiredWidth, desiredHeight)).ThumbnailPath;
@@ -145,10 +145,10 @@ namespace Dranefen.Showroom
 				pbxPrevImage.Image = null;
 			}
 			try {
-				pbxNextImage.Text = Path.GetFileName(prev);
-				toolTip.SetToolTipText(pbxNextImage, prev);
+				pbxNextImage.Text = Path.GetFileName(next);
+				toolTip.SetToolTipText(pbxNextImage, next);
 				Dranefen.General.Memory.DisposeObject(pbxNextImage.Image);
-				string filename = prev;
+				string filename = next;
 				int desiredWidth = 128;
 				int desiredHeight = 128;
 				string path = Dranefen.Thumbnails.ThumbnailsManager.GetThumbnail(filename, new Size(desiredWidth, desiredHeight)).ThumbnailPath;
