@@ -275,6 +275,7 @@ namespace Dranefen.Showroom
             this.pnlStage.ResumeLayout(false);
             this.ContainerPanel.ResumeLayout(false);
             this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
