@@ -226,24 +226,32 @@ namespace Dranefen.Tests
 			SlideshowForm shown = null;
 			List<int> slides = new List<int>();
 			int countAtEsc = 0;
-			DateTime escAt = DateTime.MaxValue;
+			bool closedByEsc = true;
+			Stopwatch sinceShown = new Stopwatch(), sinceEsc = new Stopwatch();
 			using (Timer timer = new Timer { Interval = 20 })
 			using (Form window = new Form())
 			using (ShowroomEnviroment showroom = new ShowroomEnviroment { Dock = DockStyle.Fill })
 			{
 				timer.Tick += (s, e) =>
 				{
-					shown = shown ?? ShowroomViewerTests.OpenForm<SlideshowForm>();
-					if (shown != null && DateTime.Now > escAt.AddSeconds(5) && !shown.IsDisposed)
-						shown.Close();   // Esc did not close it
-					if (shown == null || countAtEsc > 0)
+					if (shown == null && (shown = ShowroomViewerTests.OpenForm<SlideshowForm>()) != null)
+						sinceShown.Start();
+					if (shown == null || shown.IsDisposed)
+						return;
+					if (sinceShown.Elapsed.TotalSeconds > 20 || sinceEsc.Elapsed.TotalSeconds > 5)
+					{
+						closedByEsc = false;
+						shown.Close();
+						return;
+					}
+					if (sinceEsc.IsRunning)
 						return;
 					if (slides.Count == 0 || slides[slides.Count - 1] != shown.Stage.CurrentSlideIndex)
 						slides.Add(shown.Stage.CurrentSlideIndex);
 					if (slides.Count < 4)
 						return;
 					countAtEsc = shown.Stage.Slides.Count;
-					escAt = DateTime.Now;
+					sinceEsc.Start();
 					using (Process key = Process.Start(new ProcessStartInfo("xdotool", "key Escape") { UseShellExecute = false }))
 						key.WaitForExit();
 				};
@@ -253,8 +261,8 @@ namespace Dranefen.Tests
 				showroom.StartSlideshow(files, files[1]);
 			}
 			Assert.Equal(3, countAtEsc);
-			Assert.Equal(new[] { 1, 2, 0, 1 }, slides.GetRange(0, 4).ToArray());
-			Assert.True(DateTime.Now < escAt.AddSeconds(5));
+			Assert.Equal(new[] { 1, 2, 0, 1 }, slides.ToArray());
+			Assert.True(closedByEsc);
 		}
 	}
 }
