@@ -252,7 +252,10 @@ namespace Dranefen.Tests
 						return;
 					countAtEsc = shown.Stage.Slides.Count;
 					sinceEsc.Start();
-					using (Process key = Process.Start(new ProcessStartInfo("xdotool", "key Escape") { UseShellExecute = false }))
+					// A click into the window (as a user brings it to the keyboard), then Esc, through the X server.
+					Point point = shown.Stage.PointToScreen(new Point(shown.Stage.Width / 2, shown.Stage.Height / 3));
+					string keys = string.Format("mousemove {0} {1} click 1 sleep 0.2 key Escape", point.X, point.Y);
+					using (Process key = Process.Start(new ProcessStartInfo("xdotool", keys) { UseShellExecute = false }))
 						key.WaitForExit();
 				};
 				window.Controls.Add(showroom);
