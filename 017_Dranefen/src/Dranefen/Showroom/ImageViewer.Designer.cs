@@ -269,6 +269,7 @@ namespace Dranefen.Showroom
 			// btnOpenVisions
 			// 
 			this.btnOpenVisions.Name = "btnOpenVisions";
+			this.btnOpenVisions.Visible = false;
 			this.btnOpenVisions.Text = "Open";
 			this.btnOpenVisions.TabIndex = 9;
 			this.toolTip.SetToolTipText(this.btnOpenVisions, "Close the viewer and open the program");
