@@ -260,6 +260,11 @@ namespace Dranefen.Tests
 				};
 				window.Controls.Add(showroom);
 				window.Show();
+				// As the panel starts it (ShowroomPanel.LoadPanelState).
+				InputShowroom host = ShowroomViewerTests.Field<InputShowroom>(showroom, "Host");
+				host.Initialize();
+				showroom.LoadShowroomEnviroment();
+				host.Start();
 				timer.Start();
 				showroom.StartSlideshow(files, files[1]);
 			}
