@@ -151,6 +151,7 @@ namespace FilterGallery
             this.flowPanel.ImageFitType = Dranefen.Thumbnails.ThumbnailFitTypes.ProportionalFit;
             this.flowPanel.ImageSize = new System.Drawing.Size(64, 64);
             this.flowPanel.Location = new System.Drawing.Point(0, 20);
+            this.flowPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.flowPanel.Name = "flowPanel1";
             this.flowPanel.SelectionEnabled = false;
             this.flowPanel.Size = new System.Drawing.Size(340, 94);
