@@ -118,6 +118,17 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void CancelOfAnUploadKeepsItsRow()
+		{
+			string file = Path.Combine(folder, "up.jpg");
+			SaveImage(file, 100, 80);
+			Type uploadType = typeof(FlickrPanel).Assembly.GetType("PhotoUpload.PhotoUploadControl");
+			var upload = (Control)Activator.CreateInstance(uploadType, connector, file, "up", string.Empty);
+			Call(upload, "CancelButton_Click", upload, EventArgs.Empty);
+			Assert.False(upload.IsDisposed);
+		}
+
+		[Fact]
 		public void BrowsesThePhotosPageByPage()
 		{
 			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");
