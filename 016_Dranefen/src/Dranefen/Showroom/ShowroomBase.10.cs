@@ -254,7 +254,8 @@ namespace Dranefen.Showroom
 
 		void ITextureManager.UpdateTextureCount(int key)
 		{
-			Textures[key].ReferenceCount++;
+			lock (SyncRoot)
+				Textures[key].ReferenceCount++;
 		}
 
 		void ITextureManager.LoadTexture(
@@ -267,11 +268,15 @@ namespace Dranefen.Showroom
 				return;
 			}
 
-			Textures.Add(key, new BoardEntry(texture, 1, aspectRatio));
+			lock (SyncRoot)
+				Textures.Add(key, new BoardEntry(texture, 1, aspectRatio));
 		}
 
 		void ITextureManager.UnloadTexture(int key)
 		{
+			// The textures are loaded on another thread: they change under SyncRoot only.
+			lock (SyncRoot)
+			{
 			if (key == 0 || !Textures.ContainsKey(key))
 			{
 				return;
@@ -283,6 +288,7 @@ namespace Dranefen.Showroom
 			if (entry.ReferenceCount == 0)
 			{
 				ReleaseTexture(key, entry);
+			}
 			}
 		}
 
@@ -310,6 +316,7 @@ namespace Dranefen.Showroom
 
 		Texture ITextureManager.GetTexture(int key)
 		{
+			lock (SyncRoot)
 			if (ContainsKey(key))
 			{
 				BoardEntry entry = Textures[key];

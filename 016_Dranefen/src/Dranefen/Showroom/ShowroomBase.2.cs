@@ -60,6 +60,7 @@ namespace Dranefen.Showroom
 
 			Memory.DisposeObject(Boards);
 
+			lock (SyncRoot)
 			if (Textures != null)
 			{
 				foreach (KeyValuePair<int, BoardEntry> thumbnail in Textures)
