@@ -1,12 +1,19 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Dranefen.General;
 using Dranefen.Showroom;
 using Dranefen.Showroom.Albums;
 using SlimDX;
 using Xunit;
+using ZalbeTia;
 
 namespace Dranefen.Tests
 {
@@ -34,9 +41,257 @@ namespace Dranefen.Tests
 			return path;
 		}
 
-		private static void Call(object target, string method)
+		private static void Call(object target, string method, params object[] arguments)
 		{
-			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
+			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, arguments);
+		}
+
+		private static void WaitFor(Func<bool> condition)
+		{
+			for (int i = 0; i < 1000 && !condition(); i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Assert.True(condition());
+		}
+
+		/// <summary>
+		/// Runs the job with the pictures folder as the only one, showing folders with images only and
+		/// keeping the albums beside it; the settings are set back afterwards.
+		/// </summary>
+		private static void WithPictures(string pictures, Action job)
+		{
+			Dranefen.General.GlobalConfiguration global = MainApplication.Configuration;
+			List<string> folders = global.PicturesFolders;
+			bool imagesOnly = global.ShowFoldersWithImagesOnly;
+			string albums = ShowroomPanel.Configuration.AlbumsDataFilePath;
+			try
+			{
+				global.PicturesFolders = new List<string> { pictures };
+				global.ShowFoldersWithImagesOnly = true;
+				ShowroomPanel.Configuration.AlbumsDataFilePath = pictures + ".albums.xml";
+				job();
+			}
+			finally
+			{
+				ShowroomPanel.Configuration.AlbumsDataFilePath = albums;
+				global.ShowFoldersWithImagesOnly = imagesOnly;
+				global.PicturesFolders = folders;
+				global.SaveConfiguration();
+			}
+		}
+
+		/// <summary>
+		/// The Showroom panel of a shown main window (the panel shown at start), once its folder tree is loaded.
+		/// </summary>
+		private static ShowroomPanel Showroom(Dranefen.Visions.MainForm window)
+		{
+			window.Show();
+			ShowroomPanel panel = (ShowroomPanel)((IDictionary)Field(window, "panels"))[Dranefen.Visions.ApplicationPanels.Showroom];
+			Assert.True(panel.Visible);
+			WaitFor(() => Tree(panel).Nodes.Count == 1 && ((FolderTreeNode)Tree(panel).Nodes[0]).LogicalNode.LoadingState == NodeLoadingState.Full);
+			return panel;
+		}
+
+		private static FolderTreeView Tree(ShowroomPanel panel)
+		{
+			return (FolderTreeView)Field(panel, "tvLocalBrowser");
+		}
+
+		private static string[] Folders(ShowroomPanel panel)
+		{
+			return Tree(panel).Nodes[0].Nodes.Cast<GraphicTreeNode>().Select(n => n.Text).ToArray();
+		}
+
+		/// <summary>
+		/// Selects the folder of the tree's root alone.
+		/// </summary>
+		private static void Select(ShowroomPanel panel, string name)
+		{
+			Tree(panel).Nodes[0].Nodes.Cast<GraphicTreeNode>().Single(n => n.Text == name).Select();
+		}
+
+		/// <summary>
+		/// Answers each dialog the answer finds (true when it answered one) while the action runs; gives the number answered.
+		/// </summary>
+		private static int Answering(Func<Form, bool> answer, Action action)
+		{
+			int answered = 0;
+			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					foreach (Form form in new ArrayList(Application.OpenForms))
+						if (form.Visible && answer(form))
+						{
+							answered++;
+							return;
+						}
+				};
+				timer.Start();
+				action();
+			}
+			return answered;
+		}
+
+		/// <summary>
+		/// Presses the button of a message box.
+		/// </summary>
+		private static bool Press(Form form, string text)
+		{
+			if (form.GetType().Name != "MessageBoxForm")
+				return false;
+			IButtonControl button = Controls(form).OfType<IButtonControl>().FirstOrDefault(b => ((Control)b).Visible && ((Control)b).Text.Replace("&", "") == text);
+			if (button == null)
+				return false;
+			button.PerformClick();
+			return true;
+		}
+
+		private static IEnumerable<Control> Controls(Control parent)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				yield return child;
+				foreach (Control grandChild in Controls(child))
+					yield return grandChild;
+			}
+		}
+
+		/// <summary>
+		/// The main window shows the pictures folder as a tree of the folders with images; the "all folders"
+		/// box shows the others too, and back.
+		/// </summary>
+		[Fact]
+		public void FolderTreeShowsPicturesFoldersAndAllFoldersOnDemand()
+		{
+			string pictures = NewFolder();
+			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
+			Directory.CreateDirectory(Path.Combine(pictures, "Empty"));
+			WithPictures(pictures, delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					ShowroomPanel panel = Showroom(window);
+					WaitFor(() => Folders(panel).Length == 1);
+					Assert.Equal(new[] { "Sea" }, Folders(panel));
+
+					ZalbeTia.CheckBox allFolders = (ZalbeTia.CheckBox)Field(panel, "chkFolderShowOnlyFolderWithImages");
+					Assert.False(allFolders.Checked);
+					allFolders.Checked = true;
+					Assert.False(MainApplication.Configuration.ShowFoldersWithImagesOnly);
+					WaitFor(() => Folders(panel).Length == 2);
+					Assert.Equal(new[] { "Empty", "Sea" }, Folders(panel).OrderBy(n => n).ToArray());
+					allFolders.Checked = false;
+					WaitFor(() => Tree(panel).Nodes.Count == 1 && Folders(panel).Length == 1);
+				}
+			});
+		}
+
+		/// <summary>
+		/// A folder renamed from the tree (F2 and its dialog) is renamed on disk.
+		/// </summary>
+		[Fact]
+		public void FolderIsRenamedOnDisk()
+		{
+			string pictures = NewFolder();
+			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
+			WithPictures(pictures, delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					ShowroomPanel panel = Showroom(window);
+					WaitFor(() => Folders(panel).Length == 1);
+					Select(panel, "Sea");
+					int answered = Answering(form =>
+					{
+						if (form.GetType().Name != "FolderRenameForm")
+							return false;
+						((TextBox)Field(form, "nameTextBox")).Text = "Ocean";
+						((IButtonControl)Field(form, "renameButton")).PerformClick();
+						return true;
+					}, () => panel.OnKeyDownPreview(new KeyEventArgs(Keys.F2)));
+					Assert.Equal(1, answered);
+				}
+			});
+			Assert.True(File.Exists(Path.Combine(pictures, "Ocean", "a.jpg")));
+			Assert.False(Directory.Exists(Path.Combine(pictures, "Sea")));
+		}
+
+		/// <summary>
+		/// "New folder" on a folder of the tree makes a new folder in it on disk, once all the folders are shown.
+		/// </summary>
+		[Fact]
+		public void NewFolderIsMadeOnDisk()
+		{
+			string pictures = NewFolder();
+			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
+			WithPictures(pictures, delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					ShowroomPanel panel = Showroom(window);
+					WaitFor(() => Folders(panel).Length == 1);
+					Select(panel, "Sea");
+					// Shown only with images, the folder would not be seen: the user is asked to show all the folders.
+					Assert.Equal(1, Answering(form => Press(form, "OK"), () => Call(panel, "OnNewFolderClick", null, EventArgs.Empty)));
+					Assert.False(MainApplication.Configuration.ShowFoldersWithImagesOnly);
+					Assert.Empty(Directory.GetDirectories(Path.Combine(pictures, "Sea")));
+
+					WaitFor(() => Tree(panel).Nodes.Count == 1 && Folders(panel).Length == 1);
+					Select(panel, "Sea");
+					Assert.Equal(1, Answering(form => Press(form, "Yes"), () => Call(panel, "OnNewFolderClick", null, EventArgs.Empty)));
+				}
+			});
+			Assert.Single(Directory.GetDirectories(Path.Combine(pictures, "Sea")));
+		}
+
+		/// <summary>
+		/// A folder deleted from the tree, once confirmed, is gone from disk with its content.
+		/// </summary>
+		[Fact]
+		public void FolderIsDeletedFromDisk()
+		{
+			string pictures = NewFolder();
+			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
+			WithPictures(pictures, delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					ShowroomPanel panel = Showroom(window);
+					WaitFor(() => Folders(panel).Length == 1);
+					Select(panel, "Sea");
+					Assert.Equal(1, Answering(form => Press(form, "Yes"), () => Call(panel, "OnDeleteFoldersClick", null, EventArgs.Empty)));
+				}
+			});
+			Assert.False(Directory.Exists(Path.Combine(pictures, "Sea")));
+		}
+
+		/// <summary>
+		/// A folder double clicked in the tree opens as a board of its images, loaded in the background.
+		/// </summary>
+		[Fact]
+		public void FolderOpensAsABoard()
+		{
+			string pictures = NewFolder();
+			string sea = Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName;
+			NewImage(sea, "a.jpg", Color.Red);
+			NewImage(sea, "b.jpg", Color.Blue);
+			WithPictures(pictures, delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					ShowroomPanel panel = Showroom(window);
+					WaitFor(() => Folders(panel).Length == 1);
+					GraphicTreeNode node = Tree(panel).Nodes[0].Nodes[0];
+					Call(Tree(panel), "OnNodeMouseDoubleClick", new GraphicTreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0, 0));
+					ShowroomBase host = (ShowroomBase)Field(Field(panel, "showroomEnviroment"), "Host");
+					WaitFor(() => host.Boards.Count == 1);
+					Board board = host.Boards[0];
+					Assert.Equal(new[] { "a.jpg", "b.jpg" }, board.Thumbnails.GetPaths().Select(Path.GetFileName).OrderBy(n => n).ToArray());
+				}
+			});
 		}
 
 		/// <summary>
@@ -121,11 +376,11 @@ namespace Dranefen.Tests
 			AlbumsManager manager = new AlbumsManager();
 			Album album = new Album(manager.Albums) { Title = "Album 1" };
 			Type editorType = typeof(Album).Assembly.GetType("AlbumEditor.AlbumEditorControl");
-			using (System.Windows.Forms.Control editor = (System.Windows.Forms.Control)Activator.CreateInstance(editorType, true))
+			using (Control editor = (Control)Activator.CreateInstance(editorType, true))
 			{
 				editorType.GetProperty("CurrentAlbum").SetValue(editor, album);
-				System.Windows.Forms.TextBox title = (System.Windows.Forms.TextBox)Field(editor, "titleTextBox");
-				System.Windows.Forms.TextBox description = (System.Windows.Forms.TextBox)Field(editor, "descriptionTextBox");
+				TextBox title = (TextBox)Field(editor, "titleTextBox");
+				TextBox description = (TextBox)Field(editor, "descriptionTextBox");
 				Assert.Equal("Album 1", title.Text);
 
 				bool saved = false;

@@ -79,7 +79,7 @@ namespace Dranefen.Showroom
             this.tvLocalBrowser.ContextMenuStrip = this.mnuBatch;
             this.tvLocalBrowser.Dock = DockStyle.Fill;
             this.tvLocalBrowser.Name = "tvLocalBrowser";
-            this.tvLocalBrowser.NodeMouseClick += new GraphicTreeNodeMouseClickEventHandler(this.OnFolderNodeMouseClick);
+            this.tvLocalBrowser.NodeMouseDoubleClick += new GraphicTreeNodeMouseClickEventHandler(this.OnFolderNodeMouseClick);
             this.tvLocalBrowser.ContextMenuStripShow += new GraphicTreeViewCancelEventHandler(this.OnFolderContextMenuOpening);
             // 
             // btnFoldersExpand, btnFoldersCollapse

@@ -608,12 +608,12 @@ namespace Dranefen.Showroom
             {
                 foreach (Album album in this.lstAlbums.GetSelectedAlbums())
                 {
-                    this.showroomEnviroment.Host.OpenAlbum(album);
+                    this.showroomEnviroment.Host.AddAlbum(album);
                 }
             }
             else
             {
-                this.showroomEnviroment.Host.OpenAlbum(this.lstAlbums.SelectedAlbum);
+                this.showroomEnviroment.Host.AddAlbum(this.lstAlbums.SelectedAlbum);
             }
         }
 
@@ -732,7 +732,7 @@ namespace Dranefen.Showroom
         private void OnFolderNodeMouseClick(object sender, GraphicTreeNodeMouseClickEventArgs e)
         {
             FolderTreeNode node = (FolderTreeNode)e.Node;
-            this.showroomEnviroment.Host.OpenFolder(node.LogicalNode.Path);
+            this.showroomEnviroment.Host.AddFolder(node.LogicalNode.Path);
         }
 
         private void OnFolderContextMenuOpening(object sender, GraphicTreeViewCancelEventArgs e)
