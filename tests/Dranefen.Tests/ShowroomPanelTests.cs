@@ -295,6 +295,75 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
+		/// Chooses the files in an open file dialog.
+		/// </summary>
+		private static bool ChooseFiles(Form form, params string[] files)
+		{
+			if (form.GetType().FullName != "System.Windows.Forms.CommonDialog+DialogForm")
+				return false;
+			Controls(form).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = string.Join(" ", files.Select(f => "\"" + f + "\""));
+			Controls(form).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Open").PerformClick();
+			return true;
+		}
+
+		/// <summary>
+		/// An album made in the albums tab, given images and a title and description in its editor, is back
+		/// in a new main window.
+		/// </summary>
+		[Fact]
+		public void AlbumMadeInThePanelIsBackInANewWindow()
+		{
+			string pictures = NewFolder();
+			string image1 = NewImage(pictures, "a.jpg", Color.Red), image2 = NewImage(pictures, "b.jpg", Color.Blue);
+			WithPictures(pictures, delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					object albums = Field(Showroom(window), "lstAlbums");
+					Call(albums, "NewAlbumButton_Click", null, EventArgs.Empty);
+					object editor = Field(albums, "albumEditor");
+					Assert.Equal(2, Answering(form => ChooseFiles(form, image1, image2) || Press(form, "OK"), () => Call(editor, "AddImagesMenuItem_Click", null, EventArgs.Empty)));
+					((TextBox)Field(editor, "titleTextBox")).Text = "Beach";
+					((TextBox)Field(editor, "descriptionTextBox")).Text = "Summer";
+					Call(editor, "SaveButton_Click", null, EventArgs.Empty);
+					window.Close();
+				}
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					object albums = Field(Showroom(window), "lstAlbums");
+					AlbumsList list = ((AlbumsManager)albums.GetType().GetProperty("Manager").GetValue(albums)).Albums;
+					Assert.Equal(1, list.Count);
+					Assert.Equal("Beach", list[0].Title);
+					Assert.Equal("Summer", list[0].Description);
+					Assert.Equal(new[] { image1, image2 }, list[0].Images.ToArray());
+				}
+			});
+		}
+
+		/// <summary>
+		/// An album removed from the albums tab, once confirmed, is gone from the albums.
+		/// </summary>
+		[Fact]
+		public void AlbumIsRemovedFromTheAlbumsTab()
+		{
+			WithPictures(NewFolder(), delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					ShowroomPanel panel = Showroom(window);
+					object albums = Field(panel, "lstAlbums");
+					Call(albums, "NewAlbumButton_Click", null, EventArgs.Empty);
+					ImagesFlowPanel images = (ImagesFlowPanel)Field(albums, "imagesPanel");
+					Assert.Equal(1, images.Images.Count);
+					Call(albums, "ImagesPanel_ImageContextMenu", images, new ImageContextEventArgs(images.Images[0], Point.Empty));
+					Assert.Equal(1, Answering(form => Press(form, "OK"), () => Call(panel, "OnRemoveAlbumClick", null, EventArgs.Empty)));
+					Assert.Equal(0, images.Images.Count);
+					Assert.Equal(0, ((AlbumsManager)albums.GetType().GetProperty("Manager").GetValue(albums)).Albums.Count);
+				}
+			});
+		}
+
+		/// <summary>
 		/// Albums are saved to their data file and are back, with their texts and images, in a new manager.
 		/// </summary>
 		[Fact]

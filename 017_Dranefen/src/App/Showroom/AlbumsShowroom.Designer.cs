@@ -38,6 +38,7 @@ namespace App.Showroom
 			this.albumsContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.newAlbumMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.clearAlbumsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			((System.ComponentModel.ISupportInitialize)(this.imagesPanel)).BeginInit();
 			this.albumPanel.SuspendLayout();
 			this.taskPanel.SuspendLayout();
 			this.bottomPanel.SuspendLayout();
@@ -141,6 +142,7 @@ namespace App.Showroom
 			this.Controls.Add( this.bottomPanel );
 			this.Name = "AlbumsShowroom";
 			this.Size = new System.Drawing.Size( 200, 400 );
+			((System.ComponentModel.ISupportInitialize)(this.imagesPanel)).EndInit();
 			this.albumPanel.ResumeLayout( false );
 			this.taskPanel.ResumeLayout( false );
 			this.bottomPanel.ResumeLayout( false );
