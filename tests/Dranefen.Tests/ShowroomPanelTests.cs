@@ -204,15 +204,19 @@ namespace Dranefen.Tests
 					ShowroomPanel panel = Showroom(window);
 					WaitFor(() => Folders(panel).Length == 1);
 					Select(panel, "Sea");
+					bool buttonShown = false;
 					int answered = Answering(form =>
 					{
 						if (form.GetType().Name != "FolderRenameForm")
 							return false;
 						((TextBox)Field(form, "nameTextBox")).Text = "Ocean";
-						((IButtonControl)Field(form, "renameButton")).PerformClick();
+						Control rename = (Control)Field(form, "renameButton");
+						buttonShown = rename.Parent.ClientRectangle.Contains(rename.Bounds);
+						((IButtonControl)rename).PerformClick();
 						return true;
 					}, () => panel.OnKeyDownPreview(new KeyEventArgs(Keys.F2)));
 					Assert.Equal(1, answered);
+					Assert.True(buttonShown);
 				}
 			});
 			Assert.True(File.Exists(Path.Combine(pictures, "Ocean", "a.jpg")));

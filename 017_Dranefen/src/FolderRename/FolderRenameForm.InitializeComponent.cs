@@ -10,6 +10,8 @@ namespace FolderRename
             this.nameTextBox = new System.Windows.Forms.TextBox();
             this.renameButton = new ZalbeTia.Button();
             this.cancelButton = new ZalbeTia.Button();
+            // The container takes its size from the form's before the buttons anchor to its bottom.
+            this.ClientSize = new System.Drawing.Size(300, 96);
             this.ContainerPanel.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -53,7 +55,6 @@ namespace FolderRename
             // 
             this.AcceptButton = this.renameButton;
             this.CancelButton = this.cancelButton;
-            this.ClientSize = new System.Drawing.Size(300, 96);
             this.CanSize = false;
             this.Name = "FolderRenameForm";
             this.StartPosition = FormStartPosition.Manual;
