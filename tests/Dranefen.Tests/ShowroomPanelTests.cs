@@ -327,6 +327,9 @@ namespace Dranefen.Tests
 					Call(albums, "NewAlbumButton_Click", null, EventArgs.Empty);
 					object editor = Field(albums, "albumEditor");
 					Assert.Equal(2, Answering(form => ChooseFiles(form, image1, image2) || Press(form, "OK"), () => Call(editor, "AddImagesMenuItem_Click", null, EventArgs.Empty)));
+					// the album's picture in the tab shows its first images
+					Bitmap snapshot = ((AlbumsManager)albums.GetType().GetProperty("Manager").GetValue(albums)).Albums[0].Snapshot;
+					Assert.NotEqual(0, snapshot.GetPixel(snapshot.Width / 4, snapshot.Height / 2).A);
 					((TextBox)Field(editor, "titleTextBox")).Text = "Beach";
 					((TextBox)Field(editor, "descriptionTextBox")).Text = "Summer";
 					Call(editor, "SaveButton_Click", null, EventArgs.Empty);

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using SearchPlugin.Models;
@@ -133,7 +134,9 @@ namespace Dranefen.Showroom.Albums
                     try
                     {
                         Dranefen.Thumbnails.ThumbnailData data = Dranefen.Thumbnails.ThumbnailsManager.GetThumbnail(imagesList[i], cell);
-                        using (Image thumbnail = Image.FromFile(data.ThumbnailPath))
+                        // read through a stream: the thumbnail's path is written Windows-style, which GDI+ can't open on Mono
+                        using (Stream stream = File.OpenRead(data.ThumbnailPath))
+                        using (Image thumbnail = Image.FromStream(stream))
                         {
                             Rectangle bounds = new Rectangle((i % columns) * cell.Width, (i / columns) * cell.Height, cell.Width, cell.Height);
                             float scale = Math.Min((float)bounds.Width / thumbnail.Width, (float)bounds.Height / thumbnail.Height);
