@@ -58,7 +58,7 @@ namespace Dranefen.Tests
 
 		/// <summary>
 		/// Runs the job with the pictures folder as the only one, showing folders with images only and
-		/// keeping the albums beside it; the settings are set back afterwards.
+		/// keeping the albums in a new folder beside it; the settings are set back afterwards.
 		/// </summary>
 		private static void WithPictures(string pictures, Action job)
 		{
@@ -70,7 +70,8 @@ namespace Dranefen.Tests
 			{
 				global.PicturesFolders = new List<string> { pictures };
 				global.ShowFoldersWithImagesOnly = true;
-				ShowroomPanel.Configuration.AlbumsDataFilePath = pictures + ".albums.xml";
+				// in a settings folder not made yet, as on a first run
+				ShowroomPanel.Configuration.AlbumsDataFilePath = Path.Combine(pictures + "-settings", "Albums.xml");
 				job();
 			}
 			finally

@@ -97,6 +97,8 @@ namespace Dranefen.Showroom.Albums
 			{
 				xs = new XmlSerializer(typeof(AlbumsList));
 				// Passing false overwrites any existing file rather than appending to it.
+				// On a first run the settings folder may not be there yet.
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
 				sw = new StreamWriter(path,false);
 				xs.Serialize(sw,albumslist,ns);
 			}
