@@ -177,6 +177,8 @@ namespace Dranefen.Tests
 					ShowroomPanel panel = Showroom(window);
 					WaitFor(() => Folders(panel).Length == 1);
 					Assert.Equal(new[] { "Sea" }, Folders(panel));
+					// the files panel's hider stays docked beside it, as high as the panel
+					Assert.Equal(panel.ClientSize.Height, ((Control)Field(panel, "ctrlHider")).Height);
 
 					ZalbeTia.CheckBox allFolders = (ZalbeTia.CheckBox)Field(panel, "chkFolderShowOnlyFolderWithImages");
 					Assert.False(allFolders.Checked);

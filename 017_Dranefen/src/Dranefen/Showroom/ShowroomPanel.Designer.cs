@@ -288,8 +288,9 @@ namespace Dranefen.Showroom
             this.tabbedHost.Width = 250;
             this.tabbedHost.SelectedPanelChanged += new EventHandler<PanelsHost.HostedPanelEventArgs>(this.OnHostedPanelSelected);
             // 
-            // ctrlHider: hides and shows the files panel
+            // ctrlHider: hides and shows the files panel; docked, it does not size itself (the two resized it in turn without end)
             // 
+            this.ctrlHider.AutoSize = false;
             this.ctrlHider.Control = this.tabbedHost;
             this.ctrlHider.Dock = DockStyle.Left;
             this.ctrlHider.Name = "ctrlHider";
