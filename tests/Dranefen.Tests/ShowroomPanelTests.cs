@@ -188,6 +188,7 @@ namespace Dranefen.Tests
 					Assert.Equal(new[] { "Empty", "Sea" }, Folders(panel).OrderBy(n => n).ToArray());
 					allFolders.Checked = false;
 					WaitFor(() => Tree(panel).Nodes.Count == 1 && Folders(panel).Length == 1);
+					window.Close();
 				}
 			});
 		}
@@ -220,6 +221,7 @@ namespace Dranefen.Tests
 					}, () => panel.OnKeyDownPreview(new KeyEventArgs(Keys.F2)));
 					Assert.Equal(1, answered);
 					Assert.True(buttonShown);
+					window.Close();
 				}
 			});
 			Assert.True(File.Exists(Path.Combine(pictures, "Ocean", "a.jpg")));
@@ -249,6 +251,7 @@ namespace Dranefen.Tests
 					WaitFor(() => Tree(panel).Nodes.Count == 1 && Folders(panel).Length == 1);
 					Select(panel, "Sea");
 					Assert.Equal(1, Answering(form => Press(form, "Yes"), () => Call(panel, "OnNewFolderClick", null, EventArgs.Empty)));
+					window.Close();
 				}
 			});
 			Assert.Single(Directory.GetDirectories(Path.Combine(pictures, "Sea")));
@@ -270,6 +273,7 @@ namespace Dranefen.Tests
 					WaitFor(() => Folders(panel).Length == 1);
 					Select(panel, "Sea");
 					Assert.Equal(1, Answering(form => Press(form, "Yes"), () => Call(panel, "OnDeleteFoldersClick", null, EventArgs.Empty)));
+					window.Close();
 				}
 			});
 			Assert.False(Directory.Exists(Path.Combine(pictures, "Sea")));
@@ -297,6 +301,7 @@ namespace Dranefen.Tests
 					WaitFor(() => host.Boards.Count == 1);
 					Board board = host.Boards[0];
 					Assert.Equal(new[] { "a.jpg", "b.jpg" }, board.Thumbnails.GetPaths().Select(Path.GetFileName).OrderBy(n => n).ToArray());
+					window.Close();
 				}
 			});
 		}
@@ -346,6 +351,7 @@ namespace Dranefen.Tests
 					Assert.Equal("Beach", list[0].Title);
 					Assert.Equal("Summer", list[0].Description);
 					Assert.Equal(new[] { image1, image2 }, list[0].Images.ToArray());
+					window.Close();
 				}
 			});
 		}
@@ -369,6 +375,7 @@ namespace Dranefen.Tests
 					Assert.Equal(1, Answering(form => Press(form, "OK"), () => Call(panel, "OnRemoveAlbumClick", null, EventArgs.Empty)));
 					Assert.Equal(0, images.Images.Count);
 					Assert.Equal(0, ((AlbumsManager)albums.GetType().GetProperty("Manager").GetValue(albums)).Albums.Count);
+					window.Close();
 				}
 			});
 		}
