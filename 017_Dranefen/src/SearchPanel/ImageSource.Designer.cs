@@ -252,7 +252,7 @@ namespace SearchPanel
 			this.chkSecondOption.Text = "Whole texts only";
 			this.chkLastOption.Location = new System.Drawing.Point(6, 60);
 			this.chkLastOption.Size = new System.Drawing.Size(220, 18);
-			this.chkLastOption.Text = "Match all the checked searches";
+			this.chkLastOption.Text = "Match all the conditions";
 			this.mibSearchFlickr.Location = new System.Drawing.Point(6, 78);
 			this.mibSearchFlickr.Size = new System.Drawing.Size(220, 18);
 			this.mibSearchFlickr.Text = "Include the files";

@@ -100,7 +100,7 @@ namespace SearchPlugin.Forms
 			btnSearch.Size = new System.Drawing.Size(80, 21);
 			btnSearch.SkinPath = TextHelpers.DecodeBase64Text("UwBrAGkAbgBEAGEAdABhAF8ARABlAGYAYQB1AGwAdABfAEIAdQB0AHQAbwBuAA==");
 			btnSearch.TabIndex = 0;
-			btnSearch.Text = TextHelpers.DecodeBase64Text("");
+			btnSearch.Text = TextHelpers.DecodeBase64Text("SwBlAGUAcAA=");
 			btnSearch.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             btnSearch.Click += new System.EventHandler(this.ClickButtonCloseCross);
 

@@ -13,7 +13,7 @@ namespace Dranefen.Plugins.Searching
         #region Provider information
 
         private static readonly Guid guid = new Guid( TextUtils.DecodeBase64( "NAAzAGYAYgA5AGYANQA0AC0AMgBjADAAZQAtADQAMABkAGEALQBhADcANwA2AC0AMwA3ADUAOQA5ADIAZAA2ADUAZQAzADIA" ) );
-        private static readonly String name = TextUtils.DecodeBase64( "" );
+        private static readonly String name = TextUtils.DecodeBase64( "SQBtAGEAZwBlACAAcAByAG8AcABlAHIAdABpAGUAcwA=" );
         private static readonly String author = TextUtils.DecodeBase64( "" );
         private static readonly String description = TextUtils.DecodeBase64( "UwBlAGEAcgBjAGgAIAB3AGkAdABoAGkAbgAgAGkAbQBhAGcAZQAgAGQAZQB0AGEAaQBsAHMALgA=" );
         private static readonly Version version = new Version( 1, 0, 0, 0 );

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dranefen.General;
+using Dranefen.PluginServices;
+using Dranefen.Showroom;
+using Xunit;
+
+namespace Dranefen.Tests
+{
+	/// <summary>
+	/// The Showroom's Search tab (017 ImageSource with 013's searching plugin) in the main window, from the
+	/// program's start.
+	/// </summary>
+	[Collection("Showroom window")]
+	public class ShowroomSearchTests : IDisposable
+	{
+		private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		private readonly string root = Path.Combine(Path.GetTempPath(), "showroom-search-" + Guid.NewGuid().ToString("N"));
+		private readonly List<string> kept;
+		private readonly Dranefen.Visions.MainForm window;
+		private readonly ShowroomPanel panel;
+		private readonly InputShowroom showroom;
+		private readonly Control source;
+
+		public ShowroomSearchTests()
+		{
+			Directory.CreateDirectory(root);
+			kept = MainApplication.Configuration.PicturesFolders;
+			MainApplication.Configuration.PicturesFolders = new List<string> { root };
+			ShowroomPanel.Configuration.LoadedBoards = new string[0];
+			// the program loads its plugins from bin/Plugins beside it; this test host runs elsewhere
+			if (PluginsManager.SearchingPlugins.Count == 0)
+				PluginsManager.SearchingPlugins.LoadPluginsFromPath(PluginsFolder);
+			window = new Dranefen.Visions.MainForm();
+			window.Show();
+			Application.DoEvents();
+			panel = (ShowroomPanel)((IApplicationHost)window).ActivePanel;
+			showroom = (InputShowroom)Field(Field(panel, "showroomEnviroment"), "Host");
+			source = (Control)Field(panel, "imageSource");
+		}
+
+		public void Dispose()
+		{
+			window.Close();
+			window.Dispose();
+			MainApplication.Configuration.PicturesFolders = kept;
+			Directory.Delete(root, true);
+		}
+
+		private static string PluginsFolder
+		{
+			get
+			{
+				DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+				while (!Directory.Exists(Path.Combine(dir.FullName, "bin", "Plugins")))
+					dir = dir.Parent;
+				return Path.Combine(dir.FullName, "bin", "Plugins");
+			}
+		}
+
+		private static object Field(object target, string name)
+		{
+			return target.GetType().GetField(name, Any).GetValue(target);
+		}
+
+		private static void Set(object target, string field, string property, object value)
+		{
+			object control = Field(target, field);
+			control.GetType().GetProperty(property).SetValue(control, value);
+		}
+
+		private static void Click(object target, string button)
+		{
+			((IButtonControl)Field(target, button)).PerformClick();
+		}
+
+		private void WaitFor(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!condition() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.True(condition());
+		}
+
+		private string Image(string name, int width, int height, ImageFormat format)
+		{
+			string file = Path.Combine(root, name);
+			using (Bitmap bitmap = new Bitmap(width, height))
+				bitmap.Save(file, format);
+			return file;
+		}
+
+		private ListViewItem Plugin
+		{
+			get { return ((ListView)Field(source, "lvwAvailablePlugins")).Items[0]; }
+		}
+
+		/// <summary>
+		/// Opens the search plugin's settings (the item activated in the list), changes them and leaves the
+		/// settings window with one of its buttons.
+		/// </summary>
+		private void EditSettings(Action<object> change, string button)
+		{
+			Set(panel, "tabbedHost", "SelectedPanel", Field(panel, "batchProcessorPanel"));
+			Plugin.Selected = true;
+			using (new EditorPanelTests.Dialogs().On("SearchSettingsForm", form =>
+			{
+				change(((Control)Field(form, "pnlShowroom")).Controls[0]);
+				Click(form, button);
+			}))
+				typeof(ListView).GetMethod("OnItemActivate", Any).Invoke(Plugin.ListView, new object[] { EventArgs.Empty });
+		}
+
+		private static void Landscape(object dialog)
+		{
+			Set(dialog, "rBtnSprConApproximate", "Checked", true);
+			Set(dialog, "rBtnTrtConGS", "Checked", true);
+		}
+
+		/// <summary>
+		/// A folder's files loaded into the search, the plugin's settings set to landscape JPEGs, a results
+		/// board, the search: exactly the landscape JPEGs reach the board, with progress shown on the way.
+		/// </summary>
+		[Fact]
+		public void SearchForLandscapeJpegsFillsAResultsBoard()
+		{
+			string wide1 = Image("wide1.jpg", 80, 40, ImageFormat.Jpeg), wide2 = Image("wide2.jpg", 60, 50, ImageFormat.Jpeg);
+			Image("tall.jpg", 40, 80, ImageFormat.Jpeg);
+			Image("wide.png", 80, 40, ImageFormat.Png);
+
+			EditSettings(dialog =>
+			{
+				Landscape(dialog);
+				Set(dialog, "rBtnTrtConBW", "Checked", true);
+				Set(dialog, "cbTGGreenness", "Checked", true);
+			}, "btnSearch");
+			Plugin.Checked = true;
+			Set(source, "chkLastOption", "Checked", true);
+			Set(panel, "txtLocalBrowserDirectoryPath", "Text", root);
+			Click(panel, "btnAddFiles");
+
+			Click(panel, "btnStartBatch");
+			Board board = showroom.Boards[showroom.Boards.Count - 1];
+			List<float> progress = new List<float>();
+			source.GetType().GetEvent("SearchProgressed").AddEventHandler(source,
+				new EventHandler<Dranefen.PluginsInterface.Searching.SearchProgressEventArgs>((s, e) => { lock (progress) progress.Add(e.Progress); }));
+			Click(source, "btnResetSettings");
+			WaitFor(() => (string)((Control)Field(source, "btnResetSettings")).Tag == "" && progress.Count == 4);
+			Assert.Equal(new[] { wide1, wide2 }, board.Thumbnails.GetPaths().OrderBy(p => p));
+			Assert.Equal(1f, progress.Max());
+			Assert.EndsWith(Plugin.Text, board.Subtitle);
+		}
+
+		/// <summary>
+		/// The plugin's settings window keeps the changes made in it, or restores the settings it opened with.
+		/// </summary>
+		[Fact]
+		public void SettingsWindowKeepsOrRestoresThePluginSettings()
+		{
+			EditSettings(Landscape, "btnCancel");
+			Assert.False(Plugin.Font.Bold);
+			EditSettings(Landscape, "btnSearch");
+			Assert.True(Plugin.Font.Bold);
+			EditSettings(dialog => Set(dialog, "rBtnTrtConPttOut", "Checked", true), "btnCancel");
+			Assert.True(Plugin.Font.Bold);
+		}
+	}
+}
