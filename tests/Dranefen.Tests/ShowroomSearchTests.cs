@@ -150,13 +150,14 @@ namespace Dranefen.Tests
 
 			Click(panel, "btnStartBatch");
 			Board board = showroom.Boards[showroom.Boards.Count - 1];
+			// the progress the host draws on the results board, seen after each step of the search
 			List<float> progress = new List<float>();
 			source.GetType().GetEvent("SearchProgressed").AddEventHandler(source,
-				new EventHandler<Dranefen.PluginsInterface.Searching.SearchProgressEventArgs>((s, e) => { lock (progress) progress.Add(e.Progress); }));
+				new EventHandler<Dranefen.PluginsInterface.Searching.SearchProgressEventArgs>((s, e) => { lock (progress) progress.Add((float)Field(showroom, "searchProgress")); }));
 			Click(source, "btnResetSettings");
 			WaitFor(() => (string)((Control)Field(source, "btnResetSettings")).Tag == "" && progress.Count == 4);
 			Assert.Equal(new[] { wide1, wide2 }, board.Thumbnails.GetPaths().OrderBy(p => p));
-			Assert.Equal(1f, progress.Max());
+			Assert.Equal(new[] { 0.25f, 0.5f, 0.75f, 1f }, progress.OrderBy(p => p));
 			Assert.EndsWith(Plugin.Text, board.Subtitle);
 		}
 
