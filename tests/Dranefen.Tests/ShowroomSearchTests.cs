@@ -174,5 +174,33 @@ namespace Dranefen.Tests
 			EditSettings(dialog => Set(dialog, "rBtnTrtConPttOut", "Checked", true), "btnCancel");
 			Assert.True(Plugin.Font.Bold);
 		}
+
+		/// <summary>
+		/// A folder board opened (as a click on its folder in the tree does) after the results board was added:
+		/// the search's results still go to the results board, not to the opened one.
+		/// </summary>
+		[Fact]
+		public void ResultsGoToTheResultsBoardWhenAnotherBoardIsOpened()
+		{
+			string folder = Path.Combine(root, "folder");
+			Directory.CreateDirectory(folder);
+			using (Bitmap bitmap = new Bitmap(40, 30))
+				bitmap.Save(Path.Combine(folder, "a.jpg"), ImageFormat.Jpeg);
+			Image("b.jpg", 80, 40, ImageFormat.Jpeg);
+			object environment = Field(panel, "showroomEnviroment");
+			environment.GetType().GetMethod("HandleDragDrop", Any).Invoke(environment, new object[] { showroom,
+				new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { folder }), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link) });
+			WaitFor(() => showroom.Boards.Count == 1 && showroom.Boards[0].Thumbnails.Count == 1);
+
+			Plugin.Checked = true;
+			Set(source, "chkLastOption", "Checked", true);
+			Set(panel, "txtLocalBrowserDirectoryPath", "Text", root);
+			Click(panel, "btnAddFiles");
+			Click(panel, "btnStartBatch");
+			showroom.GetType().GetMethod("OpenFolder").Invoke(showroom, new object[] { folder });
+			Click(source, "btnResetSettings");
+			WaitFor(() => showroom.Boards[1].Thumbnails.Count == 1);
+			Assert.Equal(1, showroom.Boards[0].Thumbnails.Count);
+		}
 	}
 }

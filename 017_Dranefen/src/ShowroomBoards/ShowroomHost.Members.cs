@@ -104,11 +104,10 @@ namespace ShowroomBoards
         #region Boards
 
         /// <summary>
-        /// Selects the board: it becomes the current board and gets the focus.
+        /// Selects the board: it gets the focus (the current board stays the search results board).
         /// </summary>
         public void SelectBoard(Board board)
         {
-            this.currentBoard = board;
             board.Focus();
         }
 
