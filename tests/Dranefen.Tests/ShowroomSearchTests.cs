@@ -162,7 +162,8 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
-		/// The plugin's settings window keeps the changes made in it, or restores the settings it opened with.
+		/// The plugin's settings window keeps the changes made in it, or restores the settings it opened with;
+		/// Reset puts the plugin's settings back to their defaults.
 		/// </summary>
 		[Fact]
 		public void SettingsWindowKeepsOrRestoresThePluginSettings()
@@ -173,6 +174,8 @@ namespace Dranefen.Tests
 			Assert.True(Plugin.Font.Bold);
 			EditSettings(dialog => Set(dialog, "rBtnTrtConPttOut", "Checked", true), "btnCancel");
 			Assert.True(Plugin.Font.Bold);
+			Click(source, "btnResetPluginSettings");
+			Assert.False(Plugin.Font.Bold);
 		}
 
 		/// <summary>
