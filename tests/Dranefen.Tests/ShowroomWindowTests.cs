@@ -43,7 +43,8 @@ namespace Dranefen.Tests
 
 		public void Dispose()
 		{
-			window.Close();
+			if (!window.IsDisposed)
+				window.Close();
 			window.Dispose();
 			MainApplication.Configuration.PicturesFolders = kept;
 			Directory.Delete(root, true);
@@ -151,6 +152,18 @@ namespace Dranefen.Tests
 			Assert.True(environment.IsTouring);
 			environment.PerformKeyDown(new KeyEventArgs(Keys.Escape));
 			Assert.False(environment.IsTouring);
+		}
+
+		/// <summary>
+		/// The showroom's state is saved with its settings when the main window closes.
+		/// </summary>
+		[Fact]
+		public void ThumbnailSizeIsBackAfterTheWindowCloses()
+		{
+			int size = new ShowroomConfiguration().ThumbnailSizeTrackbarValue == 60 ? 61 : 60;
+			((ZalbeTia.HorizontalTrackBar)Field(environment, "ThumbnailSizeTrackBar")).Value = size;
+			window.Close();
+			Assert.Equal(size, new ShowroomConfiguration().ThumbnailSizeTrackbarValue);
 		}
 
 		[Fact]

@@ -198,7 +198,8 @@ namespace Dranefen.Visions
 				activePanel.SavePanelState();
 			foreach (BaseApplicationPanel panel in panels.Values)
 				panel.AbortAllOperations();
-			MainApplication.Configuration.SaveConfiguration();
+			foreach (Configuration configuration in Configurations)
+				configuration.SaveConfiguration();
 			ThumbnailsManager.Dispose();
 			base.OnFormClosed(e);
 		}
