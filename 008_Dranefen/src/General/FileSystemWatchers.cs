@@ -58,6 +58,8 @@ namespace Dranefen.General
 		/// </summary>
 		public static void AddWatcher(string path)
 		{
+			// The folder trees add their roots from their loading threads.
+			lock (watchersByPath)
 			if (!(watchersByPath.ContainsKey(path)))
 			{
 				FileSystemWatcher watcher = new FileSystemWatcher(path);

@@ -67,6 +67,7 @@ namespace Dranefen.Showroom
             this.InitializeFormats();
             this.idleCommand = new OnIdleCommand(60000);
             this.idleCommand.Update += new EventHandler(this.OnIdleTimeout);
+            this.Disposed += delegate { this.idleCommand.Stop(); };
         }
 
         private static ToolStripMenuItem MenuItem(string text, EventHandler click)

@@ -179,17 +179,9 @@ namespace Dranefen.Visions
 		{
 			base.OnLoad(e);
 			ThumbnailsManager.LoadThumbnailsData();
-			WatchPicturesFolders();
 			foreach (ApplicationPanels id in panels.Keys)
 				if (SwitchToPanel(id))
 					break;
-		}
-
-		private static void WatchPicturesFolders()
-		{
-			foreach (string folder in MainApplication.Configuration.PicturesFolders)
-				if (Directory.Exists(folder))
-					FileSystemWatchers.AddWatcher(folder);
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
@@ -256,7 +248,6 @@ namespace Dranefen.Visions
 					if (dialog.ShowDialog(this) != DialogResult.OK)
 						return;
 					MainApplication.Configuration.PicturesFolders = dialog.FoundFolders;
-					WatchPicturesFolders();
 					UpdateExtraDetails("Picture folders", string.Join(Environment.NewLine, dialog.FoundFolders.ToArray()));
 				}
 			}
