@@ -218,7 +218,9 @@ namespace ShowroomBoards
             }
 
             ThumbnailDropRequest request = state as ThumbnailDropRequest;
-            this.BeginTransfer(request);
+            // The files are copied or moved here; the boards change on the control's thread, where the
+            // scene is animated.
+            this.Invoke((MethodInvoker)delegate { this.BeginTransfer(request); });
 
             string destinationPath = this.GetBoardPath(request.DestinationBoard);
             bool askOverwrite = true;
@@ -259,14 +261,19 @@ namespace ShowroomBoards
                             if (request.CopyMode)
                             {
                                 File.Copy(source.FullName, target.FullName, true);
+                                this.Invoke((MethodInvoker)delegate
+                                {
                                 Thumbnail copy = thumbnail.CopyToBoard(request.DestinationBoard, request.Position);
                                 copy.Info = new FileInfo(target.FullName);
+                                });
                             }
                             else
                             {
                                 if (target.Exists)
                                     File.Delete(target.FullName);
                                 File.Move(source.FullName, target.FullName);
+                                this.Invoke((MethodInvoker)delegate
+                                {
                                 if (this.IsAlbumBoard(thumbnail.Board))
                                 {
                                     Album sourceAlbum = this.GetBoardAlbum(thumbnail.Board);
@@ -276,6 +283,7 @@ namespace ShowroomBoards
                                 }
                                 thumbnail.MoveToBoard(request.DestinationBoard, request.Position);
                                 thumbnail.Info = new FileInfo(target.FullName);
+                                });
                             }
                         }
                         catch (Exception exception)
@@ -289,7 +297,7 @@ namespace ShowroomBoards
                 this.progressForm.ReportProgress((float)processedCount / (float)thumbnails.Count);
             }
 
-            this.EndTransfer(request);
+            this.Invoke((MethodInvoker)delegate { this.EndTransfer(request); });
         }
 
         #endregion

@@ -123,6 +123,8 @@ namespace Dranefen.Showroom
             this.Host.GeneralContextMenu = this.mainMenu;
             this.Host.BoardContextMenu = this.viewMenu;
             this.Host.ThumbnailContextMenu = this.helpMenu;
+            this.mainMenu.Opening += delegate { this.UpdateToolstrip(); };
+            this.viewMenu.Opening += delegate { this.UpdateToolstrip(); };
             this.Host.DragEnter += new DragEventHandler(this.OnFileDragEnter);
             this.Host.DragDrop += new DragEventHandler(this.HandleDragDrop);
             this.Host.KeyDown += new KeyEventHandler(this.PreviewKeyDownHandler);
@@ -270,7 +272,7 @@ namespace Dranefen.Showroom
             this.thumbnailSelectionMenuItem.DropDownItems.Add(MenuItem("Clear the selection", new EventHandler(this.OnClearThumbnailSelection)));
             this.thumbnailSelectionActionMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.OnBoardRemoveClick));
             this.PlaybackMenuItem = MenuItem("Slideshow", new EventHandler(this.OnBoardDeleted));
-            this.ViewMenuItem = MenuItem("Paste", new EventHandler(this.OnBoardMoved));
+            this.ViewMenuItem = MenuItem("Remove board", new EventHandler(this.OnBoardOpened));
             this.selectedBoardsMenuItem = MenuItem("Remove the selected boards", new EventHandler(this.OnCloseAllClick));
             this.boardEditSeparator = new ToolStripSeparator();
             this.boardEditMenuItem = MenuItem("Workspace", null);
@@ -278,8 +280,8 @@ namespace Dranefen.Showroom
             this.boardEditMenuItem.DropDownItems.Add(MenuItem("Unlock", new EventHandler(this.OnUnlockWorkspace)));
             this.customBoardMenuItem = MenuItem("Refresh", new EventHandler(this.OnBoardSelected));
             this.viewMenu.Items.AddRange(new ToolStripItem[] { this.boardTitleMenuItem, this.focusMenuItem, this.addToBasketMenuItem,
-                this.thumbnailSelectionMenuItem, this.thumbnailSelectionActionMenuItem, this.PlaybackMenuItem, this.ViewMenuItem,
-                new ToolStripSeparator(), MenuItem("Remove board", new EventHandler(this.OnBoardOpened)), this.selectedBoardsMenuItem,
+                this.thumbnailSelectionMenuItem, this.thumbnailSelectionActionMenuItem, this.PlaybackMenuItem,
+                MenuItem("Paste", new EventHandler(this.OnBoardMoved)), new ToolStripSeparator(), this.ViewMenuItem, this.selectedBoardsMenuItem,
                 this.boardEditSeparator, this.boardEditMenuItem, this.customBoardMenuItem });
             // 
             // helpMenu: a thumbnail's menu
