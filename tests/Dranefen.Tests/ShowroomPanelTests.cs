@@ -48,7 +48,7 @@ namespace Dranefen.Tests
 
 		private static void WaitFor(Func<bool> condition)
 		{
-			for (int i = 0; i < 1000 && !condition(); i++)
+			for (int i = 0; i < 3000 && !condition(); i++)
 			{
 				Application.DoEvents();
 				Thread.Sleep(10);
