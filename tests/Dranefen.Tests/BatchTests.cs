@@ -82,14 +82,19 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
-		public void RotateClockwiseTurnsTheBmpOnDisk()
+		public void RotateClockwiseTurnsThePngOnDiskAndKeepsItsPropertyItems()
 		{
-			string file = MakeImage(Folder(), "a.bmp", 40, 20, ImageFormat.Bmp, (x, y) => x < 20 ? Color.Red : Color.Blue);
+			string file = MakeImage(Folder(), "a.png", 40, 20, ImageFormat.Png, (x, y) => x < 20 ? Color.Red : Color.Blue);
+			int[] items;
+			using (Bitmap source = Load(file))
+				items = source.PropertyIdList;
+			Assert.NotEmpty(items);
 			Process(file, new RotateFlipBatchAction(RotateFlipType.Rotate90FlipNone));
 			using (Bitmap result = Load(file))
 			{
 				Assert.Equal(new Size(20, 40), result.Size);
-				Assert.Equal(ImageFormat.Bmp, result.RawFormat);
+				Assert.Equal(ImageFormat.Png, result.RawFormat);
+				Assert.Equal(items, result.PropertyIdList);
 				// the left half comes to the top
 				Assert.Equal(Color.Red.ToArgb(), result.GetPixel(10, 5).ToArgb());
 				Assert.Equal(Color.Blue.ToArgb(), result.GetPixel(10, 35).ToArgb());

@@ -174,27 +174,12 @@ namespace Dranefen.General
 		}
 
 		/// <summary>
-		/// Copies the bitmap's active frame into a new 32 bpp bitmap of the same size and resolution.
+		/// Copies the bitmap's active frame into a new 32 bpp bitmap of the same size and resolution
+		/// (a clone: it keeps the source's format, so its property items can be set again).
 		/// </summary>
-		public static unsafe Bitmap FastImageCopy(Bitmap source)
+		public static Bitmap FastImageCopy(Bitmap source)
 		{
-			Bitmap copy = new Bitmap(source.Width, source.Height, PixelFormat.Format32bppArgb);
-			if (source.HorizontalResolution > 0 && source.VerticalResolution > 0)
-				copy.SetResolution(source.HorizontalResolution, source.VerticalResolution);
-			Rectangle rect = new Rectangle(0, 0, source.Width, source.Height);
-			BitmapData from = source.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-			BitmapData to = copy.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
-			try
-			{
-				for (int y = 0; y < rect.Height; y++)
-					Buffer.MemoryCopy((byte*)from.Scan0 + y * from.Stride, (byte*)to.Scan0 + y * to.Stride, to.Stride, rect.Width * 4);
-			}
-			finally
-			{
-				copy.UnlockBits(to);
-				source.UnlockBits(from);
-			}
-			return copy;
+			return source.Clone(new Rectangle(0, 0, source.Width, source.Height), PixelFormat.Format32bppArgb);
 		}
 
 		/// <summary>
