@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Dranefen.General;
 using Dranefen.Showroom;
+using Dranefen.Showroom.Albums;
 using Xunit;
 
 namespace Dranefen.Tests
@@ -222,6 +223,22 @@ namespace Dranefen.Tests
 			Click("viewMenu", BoardOf(b), "Paste");
 			WaitFor(() => Directory.GetFiles(b).Length == 3);
 			Assert.Empty(Directory.GetFiles(a));
+		}
+
+		[Fact]
+		public void CutThumbnailsPastedOnAnAlbumBoardJoinTheAlbum()
+		{
+			string a = Folder("a", 40, 50);
+			DropFolders(a);
+			Album album = new Album(new AlbumsManager().Albums) { Title = "Trip" };
+			Call(showroom, "AddAlbum", album);
+			WaitFor(() => showroom.Boards.Count == 2);
+			Click("viewMenu", BoardOf(a), "Select all images");
+			ShowroomPanel.Configuration.AskTransferFiles = false;
+			Key(Keys.Control | Keys.X);
+			Click("viewMenu", showroom.Boards[1], "Paste");
+			WaitFor(() => album.Images.Count == 2 && showroom.Boards[1].Thumbnails.Count == 2);
+			Assert.Equal(2, Directory.GetFiles(a).Length);
 		}
 	}
 }

@@ -1751,7 +1751,8 @@ namespace ShowroomBoards
             }
 
             ThumbnailDropRequest request = state as ThumbnailDropRequest;
-            this.BeginTransfer(request);
+            // the boards change on the control's thread, where the scene is animated
+            this.Invoke((MethodInvoker)delegate { this.BeginTransfer(request); });
 
             Album album = this.GetBoardAlbum(request.DestinationBoard);
             bool showAgain = true;
@@ -1775,17 +1776,23 @@ namespace ShowroomBoards
                     }
                     else if (!request.CopyMode && this.IsAlbumBoard(thumbnail.Board))
                     {
+                        this.Invoke((MethodInvoker)delegate
+                        {
                         Album sourceAlbum = this.GetBoardAlbum(thumbnail.Board);
                         BeginSuppressUpdates();
                         album.Images.Add(thumbnail.Info.FullName);
                         sourceAlbum.Images.Remove(thumbnail.Info.FullName);
                         thumbnail.MoveToBoard(request.DestinationBoard, request.Position);
                         EndSuppressUpdates();
+                        });
                     }
                     else
                     {
+                        this.Invoke((MethodInvoker)delegate
+                        {
                         album.Images.Add(thumbnail.Info.FullName);
                         thumbnail.CopyToBoard(request.DestinationBoard, request.Position);
+                        });
                     }
                 }
 
@@ -1793,7 +1800,7 @@ namespace ShowroomBoards
                 this.progressForm.ReportProgress((float)processedCount / (float)request.Thumbnails.Count);
             }
 
-            this.EndTransfer(request);
+            this.Invoke((MethodInvoker)delegate { this.EndTransfer(request); });
         }
 
         private void BeginTransfer(ThumbnailDropRequest request)

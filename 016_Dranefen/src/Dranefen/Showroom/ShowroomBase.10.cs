@@ -254,8 +254,10 @@ namespace Dranefen.Showroom
 
 		void ITextureManager.UpdateTextureCount(int key)
 		{
+			// a thumbnail whose texture is not loaded yet holds no key (as in the members below)
 			lock (SyncRoot)
-				Textures[key].ReferenceCount++;
+				if (ContainsKey(key))
+					Textures[key].ReferenceCount++;
 		}
 
 		void ITextureManager.LoadTexture(
