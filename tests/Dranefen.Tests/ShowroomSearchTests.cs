@@ -18,39 +18,20 @@ namespace Dranefen.Tests
 	/// program's start.
 	/// </summary>
 	[Collection("Showroom window")]
-	public class ShowroomSearchTests : IDisposable
+	public class ShowroomSearchTests : ShowroomWindowFixture
 	{
-		private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-		private readonly string root = Path.Combine(Path.GetTempPath(), "showroom-search-" + Guid.NewGuid().ToString("N"));
-		private readonly List<string> kept;
-		private readonly Dranefen.Visions.MainForm window;
-		private readonly ShowroomPanel panel;
-		private readonly InputShowroom showroom;
 		private readonly Control source;
 
-		public ShowroomSearchTests()
+		static ShowroomSearchTests()
 		{
-			Directory.CreateDirectory(root);
-			kept = MainApplication.Configuration.PicturesFolders;
-			MainApplication.Configuration.PicturesFolders = new List<string> { root };
-			ShowroomPanel.Configuration.LoadedBoards = new string[0];
 			// the program loads its plugins from bin/Plugins beside it; this test host runs elsewhere
 			if (PluginsManager.SearchingPlugins.Count == 0)
 				PluginsManager.SearchingPlugins.LoadPluginsFromPath(PluginsFolder);
-			window = new Dranefen.Visions.MainForm();
-			window.Show();
-			Application.DoEvents();
-			panel = (ShowroomPanel)((IApplicationHost)window).ActivePanel;
-			showroom = (InputShowroom)Field(Field(panel, "showroomEnviroment"), "Host");
-			source = (Control)Field(panel, "imageSource");
 		}
 
-		public void Dispose()
+		public ShowroomSearchTests()
 		{
-			window.Close();
-			window.Dispose();
-			MainApplication.Configuration.PicturesFolders = kept;
-			Directory.Delete(root, true);
+			source = (Control)Field(panel, "imageSource");
 		}
 
 		private static string PluginsFolder
@@ -64,11 +45,6 @@ namespace Dranefen.Tests
 			}
 		}
 
-		private static object Field(object target, string name)
-		{
-			return target.GetType().GetField(name, Any).GetValue(target);
-		}
-
 		private static void Set(object target, string field, string property, object value)
 		{
 			object control = Field(target, field);
@@ -78,17 +54,6 @@ namespace Dranefen.Tests
 		private static void Click(object target, string button)
 		{
 			((IButtonControl)Field(target, button)).PerformClick();
-		}
-
-		private void WaitFor(Func<bool> condition)
-		{
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(20);
-			}
-			Assert.True(condition());
 		}
 
 		private string Image(string name, int width, int height, ImageFormat format)
@@ -190,7 +155,6 @@ namespace Dranefen.Tests
 			using (Bitmap bitmap = new Bitmap(40, 30))
 				bitmap.Save(Path.Combine(folder, "a.jpg"), ImageFormat.Jpeg);
 			Image("b.jpg", 80, 40, ImageFormat.Jpeg);
-			object environment = Field(panel, "showroomEnviroment");
 			environment.GetType().GetMethod("HandleDragDrop", Any).Invoke(environment, new object[] { showroom,
 				new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { folder }), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link) });
 			WaitFor(() => showroom.Boards.Count == 1 && showroom.Boards[0].Thumbnails.Count == 1);

@@ -13,31 +13,29 @@ using Xunit;
 namespace Dranefen.Tests
 {
 	/// <summary>
-	/// The 3-D showroom (017 ShowroomEnviroment and its host) in the main window, from the program's start.
+	/// The main window, from the program's start, on a pictures folder of its own with no boards loaded; its
+	/// Showroom panel is the active one.
 	/// </summary>
-	[Collection("Showroom window")]
-	public class ShowroomWindowTests : IDisposable
+	public abstract class ShowroomWindowFixture : IDisposable
 	{
-		private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-		private readonly string root = Path.Combine(Path.GetTempPath(), "showroom-window-" + Guid.NewGuid().ToString("N"));
+		protected const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		protected readonly string root = Path.Combine(Path.GetTempPath(), "showroom-window-" + Guid.NewGuid().ToString("N"));
 		private readonly List<string> kept;
-		private readonly Dranefen.Visions.MainForm window;
-		private readonly IApplicationHost host;
-		private readonly ShowroomPanel panel;
-		private readonly ShowroomEnviroment environment;
-		private readonly InputShowroom showroom;
+		protected readonly Dranefen.Visions.MainForm window;
+		protected readonly ShowroomPanel panel;
+		protected readonly ShowroomEnviroment environment;
+		protected readonly InputShowroom showroom;
 
-		public ShowroomWindowTests()
+		protected ShowroomWindowFixture()
 		{
 			Directory.CreateDirectory(root);
 			kept = MainApplication.Configuration.PicturesFolders;
 			MainApplication.Configuration.PicturesFolders = new List<string> { root };
 			ShowroomPanel.Configuration.LoadedBoards = new string[0];
 			window = new Dranefen.Visions.MainForm();
-			host = window;
 			window.Show();
 			Application.DoEvents();
-			panel = (ShowroomPanel)host.ActivePanel;
+			panel = (ShowroomPanel)((IApplicationHost)window).ActivePanel;
 			environment = (ShowroomEnviroment)Field(panel, "showroomEnviroment");
 			showroom = (InputShowroom)Field(environment, "Host");
 		}
@@ -51,11 +49,29 @@ namespace Dranefen.Tests
 			Directory.Delete(root, true);
 		}
 
-		private static object Field(object target, string name)
+		protected static object Field(object target, string name)
 		{
 			return target.GetType().GetField(name, Any).GetValue(target);
 		}
 
+		protected void WaitFor(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!condition() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			Assert.True(condition());
+		}
+	}
+
+	/// <summary>
+	/// The 3-D showroom (017 ShowroomEnviroment and its host) in the main window, from the program's start.
+	/// </summary>
+	[Collection("Showroom window")]
+	public class ShowroomWindowTests : ShowroomWindowFixture
+	{
 		private static object Call(object target, string name, params object[] args)
 		{
 			return target.GetType().GetMethod(name, Any).Invoke(target, args);
@@ -69,17 +85,6 @@ namespace Dranefen.Tests
 				using (Bitmap bitmap = new Bitmap(widths[i], 30))
 					bitmap.Save(Path.Combine(folder, name + i + ".jpg"), ImageFormat.Jpeg);
 			return folder;
-		}
-
-		private void WaitFor(Func<bool> condition)
-		{
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(20);
-			}
-			Assert.True(condition());
 		}
 
 		/// <summary>
@@ -176,7 +181,7 @@ namespace Dranefen.Tests
 			Click("viewMenu", board, "Select all images");
 			Assert.Equal(3, showroom.SelectedThumbnails.Count);
 			Click("viewMenu", board, "Add the selected images to the basket");
-			Assert.Equal(3, host.BasketImagesCount);
+			Assert.Equal(3, ((IApplicationHost)window).BasketImagesCount);
 		}
 
 		[Fact]
@@ -191,8 +196,8 @@ namespace Dranefen.Tests
 				Assert.Equal(new Size(30, 40), image.Size);
 
 			Click("helpMenu", thumbnail, "Edit");
-			Assert.IsType<Dranefen.Editor.EditorPanel>(host.ActivePanel);
-			Assert.Equal(file, ((Dranefen.Editor.EditorPanel)host.ActivePanel).FileName);
+			Assert.IsType<Dranefen.Editor.EditorPanel>(((IApplicationHost)window).ActivePanel);
+			Assert.Equal(file, ((Dranefen.Editor.EditorPanel)((IApplicationHost)window).ActivePanel).FileName);
 		}
 
 		[Fact]
