@@ -84,6 +84,28 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
+		/// Runs the job in the Showroom panel of a main window on a new pictures folder (given to the job, and
+		/// returned) that holds the folder "Sea" with an image, once "Sea" is selected in the tree.
+		/// </summary>
+		private static string WithSeaSelected(Action<ShowroomPanel, string> job)
+		{
+			string pictures = NewFolder();
+			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
+			WithPictures(pictures, delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					ShowroomPanel panel = Showroom(window);
+					WaitFor(() => Folders(panel).Length == 1);
+					Select(panel, "Sea");
+					job(panel, pictures);
+					window.Close();
+				}
+			});
+			return pictures;
+		}
+
+		/// <summary>
 		/// The Showroom panel of a shown main window (the panel shown at start), once its folder tree is loaded.
 		/// </summary>
 		private static ShowroomPanel Showroom(Dranefen.Visions.MainForm window)
@@ -199,30 +221,21 @@ namespace Dranefen.Tests
 		[Fact]
 		public void FolderIsRenamedOnDisk()
 		{
-			string pictures = NewFolder();
-			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
-			WithPictures(pictures, delegate
+			string pictures = WithSeaSelected((panel, folder) =>
 			{
-				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				bool buttonShown = false;
+				int answered = Answering(form =>
 				{
-					ShowroomPanel panel = Showroom(window);
-					WaitFor(() => Folders(panel).Length == 1);
-					Select(panel, "Sea");
-					bool buttonShown = false;
-					int answered = Answering(form =>
-					{
-						if (form.GetType().Name != "FolderRenameForm")
-							return false;
-						((TextBox)Field(form, "nameTextBox")).Text = "Ocean";
-						Control rename = (Control)Field(form, "renameButton");
-						buttonShown = rename.Parent.ClientRectangle.Contains(rename.Bounds);
-						((IButtonControl)rename).PerformClick();
-						return true;
-					}, () => panel.OnKeyDownPreview(new KeyEventArgs(Keys.F2)));
-					Assert.Equal(1, answered);
-					Assert.True(buttonShown);
-					window.Close();
-				}
+					if (form.GetType().Name != "FolderRenameForm")
+						return false;
+					((TextBox)Field(form, "nameTextBox")).Text = "Ocean";
+					Control rename = (Control)Field(form, "renameButton");
+					buttonShown = rename.Parent.ClientRectangle.Contains(rename.Bounds);
+					((IButtonControl)rename).PerformClick();
+					return true;
+				}, () => panel.OnKeyDownPreview(new KeyEventArgs(Keys.F2)));
+				Assert.Equal(1, answered);
+				Assert.True(buttonShown);
 			});
 			Assert.True(File.Exists(Path.Combine(pictures, "Ocean", "a.jpg")));
 			Assert.False(Directory.Exists(Path.Combine(pictures, "Sea")));
@@ -234,25 +247,16 @@ namespace Dranefen.Tests
 		[Fact]
 		public void NewFolderIsMadeOnDisk()
 		{
-			string pictures = NewFolder();
-			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
-			WithPictures(pictures, delegate
+			string pictures = WithSeaSelected((panel, folder) =>
 			{
-				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
-				{
-					ShowroomPanel panel = Showroom(window);
-					WaitFor(() => Folders(panel).Length == 1);
-					Select(panel, "Sea");
-					// Shown only with images, the folder would not be seen: the user is asked to show all the folders.
-					Assert.Equal(1, Answering(form => Press(form, "OK"), () => Call(panel, "OnNewFolderClick", null, EventArgs.Empty)));
-					Assert.False(MainApplication.Configuration.ShowFoldersWithImagesOnly);
-					Assert.Empty(Directory.GetDirectories(Path.Combine(pictures, "Sea")));
+				// Shown only with images, the folder would not be seen: the user is asked to show all the folders.
+				Assert.Equal(1, Answering(form => Press(form, "OK"), () => Call(panel, "OnNewFolderClick", null, EventArgs.Empty)));
+				Assert.False(MainApplication.Configuration.ShowFoldersWithImagesOnly);
+				Assert.Empty(Directory.GetDirectories(Path.Combine(folder, "Sea")));
 
-					WaitFor(() => Tree(panel).Nodes.Count == 1 && Folders(panel).Length == 1);
-					Select(panel, "Sea");
-					Assert.Equal(1, Answering(form => Press(form, "Yes"), () => Call(panel, "OnNewFolderClick", null, EventArgs.Empty)));
-					window.Close();
-				}
+				WaitFor(() => Tree(panel).Nodes.Count == 1 && Folders(panel).Length == 1);
+				Select(panel, "Sea");
+				Assert.Equal(1, Answering(form => Press(form, "Yes"), () => Call(panel, "OnNewFolderClick", null, EventArgs.Empty)));
 			});
 			Assert.Single(Directory.GetDirectories(Path.Combine(pictures, "Sea")));
 		}
@@ -263,18 +267,9 @@ namespace Dranefen.Tests
 		[Fact]
 		public void FolderIsDeletedFromDisk()
 		{
-			string pictures = NewFolder();
-			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
-			WithPictures(pictures, delegate
+			string pictures = WithSeaSelected((panel, folder) =>
 			{
-				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
-				{
-					ShowroomPanel panel = Showroom(window);
-					WaitFor(() => Folders(panel).Length == 1);
-					Select(panel, "Sea");
-					Assert.Equal(1, Answering(form => Press(form, "Yes"), () => Call(panel, "OnDeleteFoldersClick", null, EventArgs.Empty)));
-					window.Close();
-				}
+				Assert.Equal(1, Answering(form => Press(form, "Yes"), () => Call(panel, "OnDeleteFoldersClick", null, EventArgs.Empty)));
 			});
 			Assert.False(Directory.Exists(Path.Combine(pictures, "Sea")));
 		}
