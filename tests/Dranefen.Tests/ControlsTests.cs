@@ -108,7 +108,7 @@ namespace Dranefen.Tests
 			Assert.True(dark.B < 15, dark.ToString());
 		}
 	
-		private static ZalbeTia.Button FindButton(Control parent, string text)
+		internal static ZalbeTia.Button FindButton(Control parent, string text)
 		{
 			foreach (Control control in parent.Controls)
 			{

@@ -66,8 +66,11 @@ namespace Dranefen.Tests
 			List<string> folders = global.PicturesFolders;
 			bool imagesOnly = global.ShowFoldersWithImagesOnly;
 			string albums = ShowroomPanel.Configuration.AlbumsDataFilePath;
+			string[] boards = ShowroomPanel.Configuration.LoadedBoards;
 			try
 			{
+				// no boards of an earlier run are opened again
+				ShowroomPanel.Configuration.LoadedBoards = new string[0];
 				global.PicturesFolders = new List<string> { pictures };
 				global.ShowFoldersWithImagesOnly = true;
 				// in a settings folder not made yet, as on a first run
@@ -77,6 +80,7 @@ namespace Dranefen.Tests
 			finally
 			{
 				ShowroomPanel.Configuration.AlbumsDataFilePath = albums;
+				ShowroomPanel.Configuration.LoadedBoards = boards;
 				global.ShowFoldersWithImagesOnly = imagesOnly;
 				global.PicturesFolders = folders;
 				global.SaveConfiguration();
@@ -397,11 +401,9 @@ namespace Dranefen.Tests
 		}
 	
 		/// <summary>
-		/// Changed showroom settings are saved and read back by a new configuration (a restart); lists left at
-		/// their empty defaults come back empty.
+		/// Runs the job with no showroom configuration saved yet, as on a first run; the saved one is back after.
 		/// </summary>
-		[Fact]
-		public void ShowroomSettingsAreBackAfterRestart()
+		private static void WithoutSavedShowroomConfiguration(Action job)
 		{
 			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Dranefen", "ShowroomConfiguration.xml");
 			byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
@@ -409,6 +411,25 @@ namespace Dranefen.Tests
 			{
 				if (kept != null)
 					File.Delete(file);
+				job();
+			}
+			finally
+			{
+				File.Delete(file);
+				if (kept != null)
+					File.WriteAllBytes(file, kept);
+			}
+		}
+
+		/// <summary>
+		/// Changed showroom settings are saved and read back by a new configuration (a restart); lists left at
+		/// their empty defaults come back empty.
+		/// </summary>
+		[Fact]
+		public void ShowroomSettingsAreBackAfterRestart()
+		{
+			WithoutSavedShowroomConfiguration(delegate
+			{
 				ShowroomConfiguration configuration = new ShowroomConfiguration();
 				configuration.SlideshowBackgroundColor = Color.FromArgb(10, 20, 30);
 				configuration.CylinderCameraPositionOffest = new Vector3(1.5f, -2f, 0.25f);
@@ -424,13 +445,7 @@ namespace Dranefen.Tests
 				Assert.Equal(ShowroomBase.ImagePreviewSizes.Large, loaded.ImagePreviewSize);
 				Assert.Equal(16f / 9f, loaded.MaximalBoardRatio);
 				Assert.Empty(loaded.LoadedBoards);
-			}
-			finally
-			{
-				File.Delete(file);
-				if (kept != null)
-					File.WriteAllBytes(file, kept);
-			}
+			});
 		}
 	
 		private static object Field(object target, string name)
@@ -476,12 +491,8 @@ namespace Dranefen.Tests
 		[Fact]
 		public void SettingsPageChangeIsSavedAndBack()
 		{
-			string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Dranefen", "ShowroomConfiguration.xml");
-			byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
-			try
+			WithoutSavedShowroomConfiguration(delegate
 			{
-				if (kept != null)
-					File.Delete(file);
 				ShowroomConfiguration configuration = new ShowroomConfiguration();
 				Assert.True(configuration.ShowSkyBox);
 				using (Dranefen.General.ConfigurationPanel page = configuration.ConfigurationPanel)
@@ -491,13 +502,7 @@ namespace Dranefen.Tests
 					configuration.SaveConfiguration();
 				}
 				Assert.False(new ShowroomConfiguration().ShowSkyBox);
-			}
-			finally
-			{
-				File.Delete(file);
-				if (kept != null)
-					File.WriteAllBytes(file, kept);
-			}
+			});
 		}
 	}
 }

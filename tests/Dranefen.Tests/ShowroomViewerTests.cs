@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
@@ -123,19 +122,6 @@ namespace Dranefen.Tests
 			}
 		}
 
-		internal static ZalbeTia.Button FindButton(Control parent, string text)
-		{
-			foreach (Control control in parent.Controls)
-			{
-				if (control is ZalbeTia.Button && control.Text == text && control.Parent.Visible)
-					return (ZalbeTia.Button)control;
-				ZalbeTia.Button found = FindButton(control, text);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
 		internal static T OpenForm<T>() where T : Form
 		{
 			foreach (Form form in Application.OpenForms)
@@ -169,8 +155,8 @@ namespace Dranefen.Tests
 				answer.Tick += (s, e) =>
 				{
 					foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
-						if (form.GetType().Name == "MessageBoxForm" && form.Visible && FindButton(form, "Yes") != null)
-							FindButton(form, "Yes").PerformClick();
+						if (form.GetType().Name == "MessageBoxForm" && form.Visible && ControlsTests.FindButton(form, "Yes") != null)
+							ControlsTests.FindButton(form, "Yes").PerformClick();
 				};
 				act.Start();
 				answer.Start();
@@ -182,16 +168,7 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>A small program beside this assembly that runs the scenario named by its argument.</summary>
-		static readonly Lazy<string> Runner = new Lazy<string>(() =>
-		{
-			string tests = new Uri(typeof(ShowroomViewerTests).Assembly.CodeBase).LocalPath;
-			string exe = Path.Combine(Path.GetDirectoryName(tests), "ShowroomViewerRun.exe");
-			var options = new CompilerParameters(new[] { "System.dll", tests }, exe) { GenerateExecutable = true };
-			CompilerResults built = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(options,
-				"class ShowroomViewerRun { [System.STAThread] static void Main(string[] a) { typeof(Dranefen.Tests.ShowroomViewerScenarios).GetMethod(a[0]).Invoke(null, null); } }");
-			Assert.False(built.Errors.HasErrors);
-			return exe;
-		});
+		static readonly Lazy<string> Runner = new Lazy<string>(() => SlideshowTests.BuildRunner(typeof(ShowroomViewerScenarios)));
 
 		/// <summary>
 		/// A slideshow started from a list of images plays them from the one asked for, and Esc closes it.

@@ -14,17 +14,23 @@ namespace Dranefen.Tests
 	public class SlideshowTests
 	{
 		/// <summary>A small program beside this assembly that runs the scenario named by its argument.</summary>
-		static readonly Lazy<string> Runner = new Lazy<string>(() =>
+		static readonly Lazy<string> Runner = new Lazy<string>(() => BuildRunner(typeof(SlideshowScenarios)));
+
+		/// <summary>
+		/// Builds the program that runs the scenario (a static method of the given class) named by its argument.
+		/// </summary>
+		internal static string BuildRunner(Type scenarios)
 		{
+			string name = scenarios.Name.Replace("Scenarios", "Run");
 			// CodeBase, not Location: the test runner may run a shadow copy of this assembly.
 			string tests = new Uri(typeof(SlideshowTests).Assembly.CodeBase).LocalPath;
-			string exe = Path.Combine(Path.GetDirectoryName(tests), "SlideshowRun.exe");
+			string exe = Path.Combine(Path.GetDirectoryName(tests), name + ".exe");
 			var options = new CompilerParameters(new[] { "System.dll", tests }, exe) { GenerateExecutable = true };
 			CompilerResults built = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(options,
-				"class SlideshowRun { [System.STAThread] static void Main(string[] a) { typeof(Dranefen.Tests.SlideshowScenarios).GetMethod(a[0]).Invoke(null, null); } }");
+				"class " + name + " { [System.STAThread] static void Main(string[] a) { typeof(" + scenarios.FullName + ").GetMethod(a[0]).Invoke(null, null); } }");
 			Assert.False(built.Errors.HasErrors);
 			return exe;
-		});
+		}
 
 		/// <summary>
 		/// Runs one of the scenarios of SlideshowScenarios in a process of its own, started from this test's
