@@ -58,7 +58,7 @@ namespace Dranefen.Tests
 		public void FullScreenEntersAndLeaves() { RunFromProgramFolder(nameof(SlideshowScenarios.GoesFullScreen)); }
 
 		[Fact]
-		public void BestFallsBackToGdiWhenNoDirectXEngineLoads() { RunFromProgramFolder(nameof(SlideshowScenarios.FallsBackToGdi)); }
+		public void DirectXStageLoadsItsEngineAndPlaysSlides() { RunFromProgramFolder(nameof(SlideshowScenarios.PlaysThroughDirectX)); }
 	}
 
 	/// <summary>The jobs of the slideshow, each run by a test in a process of its own.</summary>
@@ -197,16 +197,19 @@ namespace Dranefen.Tests
 			}
 		}
 
-		public static void FallsBackToGdi()
+		public static void PlaysThroughDirectX()
 		{
 			using (var form = new Form())
 			{
-				var stage = new SlideshowStage();
-				form.Controls.Add(stage);
-				Assert.ThrowsAny<Exception>(() => stage.EngineType = EngineType.DirectX);
-				stage.EngineType = EngineType.Best;
-				stage.InitializeEngine();
-				Assert.True(stage.EngineInitialized);
+				SlideshowStage stage = CreateStage(form, EngineType.DirectX);
+				Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "Dranefen.Slideshow.Engines.DirectX");
+				var shown = new List<int>();
+				stage.CurrentSlideChanged += (s, e) => shown.Add(stage.CurrentSlideIndex);
+				stage.Play();
+				Assert.True(PumpUntil(() => shown.Count >= 3, 5000));
+				Assert.Equal(new[] { 1, 2, 0 }, shown.GetRange(0, 3).ToArray());
+				stage.ReprocessEngineResources();
+				stage.Refresh();
 			}
 		}
 	}

@@ -557,7 +557,7 @@ namespace Dranefen.Slideshow
 		{
 			try
 			{
-				string enginePath = Application.StartupPath + TextCodec.DecodeBase64Text("");
+				string enginePath = Application.StartupPath + TextCodec.DecodeBase64Text("XABEAHIAYQBuAGUAZgBlAG4ALgBTAGwAaQBkAGUAcwBoAG8AdwAuAEUAbgBnAGkAbgBlAHMALgBEAGkAcgBlAGMAdABYAC4AZABsAGwA").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 				
 				System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile(enginePath);
 				Type[] exportedTypes = ass.GetTypes();
