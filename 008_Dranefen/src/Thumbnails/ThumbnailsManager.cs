@@ -304,7 +304,7 @@ namespace Dranefen.Thumbnails
 				return;
 			}
 			string appPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
-			_AppDataThumbnailsFolder = appPath + StringCodec.DecodeBase64("XABUAHcAaQBuAHMAXABUAGgAdQBtAGIARABhAHQAYQBcAA==");
+			_AppDataThumbnailsFolder = appPath + StringCodec.DecodeBase64("XABUAHcAaQBuAHMAXABUAGgAdQBtAGIARABhAHQAYQBcAA==").Replace('\\', Path.DirectorySeparatorChar);
 			string thumbFolder = _AppDataThumbnailsFolder;
 			if (!Directory.Exists(thumbFolder))
 			{
