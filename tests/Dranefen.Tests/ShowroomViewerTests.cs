@@ -132,7 +132,7 @@ namespace Dranefen.Tests
 
 		/// <summary>
 		/// Deleting in the viewer that the showroom opens asks first, then the file leaves the disk and the
-		/// viewer goes on to the next image.
+		/// viewer goes on to the image after it in the list.
 		/// </summary>
 		[Fact]
 		public void ViewerDeletesTheImageFromDisk()
@@ -160,11 +160,11 @@ namespace Dranefen.Tests
 				};
 				act.Start();
 				answer.Start();
-				showroom.ViewImage(files[0], new List<string>(files));
+				showroom.ViewImage(files[1], new List<string>(files));
 			}
-			Assert.False(File.Exists(files[0]));
-			Assert.True(File.Exists(files[1]));
-			Assert.Equal(new[] { files[1] }, loaded.ToArray());
+			Assert.False(File.Exists(files[1]));
+			Assert.True(File.Exists(files[2]));
+			Assert.Equal(new[] { files[2] }, loaded.ToArray());
 		}
 
 		/// <summary>A small program beside this assembly that runs the scenario named by its argument.</summary>

@@ -365,8 +365,8 @@ namespace Dranefen.Showroom
 
 			if (fileEventArgs.Handled) {
 				// Remove this file from the image files and show a new image
+				string nextImage = _imageFIles[this.GetNextImageIndex()];
 				_imageFIles.Remove(_fileInfo.FullName);
-				int index = this.GetNextImageIndex();
 				ResetControls();
 
 				if (_imageFIles.Count == 0) {
@@ -374,7 +374,6 @@ namespace Dranefen.Showroom
 					this.Close();
 				}
 				else {
-					string nextImage = _imageFIles[index];
 					LoadImage(nextImage);
 				}
 			}
