@@ -259,7 +259,9 @@ namespace ZalbeTia
 
 		/// <summary>
 		/// Keeps a copy of the image resampled (bicubic) at the current zoom, drawn instead of
-		/// scaling the image on each paint; a changed image (a new frame) calls it again.
+		/// scaling the image on each paint; a changed image (a new frame) calls it again. At actual
+		/// size too: the copy is 32-bit, and under Mono a 24-bit image larger than the view drawn
+		/// unscaled on the screen shows nothing (cairo sends it to the X server by shared memory).
 		/// </summary>
 		public void SetResampledImage()
 		{
@@ -268,7 +270,7 @@ namespace ZalbeTia
 				resampledImage.Dispose();
 				resampledImage = null;
 			}
-			if (image == null || zoom == 1f)
+			if (image == null)
 				return;
 
 			Size size = ShownSize;
