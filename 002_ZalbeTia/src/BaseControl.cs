@@ -659,6 +659,8 @@ namespace ZalbeTia
 		{
 			if (string.IsNullOrEmpty(text) || location.Width <= 0 || location.Height <= 0)
 				return;
+			// A mnemonic "&" underlines the next letter while keyboard cues are shown, else it is hidden ("&&" draws one "&").
+			format.HotkeyPrefix = ShowKeyboardCues ? System.Drawing.Text.HotkeyPrefix.Show : System.Drawing.Text.HotkeyPrefix.Hide;
 			if (ShadowEnabled == ExpandedBoolean.True)
 			{
 				Rectangle shadow = location;
