@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Printing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -182,6 +183,44 @@ namespace Dranefen.Tests
 			Assert.Equal(3, showroom.SelectedThumbnails.Count);
 			Click("viewMenu", board, "Add the selected images to the basket");
 			Assert.Equal(3, ((IApplicationHost)window).BasketImagesCount);
+		}
+
+		/// <summary>
+		/// The board's two images selected (board menu), Print (thumbnail menu) goes through 009's
+		/// ShowPrintDialog: the preview shows them one a page (the wide one reaches across the page, the narrow
+		/// one not), and Print sends them to the printer, CUPS' PDF printer set up by .ci/run (a PDF in ~/PDF).
+		/// </summary>
+		[Fact]
+		public void SelectedImagesArePreviewedOneAPageAndPrintedToAPdf()
+		{
+			string a = Folder("a", 60, 10);
+			DropFolders(a);
+			Click("viewMenu", BoardOf(a), "Select all images");
+			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+			int printed = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs).Length : 0;
+			int pages = 0, inked = 0, wide = 0;
+			Func<PreviewPageInfo, float, bool> inkAcross = (page, x) =>
+			{
+				Color pixel = ((Bitmap)page.Image).GetPixel((int)(page.Image.Width * x), page.Image.Height / 2);
+				return pixel.A > 127 && pixel.GetBrightness() < 0.5;
+			};
+			using (new EditorPanelTests.Dialogs().On("PrintPreviewDialog", dialog =>
+			{
+				object preview = Field(dialog, "preview");
+				PreviewPageInfo[] shown = null;
+				for (DateTime end = DateTime.Now.AddSeconds(20); shown == null && DateTime.Now < end; Application.DoEvents())
+					shown = (PreviewPageInfo[])Field(preview, "page_infos");   // Mono's preview pages, drawn when it paints
+				foreach (PreviewPageInfo page in shown ?? new PreviewPageInfo[0])
+				{
+					pages++;
+					inked += inkAcross(page, 0.5f) ? 1 : 0;
+					wide += inkAcross(page, 0.2f) ? 1 : 0;
+				}
+				((IButtonControl)Field(dialog, "printButton")).PerformClick();
+			}))
+				Click("helpMenu", BoardOf(a).Thumbnails[0], "Print");
+			Assert.Equal(new[] { 2, 2, 1 }, new[] { pages, inked, wide });
+			WaitFor(() => Directory.Exists(pdfs) && Directory.GetFiles(pdfs).Length > printed);
 		}
 
 		[Fact]

@@ -165,6 +165,7 @@ namespace ZalbeTia.Dialogs
 
 		private void PrintClick(object sender, EventArgs e)
 		{
+			document.PrintController = new StandardPrintController();   // Mono's preview leaves its own controller on the document
 			document.Print();
 			DialogResult = DialogResult.OK;
 		}

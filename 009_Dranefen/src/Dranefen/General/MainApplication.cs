@@ -177,7 +177,7 @@ namespace Dranefen.General
         {
             if (PrinterSettings.InstalledPrinters.Count == 0)
             {
-                string noPrintersFoundMsg = StringHelpers.DecodeBase64Unicode("");
+                string noPrintersFoundMsg = StringHelpers.DecodeBase64Unicode("TgBvACAAcAByAGkAbgB0AGUAcgAgAGkAcwAgAGkAbgBzAHQAYQBsAGwAZQBkAC4AIABBAGQAZAAgAGEAIABwAHIAaQBuAHQAZQByACwAIAB0AGgAZQBuACAAcAByAGkAbgB0ACAAYQBnAGEAaQBuAC4A");
                 string errorCaption = StringHelpers.DecodeBase64Unicode("RQByAHIAbwByAA==");
                 MsgBox.Show(noPrintersFoundMsg, errorCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, owner as Control);
                 return false;
