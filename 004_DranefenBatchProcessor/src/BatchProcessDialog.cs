@@ -374,10 +374,17 @@ namespace Dranefen.BatchProcessor
                                     sourceImage.PropertyItems.Length > 0)
                                 {
                                     // Metadata from the source is copied onto the processed image
-                                    // so it survives the re-save.
+                                    // so it survives the re-save. Items the new image cannot hold
+                                    // are left out (libgdiplus takes none on a bitmap made in memory).
                                     foreach (PropertyItem item in sourceImage.PropertyItems)
                                     {
-                                        destImage.SetPropertyItem(item);
+                                        try
+                                        {
+                                            destImage.SetPropertyItem(item);
+                                        }
+                                        catch (NotSupportedException)
+                                        {
+                                        }
                                     }
                                 }
 

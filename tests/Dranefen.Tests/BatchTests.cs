@@ -35,6 +35,28 @@ namespace Dranefen.Tests
 			return file;
 		}
 
+		// A dim 8-bit indexed BMP with a grey palette: levels 60..110, one level per two columns.
+		internal static string DimIndexedBmp(string folder)
+		{
+			string file = Path.Combine(folder, "indexed.bmp");
+			using (var bitmap = new Bitmap(102, 50, PixelFormat.Format8bppIndexed))
+			{
+				ColorPalette palette = bitmap.Palette;
+				for (int i = 0; i < 256; i++)
+					palette.Entries[i] = Color.FromArgb(i, i, i);
+				bitmap.Palette = palette;
+				BitmapData data = bitmap.LockBits(new Rectangle(0, 0, 102, 50), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
+				byte[] row = new byte[data.Stride];
+				for (int x = 0; x < 102; x++)
+					row[x] = (byte)(60 + x / 2);
+				for (int y = 0; y < 50; y++)
+					System.Runtime.InteropServices.Marshal.Copy(row, 0, data.Scan0 + y * data.Stride, row.Length);
+				bitmap.UnlockBits(data);
+				bitmap.Save(file, ImageFormat.Bmp);
+			}
+			return file;
+		}
+
 		static Bitmap Load(string file)
 		{
 			return new Bitmap(new MemoryStream(File.ReadAllBytes(file)));
@@ -114,15 +136,26 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
-		public void FixBrightnessStretchesADimImage()
+		public void FixBrightnessStretchesADimIndexedImage()
 		{
-			// grey levels 60..110, one level per two columns
-			string file = MakeImage(Folder(), "a.bmp", 102, 50, ImageFormat.Bmp, (x, y) => Color.FromArgb(60 + x / 2, 60 + x / 2, 60 + x / 2));
+			string file = DimIndexedBmp(Folder());
 			Process(file, new AutoFixBatchAction(AutoFixType.Brightness));
 			using (Bitmap result = Load(file))
 			{
 				Assert.True(result.GetPixel(0, 25).R < 10);
 				Assert.True(result.GetPixel(101, 25).R > 170);
+			}
+		}
+
+		[Fact]
+		public void ReducingAPngSavesItWithTheItemsTheNewBitmapHolds()
+		{
+			string file = MakeImage(Folder(), "a.png", 40, 20, ImageFormat.Png, (x, y) => Color.Teal);
+			Assert.Equal(0, RunProgram("Abort", "/action", "reduce_50", "/image", file));
+			using (Bitmap result = Load(file))
+			{
+				Assert.Equal(new Size(20, 10), result.Size);
+				Assert.Equal(ImageFormat.Png, result.RawFormat);
 			}
 		}
 

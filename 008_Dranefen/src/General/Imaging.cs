@@ -174,12 +174,31 @@ namespace Dranefen.General
 		}
 
 		/// <summary>
-		/// Copies the bitmap's active frame into a new 32 bpp bitmap of the same size and resolution
-		/// (a clone: it keeps the source's format, so its property items can be set again).
+		/// Copies the bitmap's active frame: a clone, which keeps the source's format, so its property items
+		/// can be set again; an indexed one (which libgdiplus clones as it is, and which can't be locked for
+		/// writing) into a new 32 bpp bitmap of the same size and resolution.
 		/// </summary>
-		public static Bitmap FastImageCopy(Bitmap source)
+		public static unsafe Bitmap FastImageCopy(Bitmap source)
 		{
-			return source.Clone(new Rectangle(0, 0, source.Width, source.Height), PixelFormat.Format32bppArgb);
+			if ((source.PixelFormat & PixelFormat.Indexed) == 0)
+				return source.Clone(new Rectangle(0, 0, source.Width, source.Height), PixelFormat.Format32bppArgb);
+			Bitmap copy = new Bitmap(source.Width, source.Height, PixelFormat.Format32bppArgb);
+			if (source.HorizontalResolution > 0 && source.VerticalResolution > 0)
+				copy.SetResolution(source.HorizontalResolution, source.VerticalResolution);
+			Rectangle rect = new Rectangle(0, 0, source.Width, source.Height);
+			BitmapData from = source.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+			BitmapData to = copy.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+			try
+			{
+				for (int y = 0; y < rect.Height; y++)
+					Buffer.MemoryCopy((byte*)from.Scan0 + y * from.Stride, (byte*)to.Scan0 + y * to.Stride, to.Stride, rect.Width * 4);
+			}
+			finally
+			{
+				copy.UnlockBits(to);
+				source.UnlockBits(from);
+			}
+			return copy;
 		}
 
 		/// <summary>
