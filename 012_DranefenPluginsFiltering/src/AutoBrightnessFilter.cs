@@ -22,7 +22,7 @@ namespace Dranefen.Plugins.Filtering
         static AutoBrightnessFilter()
         {
             guidControl = new Guid(Strings.Get("YwBhADMANgBkADgAMgBkAC0AOAAxADUAMQAtADQAMwBhADUALQBiAGMAZQA2AC0AZgA2ADMAMAA1ADUANAAzAGQAMgA1ADAA"));
-            nameControl = Strings.Get("");
+            nameControl = Strings.Get("QQB1AHQAbwAgAGIAcgBpAGcAaAB0AG4AZQBzAHMA");
             descriptionControl = Strings.Get("QQB1AHQAbwAgAGYAaQB4ACAAaQBtAGEAZwBlACAAYgByAGkAZwBoAHQAbgBlAHMAcwA=");
             versionControl = new Version(1, 0, 0, 0);
             categoryControl = Strings.Get("RwBlAG4AZQByAGEAbAA=");

@@ -96,7 +96,8 @@ namespace Dranefen.Plugins.Filtering
 		}
 
 		/// <summary>
-		/// Resize parameters using specified ratio.
+		/// Resize parameters using specified ratio: the center is in image's coordinates and moves with it;
+		/// the effect factor stays, as the filter turns by it relative to the image's size.
 		/// </summary>
 		/// 
 		/// <param name="ratio">Resize ratio.</param>
@@ -105,7 +106,7 @@ namespace Dranefen.Plugins.Filtering
 		/// 
 		public FilterParameters Resize( double ratio )
 		{
-			return new SwirlParameters( (float) ( effectFactor / ratio ), reveresed, fillColor, center );
+			return new SwirlParameters( effectFactor, reveresed, fillColor, new Point( (int) ( center.X * ratio ), (int) ( center.Y * ratio ) ) );
 		}
 	}
 }

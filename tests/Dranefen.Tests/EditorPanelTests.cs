@@ -75,6 +75,19 @@ namespace Dranefen.Tests
 			}
 		}
 
+		/// <summary>
+		/// From the program's start: the file goes into the basket and the main window sends it to the Editor.
+		/// </summary>
+		static EditorPanel SendToEditor(Dranefen.Visions.MainForm window, string file)
+		{
+			window.Show();
+			IApplicationHost host = window;
+			host.AddImageToBasket(file);
+			Field<ListView>(window, "basketListView").Items[0].Selected = true;
+			window.ActivePanel.OnEditRequest(window.ActivePanel, new BitmapEventArgs(host.CurrentBasketFile));
+			return (EditorPanel)window.ActivePanel;
+		}
+
 		static string Description(string file)
 		{
 			using (Bitmap saved = new Bitmap(new MemoryStream(File.ReadAllBytes(file))))
@@ -103,12 +116,7 @@ namespace Dranefen.Tests
 
 			using (var window = new Dranefen.Visions.MainForm())
 			{
-				window.Show();
-				IApplicationHost host = window;
-				host.AddImageToBasket(file);
-				Field<ListView>(window, "basketListView").Items[0].Selected = true;
-				window.ActivePanel.OnEditRequest(window.ActivePanel, new BitmapEventArgs(host.CurrentBasketFile));
-				EditorPanel editor = (EditorPanel)window.ActivePanel;
+				EditorPanel editor = SendToEditor(window, file);
 				Assert.Equal(new Size(40, 30), editor.Image.Size);
 
 				using (new Dialogs().On("ExifEditorDialog", dialog =>
@@ -160,6 +168,46 @@ namespace Dranefen.Tests
 			}
 			using (Bitmap saved = new Bitmap(new MemoryStream(File.ReadAllBytes(file))))
 				Assert.Equal(new Size(15, 20), saved.Size);
+			File.Delete(file);
+		}
+
+		/// <summary>
+		/// A colour JPEG (24 bpp) the Editor has drawn is turned (libgdiplus aborted the program turning it in place).
+		/// </summary>
+		[Fact]
+		public void DrawnJpegIsTurnedBy90180And270Degrees()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "editor-rotate-test.jpg");
+			using (Bitmap photo = EditorTests.Gradient(40, 30))
+				photo.Save(file, ImageFormat.Jpeg);
+			using (var window = new Dranefen.Visions.MainForm())
+			{
+				EditorPanel editor = SendToEditor(window, file);
+				foreach (RotateFlipType turn in new[] { RotateFlipType.Rotate90FlipNone, RotateFlipType.Rotate180FlipNone, RotateFlipType.Rotate270FlipNone })
+				{
+					window.Refresh();
+					editor.Rotate(turn);
+				}
+				Assert.Equal(new Size(40, 30), editor.Image.Size);
+			}
+			File.Delete(file);
+		}
+
+		/// <summary>
+		/// An indexed image (8-bit BMP) is opened in a form the filters can lock.
+		/// </summary>
+		[Fact]
+		public void IndexedBmpSentToTheEditorIsFiltered()
+		{
+			string file = BatchTests.DimIndexedBmp(Path.GetTempPath());
+			FilteringPluginBase levels = EditorTests.Filter("AutoLevelsFilter");
+			using (var window = new Dranefen.Visions.MainForm())
+			{
+				EditorPanel editor = SendToEditor(window, file);
+				int opened = editor.Image.GetPixel(0, 25).ToArgb();
+				Assert.True(editor.ApplyFilter(levels, levels.PreviewParameters));
+				Assert.NotEqual(opened, editor.Image.GetPixel(0, 25).ToArgb());
+			}
 			File.Delete(file);
 		}
 

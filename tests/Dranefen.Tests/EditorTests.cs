@@ -65,6 +65,28 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void CancelStopsTheFilterAndTheDialogClosesWhenItHasStopped()
+		{
+			using (Bitmap source = new Bitmap(2000, 2000))
+			{
+				FilteringPluginBase sharpen = Filter("SharpenFilter");
+				DialogResult onClick = DialogResult.OK;
+				using (var dialog = new ApplyFilterDialog(sharpen, sharpen.PreviewParameters, source, null))
+				{
+					using (new EditorPanelTests.Dialogs().On("ApplyFilterDialog", form =>
+						{
+							form.CancelButton.PerformClick();
+							onClick = form.DialogResult;
+						}))
+						Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+					// the click only stops the filter; the dialog closes when the processor reports it stopped
+					Assert.Equal(DialogResult.None, onClick);
+					Assert.Null(dialog.Result);
+				}
+			}
+		}
+
+		[Fact]
 		public void UndoAndRedoSwapPixelsAndWholeBitmapsAndTrackTheSavedVersion()
 		{
 			object stack = Activator.CreateInstance(Editor.GetType("ImageUndoHistory.UndoStack"), 5);

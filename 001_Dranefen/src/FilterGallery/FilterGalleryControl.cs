@@ -74,23 +74,18 @@ namespace FilterGallery
         }
 
         /// <summary>
-        /// Preview thumbnail of the image with the plugin's preview parameters applied (resized to the
-        /// thumbnail when the plugin can scale them); the plain thumbnail when the plugin has no preview,
-        /// null when the filter fails.
+        /// Preview thumbnail of the image with the plugin's preview parameters applied (they are made for
+        /// these previews); the plain thumbnail when the plugin has no preview, null when the filter fails.
         /// </summary>
         private System.Drawing.Bitmap wHm1pBmL2(System.Drawing.Bitmap preview, Dranefen.PluginsInterface.Filtering.FilteringPluginBase plugin)
         {
             System.Drawing.Bitmap thumbnail = CreateThumbnail(preview);
             if (plugin.PreviewImageType == Dranefen.PluginsInterface.Filtering.PreviewImageTypes.NotAvailable)
                 return thumbnail;
-            Dranefen.PluginsInterface.Filtering.FilterParameters parameters = plugin.PreviewParameters;
-            Dranefen.PluginsInterface.Filtering.IParameterResizable resizable = parameters as Dranefen.PluginsInterface.Filtering.IParameterResizable;
-            if (resizable != null)
-                parameters = resizable.Resize((double)thumbnail.Width / preview.Width);
             bool failed = false;
             Dranefen.ImageIO.Filtering.FilterProcessor processor = new Dranefen.ImageIO.Filtering.FilterProcessor(thumbnail);
             processor.Failed += delegate { failed = true; };
-            processor.Apply(plugin, parameters, true);
+            processor.Apply(plugin, plugin.PreviewParameters, true);
             if (!failed)
                 return thumbnail;
             thumbnail.Dispose();

@@ -79,6 +79,10 @@ namespace Dranefen.Editor
 			processor.Canceled += new EventHandler(FilterProcessor_Canceled);
 			processor.Progress += new EventHandler<FilterProgressEventArgs>(FilterProcessor_Progress);
 			cancelButton.Enabled = true;
+
+			// кнопка "Отмена" только останавливает фильтр (форма закрывается по событию Canceled), а
+			// как CancelButton формы она получила DialogResult.Cancel и закрывала форму сразу
+			cancelButton.DialogResult = DialogResult.None;
 		}
 
 		protected override void OnShown(EventArgs e)
@@ -150,9 +154,9 @@ namespace Dranefen.Editor
 				return;
 			}
 
-			// сброс прогресса и повторная активация кнопки
-			progressBar.Value = 0;
-			cancelButton.Enabled = true;
+			// закрытие формы с признаком отмены
+			DialogResult = DialogResult.Cancel;
+			Close();
 		}
 
 		private void CancelButton_Click(object sender, EventArgs e)

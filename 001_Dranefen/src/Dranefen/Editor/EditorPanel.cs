@@ -89,7 +89,11 @@ namespace Dranefen.Editor
 			{
 				// read through a copy so the file is not kept open and can be saved over
 				ImageEditor editor = new ImageEditor(new MemoryStream(File.ReadAllBytes(path)));
-				SetImage(editor.Bitmap, path);
+				Bitmap bitmap = editor.Bitmap;
+				// an indexed image (one-channel JPEG, 4/8-bit BMP) is opened as 32 bpp, which the filters can lock
+				if ((bitmap.PixelFormat & PixelFormat.Indexed) != 0)
+					bitmap = Dranefen.General.Imaging.FastImageCopy(bitmap);
+				SetImage(bitmap, path);
 			}
 			catch (Exception ex)
 			{
@@ -164,8 +168,10 @@ namespace Dranefen.Editor
 		public void Rotate(RotateFlipType rotateFlip)
 		{
 			undoStack.RecordTransform(image, null, rotateFlip.ToString());
-			image.RotateFlip(rotateFlip);
-			ShowImage(false);
+			// a copy is turned: libgdiplus aborts turning a bitmap the picture box has drawn from
+			Bitmap turned = (Bitmap)image.Clone();
+			turned.RotateFlip(rotateFlip);
+			ReplaceImage(turned);
 		}
 
 		/// <summary>
@@ -252,6 +258,9 @@ namespace Dranefen.Editor
 			fileName = path;
 			undoStack.MarkSaved();
 			OnFileEventOccured(this, new FileEventArgs(path, FileEventType.Changed));
+			// the basket's thumbnail and details of the file are read again
+			if (Host != null)
+				Host.UpdateBasketFile(path);
 			UpdateButtons();
 		}
 
@@ -284,20 +293,28 @@ namespace Dranefen.Editor
 			FilterSettingsEditor editor = plugin.CreateSettingsDialog();
 			parameters = plugin.PreviewParameters;
 			if (editor == null)
+			{
+				// the preview's parameters are made for the galleries' 64x64 previews: resized to the image
+				IParameterResizable resizable = parameters as IParameterResizable;
+				if (resizable != null)
+					parameters = resizable.Resize(Math.Max(image.Width, image.Height) / 64.0);
 				return true;
+			}
 			using (SkinnedForm form = new SkinnedForm())
 			{
 				ZalbeTia.Button okButton = new ZalbeTia.Button();
 				okButton.DialogResult = DialogResult.OK;
 				okButton.Text = TextHelpers.DecodeBase64Text("JgBPAEsA");
+				okButton.Height = 23;
 				okButton.Dock = DockStyle.Bottom;
+				// sized from the editor's own size, before docking fits the editor to the form
+				form.ClientSize = new Size(editor.Width + 10, editor.Height + 60);
 				editor.Dock = DockStyle.Fill;
 				form.ContainerPanel.Controls.Add(editor);
 				form.ContainerPanel.Controls.Add(okButton);
 				form.AcceptButton = okButton;
 				form.Text = plugin.Name;
 				form.StartPosition = FormStartPosition.CenterParent;
-				form.ClientSize = new Size(editor.Width + 10, editor.Height + 60);
 				if (form.ShowDialog(this) != DialogResult.OK)
 					return false;
 				parameters = editor.Parameters;
