@@ -224,6 +224,10 @@ namespace ZalbeTia
 		{
 			if (initializing)
 				return;
+			// Mono lays out visible controls only: a page hidden so far would show at its first size (none),
+			// so a scrolling panel in it got a scroll bar range for a 1 pixel width, which then broke its layout.
+			if (selectedPanel != null)
+				selectedPanel.Bounds = DisplayRectangle;
 			foreach (HostedPanel panel in hostedPanels)
 				panel.Visible = panel == selectedPanel;
 		}

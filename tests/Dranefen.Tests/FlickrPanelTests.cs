@@ -298,5 +298,31 @@ namespace Dranefen.Tests
 			Assert.Equal(7, service.Store.Stream().Count);
 			Assert.Contains(service.Store.Stream(), p => p.Title == "up2");
 		}
+
+		[Fact]
+		public void DetailsPanelOpensThePrivacyTabWithoutError()
+		{
+			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
+			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			Exception error = null;
+			System.Threading.ThreadExceptionEventHandler record = (s, e) => error = e.Exception;
+			Application.ThreadException += record;
+			try
+			{
+				using (Form form = Host(panel))
+				{
+					Call(panel, "ShowStatus", service.Store.Stream()[0].Id);
+					Pump(() => ((ZalbeTia.PanelsHost)Field(panel, "mainHost")).SelectedPanel == Field(panel, "infoPanel"));
+					Call(panel, "OnVisibilityLinkClicked", panel, null);
+					for (int i = 0; i < 20; i++)
+						Application.DoEvents();
+				}
+			}
+			finally
+			{
+				Application.ThreadException -= record;
+			}
+			Assert.Null(error);
+		}
 	}
 }
