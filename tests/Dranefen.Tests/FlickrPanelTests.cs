@@ -324,5 +324,19 @@ namespace Dranefen.Tests
 			}
 			Assert.Null(error);
 		}
+
+		[Fact]
+		public void NewestPhotoHasNoPreviousPhotoToGoTo()
+		{
+			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
+			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			using (Form form = Host(panel))
+			{
+				Call(panel, "ShowStatus", service.Store.Stream()[0].Id);
+				Pump(() => ((ZalbeTia.PanelsHost)Field(panel, "photoViewHost")).SelectedPanel == Field(panel, "contextPanel"));
+				Assert.False(((Control)Field(panel, "previousPhotoButton")).Enabled);
+				Assert.True(((Control)Field(panel, "nextPhotoButton")).Enabled);
+			}
+		}
 	}
 }

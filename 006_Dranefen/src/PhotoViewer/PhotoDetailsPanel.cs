@@ -454,21 +454,21 @@ namespace PhotoViewer {
             }
             if (nextBitmap == null) {
                 nextPhotoPicture.Image = null;
-                nextPhotoPicture.Enabled = false;
+                nextPhotoPicture.Enabled = nextPhotoButton.Enabled = false;
                 nextPhotoPicture.Text = TextCodec.DecodeBase64Unicode("TgBvAG4AZQA=");
             } else {
                 nextPhotoPicture.Image = nextBitmap;
-                nextPhotoPicture.Enabled = true;
+                nextPhotoPicture.Enabled = nextPhotoButton.Enabled = true;
                 toolTip.SetToolTipText(nextPhotoPicture, string.Format(TextCodec.DecodeBase64Unicode("ewAwAH0AJwBzACAATgBlAHgAdAAgAEkAbQBhAGcAZQA="), photo.Owner.UserName));
                 nextPhotoPicture.Text = context.NextPhoto.Title;
             }
             if (previousBitmap == null) {
                 previousPhotoPicture.Image = null;
-                previousPhotoPicture.Enabled = false;
+                previousPhotoPicture.Enabled = previousPhotoButton.Enabled = false;
                 previousPhotoPicture.Text = TextCodec.DecodeBase64Unicode("TgBvAG4AZQA=");
             } else {
                 previousPhotoPicture.Image = previousBitmap;
-                previousPhotoPicture.Enabled = true;
+                previousPhotoPicture.Enabled = previousPhotoButton.Enabled = true;
                 toolTip.SetToolTipText(previousPhotoPicture, string.Format(TextCodec.DecodeBase64Unicode("ewAwAH0AJwBzACAAUAByAGUAdgBpAG8AdQBzACAASQBtAGEAZwBlAA=="), photo.Owner.UserName));
                 previousPhotoPicture.Text = context.PrevPhoto.Title;
             }
