@@ -165,6 +165,11 @@ namespace Dranefen.Tests
 				((ZalbeTia.RadioButton)Field(panel, "privateRadio")).Checked = true;
 				Call(panel, "OnSavePermissionsClicked", panel, EventArgs.Empty);
 				Assert.Equal(0, service.Store.Find(id).IsPublic);
+				// the visibility line links its words to the Privacy tab
+				object link = Field(panel, "visibilityLink");
+				string text = (string)link.GetType().GetProperty("LinkText").GetValue(link);
+				var area = (LinkArea)link.GetType().GetProperty("LinkArea").GetValue(link);
+				Assert.NotEqual(string.Empty, text.Substring(area.Start, area.Length).Trim());
 			}
 		}
 

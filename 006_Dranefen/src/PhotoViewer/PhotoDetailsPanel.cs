@@ -507,10 +507,10 @@ namespace PhotoViewer {
                 visibilityLink.LinkText = TextCodec.DecodeBase64Unicode("TwBuAGwAeQAgAGYAcgBpAGUAbgBkAHMAIABjAGEAbgAgAHMAZQBlACAAdABoAGkAcwAgAHAAaABvAHQAbwA=");
                 if (canChangeVisibility) visibilityLink.LinkArea = new LinkArea(5, 7);
             } else if (isFamily) {
-                visibilityLink.LinkText = TextCodec.DecodeBase64Unicode("");
+                visibilityLink.LinkText = TextCodec.DecodeBase64Unicode("TwBuAGwAeQAgAGYAYQBtAGkAbAB5ACAAbQBhAHkAIAB2AGkAZQB3ACAAdABoAGkAcwAgAHAAaABvAHQAbwA=");
                 if (canChangeVisibility) visibilityLink.LinkArea = new LinkArea(5, 6);
             } else {
-                visibilityLink.LinkText = TextCodec.DecodeBase64Unicode("");
+                visibilityLink.LinkText = TextCodec.DecodeBase64Unicode("TwBuAGwAeQAgAHkAbwB1ACAAbQBhAHkAIAB2AGkAZQB3ACAAdABoAGkAcwAgAHAAaABvAHQAbwA=");
                 if (canChangeVisibility) visibilityLink.LinkArea = new LinkArea(5, 3);
             }
             if (!canChangeVisibility) {
