@@ -273,6 +273,7 @@ namespace Dranefen.Tests
 		public void DownloadedPhotoGoesToTheEditorWithItsFile()
 		{
 			FullPhotoDetails photo = Stream()[2];
+			SaveImage(Path.Combine(folder, "store", service.Store.Find(photo.ID).File), 1600, 1200);
 			var panel = new FlickrPanel();
 			Dranefen.General.UploadEventArgs request = null;
 			panel.EditRequest += (s, e) => request = e as Dranefen.General.UploadEventArgs;
@@ -286,6 +287,8 @@ namespace Dranefen.Tests
 			Assert.Equal(photo.ID, request.PhotoId);
 			Assert.True(File.Exists(request.SourcePath));
 			Assert.StartsWith(Path.Combine(folder, "downloads"), request.SourcePath);
+			using (Image saved = Image.FromFile(request.SourcePath))
+				Assert.Equal(new Size(1600, 1200), saved.Size);
 		}
 
 		[Fact]

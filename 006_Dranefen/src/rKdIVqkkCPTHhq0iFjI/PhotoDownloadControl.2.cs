@@ -32,7 +32,8 @@ namespace rKdIVqkkCPTHhq0iFjI
 					this.photoDetails = this.flickr.Photos_GetInfo(this.photoID);
 				this.photoTitle = this.photoDetails.Title;
 
-				string url = FlickrConnector.GetPhotoSourceUrl(this.photoDetails, null);
+				string url = FlickrConnector.GetPhotoSourceUrl(this.photoDetails.Farm, this.photoDetails.Server, this.photoID,
+					this.photoDetails.OriginalSecret, this.photoDetails.OriginalFormat, "o");
 				FlickrPhotoDownloader downloader = new FlickrPhotoDownloader(this.flickr, this.photoID, url);
 				downloader.PhotoDownloadStarted += new EventHandler<FlickrPhotoEventArgs>(Flickr_PhotoDownloadStarted);
 				downloader.TransferProgress += new EventHandler<TransferProgressEventArgs>(Flickr_TransferProgress);
