@@ -28,37 +28,47 @@ namespace rKdIVqkkCPTHhq0iFjI
 			SwitchCursor(true);
 			try
 			{
-				if (this.photoDetails == null)
-					this.photoDetails = this.flickr.Photos_GetInfo(this.photoID);
-				this.photoTitle = this.photoDetails.Title;
-
-				string url = FlickrConnector.GetPhotoSourceUrl(this.photoDetails.Farm, this.photoDetails.Server, this.photoID,
-					this.photoDetails.OriginalSecret, this.photoDetails.OriginalFormat, "o");
-				FlickrPhotoDownloader downloader = new FlickrPhotoDownloader(this.flickr, this.photoID, url);
-				downloader.PhotoDownloadStarted += new EventHandler<FlickrPhotoEventArgs>(Flickr_PhotoDownloadStarted);
-				downloader.TransferProgress += new EventHandler<TransferProgressEventArgs>(Flickr_TransferProgress);
-				this.currentlyDownloadingPhoto = downloader;
-				downloader.Download();
-
-				Bitmap photo = downloader.DownloadedPhoto;
-				if (photo == null)
+				Bitmap photo;
+				try
 				{
-					LoadSelectedPicture();
-					return;
+					if (this.photoDetails == null)
+						this.photoDetails = this.flickr.Photos_GetInfo(this.photoID);
+					this.photoTitle = this.photoDetails.Title;
+
+					string url = FlickrConnector.GetPhotoSourceUrl(this.photoDetails.Farm, this.photoDetails.Server, this.photoID,
+						this.photoDetails.OriginalSecret, this.photoDetails.OriginalFormat, "o");
+					FlickrPhotoDownloader downloader = new FlickrPhotoDownloader(this.flickr, this.photoID, url);
+					downloader.PhotoDownloadStarted += new EventHandler<FlickrPhotoEventArgs>(Flickr_PhotoDownloadStarted);
+					downloader.TransferProgress += new EventHandler<TransferProgressEventArgs>(Flickr_TransferProgress);
+					this.currentlyDownloadingPhoto = downloader;
+					downloader.Download();
+
+					photo = downloader.DownloadedPhoto;
+					if (photo != null)
+					{
+						Directory.CreateDirectory(this.targetLocation);
+						string name = string.IsNullOrEmpty(this.photoTitle) ? this.photoID : this.photoTitle;
+						foreach (char c in Path.GetInvalidFileNameChars())
+							name = name.Replace(c, '_');
+						string path = Path.Combine(this.targetLocation, name + ".jpg");
+						if (File.Exists(path))
+							path = Path.Combine(this.targetLocation, name + " (" + this.photoID + ").jpg");
+						photo.Save(path, ImageFormat.Jpeg);
+						this.savedPath = path;
+						this.thumbnail = photo;
+					}
+				}
+				finally
+				{
+					// Before the end is reported: the dialog disposes the item once it hears of it.
+					this.currentlyDownloadingPhoto = null;
+					SwitchCursor(false);
 				}
 
-				Directory.CreateDirectory(this.targetLocation);
-				string name = string.IsNullOrEmpty(this.photoTitle) ? this.photoID : this.photoTitle;
-				foreach (char c in Path.GetInvalidFileNameChars())
-					name = name.Replace(c, '_');
-				string path = Path.Combine(this.targetLocation, name + ".jpg");
-				if (File.Exists(path))
-					path = Path.Combine(this.targetLocation, name + " (" + this.photoID + ").jpg");
-				photo.Save(path, ImageFormat.Jpeg);
-				this.savedPath = path;
-				this.thumbnail = photo;
-
-				OnLoad(this, new PhotoDownloadFinishedEventArgs(this.photoID));
+				if (photo == null)
+					LoadSelectedPicture();
+				else
+					OnLoad(this, new PhotoDownloadFinishedEventArgs(this.photoID));
 			}
 			catch (ThreadAbortException)
 			{
@@ -67,11 +77,6 @@ namespace rKdIVqkkCPTHhq0iFjI
 			catch (Exception e)
 			{
 				LoadSelectedPicture(e);
-			}
-			finally
-			{
-				this.currentlyDownloadingPhoto = null;
-				SwitchCursor(false);
 			}
 		}
 	}
