@@ -165,6 +165,11 @@ namespace Dranefen.Tests
 				((ZalbeTia.RadioButton)Field(panel, "privateRadio")).Checked = true;
 				Call(panel, "OnSavePermissionsClicked", panel, EventArgs.Empty);
 				Assert.Equal(0, service.Store.Find(id).IsPublic);
+				// the visibility line links its words to the Privacy tab
+				object link = Field(panel, "visibilityLink");
+				string text = (string)link.GetType().GetProperty("LinkText").GetValue(link);
+				var area = (LinkArea)link.GetType().GetProperty("LinkArea").GetValue(link);
+				Assert.NotEqual(string.Empty, text.Substring(area.Start, area.Length).Trim());
 			}
 		}
 
@@ -268,6 +273,7 @@ namespace Dranefen.Tests
 		public void DownloadedPhotoGoesToTheEditorWithItsFile()
 		{
 			FullPhotoDetails photo = Stream()[2];
+			SaveImage(Path.Combine(folder, "store", service.Store.Find(photo.ID).File), 1600, 1200);
 			var panel = new FlickrPanel();
 			Dranefen.General.UploadEventArgs request = null;
 			panel.EditRequest += (s, e) => request = e as Dranefen.General.UploadEventArgs;
@@ -281,6 +287,8 @@ namespace Dranefen.Tests
 			Assert.Equal(photo.ID, request.PhotoId);
 			Assert.True(File.Exists(request.SourcePath));
 			Assert.StartsWith(Path.Combine(folder, "downloads"), request.SourcePath);
+			using (Image saved = Image.FromFile(request.SourcePath))
+				Assert.Equal(new Size(1600, 1200), saved.Size);
 		}
 
 		[Fact]
@@ -297,6 +305,46 @@ namespace Dranefen.Tests
 			}
 			Assert.Equal(7, service.Store.Stream().Count);
 			Assert.Contains(service.Store.Stream(), p => p.Title == "up2");
+		}
+
+		[Fact]
+		public void DetailsPanelOpensThePrivacyTabWithoutError()
+		{
+			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
+			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			Exception error = null;
+			System.Threading.ThreadExceptionEventHandler record = (s, e) => error = e.Exception;
+			Application.ThreadException += record;
+			try
+			{
+				using (Form form = Host(panel))
+				{
+					Call(panel, "ShowStatus", service.Store.Stream()[0].Id);
+					Pump(() => ((ZalbeTia.PanelsHost)Field(panel, "mainHost")).SelectedPanel == Field(panel, "infoPanel"));
+					Call(panel, "OnVisibilityLinkClicked", panel, null);
+					for (int i = 0; i < 20; i++)
+						Application.DoEvents();
+				}
+			}
+			finally
+			{
+				Application.ThreadException -= record;
+			}
+			Assert.Null(error);
+		}
+
+		[Fact]
+		public void NewestPhotoHasNoPreviousPhotoToGoTo()
+		{
+			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
+			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			using (Form form = Host(panel))
+			{
+				Call(panel, "ShowStatus", service.Store.Stream()[0].Id);
+				Pump(() => ((ZalbeTia.PanelsHost)Field(panel, "photoViewHost")).SelectedPanel == Field(panel, "contextPanel"));
+				Assert.False(((Control)Field(panel, "previousPhotoButton")).Enabled);
+				Assert.True(((Control)Field(panel, "nextPhotoButton")).Enabled);
+			}
 		}
 	}
 }
