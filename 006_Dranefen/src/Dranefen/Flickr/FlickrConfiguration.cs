@@ -34,10 +34,8 @@ namespace Dranefen.Flickr
 		{
 			this.ParameterChanged += delegate(object sender, ParameterChangedEventArgs e)
 			{
-				if (e.Name == ServiceAddressName || e.Name == ApiKeyName || e.Name == SharedSecretName)
-					this.defaultConnector = null;
-				else if (e.Name == CurrentUserTokenName)
-					this.FollowCurrentUser();
+				if (e.Name == ServiceAddressName || e.Name == ApiKeyName || e.Name == SharedSecretName || e.Name == CurrentUserTokenName)
+					this.FollowSettings();
 			};
 		}
 
@@ -162,27 +160,34 @@ namespace Dranefen.Flickr
 		}
 
 		/// <summary>
-		/// A new connector for the current account, pointed at the service address; its token
-		/// follows the current account when that changes.
+		/// A new connector for the current account, pointed at the service address; its token,
+		/// key, secret and address follow the settings when those change.
 		/// </summary>
 		public FlickrConnector GenerateConnector()
 		{
-			string root = this.ServiceAddress;
-			if (!root.EndsWith("/"))
-				root += "/";
 			FlickrConnector connector = new FlickrConnector(this.ApiKey, this.SharedSecret, this.CurrentUserToken, this.CachingFolder);
-			if (root != "https://www.flickr.com/")
-			{
-				connector.BaseUrl = root + "services/rest/";
-				FlickrConnector.StaticPhotoUrl = root + "farm{0}/";
-				FlickrConnector.BaseWebUrl = root;
-			}
+			this.ApplyServiceAddress(connector);
 			lock (this.generatedConnectors)
 				this.generatedConnectors.Add(new WeakReference(connector));
 			return connector;
 		}
 
-		private void FollowCurrentUser()
+		private void ApplyServiceAddress(FlickrConnector connector)
+		{
+			string root = this.ServiceAddress;
+			if (!root.EndsWith("/"))
+				root += "/";
+			bool flickr = root == "https://www.flickr.com/";
+			connector.BaseUrl = flickr ? "https://api.flickr.com/services/rest/" : root + "services/rest/";
+			FlickrConnector.StaticPhotoUrl = flickr ? "https://farm{0}.staticflickr.com/" : root + "farm{0}/";
+			FlickrConnector.BaseWebUrl = root;
+		}
+
+		/// <summary>
+		/// Every connector still in use (the photo browsers' and the profile's as well) takes the
+		/// current account, key, secret and service address.
+		/// </summary>
+		private void FollowSettings()
 		{
 			lock (this.generatedConnectors)
 			{
@@ -190,8 +195,12 @@ namespace Dranefen.Flickr
 				foreach (WeakReference reference in this.generatedConnectors)
 				{
 					FlickrConnector connector = reference.Target as FlickrConnector;
-					if (connector != null)
-						connector.ApiToken = this.CurrentUserToken;
+					if (connector == null)
+						continue;
+					connector.ApiToken = this.CurrentUserToken;
+					connector.ApiKey = this.ApiKey;
+					connector.SharedSecret = this.SharedSecret;
+					this.ApplyServiceAddress(connector);
 				}
 			}
 		}
