@@ -8,8 +8,8 @@ namespace Dranefen.Flickr
 	public sealed partial class DownloadPhotosDialog
 	{
 		/// <summary>
-		/// Starts the next waiting photo; once none waits and none runs the dialog closes, with OK
-		/// when a photo was downloaded.
+		/// Starts the next waiting photo; once none waits, none runs and none failed, the dialog
+		/// closes (at once when it got none): with OK when a photo was downloaded.
 		/// </summary>
 		private void StartNextDownload()
 		{
@@ -22,8 +22,8 @@ namespace Dranefen.Flickr
 				{
 					this.BeginInvoke(new MethodInvoker(delegate
 					{
-						if (this.downloadedCount > 0 && this.failedCount == 0)
-							this.DialogResult = DialogResult.OK;
+						if (this.failedCount == 0)
+							this.DialogResult = this.downloadedCount > 0 ? DialogResult.OK : DialogResult.Cancel;
 					}));
 				}
 				return;
