@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using Dranefen.Flickr;
 using Dranefen.FlickrServices;
 
 namespace PhotoUpload
@@ -8,7 +9,7 @@ namespace PhotoUpload
 	{
 		/// <summary>
 		/// Upload thread: sends the file as a new photo or as the new image of a photo, then
-		/// reports the end (or the error).
+		/// reports the end (or the error, or the cancel).
 		/// </summary>
 		void RunUpload()
 		{
@@ -23,20 +24,41 @@ namespace PhotoUpload
 				string photoId = isReplacement
 					? uploader.ReplacePicture(sourcePath, replacePhotoId)
 					: uploader.UploadPicture(uploadId, sourcePath, title, description);
+				if (photoId == null)
+				{
+					HandleUploadCancelled();
+					return;
+				}
 				resultUrl = FlickrConnector.BaseWebUrl + "photos/" + connector.Caller.ID + "/" + photoId + "/";
 				HandleUploadCompleted();
 			}
-			catch (ThreadAbortException)
-			{
-			}
 			catch (Exception e)
 			{
-				HandleUploadError(e);
+				// A cancel aborts the thread; Mono may report that wrapped in another exception.
+				if ((Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0)
+					HandleUploadCancelled();
+				else
+					HandleUploadError(e);
 			}
 			finally
 			{
 				SetBusyState(false);
 			}
+		}
+
+		/// <summary>
+		/// A cancelled upload shows so in its row and is reported as a failure with an
+		/// OperationCanceledException (the uploader's abort and the thread's may both report it).
+		/// </summary>
+		void HandleUploadCancelled()
+		{
+			if (this.InvokeRequired) { this.BeginInvoke(new UploadCompletedInvoker(HandleUploadCancelled)); return; }
+			if (finished) return;
+			finished = true;
+			statusLabel.Text = string.Format("Upload of \"{0}\" cancelled", displayName);
+			uploadProgressBar.Visible = false;
+			cancelButton.Enabled = false;
+			OnPhotoUploadFailed(this, new PhotoUploadFailedEventArgs(sourcePath, new OperationCanceledException()));
 		}
 	}
 }

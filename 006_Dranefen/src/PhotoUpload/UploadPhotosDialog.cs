@@ -22,6 +22,7 @@ namespace Dranefen.Flickr
 		private int activeUploads;
 		private int uploadedCount;
 		private int failedCount;
+		private int cancelledCount;
 		private int totalCount;
 
 		public UploadPhotosDialog(PhotoUploadDetails[] uploadDetails, int simultaneousUploads)
@@ -71,7 +72,10 @@ namespace Dranefen.Flickr
 
 		private void OnPhotoUploadFailed(object sender, PhotoUploadFailedEventArgs e)
 		{
-			this.failedCount++;
+			if (e.Error is OperationCanceledException)
+				this.cancelledCount++;
+			else
+				this.failedCount++;
 			this.OnUploadEnded();
 		}
 
@@ -86,7 +90,7 @@ namespace Dranefen.Flickr
 
 		private void UpdateStatus()
 		{
-			this.statusLabel.Text = string.Format("Uploading {0} photos: {1} uploaded, {2} failed", this.totalCount, this.uploadedCount, this.failedCount);
+			this.statusLabel.Text = string.Format("Uploading {0} photos: {1} uploaded, {2} failed, {3} cancelled", this.totalCount, this.uploadedCount, this.failedCount, this.cancelledCount);
 		}
 
 		private void OnCloseClicked(object sender, EventArgs e)
