@@ -149,7 +149,10 @@ namespace Dranefen.Flickr
 			if (this.panelsInitialized)
 			{
 				this.panelsInitialized = false;
-				this.InitializeConnection();
+				if (Host != null && Host.ActivePanel != this)
+					this.configurationLoaded = true;
+				else
+					this.InitializeConnection();
 			}
 		}
         
