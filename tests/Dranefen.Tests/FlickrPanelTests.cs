@@ -298,5 +298,90 @@ namespace Dranefen.Tests
 			Assert.Equal(7, service.Store.Stream().Count);
 			Assert.Contains(service.Store.Stream(), p => p.Title == "up2");
 		}
+
+		// Whether the screen shows the colour anywhere: what a user sees, wherever Mono places the window.
+		private static bool OnScreen(Color colour)
+		{
+			Rectangle screen = Screen.PrimaryScreen.Bounds;
+			using (var shot = new Bitmap(screen.Width, screen.Height))
+			{
+				using (Graphics g = Graphics.FromImage(shot))
+					g.CopyFromScreen(screen.Location, Point.Empty, screen.Size);
+				for (int y = 0; y < shot.Height; y += 4)
+					for (int x = 0; x < shot.Width; x += 4)
+					{
+						Color c = shot.GetPixel(x, y);
+						if (Math.Abs(c.R - colour.R) + Math.Abs(c.G - colour.G) + Math.Abs(c.B - colour.B) < 24)
+							return true;
+					}
+			}
+			return false;
+		}
+
+		[Fact]
+		public void SharingPanelShowsTheAccountsPhotosAfterARestart()
+		{
+			// the account connected before: its token is the current one when the main window is built;
+			// its photos (sea green) are on the screen
+			using (var window = new Dranefen.Visions.MainForm())
+			{
+				window.Show();
+				var panels = (ToolStripMenuItem)Field(window, "panelsMenuItem");
+				panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Sharing").PerformClick();
+				var photos = (Control)Field(window.ActivePanel, "userPhotosPanelTag");
+				Pump(() => ImageCount(photos) == 5 && OnScreen(Color.SeaGreen));
+			}
+		}
+
+		[Fact]
+		public void BrowserFollowsAChangedServiceAddress()
+		{
+			FlickrPanel.Configuration.ServiceAddress = "http://127.0.0.1:1/";
+			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");
+			Type handlerType = typeof(FlickrPanel).Assembly.GetType("sesidNknlAT53bGBGSO.GetPhotosHandler");
+			var browser = (Control)Activator.CreateInstance(browserType);
+			using (Form form = Host(browser))
+			{
+				FlickrPanel.Configuration.ServiceAddress = service.Root;
+				Call(browser, "SetPhotosPerPage", 2L);
+				Call(browser, "LoadPhotos", Delegate.CreateDelegate(handlerType, GetType().GetMethod("OwnPhotos")), true, new object[] { service.Store.NSID });
+				Pump(() => ImageCount(browser) == 2);
+			}
+		}
+
+		[Fact]
+		public void SaveSelectedWithNothingSelectedEnds()
+		{
+			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");
+			var browser = (Control)Activator.CreateInstance(browserType);
+			using (Form form = Host(browser))
+			using (Timer closer = Closer("DownloadPhotosDialog", 20000))
+			{
+				DateTime start = DateTime.Now;
+				((ToolStripMenuItem)Field(browser, "saveToolStripMenuItem")).PerformClick();
+				Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(10));
+			}
+		}
+
+		[Fact]
+		public void CancelledUploadIsShownAsCancelled()
+		{
+			string file = Path.Combine(folder, "up.jpg");
+			SaveImage(file, 100, 80);
+			// a service that takes the upload and never answers
+			var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			silent.Start();
+			FlickrPanel.Configuration.ServiceAddress = "http://127.0.0.1:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port + "/";
+			using (var dialog = new UploadPhotosDialog(new[] { new PhotoUploadDetails(file, "up", string.Empty) }, 3))
+			{
+				dialog.Show();
+				Pump(() => silent.Pending());
+				Control row = ((Control)Field(dialog, "uploadsList")).Controls[0];
+				Call(row, "CancelButton_Click", row, EventArgs.Empty);
+				Pump(() => ((Label)Field(dialog, "statusLabel")).Text.EndsWith("0 failed, 1 cancelled"));
+				Assert.Contains("cancelled", ((Label)Field(row, "statusLabel")).Text);
+			}
+			silent.Stop();
+		}
 	}
 }
