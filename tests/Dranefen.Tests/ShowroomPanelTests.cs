@@ -306,6 +306,41 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
+		/// A folder board and an album board open, the Showroom shown again after the Editor (Panels menu) has the
+		/// same boards.
+		/// </summary>
+		[Fact]
+		public void ShowroomShownAgainKeepsItsBoards()
+		{
+			string pictures = NewFolder();
+			NewImage(Directory.CreateDirectory(Path.Combine(pictures, "Sea")).FullName, "a.jpg", Color.Red);
+			WithPictures(pictures, delegate
+			{
+				using (Dranefen.Visions.MainForm window = new Dranefen.Visions.MainForm())
+				{
+					ShowroomPanel panel = Showroom(window);
+					ShowroomBase host = (ShowroomBase)Field(Field(panel, "showroomEnviroment"), "Host");
+					WaitFor(() => Folders(panel).Length == 1);
+					Call(Tree(panel), "OnNodeMouseDoubleClick", new GraphicTreeNodeMouseClickEventArgs(Tree(panel).Nodes[0].Nodes[0], MouseButtons.Left, 2, 0, 0, 0));
+					object albums = Field(panel, "lstAlbums");
+					Call(albums, "NewAlbumButton_Click", null, EventArgs.Empty);
+					ImagesFlowPanel images = (ImagesFlowPanel)Field(albums, "imagesPanel");
+					Call(albums, "ImagesPanel_ImageContextMenu", images, new ImageContextEventArgs(images.Images[0], Point.Empty));
+					Call(panel, "OnOpenAlbumClick", null, EventArgs.Empty);
+					WaitFor(() => host.Boards.Count == 2);
+
+					ToolStripMenuItem panels = (ToolStripMenuItem)Field(window, "panelsMenuItem");
+					panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Editor").PerformClick();
+					panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Showroom").PerformClick();
+					Control loading = (Control)Field(Field(panel, "showroomEnviroment"), "overlayButton");
+					WaitFor(() => panel.Visible && !loading.Visible);
+					Assert.Equal(2, host.Boards.Count);
+					window.Close();
+				}
+			});
+		}
+
+		/// <summary>
 		/// An album made in the albums tab, given images and a title and description in its editor, is back
 		/// in a new main window.
 		/// </summary>

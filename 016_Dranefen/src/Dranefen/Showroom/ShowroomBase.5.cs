@@ -252,10 +252,10 @@ namespace Dranefen.Showroom
 
         public void Start()
         {
-            if (DesignMode)
+            // One loop thread at a time: while it runs, a later call keeps it (Stop ends it).
+            if (DesignMode || (renderThread != null && renderThread.IsAlive))
                 return;
 
-            // Each call starts a new loop thread, and only the latest one is kept for Stop.
             renderThread = new Thread(new ThreadStart(RunUpdateLoop));
             renderThread.Start();
         }

@@ -282,6 +282,8 @@ namespace Dranefen.Showroom
 
         public override void LoadPanelState()
         {
+            // Shown again (after another panel), the showroom resumes the view it has.
+            if (!this.showroomEnviroment.Host.Initialized)
             {
                 this.lstAlbums.RefreshView();
                 this.showroomEnviroment.Host.Initialize();
