@@ -172,6 +172,23 @@ namespace Dranefen.Tests
 			Assert.Equal(size, new ShowroomConfiguration().ThumbnailSizeTrackbarValue);
 		}
 
+		/// <summary>
+		/// A setting changed in the Preferences (the showroom's page, then OK) is still saved when the window closes.
+		/// </summary>
+		[Fact]
+		public void PreferenceIsBackAfterTheWindowCloses()
+		{
+			int duration = new ShowroomConfiguration().AnimationDuration == 75 ? 76 : 75;
+			using (ConfigurationPanel page = ShowroomPanel.Configuration.ConfigurationPanel)
+			{
+				page.UpdateConfigurationPanel();
+				((NumericUpDown)Field(page, "animationDurationUpDown")).Value = duration;
+				ShowroomPanel.Configuration.SaveConfiguration();
+			}
+			window.Close();
+			Assert.Equal(duration, new ShowroomConfiguration().AnimationDuration);
+		}
+
 		[Fact]
 		public void BoardAndSelectionGoToTheBasket()
 		{

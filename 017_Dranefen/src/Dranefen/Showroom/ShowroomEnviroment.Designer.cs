@@ -67,7 +67,9 @@ namespace Dranefen.Showroom
             this.InitializeFormats();
             this.idleCommand = new OnIdleCommand(60000);
             this.idleCommand.Update += new EventHandler(this.OnIdleTimeout);
-            this.Disposed += delegate { this.idleCommand.Stop(); };
+            // settings changed elsewhere (Preferences) reach the view, so saving its state keeps them
+            this.GetConfiguration().ParameterChanged += this.OnConfigurationChanged;
+            this.Disposed += delegate { this.idleCommand.Stop(); this.GetConfiguration().ParameterChanged -= this.OnConfigurationChanged; };
         }
 
         private static ToolStripMenuItem MenuItem(string text, EventHandler click)
