@@ -127,6 +127,28 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
+		/// The same search run twice: the results board is emptied when a search starts, so it shows the results once.
+		/// </summary>
+		[Fact]
+		public void SecondSearchEmptiesTheResultsBoardFirst()
+		{
+			string wide = Image("wide.jpg", 80, 40, ImageFormat.Jpeg);
+			EditSettings(Landscape, "btnSearch");
+			Plugin.Checked = true;
+			Set(panel, "txtLocalBrowserDirectoryPath", "Text", root);
+			Click(panel, "btnAddFiles");
+			Click(panel, "btnStartBatch");
+			Board board = showroom.Boards[showroom.Boards.Count - 1];
+			Control search = (Control)Field(source, "btnResetSettings");
+			for (int i = 0; i < 2; i++)
+			{
+				Click(source, "btnResetSettings");
+				WaitFor(() => (string)search.Tag == "");
+			}
+			Assert.Equal(new[] { wide }, board.Thumbnails.GetPaths());
+		}
+
+		/// <summary>
 		/// The plugin's settings window keeps the changes made in it, or restores the settings it opened with;
 		/// Reset puts the plugin's settings back to their defaults.
 		/// </summary>

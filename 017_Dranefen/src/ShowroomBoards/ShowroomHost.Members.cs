@@ -160,6 +160,7 @@ namespace ShowroomBoards
             source.SearchProgressed += this.OnSearchProgress;
             source.SearchStopped += this.OnSearchCompleted;
             source.SearchReset += this.OnSearchCanceled;
+            source.SearchStarted += this.OnSearchStarted;
         }
 
         private void DetachSource(ImageSource source)
@@ -168,6 +169,7 @@ namespace ShowroomBoards
             source.SearchProgressed -= this.OnSearchProgress;
             source.SearchStopped -= this.OnSearchCompleted;
             source.SearchReset -= this.OnSearchCanceled;
+            source.SearchStarted -= this.OnSearchStarted;
         }
 
         #endregion

@@ -1116,7 +1116,7 @@ namespace ShowroomBoards
         {
             this.searchProgress = 1f;
             this.refreshThumbnailErrorStatus.Stop();
-            this.SetActiveBoardTitle(string.Empty);
+            this.SetActiveBoardTitle(TextHelpers.DecodeBase64Text("UwBlAGEAcgBjAGgAIABlAG4AZABlAGQA"));
         }
 
         /// <summary>
@@ -1126,7 +1126,15 @@ namespace ShowroomBoards
         {
             this.searchProgress = 1f;
             this.refreshThumbnailErrorStatus.Stop();
-            this.SetActiveBoardTitle(string.Empty);
+            this.SetActiveBoardTitle(TextHelpers.DecodeBase64Text("UwBlAGEAcgBjAGgAIABzAHQAbwBwAHAAZQBkAA=="));
+        }
+
+        /// <summary>
+        /// Empties the search results board when a search starts.
+        /// </summary>
+        private void OnSearchStarted(object sender, EventArgs e)
+        {
+            this.currentBoard.Thumbnails.Clear();
         }
 
         /// <summary>
@@ -1145,7 +1153,7 @@ namespace ShowroomBoards
         private void OnSearchProgress(object sender, Dranefen.PluginsInterface.Searching.SearchProgressEventArgs e)
         {
             this.searchProgress = e.Progress;
-            this.currentBoard.Title = string.Format(string.Empty, (int)(e.Progress * 100f));
+            this.currentBoard.Title = string.Format(TextHelpers.DecodeBase64Text("UwBlAGEAcgBjAGgAaQBuAGcAOgAgAHsAMAB9ACAAJQA="), (int)(e.Progress * 100f));
         }
 
         /// <summary>
