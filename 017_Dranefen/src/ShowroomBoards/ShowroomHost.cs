@@ -2183,9 +2183,9 @@ namespace ShowroomBoards
             if (thumbnails == null || thumbnails.Count == 0)
                 return;
 
-            string message = string.Format(string.Empty, thumbnails.Count);
+            string message = string.Format(TextHelpers.DecodeBase64Text("RABlAGwAZQB0AGUAIAB0AGgAZQAgAHsAMAB9ACAAcwBlAGwAZQBjAHQAZQBkACAAaQBtAGEAZwBlAHMAPwAgAFQAaABlACAAaQBtAGEAZwBlAHMAIABvAGYAIABmAG8AbABkAGUAcgAgAGIAbwBhAHIAZABzACAAYQByAGUAIABkAGUAbABlAHQAZQBkACAAZgByAG8AbQAgAHQAaABlACAAZABpAHMAawAsACAAdABoAG8AcwBlACAAbwBmACAAYQBsAGIAdQBtACAAYgBvAGEAcgBkAHMAIABhAHIAZQAgAHIAZQBtAG8AdgBlAGQAIABmAHIAbwBtACAAdABoAGUAaQByACAAYQBsAGIAdQBtAC4A"), thumbnails.Count);
 
-            if (MsgBox.Show(message, string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Question, this)
+            if (MsgBox.Show(message, TextHelpers.DecodeBase64Text("RABlAGwAZQB0AGUAIABpAG0AYQBnAGUAcwA="), MessageBoxButtons.YesNo, MessageBoxIcon.Question, this)
                 == DialogResultType.Yes)
             {
                 ReferencedThumbnailCollection toDelete = new ReferencedThumbnailCollection(thumbnails);

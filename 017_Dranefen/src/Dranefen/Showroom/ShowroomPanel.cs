@@ -813,7 +813,7 @@ namespace Dranefen.Showroom
         {
             if (MainApplication.Configuration.ShowFoldersWithImagesOnly)
             {
-                string msg = TextHelpers.DecodeBase64Text("");
+                string msg = TextHelpers.DecodeBase64Text("QQAgAG4AZQB3ACAAZgBvAGwAZABlAHIAIABoAG8AbABkAHMAIABuAG8AIABpAG0AYQBnAGUAcwAgAHkAZQB0ACwAIABzAG8AIABpAHQAIABpAHMAIABzAGUAZQBuACAAbwBuAGwAeQAgAHcAaABlAG4AIABhAGwAbAAgAHQAaABlACAAZgBvAGwAZABlAHIAcwAgAGEAcgBlACAAcwBoAG8AdwBuAC4AIABTAGgAbwB3ACAAYQBsAGwAIAB0AGgAZQAgAGYAbwBsAGQAZQByAHMAPwA=");
                 string caption = TextHelpers.DecodeBase64Text("RgBvAGwAZABlAHIAcwAgAEQAaQBzAHAAbABhAHkA");
                 if (MsgBox.Show(msg, caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, this) == DialogResultType.Cancel)
                 {
