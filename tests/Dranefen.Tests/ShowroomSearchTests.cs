@@ -127,7 +127,8 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
-		/// The same search run twice: the results board is emptied when a search starts, so it shows the results once.
+		/// The same search run twice: the results board is emptied when a search starts, so it shows the results once;
+		/// its title is never left empty.
 		/// </summary>
 		[Fact]
 		public void SecondSearchEmptiesTheResultsBoardFirst()
@@ -143,7 +144,8 @@ namespace Dranefen.Tests
 			for (int i = 0; i < 2; i++)
 			{
 				Click(source, "btnResetSettings");
-				WaitFor(() => (string)search.Tag == "");
+				// the board's title tells of the search's progress, then of its end
+				WaitFor(() => (string)search.Tag == "" && board.Title.Length > 0);
 			}
 			Assert.Equal(new[] { wide }, board.Thumbnails.GetPaths());
 		}
