@@ -127,6 +127,30 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
+		/// The same search run twice: the results board is emptied when a search starts, so it shows the results once;
+		/// its title is never left empty.
+		/// </summary>
+		[Fact]
+		public void SecondSearchEmptiesTheResultsBoardFirst()
+		{
+			string wide = Image("wide.jpg", 80, 40, ImageFormat.Jpeg);
+			EditSettings(Landscape, "btnSearch");
+			Plugin.Checked = true;
+			Set(panel, "txtLocalBrowserDirectoryPath", "Text", root);
+			Click(panel, "btnAddFiles");
+			Click(panel, "btnStartBatch");
+			Board board = showroom.Boards[showroom.Boards.Count - 1];
+			Control search = (Control)Field(source, "btnResetSettings");
+			for (int i = 0; i < 2; i++)
+			{
+				Click(source, "btnResetSettings");
+				// the board's title tells of the search's progress, then of its end
+				WaitFor(() => (string)search.Tag == "" && board.Title.Length > 0);
+			}
+			Assert.Equal(new[] { wide }, board.Thumbnails.GetPaths());
+		}
+
+		/// <summary>
 		/// The plugin's settings window keeps the changes made in it, or restores the settings it opened with;
 		/// Reset puts the plugin's settings back to their defaults.
 		/// </summary>

@@ -1116,7 +1116,7 @@ namespace ShowroomBoards
         {
             this.searchProgress = 1f;
             this.refreshThumbnailErrorStatus.Stop();
-            this.SetActiveBoardTitle(string.Empty);
+            this.SetActiveBoardTitle(TextHelpers.DecodeBase64Text("UwBlAGEAcgBjAGgAIABlAG4AZABlAGQA"));
         }
 
         /// <summary>
@@ -1126,7 +1126,15 @@ namespace ShowroomBoards
         {
             this.searchProgress = 1f;
             this.refreshThumbnailErrorStatus.Stop();
-            this.SetActiveBoardTitle(string.Empty);
+            this.SetActiveBoardTitle(TextHelpers.DecodeBase64Text("UwBlAGEAcgBjAGgAIABzAHQAbwBwAHAAZQBkAA=="));
+        }
+
+        /// <summary>
+        /// Empties the search results board when a search starts.
+        /// </summary>
+        private void OnSearchStarted(object sender, EventArgs e)
+        {
+            this.currentBoard.Thumbnails.Clear();
         }
 
         /// <summary>
@@ -1145,7 +1153,7 @@ namespace ShowroomBoards
         private void OnSearchProgress(object sender, Dranefen.PluginsInterface.Searching.SearchProgressEventArgs e)
         {
             this.searchProgress = e.Progress;
-            this.currentBoard.Title = string.Format(string.Empty, (int)(e.Progress * 100f));
+            this.currentBoard.Title = string.Format(TextHelpers.DecodeBase64Text("UwBlAGEAcgBjAGgAaQBuAGcAOgAgAHsAMAB9ACAAJQA="), (int)(e.Progress * 100f));
         }
 
         /// <summary>
@@ -2175,9 +2183,9 @@ namespace ShowroomBoards
             if (thumbnails == null || thumbnails.Count == 0)
                 return;
 
-            string message = string.Format(string.Empty, thumbnails.Count);
+            string message = string.Format(TextHelpers.DecodeBase64Text("RABlAGwAZQB0AGUAIAB0AGgAZQAgAHsAMAB9ACAAcwBlAGwAZQBjAHQAZQBkACAAaQBtAGEAZwBlAHMAPwAgAFQAaABlACAAaQBtAGEAZwBlAHMAIABvAGYAIABhAGwAYgB1AG0AIABiAG8AYQByAGQAcwAgAGEAcgBlACAAcgBlAG0AbwB2AGUAZAAgAGYAcgBvAG0AIAB0AGgAZQBpAHIAIABhAGwAYgB1AG0ALAAgAHQAaABlACAAbwB0AGgAZQByAHMAIABhAHIAZQAgAGQAZQBsAGUAdABlAGQAIABmAHIAbwBtACAAdABoAGUAIABkAGkAcwBrAC4A"), thumbnails.Count);
 
-            if (MsgBox.Show(message, string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Question, this)
+            if (MsgBox.Show(message, TextHelpers.DecodeBase64Text("RABlAGwAZQB0AGUAIABpAG0AYQBnAGUAcwA="), MessageBoxButtons.YesNo, MessageBoxIcon.Question, this)
                 == DialogResultType.Yes)
             {
                 ReferencedThumbnailCollection toDelete = new ReferencedThumbnailCollection(thumbnails);

@@ -282,6 +282,8 @@ namespace Dranefen.Showroom
 
         public override void LoadPanelState()
         {
+            // Shown again (after another panel), the showroom resumes the view it has.
+            if (!this.showroomEnviroment.Host.Initialized)
             {
                 this.lstAlbums.RefreshView();
                 this.showroomEnviroment.Host.Initialize();
@@ -811,7 +813,7 @@ namespace Dranefen.Showroom
         {
             if (MainApplication.Configuration.ShowFoldersWithImagesOnly)
             {
-                string msg = TextHelpers.DecodeBase64Text("");
+                string msg = TextHelpers.DecodeBase64Text("QQAgAG4AZQB3ACAAZgBvAGwAZABlAHIAIABoAG8AbABkAHMAIABuAG8AIABpAG0AYQBnAGUAcwAgAHkAZQB0ACwAIABzAG8AIABpAHQAIABpAHMAIABzAGUAZQBuACAAbwBuAGwAeQAgAHcAaABlAG4AIABhAGwAbAAgAHQAaABlACAAZgBvAGwAZABlAHIAcwAgAGEAcgBlACAAcwBoAG8AdwBuAC4AIABTAGgAbwB3ACAAYQBsAGwAIAB0AGgAZQAgAGYAbwBsAGQAZQByAHMAPwA=");
                 string caption = TextHelpers.DecodeBase64Text("RgBvAGwAZABlAHIAcwAgAEQAaQBzAHAAbABhAHkA");
                 if (MsgBox.Show(msg, caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, this) == DialogResultType.Cancel)
                 {
