@@ -382,6 +382,35 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void PhotoOpenedAfterAnotherIsDrawn()
+		{
+			// opened from the Sharing panel, one after the other: the second one's details are drawn and
+			// settle (their hider and its dock resized it in turn without end, and nothing else was drawn)
+			using (var window = new Dranefen.Visions.MainForm { ClientSize = new Size(800, 600) })
+			{
+				window.Show();
+				var panels = (ToolStripMenuItem)Field(window, "panelsMenuItem");
+				panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Sharing").PerformClick();
+				var host = (ZalbeTia.PanelsHost)Field(window.ActivePanel, "photoDetailsHost");
+				int resizes = 0;
+				host.ControlAdded += (s, e) => ((Control)Field(e.Control.Controls[0], "detailsHider")).Resize += delegate { resizes++; };
+				Control details = null;
+				foreach (var photo in service.Store.Stream().Take(2))
+				{
+					Call(window.ActivePanel, "CreatePanelForPhoto", photo.Id, true);
+					Pump(() => host.SelectedPanel != null && (string)host.SelectedPanel.Tag == photo.Id
+						&& ((ZalbeTia.PanelsHost)Field(details = host.SelectedPanel.Controls[0], "mainHost")).SelectedPanel == Field(details, "infoPanel"));
+				}
+				var info = (Control)Field(details, "detailsHost");
+				bool drawn = false;
+				info.Paint += delegate { drawn = true; };
+				info.Invalidate();
+				Pump(() => drawn);
+				Assert.True(resizes < 100, resizes + " resizes");
+			}
+		}
+
+		[Fact]
 		public void BrowserFollowsAChangedServiceAddress()
 		{
 			FlickrPanel.Configuration.ServiceAddress = "http://127.0.0.1:1/";

@@ -281,6 +281,8 @@ namespace PhotoViewer {
             detailsHost.HostedPanels.Add(detailsPanel);
             detailsHost.HostedPanels.Add(detailsPlaceholderPanel);
             detailsHost.SelectedPanel = detailsPlaceholderPanel;
+            // docked, the hider does not size itself (the two resized it in turn without end, and nothing else was drawn)
+            detailsHider.AutoSize = false;
             detailsHider.Control = detailsHost;
             detailsHider.Dock = DockStyle.Top;
             detailsHider.Height = 8;

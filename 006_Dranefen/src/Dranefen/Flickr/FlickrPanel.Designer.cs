@@ -343,12 +343,13 @@ namespace Dranefen.Flickr
 			PhotoDetailsPanel control; //Photo details
 
 			control = new PhotoDetailsPanel(this);
-			control.ShowStatus(photoID);
 			
 			control.Dock = DockStyle.Fill;
 			photoControlsPanel.Controls.Add(control);
-			control.PhotoSelected += new PhotoDetailsPanel.PhotoIdHandler(details_PhotoSelected);
 			this.photoDetailsHost.HostedPanels.Add(photoControlsPanel);
+			// Loading starts once the panel has its window: its threads hand their results to the window's thread.
+			control.ShowStatus(photoID);
+			control.PhotoSelected += new PhotoDetailsPanel.PhotoIdHandler(details_PhotoSelected);
 			return photoControlsPanel;
 		}
 
