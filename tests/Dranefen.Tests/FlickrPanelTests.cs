@@ -374,8 +374,7 @@ namespace Dranefen.Tests
 			using (var window = new Dranefen.Visions.MainForm())
 			{
 				window.Show();
-				var panels = (ToolStripMenuItem)Field(window, "panelsMenuItem");
-				panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Sharing").PerformClick();
+				ShowroomPanelTests.ShowPanel(window, "Sharing");
 				var photos = (Control)Field(window.ActivePanel, "userPhotosPanelTag");
 				Pump(() => ImageCount(photos) == 5 && OnScreen(Color.SeaGreen));
 			}
@@ -389,8 +388,7 @@ namespace Dranefen.Tests
 			using (var window = new Dranefen.Visions.MainForm { ClientSize = new Size(800, 600) })
 			{
 				window.Show();
-				var panels = (ToolStripMenuItem)Field(window, "panelsMenuItem");
-				panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Sharing").PerformClick();
+				ShowroomPanelTests.ShowPanel(window, "Sharing");
 				var host = (ZalbeTia.PanelsHost)Field(window.ActivePanel, "photoDetailsHost");
 				int resizes = 0;
 				host.ControlAdded += (s, e) => ((Control)Field(e.Control.Controls[0], "detailsHider")).Resize += delegate { resizes++; };

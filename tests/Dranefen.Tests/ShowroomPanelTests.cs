@@ -121,6 +121,15 @@ namespace Dranefen.Tests
 			return panel;
 		}
 
+		/// <summary>
+		/// Shows the main window's application panel named in its Panels menu, as a user does.
+		/// </summary>
+		internal static void ShowPanel(Dranefen.Visions.MainForm window, string name)
+		{
+			ToolStripMenuItem panels = (ToolStripMenuItem)Field(window, "panelsMenuItem");
+			panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == name).PerformClick();
+		}
+
 		private static FolderTreeView Tree(ShowroomPanel panel)
 		{
 			return (FolderTreeView)Field(panel, "tvLocalBrowser");
@@ -329,9 +338,8 @@ namespace Dranefen.Tests
 					Call(panel, "OnOpenAlbumClick", null, EventArgs.Empty);
 					WaitFor(() => host.Boards.Count == 2);
 
-					ToolStripMenuItem panels = (ToolStripMenuItem)Field(window, "panelsMenuItem");
-					panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Editor").PerformClick();
-					panels.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Showroom").PerformClick();
+					ShowPanel(window, "Editor");
+					ShowPanel(window, "Showroom");
 					Control loading = (Control)Field(Field(panel, "showroomEnviroment"), "overlayButton");
 					WaitFor(() => panel.Visible && !loading.Visible);
 					Assert.Equal(2, host.Boards.Count);
