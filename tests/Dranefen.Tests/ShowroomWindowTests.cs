@@ -203,19 +203,20 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
-		/// The board's two images selected (board menu), Print (thumbnail menu) goes through 009's
-		/// ShowPrintDialog: the preview shows them one a page (the wide one reaches across the page, the narrow
-		/// one not), and Print sends them to the printer, CUPS' PDF printer set up by .ci/run (a PDF in ~/PDF).
+		/// The board's three images selected (board menu), Print (thumbnail menu) goes through 009's
+		/// ShowPrintDialog: the preview makes them one a page (the wide one reaches across the page, the narrow
+		/// ones not), shows one page at a time and its page choice reaches the third, and Print sends them to the
+		/// printer, CUPS' PDF printer set up by .ci/run (a PDF in ~/PDF).
 		/// </summary>
 		[Fact]
 		public void SelectedImagesArePreviewedOneAPageAndPrintedToAPdf()
 		{
-			string a = Folder("a", 60, 10);
+			string a = Folder("a", 60, 10, 10);
 			DropFolders(a);
 			Click("viewMenu", BoardOf(a), "Select all images");
 			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			int printed = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs).Length : 0;
-			int pages = 0, inked = 0, wide = 0;
+			int pages = 0, inked = 0, wide = 0, shownPage = 0;
 			Func<PreviewPageInfo, float, bool> inkAcross = (page, x) =>
 			{
 				Color pixel = ((Bitmap)page.Image).GetPixel((int)(page.Image.Width * x), page.Image.Height / 2);
@@ -223,7 +224,7 @@ namespace Dranefen.Tests
 			};
 			using (new EditorPanelTests.Dialogs().On("PrintPreviewDialog", dialog =>
 			{
-				object preview = Field(dialog, "preview");
+				PrintPreviewControl preview = (PrintPreviewControl)Field(dialog, "preview");
 				PreviewPageInfo[] shown = null;
 				for (DateTime end = DateTime.Now.AddSeconds(20); shown == null && DateTime.Now < end; Application.DoEvents())
 					shown = (PreviewPageInfo[])Field(preview, "page_infos");   // Mono's preview pages, drawn when it paints
@@ -233,10 +234,12 @@ namespace Dranefen.Tests
 					inked += inkAcross(page, 0.5f) ? 1 : 0;
 					wide += inkAcross(page, 0.2f) ? 1 : 0;
 				}
+				((NumericUpDown)Field(dialog, "pageUpDown")).Value = 3;
+				shownPage = preview.StartPage + 1;
 				((IButtonControl)Field(dialog, "printButton")).PerformClick();
 			}))
 				Click("helpMenu", BoardOf(a).Thumbnails[0], "Print");
-			Assert.Equal(new[] { 2, 2, 1 }, new[] { pages, inked, wide });
+			Assert.Equal(new[] { 3, 3, 1, 3 }, new[] { pages, inked, wide, shownPage });
 			WaitFor(() => Directory.Exists(pdfs) && Directory.GetFiles(pdfs).Length > printed);
 		}
 

@@ -17,6 +17,8 @@ namespace ZalbeTia.Dialogs
 		private readonly PrintPreviewControl preview = new PrintPreviewControl();
 		private readonly NumericUpDown marginUpDown = new NumericUpDown();
 		private readonly System.Windows.Forms.Label marginLabel = new System.Windows.Forms.Label();
+		private readonly NumericUpDown pageUpDown = new NumericUpDown();
+		private readonly System.Windows.Forms.Label pageLabel = new System.Windows.Forms.Label();
 		private readonly Button printButton = new Button();
 		private readonly Button closeButton = new Button();
 		private readonly List<Image> images = new List<Image>();
@@ -36,17 +38,25 @@ namespace ZalbeTia.Dialogs
 			marginUpDown.DecimalPlaces = 2;
 			marginUpDown.Increment = 0.1m;
 			marginUpDown.ValueChanged += new EventHandler(MarginChanged);
+			pageLabel.Text = "Page";
+			pageLabel.Location = new Point(170, 9);
+			pageLabel.Size = new Size(40, 18);
+			pageUpDown.Location = new Point(210, 6);
+			pageUpDown.Size = new Size(50, 20);
+			pageUpDown.Minimum = 1;
+			pageUpDown.ValueChanged += new EventHandler(PageChanged);
 			printButton.Text = "Print";
-			printButton.Location = new Point(220, 5);
+			printButton.Location = new Point(290, 5);
 			printButton.Size = new Size(75, 23);
 			printButton.Click += new EventHandler(PrintClick);
 			closeButton.Text = "Close";
 			closeButton.DialogResult = DialogResult.Cancel;
-			closeButton.Location = new Point(300, 5);
+			closeButton.Location = new Point(370, 5);
 			closeButton.Size = new Size(75, 23);
-			bar.Controls.AddRange(new Control[] { marginLabel, marginUpDown, printButton, closeButton });
+			bar.Controls.AddRange(new Control[] { marginLabel, marginUpDown, pageLabel, pageUpDown, printButton, closeButton });
 			preview.Dock = DockStyle.Fill;
 			preview.AutoZoom = true;
+			preview.Rows = Type.GetType("Mono.Runtime") != null ? 0 : 1;   // Mono's preview draws a row more than Rows
 			if (PrinterSettings.InstalledPrinters.Count > 0)   // the preview renders through the printer
 				preview.Document = document;
 			ContainerPanel.Controls.Add(preview);
@@ -55,7 +65,7 @@ namespace ZalbeTia.Dialogs
 			document.QueryPageSettings += new QueryPageSettingsEventHandler(QueryPageSettings);
 			document.PrintPage += new PrintPageEventHandler(PrintPage);
 			CancelButton = closeButton;
-			ClientSize = new Size(390, 460);
+			ClientSize = new Size(460, 460);
 			StartPosition = FormStartPosition.CenterParent;
 			Text = "Print";
 			ShowUnits();
@@ -93,6 +103,8 @@ namespace ZalbeTia.Dialogs
 		{
 			this.images.Clear();
 			this.images.AddRange(images);
+			pageUpDown.Value = 1;
+			pageUpDown.Maximum = Math.Max(1, images.Count);
 			preview.InvalidatePreview();
 		}
 
@@ -136,6 +148,12 @@ namespace ZalbeTia.Dialogs
 		{
 			margin = (int)Math.Round(marginUpDown.Value * UnitSize);
 			preview.InvalidatePreview();
+		}
+
+		/// <summary>Shows the chosen page, one at a time.</summary>
+		private void PageChanged(object sender, EventArgs e)
+		{
+			preview.StartPage = (int)pageUpDown.Value - 1;
 		}
 
 		private void BeginPrint(object sender, PrintEventArgs e)
