@@ -71,7 +71,7 @@ namespace ImageLoading
 			messageLabel.Name = TextHelpers.DecodeBase64Text("");
 			messageLabel.Size = new Size(240, 33);
 			messageLabel.TabIndex = 1;
-			messageLabel.Text = TextHelpers.DecodeBase64Text("");
+			messageLabel.Text = TextHelpers.DecodeBase64Text("TABvAGEAZABpAG4AZwAgAHQAaABlACAAaQBtAGEAZwBlACwAIABwAGwAZQBhAHMAZQAgAHcAYQBpAHQALgAuAC4A");
 			messageLabel.TextAlign = ContentAlignment.MiddleCenter;
 			// 
 			// LoadingForm
@@ -82,7 +82,7 @@ namespace ImageLoading
 			Name = TextHelpers.DecodeBase64Text("TABvAGEAZABpAG4AZwBEAGkAYQBsAG8AZwA=");
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
-			this.Text = TextHelpers.DecodeBase64Text("");
+			this.Text = TextHelpers.DecodeBase64Text("TABvAGEAZABpAG4AZwA=");
 			ContainerPanel.ResumeLayout(false);
 			ResumeLayout(false);
 		}

@@ -95,7 +95,7 @@ namespace Dranefen.Editor {
 			this.lblMaxHistoryItems.Name = TextHelpers.DecodeBase64Text("bABhAGIAZQBsADEA");
 			this.lblMaxHistoryItems.Size = new System.Drawing.Size(122, 13);
 			this.lblMaxHistoryItems.TabIndex = 1;
-			this.lblMaxHistoryItems.Text = TextHelpers.DecodeBase64Text("");
+			this.lblMaxHistoryItems.Text = TextHelpers.DecodeBase64Text("VQBuAGQAbwAgAHMAdABlAHAAcwA6AA==");
 			// 
 			// nudMaxHistoryItems
 			// 
@@ -130,7 +130,7 @@ namespace Dranefen.Editor {
 			this.group1.Name = TextHelpers.DecodeBase64Text("ZwByAG8AdQBwAEIAbwB4ADYA");
 			this.group1.Size = new System.Drawing.Size(490, 63);
 			this.group1.TabIndex = 5;
-			this.group1.Text = TextHelpers.DecodeBase64Text("");
+			this.group1.Text = TextHelpers.DecodeBase64Text("RwBlAG4AZQByAGEAbAA=");
 			// 
 			// group2
 			// 
@@ -144,7 +144,7 @@ namespace Dranefen.Editor {
 			this.group2.Name = TextHelpers.DecodeBase64Text("ZwByAG8AdQBwADIA");
 			this.group2.Size = new System.Drawing.Size(490, 64);
 			this.group2.TabIndex = 6;
-			this.group2.Text = TextHelpers.DecodeBase64Text("");
+			this.group2.Text = TextHelpers.DecodeBase64Text("RgBpAGwAdABlAHIAIABwAHIAZQB2AGkAZQB3AA==");
 			// 
 			// cbUseScaledPreview
 			// 
@@ -169,7 +169,7 @@ namespace Dranefen.Editor {
 			this.label2.Name = TextHelpers.DecodeBase64Text("bABhAGIAZQBsADMA");
 			this.label2.Size = new System.Drawing.Size(20, 13);
 			this.label2.TabIndex = 9;
-			this.label2.Text = TextHelpers.DecodeBase64Text("");
+			this.label2.Text = TextHelpers.DecodeBase64Text("bQBpAGwAbABpAHMAZQBjAG8AbgBkAHMA");
 			// 
 			// nudLivePreviewDelay
 			// 
@@ -200,7 +200,7 @@ namespace Dranefen.Editor {
 			this.label1.Name = TextHelpers.DecodeBase64Text("bABhAGIAZQBsADIA");
 			this.label1.Size = new System.Drawing.Size(186, 13);
 			this.label1.TabIndex = 7;
-			this.label1.Text = TextHelpers.DecodeBase64Text("");
+			this.label1.Text = TextHelpers.DecodeBase64Text("UAByAGUAdgBpAGUAdwAgAGQAZQBsAGEAeQA6AA==");
 			// 
 			// EditorConfigurationPanel
 			// 

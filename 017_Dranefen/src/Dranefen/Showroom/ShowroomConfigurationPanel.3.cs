@@ -498,7 +498,7 @@ namespace Dranefen.Showroom
 			this.slideshowGroup.Name = TextHelpers.DecodeBase64Text("ZwBiAFQAcgBhAG4AcwBpAHQAaQBvAG4AcwA=");
 			this.slideshowGroup.Size = new System.Drawing.Size(482, 146);
 			this.slideshowGroup.TabIndex = 26;
-			this.slideshowGroup.Text = TextHelpers.DecodeBase64Text("");
+			this.slideshowGroup.Text = TextHelpers.DecodeBase64Text("UwBsAGkAZABlAHMA");
 			this.toolTip.SetToolTipText(this.slideshowGroup, null);
 			// 
 			// transitionTimeUpDown
@@ -516,7 +516,7 @@ namespace Dranefen.Showroom
 			this.tourIntervalLabel.Name = TextHelpers.DecodeBase64Text("bABiAGwAVAByAGEAbgBzAGkAdABpAG8AbgBNAGkAbABsAGkAcwBlAGMAbwBuAGQA");
 			this.tourIntervalLabel.Size = new System.Drawing.Size(63, 13);
 			this.tourIntervalLabel.TabIndex = 0;
-			this.tourIntervalLabel.Text = TextHelpers.DecodeBase64Text("");
+			this.tourIntervalLabel.Text = TextHelpers.DecodeBase64Text("bQBpAGwAbABpAHMAZQBjAG8AbgBkAHMA");
 			this.toolTip.SetToolTipText(this.tourIntervalLabel, null);
 			// 
 			// transitionLabel
@@ -536,7 +536,7 @@ namespace Dranefen.Showroom
 			this.thumbnailSizeLabel.Name = TextHelpers.DecodeBase64Text("");
 			this.thumbnailSizeLabel.Size = new System.Drawing.Size(63, 13);
 			this.thumbnailSizeLabel.TabIndex = 0;
-			this.thumbnailSizeLabel.Text = TextHelpers.DecodeBase64Text("");
+			this.thumbnailSizeLabel.Text = TextHelpers.DecodeBase64Text("bQBpAGwAbABpAHMAZQBjAG8AbgBkAHMA");
 			this.toolTip.SetToolTipText(this.thumbnailSizeLabel, null);
 			// 
 			// textTransitionComboBox
@@ -556,7 +556,7 @@ namespace Dranefen.Showroom
 			this.textTransitionLabel.Name = TextHelpers.DecodeBase64Text("bABiAGwAUwBsAGkAZABlAEUAZgBmAGUAYwB0AA==");
 			this.textTransitionLabel.Size = new System.Drawing.Size(41, 13);
 			this.textTransitionLabel.TabIndex = 7;
-			this.textTransitionLabel.Text = TextHelpers.DecodeBase64Text("");
+			this.textTransitionLabel.Text = TextHelpers.DecodeBase64Text("SQBtAGEAZwBlAHMA");
 			this.toolTip.SetToolTipText(this.textTransitionLabel, TextHelpers.DecodeBase64Text("UwBlAHQAIAB0AHIAYQBuAHMAaQB0AGkAbwBuAHMAIABlAGYAZgBlAGMAdAAgAGIAZQB0AHcAZQBlAG4AIABzAGwAaQBkAGUAcwAgAGYAbwByACAAaQBtAGEAZwBlAHMAIABpAG4AIAB0AGgAZQAgAHMAbABpAGQAZQBzAGgAbwB3AC4A"));
 			// 
 			// slideTimeUpDown
@@ -645,8 +645,8 @@ namespace Dranefen.Showroom
 			this.engineLabel.Name = TextHelpers.DecodeBase64Text("");
 			this.engineLabel.Size = new System.Drawing.Size(94, 13);
 			this.engineLabel.TabIndex = 5;
-			this.engineLabel.Text = TextHelpers.DecodeBase64Text("");
-			this.toolTip.SetToolTipText(this.engineLabel, TextHelpers.DecodeBase64Text(""));
+			this.engineLabel.Text = TextHelpers.DecodeBase64Text("UwBsAGkAZABlAHMAaABvAHcAIABlAG4AZwBpAG4AZQA6AA==");
+			this.toolTip.SetToolTipText(this.engineLabel, TextHelpers.DecodeBase64Text("VABoAGUAIABlAG4AZwBpAG4AZQAgAHQAaABhAHQAIABkAHIAYQB3AHMAIAB0AGgAZQAgAHMAbABpAGQAZQBzAGgAbwB3AA=="));
 			// 
 			// previewLabel
 			// 
@@ -700,7 +700,7 @@ namespace Dranefen.Showroom
 			this.fitCropRadio.Size = new System.Drawing.Size(274, 16);
 			this.fitCropRadio.SkinPath = TextHelpers.DecodeBase64Text("");
 			this.fitCropRadio.TabIndex = 20;
-			this.fitCropRadio.Text = TextHelpers.DecodeBase64Text("");
+			this.fitCropRadio.Text = TextHelpers.DecodeBase64Text("RgBpAGwAbAAgAHcAaQBuAGQAbwB3ACwAIABpAGcAbgBvAHIAaQBuAGcAIABwAHIAbwBwAG8AcgB0AGkAbwBuAHMA");
 			this.fitCropRadio.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.toolTip.SetToolTipText(this.fitCropRadio, null);
 			// 
@@ -750,7 +750,7 @@ namespace Dranefen.Showroom
 			this.windowWidthLabel.Size = new System.Drawing.Size(65, 13);
 			this.windowWidthLabel.TabIndex = 8;
 			this.windowWidthLabel.Text = TextHelpers.DecodeBase64Text("QgBhAGMAawBnAHIAbwB1AG4AZAA=");
-			this.toolTip.SetToolTipText(this.windowWidthLabel, TextHelpers.DecodeBase64Text(""));
+			this.toolTip.SetToolTipText(this.windowWidthLabel, TextHelpers.DecodeBase64Text("QwBvAGwAbwByACAAYgBlAGgAaQBuAGQAIAB0AGgAZQAgAHMAbABpAGQAZQBzADsAIABjAGwAaQBjAGsAIAB0AGgAZQAgAGIAbwB4ACAAdABvACAAYwBoAGEAbgBnAGUAIABpAHQA"));
 			// 
 			// noResizeRadio
 			// 
@@ -761,7 +761,7 @@ namespace Dranefen.Showroom
 			this.noResizeRadio.Size = new System.Drawing.Size(137, 16);
 			this.noResizeRadio.SkinPath = TextHelpers.DecodeBase64Text("UwBrAGkAbgBfAEQAYQB0AGEAXwBSAGEAZABpAG8AQgB1AHQAdABvAG4A");
 			this.noResizeRadio.TabIndex = 18;
-			this.noResizeRadio.Text = TextHelpers.DecodeBase64Text("");
+			this.noResizeRadio.Text = TextHelpers.DecodeBase64Text("RABvACAAbgBvAHQAIAByAGUAcwBpAHoAZQAgAGkAbQBhAGcAZQBzAA==");
 			this.noResizeRadio.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.toolTip.SetToolTipText(this.noResizeRadio, null);
 			// 
@@ -783,7 +783,7 @@ namespace Dranefen.Showroom
 			this.tourLabel.Size = new System.Drawing.Size(28, 13);
 			this.tourLabel.TabIndex = 17;
 			this.tourLabel.Text = TextHelpers.DecodeBase64Text("VABlAHgAdAA=");
-			this.toolTip.SetToolTipText(this.tourLabel, TextHelpers.DecodeBase64Text(""));
+			this.toolTip.SetToolTipText(this.tourLabel, TextHelpers.DecodeBase64Text("QwBvAGwAbwByACAAbwBmACAAdABoAGUAIABmAGkAbABlACAAbgBhAG0AZQBzACAAbwBuACAAcwBsAGkAZABlAHMAOwAgAGMAbABpAGMAawAgAHQAaABlACAAYgBvAHgAIAB0AG8AIABjAGgAYQBuAGcAZQAgAGkAdAA="));
 			// 
 			// fullScreenLabel
 			// 
@@ -850,7 +850,7 @@ namespace Dranefen.Showroom
 			this.backgroundLabel.Name = TextHelpers.DecodeBase64Text("");
 			this.backgroundLabel.Size = new System.Drawing.Size(35, 13);
 			this.backgroundLabel.TabIndex = 6;
-			this.backgroundLabel.Text = TextHelpers.DecodeBase64Text("");
+			this.backgroundLabel.Text = TextHelpers.DecodeBase64Text("VwBpAGQAdABoAA==");
 			this.toolTip.SetToolTipText(this.backgroundLabel, null);
 			// 
 			// windowHeightUpDown
@@ -871,7 +871,7 @@ namespace Dranefen.Showroom
 			this.showTextCheckBox.Size = new System.Drawing.Size(200, 17);
 			this.showTextCheckBox.SkinPath = TextHelpers.DecodeBase64Text("UwBrAGkAbgBfAEQAYQB0AGEAXwBDAGgAZQBjAGsAQgBvAHgA");
 			this.showTextCheckBox.TabIndex = 14;
-			this.showTextCheckBox.Text = TextHelpers.DecodeBase64Text("");
+			this.showTextCheckBox.Text = TextHelpers.DecodeBase64Text("UwBoAG8AdwAgAGYAaQBsAGUAIABuAGEAbQBlAHMAIABvAG4AIABzAGwAaQBkAGUAcwA=");
 			this.showTextCheckBox.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.showTextCheckBox.ThreeState = false;
 			this.toolTip.SetToolTipText(this.showTextCheckBox, null);
@@ -960,7 +960,7 @@ namespace Dranefen.Showroom
 			this.tourSizeLabel.Name = TextHelpers.DecodeBase64Text("");
 			this.tourSizeLabel.Size = new System.Drawing.Size(63, 13);
 			this.tourSizeLabel.TabIndex = 35;
-			this.tourSizeLabel.Text = TextHelpers.DecodeBase64Text("");
+			this.tourSizeLabel.Text = TextHelpers.DecodeBase64Text("bQBpAGwAbABpAHMAZQBjAG8AbgBkAHMA");
 			this.toolTip.SetToolTipText(this.tourSizeLabel, null);
 			// 
 			// transitionTimeLabel
@@ -990,7 +990,7 @@ namespace Dranefen.Showroom
 			this.thumbnailsIntervalLabel.Name = TextHelpers.DecodeBase64Text("");
 			this.thumbnailsIntervalLabel.Size = new System.Drawing.Size(63, 13);
 			this.thumbnailsIntervalLabel.TabIndex = 30;
-			this.thumbnailsIntervalLabel.Text = TextHelpers.DecodeBase64Text("");
+			this.thumbnailsIntervalLabel.Text = TextHelpers.DecodeBase64Text("bQBpAGwAbABpAHMAZQBjAG8AbgBkAHMA");
 			this.toolTip.SetToolTipText(this.thumbnailsIntervalLabel, null);
 			// 
 			// tourIntervalUpDown

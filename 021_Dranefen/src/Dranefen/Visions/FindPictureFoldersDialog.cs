@@ -216,7 +216,7 @@ namespace Dranefen.Visions
 			this.lblTotalFoldersCaption.Name = TextCodec.DecodeBase64("bABhAGIAZQBsADIA");
 			this.lblTotalFoldersCaption.Size = new Size(84, 13);
 			this.lblTotalFoldersCaption.TabIndex = 0;
-			this.lblTotalFoldersCaption.Text = TextCodec.DecodeBase64("");
+			this.lblTotalFoldersCaption.Text = TextCodec.DecodeBase64("RgBvAGwAZABlAHIAcwAgAGYAbwB1AG4AZAA6AA==");
 			this.lblTotalFoldersCaption.TextAlign = ContentAlignment.TopRight;
 			this.cancelButton.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
 			this.cancelButton.DialogResult = DialogResult.Cancel;
@@ -248,7 +248,7 @@ namespace Dranefen.Visions
 			base.Name = TextCodec.DecodeBase64("RgBpAG4AZABQAGkAYwB0AHUAcgBlAEYAbwBsAGQAZQByAHMARABpAGEAbABvAGcA");
 			base.ShowInTaskbar = false;
 			base.StartPosition = FormStartPosition.CenterParent;
-			this.Text = TextCodec.DecodeBase64("");
+			this.Text = TextCodec.DecodeBase64("RgBpAG4AZAAgAHAAaQBjAHQAdQByAGUAIABmAG8AbABkAGUAcgBzAA==");
 			this.ContainerPanel.ResumeLayout(false);
 			base.ResumeLayout(false);
 		}
