@@ -85,7 +85,7 @@ namespace PhotoUpload
 		{
 			if (this.InvokeRequired) { this.BeginInvoke(new UploadCompletedInvoker(HandleUploadCompleted)); return; }
 			finished = true;
-			statusLabel.Text = TextCodec.DecodeBase64Unicode("");
+			statusLabel.Text = TextCodec.DecodeBase64Unicode("VQBwAGwAbwBhAGQAIABjAG8AbQBwAGwAZQB0AGUA");
 			uploadProgressBar.Value = 0;
 			cancelButton.Enabled = false;
 			OnPhotoUploaded(this, new PhotoUploadEventArgs(sourcePath));
@@ -99,7 +99,7 @@ namespace PhotoUpload
 			uploadProgressBar.Value = 100;
 			uploadProgressBar.Visible = false;
 			cancelButton.Tag = TextCodec.DecodeBase64Unicode("");
-			cancelButton.Text = TextCodec.DecodeBase64Unicode("");
+			cancelButton.Text = TextCodec.DecodeBase64Unicode("QwBsAG8AcwBlAA==");
 			OnPhotoUploadFailed(this, new PhotoUploadFailedEventArgs(sourcePath, e));
 		}
 		void Uploader_PhotoUploadFinished(object e, PhotoUploadFinishedEventArgs h)
@@ -108,7 +108,7 @@ namespace PhotoUpload
 			else
 			{
 				progressPercent = 100;
-				statusLabel.Text = TextCodec.DecodeBase64Unicode("");
+				statusLabel.Text = TextCodec.DecodeBase64Unicode("VQBwAGwAbwBhAGQAIABmAGkAbgBpAHMAaABlAGQA");
 				uploadProgressBar.Value = 100;
 				cancelButton.Enabled = false;
 				OnPhotoUploadFinished(e, h);

@@ -263,8 +263,8 @@ namespace PhotoViewer {
                 if (photo.IsFavorite == 1) {
                     favoriteButton.Image = Dranefen.Flickr.Properties.Resources.ResourceBitmap15();
                     favoriteButton.Text = TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUA");
-                    favoriteMenuItem.Text = TextCodec.DecodeBase64Unicode("");
-                    toolTip.SetToolTipText(favoriteButton, TextCodec.DecodeBase64Unicode(""));
+                    favoriteMenuItem.Text = TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUAIABmAHIAbwBtACAARgBhAHYAbwByAGkAdABlAHMA");
+                    toolTip.SetToolTipText(favoriteButton, TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUAIABmAHIAbwBtACAARgBhAHYAbwByAGkAdABlAHMA"));
                 } else {
                     favoriteButton.Image = Dranefen.Flickr.Properties.Resources.ResourceBitmap14();
                     favoriteButton.Text = TextCodec.DecodeBase64Unicode("QQBkAGQA");
@@ -547,13 +547,13 @@ namespace PhotoViewer {
             string date = posted.ToShortDateString();
             uploadedLink.LinkText = string.Concat(TextCodec.DecodeBase64Unicode("VQBwAGwAbwBhAGQAZQBkACAAbwBuACAA"), date);
             uploadedLink.LinkArea = new LinkArea(12, date.Length);
-            postedByLink.LinkText = string.Concat(TextCodec.DecodeBase64Unicode(""), userName);
+            postedByLink.LinkText = string.Concat(TextCodec.DecodeBase64Unicode("VQBwAGwAbwBhAGQAZQBkACAAYgB5ACAA"), userName);
             postedByLink.LinkArea = new LinkArea(12, userName.Length);
         }
 
         private void SetViews(int views) {
             if (views > 0) {
-                viewsLink.LinkText = string.Format(TextCodec.DecodeBase64Unicode(""), views.ToString());
+                viewsLink.LinkText = string.Format(TextCodec.DecodeBase64Unicode("VgBpAGUAdwBlAGQAIAB7ADAAfQAgAHQAaQBtAGUAKABzACkA"), views.ToString());
                 viewsLink.LinkArea = new LinkArea(0, 0);
                 return;
             }
@@ -573,7 +573,7 @@ namespace PhotoViewer {
                 commentsLink.LinkArea = new LinkArea(13, 10);
                 return;
             }
-            commentsLink.LinkText = TextCodec.DecodeBase64Unicode("");
+            commentsLink.LinkText = TextCodec.DecodeBase64Unicode("TgBvACAAYwBvAG0AbQBlAG4AdABzAA==");
             commentsLink.LinkArea = new LinkArea(0, 0);
         }
 
@@ -589,7 +589,7 @@ namespace PhotoViewer {
                 notesLink.LinkArea = new LinkArea(10, 10);
                 return;
             }
-            notesLink.LinkText = TextCodec.DecodeBase64Unicode("");
+            notesLink.LinkText = TextCodec.DecodeBase64Unicode("TgBvACAAbgBvAHQAZQBzAA==");
             notesLink.LinkArea = new LinkArea(0, 0);
         }
 
@@ -602,16 +602,16 @@ namespace PhotoViewer {
                 if (text != null && text != string.Empty) {
                     text = text.Remove(text.Length - 2, 2);
                 }
-                tagsLink.LinkText = string.Format(TextCodec.DecodeBase64Unicode(""), text);
+                tagsLink.LinkText = string.Format(TextCodec.DecodeBase64Unicode("VABhAGcAZwBlAGQAIABhAHMAIAB7ADAAfQA="), text);
                 tagsLink.LinkArea = new LinkArea(10, text == null ? 0 : text.Length);
                 return;
             }
             if (canEdit) {
-                tagsLink.LinkText = TextCodec.DecodeBase64Unicode("");
+                tagsLink.LinkText = TextCodec.DecodeBase64Unicode("TgBvACAAdABhAGcAcwAuACAAQQBkAGQAIABuAGUAdwA=");
                 tagsLink.LinkArea = new LinkArea(9, 7);
                 return;
             }
-            tagsLink.LinkText = TextCodec.DecodeBase64Unicode("");
+            tagsLink.LinkText = TextCodec.DecodeBase64Unicode("TgBvACAAdABhAGcAcwA=");
             tagsLink.LinkArea = new LinkArea(0, 0);
         }
 
@@ -973,17 +973,17 @@ namespace PhotoViewer {
                     connector.Favorites_Add(photo.ID);
                     favoriteButton.Image = Dranefen.Flickr.Properties.Resources.ResourceBitmap15();
                     favoriteButton.Text = TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUA");
-                    favoriteMenuItem.Text = TextCodec.DecodeBase64Unicode("");
+                    favoriteMenuItem.Text = TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUAIABmAHIAbwBtACAARgBhAHYAbwByAGkAdABlAHMA");
                     toolTip.SetToolTipText(favoriteButton, TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUAIABmAHIAbwBtACAARgBhAHYAbwByAGkAdABlAHMA"));
                     favoriteMenuItem.Image = Dranefen.Flickr.Properties.Resources.ResourceBitmap15();
                     photo.IsFavorite = 1;
-                    ZalbeTia.MsgBox.Show(TextCodec.DecodeBase64Unicode("UABoAG8AdABvACAAaABhAHMAIABiAGUAZQBuACAAYQBkAGQAZQBkACAAdABvACAAeQBvAHUAcgAgAGYAYQB2AG8AcgBpAHQAZQBzAA=="), TextCodec.DecodeBase64Unicode(""), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, this);
+                    ZalbeTia.MsgBox.Show(TextCodec.DecodeBase64Unicode("UABoAG8AdABvACAAaABhAHMAIABiAGUAZQBuACAAYQBkAGQAZQBkACAAdABvACAAeQBvAHUAcgAgAGYAYQB2AG8AcgBpAHQAZQBzAA=="), TextCodec.DecodeBase64Unicode("RgBhAHYAbwByAGkAdABlAHMA"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, this);
                 } catch (FlickrException ex) {
                     ZalbeTia.MsgBox.Show(string.Format(TextCodec.DecodeBase64Unicode("QwBhAG4AbgBvAHQAIABhAGQAZAAgAHQAaABpAHMAIABwAGgAbwB0AG8AIAB0AG8AIAB5AG8AdQByACAAZgBhAHYAbwByAGkAdABlAHMAIABsAGkAcwB0AC4ACgAKAFIAZQBhAHMAbwBuADoAIAB7ADAAfQA="), ex.Error), TextCodec.DecodeBase64Unicode("QwBhAG4AbgBvAHQAIABhAGQAZAAgAHQAbwAgAHkAbwB1AHIAIABmAGEAdgBvAHIAaQB0AGUAcwA="), MessageBoxButtons.OK, MessageBoxIcon.Hand, this);
                 }
                 return;
             }
-            ZalbeTia.DialogResultType result = ZalbeTia.MsgBox.Show(TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUAIAB0AGgAZQAgAHAAaABvAHQAbwAgAGYAcgBvAG0AIAB5AG8AdQByACAAZgBhAHYAbwByAGkAdABlAHMAPwA="), TextCodec.DecodeBase64Unicode(""), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, this);
+            ZalbeTia.DialogResultType result = ZalbeTia.MsgBox.Show(TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUAIAB0AGgAZQAgAHAAaABvAHQAbwAgAGYAcgBvAG0AIAB5AG8AdQByACAAZgBhAHYAbwByAGkAdABlAHMAPwA="), TextCodec.DecodeBase64Unicode("UgBlAG0AbwB2AGUAIABmAHIAbwBtACAARgBhAHYAbwByAGkAdABlAHMA"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, this);
             if (result == ZalbeTia.DialogResultType.Yes) {
                 try {
                     connector.Favorites_Remove(photo.ID);
@@ -993,7 +993,7 @@ namespace PhotoViewer {
                     favoriteMenuItem.Text = TextCodec.DecodeBase64Unicode("QQBkAGQAIAB0AG8AIABGAGEAdgBvAHIAaQB0AGUAcwA=");
                     toolTip.SetToolTipText(favoriteButton, TextCodec.DecodeBase64Unicode("QQBkAGQAIAB0AG8AIABGAGEAdgBvAHIAaQB0AGUAcwA="));
                     favoriteMenuItem.Image = Dranefen.Flickr.Properties.Resources.ResourceBitmap14();
-                    ZalbeTia.MsgBox.Show(TextCodec.DecodeBase64Unicode("UABoAG8AdABvACAAaABhAHMAIABiAGUAZQBuACAAcgBlAG0AbwB2AGUAZAAgAGYAcgBvAG0AIAB5AG8AdQByACAAZgBhAHYAbwByAGkAdABlAHMAIABsAGkAcwB0AC4A"), TextCodec.DecodeBase64Unicode(""), MessageBoxButtons.OK, MessageBoxIcon.Information, this);
+                    ZalbeTia.MsgBox.Show(TextCodec.DecodeBase64Unicode("UABoAG8AdABvACAAaABhAHMAIABiAGUAZQBuACAAcgBlAG0AbwB2AGUAZAAgAGYAcgBvAG0AIAB5AG8AdQByACAAZgBhAHYAbwByAGkAdABlAHMAIABsAGkAcwB0AC4A"), TextCodec.DecodeBase64Unicode("RgBhAHYAbwByAGkAdABlAHMA"), MessageBoxButtons.OK, MessageBoxIcon.Information, this);
                 } catch (FlickrException ex) {
                     ZalbeTia.MsgBox.Show(string.Format(TextCodec.DecodeBase64Unicode("QwBhAG4AbgBvAHQAIAByAGUAbQBvAHYAZQAgAHQAaABpAHMAIABwAGgAbwB0AG8AIABmAHIAbwBtACAAeQBvAHUAcgAgAGYAYQB2AG8AcgBpAHQAZQBzACAAbABpAHMAdAAuAAoACgBSAGUAYQBzAG8AbgA6ACAAewAwAH0A"), ex.Error), TextCodec.DecodeBase64Unicode("QwBhAG4AbgBvAHQAIAByAGUAbQBvAHYAZQAgAGYAcgBvAG0AIAB5AG8AdQByACAAZgBhAHYAbwByAGkAdABlAHMA"), MessageBoxButtons.OK, MessageBoxIcon.Hand, this);
                 }

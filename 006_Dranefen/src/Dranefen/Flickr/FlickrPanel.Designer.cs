@@ -696,7 +696,7 @@ namespace Dranefen.Flickr
 			string tags = parameters[0] as string;
 			if (!string.IsNullOrEmpty(tags))
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(TextCodec.DecodeBase64Unicode(""), parameters[0] as string));
+				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIABtAGEAdABjAGgAaQBuAGcAOgAgACcAewAwAH0AJwA="), parameters[0] as string));
 			}
 			else
 			{
