@@ -347,6 +347,24 @@ namespace Dranefen.Tests
 			}
 		}
 
+		[Fact]
+		public void ZoomBoxFitEnlargesASmallPhotoAndShrinkTakesItBack()
+		{
+			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
+			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			using (Form form = Host(panel))
+			{
+				Call(panel, "ShowStatus", service.Store.Stream()[0].Id);
+				var picture = (ZalbeTia.AdvancedPictureBox)Field(panel, "pictureBox");
+				var zoom = (ComboBox)Field(panel, "zoomComboBox");
+				Pump(() => picture.Image != null);
+				zoom.SelectedIndex = 0;
+				Assert.True(picture.Zoom > 1, picture.Zoom.ToString());
+				zoom.SelectedIndex = 1;   // shrinks only a photo larger than the view: this one is shown at its size
+				Assert.Equal(1f, picture.Zoom);
+			}
+		}
+
 		// Whether the screen shows the colour anywhere: what a user sees, wherever Mono places the window.
 		private static bool OnScreen(Color colour)
 		{

@@ -207,7 +207,7 @@ namespace PhotoViewer {
             zoomLabel.Dock = DockStyle.Left;
             zoomLabel.Width = 40;
             zoomLabel.TextAlign = ContentAlignment.MiddleRight;
-            zoomComboBox.Items.AddRange(new object[] { "Fit", "25%", "50%", "100%", "200%" });
+            zoomComboBox.Items.AddRange(new object[] { "Fit", TextCodec.DecodeBase64Unicode("UwBoAHIAaQBuAGsA"), "25%", "50%", "100%", "200%" });
             zoomComboBox.Dock = DockStyle.Left;
             zoomComboBox.Width = 70;
             zoomComboBox.TextChanged += new EventHandler(OnZoomTextChanged);

@@ -1116,7 +1116,7 @@ namespace PhotoViewer {
             string text = zoomComboBox.Text;
             if (text != null && text == TextCodec.DecodeBase64Unicode("RgBpAHQA")) {
                 pictureBox.Fit(ZalbeTia.AdvancedPictureBox.FitTypes.BestFit);
-            } else if (text != null && text == TextCodec.DecodeBase64Unicode("")) {
+            } else if (text != null && text == TextCodec.DecodeBase64Unicode("UwBoAHIAaQBuAGsA")) {
                 pictureBox.Fit(ZalbeTia.AdvancedPictureBox.FitTypes.ShrinkToFit);
             } else {
                 SetZoom(zoomComboBox.Text);
