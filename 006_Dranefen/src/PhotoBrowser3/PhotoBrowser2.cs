@@ -137,6 +137,8 @@ namespace PhotoBrowser3
 
 		public event EventHandler PageChanged;
 
+		public event EventHandler LoadingStarted;
+
 		public event EventHandler LoadingFinished;
 
 		private void OnPhotoClicked(object sender, PhotoMouseArgs e)
@@ -394,6 +396,8 @@ namespace PhotoBrowser3
 				return;
 			}
 
+			if (LoadingStarted != null)
+				LoadingStarted(this, EventArgs.Empty);
 			this.Cursor = Cursors.AppStarting;
 			this.SetCancelButton(false);
 			_cancelSearch.Enabled = true;

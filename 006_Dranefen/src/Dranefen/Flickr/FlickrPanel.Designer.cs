@@ -988,7 +988,7 @@ namespace Dranefen.Flickr
 
 		private void OnUserPhotosLoading(object sender, EventArgs e)
 		{
-			this.userPhotosPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("");
+			this.userPhotosPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABwAGgAbwB0AG8AcwAuAC4ALgA=");
 		}
 
 		private void OnUserPhotosLoaded(object sender, EventArgs e)
@@ -1008,7 +1008,7 @@ namespace Dranefen.Flickr
 
 		private void OnRecentActivityLoading(object sender, EventArgs e)
 		{
-			this.recentActivityPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("");
+			this.recentActivityPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHIAZQBjAGUAbgB0ACAAYQBjAHQAaQB2AGkAdAB5AC4ALgAuAA==");
 		}
 
 		private void OnRecentActivityLoaded(object sender, EventArgs e)

@@ -309,6 +309,9 @@ namespace Dranefen.Flickr
 			this.photosetPanelTag.LoadingFinished -= new EventHandler(this.OnUserPhotosLoaded);
 			this.ConnectBrowser(this.photosetPanelTag2, new EventHandler<PhotoMouseArgs>(this.OnSearchedPhotoOpenRequest), new EventHandler(this.OnUserPhotosLoaded));
 			this.photosetPanelTag2.LoadingFinished -= new EventHandler(this.OnUserPhotosLoaded);
+			this.userPhotosPanelTag.LoadingStarted += new EventHandler(this.OnUserPhotosLoading);
+			this.favouritesPanelTag.LoadingStarted += new EventHandler(this.OnFavouritesLoading);
+			this.recentActivityPanelTag.LoadingStarted += new EventHandler(this.OnRecentActivityLoading);
 			this.searchPhotosPanelTag.vbokNyQ27w("Search Results");
 			this.favouritesPanelTag.vbokNyQ27w("Favorites");
 			this.recentActivityPanelTag.vbokNyQ27w("Recent Activity");
