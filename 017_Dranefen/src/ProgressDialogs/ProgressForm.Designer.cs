@@ -113,7 +113,7 @@ namespace ProgressDialogs
             this.actionButton.Size = new System.Drawing.Size(80, 21);
             this.actionButton.SkinPath = TextHelpers.DecodeBase64Text("UwBrAGkAbgBfAEQAYQB0AGEAXwBCAHUAdAB0AG8AbgA=");
             this.actionButton.TabIndex = 0;
-            this.actionButton.Text = TextHelpers.DecodeBase64Text("");
+            this.actionButton.Text = TextHelpers.DecodeBase64Text("QwBhAG4AYwBlAGwA");
             this.actionButton.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.actionButton.Click += new System.EventHandler(this.OnActionButtonClick);
             // 

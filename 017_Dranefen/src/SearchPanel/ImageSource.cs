@@ -482,7 +482,7 @@ namespace SearchPanel
 		{
 			if (MsgBox.Show(
 				TextHelpers.DecodeBase64Text("UgBlAHMAZQB0ACAAYQBsAGwAIABzAGUAYQByAGMAaAAgAGMAYQB0AGUAZwBvAHIAaQBlAHMAIAB0AG8AIABkAGUAZgBhAHUAbAB0AD8A"),
-				TextHelpers.DecodeBase64Text(""), MessageBoxButtons.YesNo,
+				TextHelpers.DecodeBase64Text("UgBlAHMAZQB0ACAAcwBlAHQAdABpAG4AZwBzAA=="), MessageBoxButtons.YesNo,
 				MessageBoxIcon.Warning, this)==DialogResultType.Yes)
 			{
 				foreach (ListViewItem plugin in lvwAvailablePlugins.Items)

@@ -399,17 +399,17 @@ namespace Dranefen.Showroom
 			string first = string.Empty;
 			string second = string.Empty;
 			switch (action) {
-				case QuickEditActions.RotateClockwise: first = TextHelpers.DecodeBase64Text(""); break;
+				case QuickEditActions.RotateClockwise: first = TextHelpers.DecodeBase64Text("UgBvAHQAYQB0AGUAIABjAGwAbwBjAGsAdwBpAHMAZQA="); break;
 				case QuickEditActions.RotateCounterclockwise: first = TextHelpers.DecodeBase64Text("UgBvAHQAYQB0AGUAIABjAG8AdQBuAHQAZQByAGMAbABvAGMAawB3AGkAcwBlAA=="); break;
 				case QuickEditActions.FlipHorizontally: first = TextHelpers.DecodeBase64Text("RgBsAGkAcAAgAGgAbwByAGkAegBvAG4AdABhAGwAbAB5AA=="); break;
-				case QuickEditActions.FlipVertically: first = TextHelpers.DecodeBase64Text(""); break;
-				case QuickEditActions.ResizeTo800x600: first = TextHelpers.DecodeBase64Text(""); second = TextHelpers.DecodeBase64Text("dABvACAAOAAwADAAeAA2ADAAMAA="); break;
-				case QuickEditActions.ResizeTo1024x768: first = TextHelpers.DecodeBase64Text(""); second = TextHelpers.DecodeBase64Text(""); break;
+				case QuickEditActions.FlipVertically: first = TextHelpers.DecodeBase64Text("RgBsAGkAcAAgAHYAZQByAHQAaQBjAGEAbABsAHkA"); break;
+				case QuickEditActions.ResizeTo800x600: first = TextHelpers.DecodeBase64Text("UgBlAHMAaQB6AGUA"); second = TextHelpers.DecodeBase64Text("dABvACAAOAAwADAAeAA2ADAAMAA="); break;
+				case QuickEditActions.ResizeTo1024x768: first = TextHelpers.DecodeBase64Text("UgBlAHMAaQB6AGUA"); second = TextHelpers.DecodeBase64Text("dABvACAAMQAwADIANAB4ADcANgA4AA=="); break;
 				case QuickEditActions.ResizeTo1920x1440: first = TextHelpers.DecodeBase64Text("RgBpAHQAIABzAGkAegBlACAAbwBmAA=="); second = TextHelpers.DecodeBase64Text("dABvACAAMQA5ADIAMAB4ADEANAA0ADAA"); break;
-				case QuickEditActions.ReduceBy50: first = TextHelpers.DecodeBase64Text(""); second = TextHelpers.DecodeBase64Text("YgB5ACAANQAwACUA"); break;
+				case QuickEditActions.ReduceBy50: first = TextHelpers.DecodeBase64Text("UgBlAGQAdQBjAGUAIABzAGkAegBlACAAbwBmAA=="); second = TextHelpers.DecodeBase64Text("YgB5ACAANQAwACUA"); break;
 				case QuickEditActions.IncreaseBy100: first = TextHelpers.DecodeBase64Text("SQBuAGMAcgBlAGEAcwBlACAAcwBpAHoAZQAgAG8AZgA="); second = TextHelpers.DecodeBase64Text("YgB5ACAAMQAwADAAJQA="); break;
 				case QuickEditActions.FixBrightness: first = TextHelpers.DecodeBase64Text("RgBpAHgAIABiAHIAaQBnAGgAdABuAGUAcwBzACAAbwBmAA=="); break;
-				case QuickEditActions.FixLevels: first = TextHelpers.DecodeBase64Text(""); break;
+				case QuickEditActions.FixLevels: first = TextHelpers.DecodeBase64Text("RgBpAHgAIABsAGUAdgBlAGwAcwAgAG8AZgA="); break;
 				case QuickEditActions.RemoveNoise: first = TextHelpers.DecodeBase64Text("UgBlAG0AbwB2AGUAIABuAG8AaQBzAGUAIABmAHIAbwBtAA=="); break;
 				default:
 					first = TextHelpers.DecodeBase64Text("VQBuAGsAbgBvAHcAbgA="); break;
@@ -715,7 +715,7 @@ namespace Dranefen.Showroom
 			centered.LineAlignment = StringAlignment.Center;
 
 			Graphics g = e.Graphics;
-			string message = TextHelpers.DecodeBase64Text("");
+			string message = TextHelpers.DecodeBase64Text("TgBvACAAcAByAGUAdgBpAGUAdwA=");
 			g.DrawString(message, _7pt, _darkGray, (System.Drawing.RectangleF)((Control)pic).ClientRectangle, centered);
 		}
 		#endregion

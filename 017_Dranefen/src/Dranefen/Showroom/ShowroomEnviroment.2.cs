@@ -67,7 +67,7 @@ namespace Dranefen.Showroom
             }
             catch (UserTokenNotFoundException)
             {
-                MsgBox.Show(global::TextHelpers.DecodeBase64Text(""));
+                MsgBox.Show(global::TextHelpers.DecodeBase64Text("QQBkAGQAIABhAG4AIABhAGMAYwBvAHUAbgB0ACAAaQBuACAAdABoAGUAIABTAGgAYQByAGkAbgBnACAAcABhAG4AZQBsACAAdABvACAAdQBwAGwAbwBhAGQAIABwAGgAbwB0AG8AcwAuAA=="));
             }
         }
 
@@ -78,7 +78,7 @@ namespace Dranefen.Showroom
         {
             int index;
             List<string> files = new List<string>();
-            string currentFile = global::TextHelpers.DecodeBase64Text("");
+            string currentFile = global::TextHelpers.DecodeBase64Text("UwBlAGwAZQBjAHQAZQBkACAAaQBtAGEAZwBlAHMA");
 
             bool shouldPrint = true;
 

@@ -300,7 +300,7 @@ namespace Dranefen.Showroom
             this.FilesPanelVisible = ShowroomPanel.Configuration.ShowFilesPanel;
             this.tabbedHost.Visible = this.FilesPanelVisible;
             {
-                this.Host.UpdateExtraDetails(TextHelpers.DecodeBase64Text(""), string.Format(TextHelpers.DecodeBase64Text("ewAwAH0AIABiAG8AYQByAGQAcwAgAGwAbwBhAGQAZQBkAA=="), this.CurrentHost.Boards.Count));
+                this.Host.UpdateExtraDetails(TextHelpers.DecodeBase64Text("UwBoAG8AdwByAG8AbwBtAA=="), string.Format(TextHelpers.DecodeBase64Text("ewAwAH0AIABiAG8AYQByAGQAcwAgAGwAbwBhAGQAZQBkAA=="), this.CurrentHost.Boards.Count));
             }
 
             {
@@ -390,7 +390,7 @@ namespace Dranefen.Showroom
             catch (Exception exc)
             {
                 string message =
-                    TextHelpers.DecodeBase64Text("") + exc.Message;
+                    TextHelpers.DecodeBase64Text("QwBhAG4AbgBvAHQAIABzAGgAbwB3ACAAdABoAGUAIABwAHIAbwBwAGUAcgB0AGkAZQBzADoAIAA=") + exc.Message;
                 string caption =
                     TextHelpers.DecodeBase64Text("RQByAHIAbwByAA==");
                 MsgBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -462,7 +462,7 @@ namespace Dranefen.Showroom
         private string GetSourceDescription()
         {
             StringBuilder hb = new StringBuilder();
-            hb.Append(TextHelpers.DecodeBase64Text(""));
+            hb.Append(TextHelpers.DecodeBase64Text("UwBlAGEAcgBjAGgAIABpAG4AOgAgAA=="));
             if (this.imageSource.UseLastResults())
             {
                 hb.Append(TextHelpers.DecodeBase64Text("TABhAHMAdAAgAHIAZQBzAHUAbAB0AHMA"));
@@ -473,7 +473,7 @@ namespace Dranefen.Showroom
             }
             else if (this.radBrowserAlbumSelected.Checked)
             {
-                hb.Append(TextHelpers.DecodeBase64Text(""));
+                hb.Append(TextHelpers.DecodeBase64Text("QQBsAGIAdQBtAHMA"));
             }
             else if (this.radBrowserFolder.Checked)
             {
@@ -485,11 +485,11 @@ namespace Dranefen.Showroom
                 {
                     hb.Append(TextHelpers.DecodeBase64Text("UwBlAGwAZQBjAHQAZQBkACAA"));
                 }
-                hb.Append(TextHelpers.DecodeBase64Text(""));
+                hb.Append(TextHelpers.DecodeBase64Text("ZgBvAGwAZABlAHIAcwA="));
             }
             else
             {
-                hb.Append(TextHelpers.DecodeBase64Text(""));
+                hb.Append(TextHelpers.DecodeBase64Text("QQAgAGYAbwBsAGQAZQByAA=="));
                 if (this.chkRecursiveSearch.Checked)
                 {
                     hb.Append(TextHelpers.DecodeBase64Text("IABpAG4AYwBsAHUAZABpAG4AZwAgAHMAdQBiAGQAaQByAGUAYwB0AG8AcgBpAGUAcwA="));
@@ -651,7 +651,7 @@ namespace Dranefen.Showroom
             }
             else
             {
-                target = this.lstAlbums.SelectedCount + TextHelpers.DecodeBase64Text("");
+                target = this.lstAlbums.SelectedCount + TextHelpers.DecodeBase64Text("IABhAGwAYgB1AG0AcwA=");
             }
             string msg = TextHelpers.DecodeBase64Text("UgBlAG0AbwB2AGUAIAA=") + target + TextHelpers.DecodeBase64Text("PwA=");
             if (MsgBox.Show(msg, TextHelpers.DecodeBase64Text("UgBlAG0AbwB2AGUA"), MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, this) == DialogResultType.Cancel)
@@ -690,7 +690,7 @@ namespace Dranefen.Showroom
                 Board board = this.showroomEnviroment.Host.GetBoard(e.GetAlbum());
                 this.mnuLocalAddSubdirectoriesRecursive.Text = board.Focused
                     ? TextHelpers.DecodeBase64Text("WgBvAG8AbQAgAE8AdQB0AA==")
-                    : TextHelpers.DecodeBase64Text("");
+                    : TextHelpers.DecodeBase64Text("WgBvAG8AbQAgAEkAbgA=");
             }
         }
 
@@ -717,7 +717,7 @@ namespace Dranefen.Showroom
                 }
                 if (album.Images.Count > 0)
                 {
-                    sb.AppendFormat(TextHelpers.DecodeBase64Text("7RKLgli9vIT/VvE4KaCBxop7Pab+nuaK8nygl4mctK2YuH1Y5xF8s1fCCT+uRhSYp1gpHO3qz1E="), album.Images.Count);
+                    sb.AppendFormat(TextHelpers.DecodeBase64Text("SQBtAGEAZwBlAHMAOgAgAHsAMAB9AA=="), album.Images.Count);
                     sb.AppendLine();
                 }
                 sb.AppendFormat(TextHelpers.DecodeBase64Text("QwByAGUAYQB0AGUAZAA6ACAAewAwAH0A"), album.DateCreated.ToShortDateString());
@@ -907,7 +907,7 @@ namespace Dranefen.Showroom
         private void ShowRootFolderMessage(FolderTreeNode node)
         {
             string message = string.Format(TextHelpers.DecodeBase64Text("UgBvAG8AdAAgAGYAbwBsAGQAZQByACAAbgBvAGQAZQBzACAAYwBhAG4AbgBvAHQAIABiAGUAIABtAG8AZABpAGYAaQBlAGQALgA="));
-            string caption = string.Format(TextHelpers.DecodeBase64Text("Zi+JaaTLFQjk7/BsslDAO9KFXFkVEpZk+bvvM8Xc+GE="), node.LogicalNode.FolderData.Info.Name);
+            string caption = string.Format(TextHelpers.DecodeBase64Text("QwBhAG4AbgBvAHQAIABkAGUAbABlAHQAZQAgAHsAMAB9AA=="), node.LogicalNode.FolderData.Info.Name);
             MsgBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, this);
         }
 
@@ -920,7 +920,7 @@ namespace Dranefen.Showroom
             string msg = TextHelpers.DecodeBase64Text("RABlAGwAZQB0AGUAIAA=")
                 + this.tvLocalBrowser.Selection.Count.ToString()
                 + TextHelpers.DecodeBase64Text("IABmAG8AbABkAGUAcgAoAHMAKQAgAGEAbgBkACAAaQB0AHMAIABjAG8AbgB0AGUAbgB0AD8A");
-            if (MsgBox.Show(msg, TextHelpers.DecodeBase64Text(""), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, this) != DialogResultType.Yes)
+            if (MsgBox.Show(msg, TextHelpers.DecodeBase64Text("RABlAGwAZQB0AGUAIABmAG8AbABkAGUAcgBzAA=="), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, this) != DialogResultType.Yes)
             {
                 return;
             }

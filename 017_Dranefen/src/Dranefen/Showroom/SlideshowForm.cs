@@ -238,7 +238,7 @@ namespace Dranefen.Showroom
             this.toolTip.SetToolTipText(this.ButtonPlayPause,
                 this.Stage.IsPlaying
                     ? TextHelpers.DecodeBase64Text("UABhAHUAcwBlACAAUwBsAGkAZABlAHMAaABvAHcA")
-                    : TextHelpers.DecodeBase64Text(""));
+                    : TextHelpers.DecodeBase64Text("UABsAGEAeQAgAFMAbABpAGQAZQBzAGgAbwB3AA=="));
 
             if (this.syncingSlidesTrack)
                 return;
