@@ -95,6 +95,13 @@ namespace Dranefen.Tests
 			return timer;
 		}
 
+		// A photo's details panel (internal to 006), as the Sharing panel makes one.
+		private Control DetailsPanel(FlickrPanel owner)
+		{
+			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
+			return (Control)Activator.CreateInstance(detailsType, owner, connector);
+		}
+
 		private static int ImageCount(Control browser)
 		{
 			return (int)browser.GetType().GetProperty("ImageCount").GetValue(browser);
@@ -151,8 +158,7 @@ namespace Dranefen.Tests
 		public void DetailsPanelAddsATagAndMakesThePhotoPrivate()
 		{
 			string id = service.Store.Stream()[0].Id;
-			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
-			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			var panel = DetailsPanel(new FlickrPanel());
 			using (Form form = Host(panel))
 			{
 				Call(panel, "ShowStatus", id);
@@ -198,8 +204,7 @@ namespace Dranefen.Tests
 		{
 			var boat = service.Store.Photos.Single(p => p.Owner != null);
 			var flickrPanel = new FlickrPanel();
-			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
-			var panel = (Control)Activator.CreateInstance(detailsType, flickrPanel, connector);
+			var panel = DetailsPanel(flickrPanel);
 			using (Form form = Host(panel))
 			using (Timer closer = Closer("MessageBoxForm", 500))
 			{
@@ -310,8 +315,7 @@ namespace Dranefen.Tests
 		[Fact]
 		public void DetailsPanelOpensThePrivacyTabWithoutError()
 		{
-			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
-			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			var panel = DetailsPanel(new FlickrPanel());
 			Exception error = null;
 			System.Threading.ThreadExceptionEventHandler record = (s, e) => error = e.Exception;
 			Application.ThreadException += record;
@@ -336,8 +340,7 @@ namespace Dranefen.Tests
 		[Fact]
 		public void NewestPhotoHasNoPreviousPhotoToGoTo()
 		{
-			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
-			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			var panel = DetailsPanel(new FlickrPanel());
 			using (Form form = Host(panel))
 			{
 				Call(panel, "ShowStatus", service.Store.Stream()[0].Id);
@@ -350,8 +353,7 @@ namespace Dranefen.Tests
 		[Fact]
 		public void ZoomBoxFitEnlargesASmallPhotoAndShrinkTakesItBack()
 		{
-			Type detailsType = typeof(FlickrPanel).Assembly.GetType("PhotoViewer.PhotoDetailsPanel");
-			var panel = (Control)Activator.CreateInstance(detailsType, new FlickrPanel(), connector);
+			var panel = DetailsPanel(new FlickrPanel());
 			using (Form form = Host(panel))
 			{
 				Call(panel, "ShowStatus", service.Store.Stream()[0].Id);
