@@ -94,13 +94,20 @@ namespace FilterPanels
         }
 
         /// <summary>
-        /// Clearing drops old galleries without disposing them or unhooking their handlers. A
+        /// Old galleries are removed and disposed before the new ones are added. A
         /// filter type outside the three cases leaves list null, and the foreach then throws
         /// NullReferenceException.
         /// </summary>
         public void LoadFilterCategories(FilterTypes filterType, Bitmap bitmap, Size size)
         {
+            var oldControls = new Control[this.controlsList.Controls.Count];
+            this.controlsList.Controls.CopyTo(oldControls, 0);
             this.controlsList.Controls.Clear();
+            foreach (var oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
+
             System.Collections.Generic.List<string> list = null;
             switch (filterType)
             {
