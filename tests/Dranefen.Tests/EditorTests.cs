@@ -159,6 +159,12 @@ namespace Dranefen.Tests
 				Assert.Equal(100m, ((NumericUpDown)field("numericOutHeight")).Value);
 				Assert.True((bool)type.GetProperty("IsModified").GetValue(form));
 			}
+			// a side past the 10000-pixel limit
+			using (Form form = (Form)Activator.CreateInstance(Editor.GetType("ImageResize.ImageResizeForm"), new Size(12000, 1000)))
+			{
+				((ZalbeTia.CheckBox)form.GetType().GetField("cbTamanio", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
+				Assert.Equal(new Size(12000, 1000), (Size)form.GetType().GetProperty("ResultSize").GetValue(form));
+			}
 		}
 
 		static EventArgs lastExifArgs;

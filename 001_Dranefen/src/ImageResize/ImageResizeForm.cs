@@ -56,9 +56,10 @@ namespace ImageResize
 			float maxHeight =  Math.Min((this.originalSize.Height*5), 10000);
 
 			// The smaller factor is used so both sides scale by the same amount and neither passes
-			// 10000. For example, 3000x1000 gives limits of 10000 and 5000, so the factor is
+			// 10000, unless the original already does; the factor is never below 1. For example,
+			// 3000x1000 gives limits of 10000 and 5000, so the factor is
 			// min(3.33, 5) = 3.33 and maxSize is 10000x3333.
-			float factor = Math.Min(maxWidth/this.originalSize.Width, maxHeight/this.originalSize.Height);
+			float factor = Math.Max(1.0f, Math.Min(maxWidth/this.originalSize.Width, maxHeight/this.originalSize.Height));
 
 			this.maxSize = new Size((int)(this.originalSize.Width * factor), (int)(this.originalSize.Height * factor));
 
@@ -108,6 +109,9 @@ namespace ImageResize
 					this.numericOutWidth.Value = this.originalSize.Width;
 					this.numericOutHeight.Value = this.originalSize.Height;
 				}
+
+				this.resultSize = this.originalSize;
+				updateModified();
 
 				this.pictureBox1.Visible = true;
 				updating = false;
