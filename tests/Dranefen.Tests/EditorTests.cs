@@ -116,6 +116,12 @@ namespace Dranefen.Tests
 			Call(stack, "Redo", args);
 			Assert.Equal(new Size(10, 20), ((Bitmap)args[0]).Size);
 			Assert.False((bool)Call(stack, "CanRedo"));
+
+			// saved, undone, then changed otherwise: not the saved version
+			Call(stack, "MarkSaved");
+			Call(stack, "Undo", args);
+			Call(stack, "RecordTransform", args[0], null, "fill");
+			Assert.False((bool)Call(stack, "IsAtSavedVersion"));
 		}
 
 		[Fact]

@@ -42,6 +42,10 @@ namespace ImageUndoHistory
                                     string name)
         {
 
+            if (savedChangeCount > changeCount)
+                savedChangeCount = -1;
+            if (position < count)
+                steps[position].ReleaseBitmap();
             ++changeCount;
             // When the history is full, the oldest step is released and every step moves down one
             // slot. Position then becomes capacity - 1, so the new step goes into the last slot.
@@ -76,6 +80,10 @@ namespace ImageUndoHistory
                        string name)
         {
 
+            if (savedChangeCount > changeCount)
+                savedChangeCount = -1;
+            if (position < count)
+                steps[position].ReleaseBitmap();
             ++changeCount;
             // This uses the same full-history shift as RecordTransform.
             if (position == capacity)
