@@ -496,7 +496,10 @@ namespace ZalbeTia
 		
 		private void DrawToBuffer()
 		{
-			if (this.PaletteBitmap != null)
+			if (this.buffer != null)
+				this.buffer.Dispose();
+
+			if (this.PaletteBitmap != null && this.ClientRectangle.Width > 0 && this.ClientRectangle.Height > 0)
 			{
 				// The buffer matches the client area, so any location clamped by PickColor is a
 				// valid GetPixel coordinate.
@@ -671,8 +674,8 @@ namespace ZalbeTia
 		public void EndInit()
 		{
 			// Re-applies the stored location once properties are in place.
-			this.PickColor(this.pickedLocation);
 			this.isInitializing = false;
+			this.PickColor(this.pickedLocation);
 		}
 
 		#endregion
