@@ -140,7 +140,8 @@ namespace Dranefen.Automation
                 {
                     //case when text is selected. The new character replaces the selected text
                     //and the resulting string is validated.
-                    if (!IsValid(GetNewString(e.KeyChar.ToString())))
+                    string newText = GetNewString(e.KeyChar.ToString());
+                    if (!IsValid(newText) && !IsBelowPositiveMinimum(newText))
                     {
                         e.Handled = true;
                     }
@@ -216,6 +217,31 @@ namespace Dranefen.Automation
 
             string remaining = Text.Remove(SelectionStart, SelectionLength);
             return remaining.Insert(SelectionStart, text);
+        }
+
+        /// <summary>
+        /// True for a partly typed number between zero and a positive Minimum; the final range is
+        /// checked in OnValidating.
+        /// </summary>
+        private bool IsBelowPositiveMinimum(string str)
+        {
+            if (_minimum <= 0)
+                return false;
+
+            double x;
+            if (_allowFloatingPoint)
+            {
+                if (!double.TryParse(str, out x))
+                    return false;
+            }
+            else
+            {
+                long y;
+                if (!long.TryParse(str, out y))
+                    return false;
+                x = y;
+            }
+            return x >= 0 && x < _minimum;
         }
 
         /// <summary>
