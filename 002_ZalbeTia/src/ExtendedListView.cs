@@ -108,11 +108,11 @@ namespace ZalbeTia
 		/// </summary>
 		public void ClearBoundedControls()
 		{
-            // Disposes every value that is a Control; the wrappers stored here don't pass that
-            // test, so this loop never disposes their instances.
+            // Disposes the control held by every wrapper stored here, or any value that is itself
+            // a Control.
             foreach (var value in controls.Values)
             {
-                var v = value;
+                var v = value is EmbeddedControl ? ((EmbeddedControl)value).Instance : value;
                 if (null != v && v is Control)
                 {
                     var c = v as Control;
