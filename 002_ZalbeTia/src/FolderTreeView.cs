@@ -338,7 +338,10 @@ namespace ZalbeTia
 				{
 					this.Nodes.Remove(node);
 
-					roots.Remove(node.LogicalNode as RootFolderTreeNode);
+					RootFolderTreeNode rootNode = node.LogicalNode as RootFolderTreeNode;
+					if (rootNode != null)
+						rootNode.AbortLoading();
+					roots.Remove(rootNode);
 					
 					// The loop stops after the first match, since the node collection was changed
 					// and cannot be enumerated further.
