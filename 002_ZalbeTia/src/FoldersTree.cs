@@ -191,6 +191,7 @@ namespace ZalbeTia
         void tvDirectories_MouseDown(object sender, MouseEventArgs e)
         {
             dragStart = e.Location;
+            dragNode = this.tvDirectories.GetNodeAt(e.Location) as DirectoryNode;
             if (allowDrag)
                 m_bDragging = true;
             else
@@ -198,8 +199,8 @@ namespace ZalbeTia
         }
         void tvDirectories_MouseMove(object sender, MouseEventArgs e)
         {
-            // Dragging starts only with the left button held over a node that was hovered last;
-            // dragNode is set on hover, not on mouse down.
+            // Dragging starts only with the left button held after pressing on a node;
+            // dragNode is set on mouse down.
             if (e.Button != MouseButtons.Left || dragNode == null || !allowDrag)
             {
                 m_bDragging = false;
@@ -265,8 +266,16 @@ namespace ZalbeTia
             
             DirectoryInfo info = n.Info;
             
-            // GetDirectories throws for folders that cannot be read, and nothing here catches it.
-            DirectoryInfo[] dirs = info.GetDirectories();
+            // GetDirectories throws for folders that cannot be read; such folders show no children.
+            DirectoryInfo[] dirs;
+            try
+            {
+                dirs = info.GetDirectories();
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return;
+            }
             DirectoryNode nt;
             foreach (DirectoryInfo d in dirs)
             {
