@@ -55,7 +55,13 @@ namespace ZalbeTia
       }
       set
       {
+        nodes[index].Deselect(true);
+        nodes[index].FN2NlKwdY = null;
+        nodes[index].uhjCCYFql = null;
+        value.FN2NlKwdY = Owner;
+        value.uhjCCYFql = Owner.TreeView;
         nodes[index] = value;
+        RO6kK11cv();
       }
     }
 
