@@ -1010,6 +1010,13 @@ namespace ZalbeTia
             // control that is being torn down.
             effectTimer.Stop();
             effectTimer.Dispose();
+            if (disposing)
+            {
+                linePen.Dispose();
+                focusPen.Dispose();
+                stringFormat.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         //Method Expand All
@@ -1347,14 +1354,16 @@ namespace ZalbeTia
             // Number of rows that do not fit, using VisibleCount, which counts a partly shown row
             // as visible.
             int invisibleItemCount = rootNode.GetVisibleNodeCount(true) - this.VisibleCount;
+            bool overflow = rootNode.GetVisibleNodeCount(true) * (itemHeight + nodeSpace) - nodeSpace
+                > this.Height - SystemInformation.HorizontalScrollBarHeight;
             this.vScrollBar.Visible = true;
-            this.vScrollBar.Enabled = (invisibleItemCount > 0);
+            this.vScrollBar.Enabled = overflow;
             // One arrow click moves one row pitch; a page moves halfVisibleItems rows, a value
-            // that OnPaint computes.
+            // that OnPaint computes, and at least one row.
             this.vScrollBar.SmallChange = itemHeight + nodeSpace;
-            this.vScrollBar.LargeChange = (itemHeight + nodeSpace) * halfVisibleItems;
+            this.vScrollBar.LargeChange = (itemHeight + nodeSpace) * Math.Max(1, halfVisibleItems);
 
-            if (invisibleItemCount > 0)
+            if (overflow)
             {
                 int displayHeight = this.Height - SystemInformation.HorizontalScrollBarHeight;
                 // The leftover height after the counted rows; this is negative when the last
@@ -1906,6 +1915,8 @@ namespace ZalbeTia
                     rootNode.Select(true);
                 }
             }
+
+            base.OnKeyDown(e);
         }
 
         protected virtual void OnNodeMouseClick(GraphicTreeNodeMouseClickEventArgs e)
@@ -2289,8 +2300,8 @@ namespace ZalbeTia
             int LargestHeight = Height;
 
             // Half the rows that fit in the full height, rounded down twice, used as the page
-            // size. For example, 200 / 55 = 3, and 3 / 2 = 1. Below two rows this becomes 0, and
-            // paging stops moving.
+            // size. For example, 200 / 55 = 3, and 3 / 2 = 1. Below two rows this becomes 0; the
+            // scroll bar still pages by at least one row.
             halfVisibleItems = LargestHeight / (itemHeight + nodeSpace) / 2;
 
             // Reset before painting because PaintNode grows it for each drawn node;
