@@ -156,24 +156,27 @@ namespace ZalbeTia
                             {
                                 case 0:
                                     p = new Point((nodeHeight - thumbSize) / 2, (int)(nodeHeight * 0.4));
-                                    DrawPicture(gfx, new Bitmap(
-                                        ThumbnailsManager.GetThumbnail(filePaths[i], new Size(128, 128)).ThumbnailPath),
-                                        p, new Size(thumbSize, thumbSize), 0, nodeHeight);
+                                    using (Bitmap picture = new Bitmap(
+                                        ThumbnailsManager.GetThumbnail(filePaths[i], new Size(128, 128)).ThumbnailPath))
+                                        DrawPicture(gfx, picture,
+                                            p, new Size(thumbSize, thumbSize), 0, nodeHeight);
 
                                     break;
 
                                 case 1:
                                     p = new Point((int)(nodeHeight * 0.4), (int)(nodeHeight * 0.25));
-                                    DrawPicture(gfx, new Bitmap(
-                                        ThumbnailsManager.GetThumbnail(filePaths[i], new Size(128, 128)).ThumbnailPath),
-                                        p, new Size(thumbSize, thumbSize), 0, nodeHeight);
+                                    using (Bitmap picture = new Bitmap(
+                                        ThumbnailsManager.GetThumbnail(filePaths[i], new Size(128, 128)).ThumbnailPath))
+                                        DrawPicture(gfx, picture,
+                                            p, new Size(thumbSize, thumbSize), 0, nodeHeight);
                                     break;
 
                                 case 2:
                                     p = new Point((int)(nodeHeight * 0.1), (int)(nodeHeight * 0.1));
-                                    DrawPicture(gfx, new Bitmap(
-                                        ThumbnailsManager.GetThumbnail(filePaths[i], new Size(128, 128)).ThumbnailPath),
-                                        p, new Size(thumbSize, thumbSize), 0, nodeHeight);
+                                    using (Bitmap picture = new Bitmap(
+                                        ThumbnailsManager.GetThumbnail(filePaths[i], new Size(128, 128)).ThumbnailPath))
+                                        DrawPicture(gfx, picture,
+                                            p, new Size(thumbSize, thumbSize), 0, nodeHeight);
                                     break;
                             }
                         }
@@ -223,9 +226,9 @@ namespace ZalbeTia
 
                 gfx.InterpolationMode = InterpolationMode.Bilinear;
 
-                gfx.DrawImage(ThumbnailCreator.FromImage(picture,
-                    new ThumbnailAttributes(size, ThumbnailFitTypes.ProportionalFit)),
-                    new Rectangle(pos, size));
+                using (Bitmap thumbnail = ThumbnailCreator.FromImage(picture,
+                    new ThumbnailAttributes(size, ThumbnailFitTypes.ProportionalFit)))
+                    gfx.DrawImage(thumbnail, new Rectangle(pos, size));
 
                 // Undoes the rotation applied above. It also clears any transform the caller had
                 // set on gfx.
@@ -241,8 +244,8 @@ namespace ZalbeTia
             /// Does nothing if this node is no longer in its parent's list, or if fa shows it was
             /// already built. When ShowAllFolders is off, folders without pictures are not added.
             /// Their subfolders are searched instead and attached to parentFolder, which flattens
-            /// empty levels. Any exception stops the scan, but the node is still marked built, so
-            /// the scan is not retried.
+            /// empty levels. A subfolder that fails is skipped and the scan goes on; the node is
+            /// then marked built, so the scan is not retried.
             /// </summary>
             private void BuildSubFolderNodes(DirectoryInfo info, ImagesFolderNode parentFolder)
             {
@@ -262,27 +265,33 @@ namespace ZalbeTia
                     DirectoryInfo[] dirs = info.GetDirectories();
                     for (int i = 0; i < dirs.Length; i++)
                     {
-                        DirectoryInfo sfi = dirs[i];
-                        ImagesFolderNode folder = new ImagesFolderNode(Host, parentFolder);
-                        // In this branch the node is added before Info is set; in the other branch
-                        // Info must be set first, because the pictures count is read from it.
-                        if (Host.ShowAllFolders)
+                        try
                         {
-                            parentFolder.AddFolder(folder);
-                            folder.Info = sfi;
-                        }
-                        else
-                        {
-                            folder.Info = sfi;
-                            if (folder.iepF0dknJ.PicturesCount > 0)
+                            DirectoryInfo sfi = dirs[i];
+                            ImagesFolderNode folder = new ImagesFolderNode(Host, parentFolder);
+                            // In this branch the node is added before Info is set; in the other branch
+                            // Info must be set first, because the pictures count is read from it.
+                            if (Host.ShowAllFolders)
                             {
                                 parentFolder.AddFolder(folder);
+                                folder.Info = sfi;
                             }
                             else
                             {
-                                folder.BuildSubFolderNodes(sfi, parentFolder);
-                                folder = null;
+                                folder.Info = sfi;
+                                if (folder.iepF0dknJ.PicturesCount > 0)
+                                {
+                                    parentFolder.AddFolder(folder);
+                                }
+                                else
+                                {
+                                    folder.BuildSubFolderNodes(sfi, parentFolder);
+                                    folder = null;
+                                }
                             }
+                        }
+                        catch
+                        {
                         }
                     }
                 }
