@@ -1205,7 +1205,7 @@ namespace ZalbeTia {
                 // not just one.
                 if (distanceX > this.DragStartDistance.Width && distanceY > this.DragStartDistance.Height) {
                     GraphicImage pressedImage = GetImageAt(this.mouseDownLocation);
-                    if (allowDragDrop) {
+                    if (AllowDragDrop) {
                         if (!this.isDragging && pressedImage != null) {
                             StartDrag(pressedImage);
                         }
