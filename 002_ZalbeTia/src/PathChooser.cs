@@ -145,6 +145,8 @@ namespace ZalbeTia
                     foreach (DirectoryNode node in dirNode.Nodes)
                         InnerUpdateChecked(node, remaining);
                 }
+                else
+                    dirNode.Checked = true;
             }
         }
 
