@@ -179,6 +179,13 @@ namespace ZalbeTia
             var control = e.Control;
             var handle = control.Handle;
             var eIndex = Array.IndexOf(handles, handle);
+            if (eIndex < 0)
+                eIndex = Array.FindIndex(handles, h => Control.FromHandle(h) == null);
+            if (eIndex < 0)
+            {
+                RearrangeTaskPanelLocations();
+                return;
+            }
             // Shifts the later handles down one slot to keep insertion order before the array is
             // shortened by one.
             for (int i = eIndex; i < controlsHandles.Length - 1; i++)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -181,6 +182,23 @@ namespace Dranefen.Tests
 			host.HostedPanels.Remove(second);
 			Assert.Same(first, host.SelectedPanel);
 			Assert.Equal(1, host.HostedPanels.Count);
+		}
+
+		[Fact]
+		public void TaskPanelGroupLetsADisposedPanelGo()
+		{
+			using (var form = new Form())
+			{
+				var group = new ZalbeTia.TaskPanelGroup();
+				var first = new ZalbeTia.TaskPanel();
+				var second = new ZalbeTia.TaskPanel();
+				group.Controls.Add(first);
+				group.Controls.Add(second);
+				form.Controls.Add(group);
+				form.Show();
+				first.Dispose();
+				Assert.Equal(new[] { second }, group.Controls.Cast<Control>());
+			}
 		}
 
 		[Fact]
