@@ -473,6 +473,7 @@ namespace iDBCyVGTCOJfn6cZ4W
                 SystemSounds.Beep.Play();
             }
             base.OnShown(e);
+            FocusDefaultButton();
         }
 
         /// <summary>
