@@ -566,9 +566,9 @@ namespace Dranefen.BatchProcessor
                                     break;
 
                                 case DialogResultType.Retry:
-                                    // With a single action, the outer loop's increment brings file
-                                    // back to this same index, so the file is tried again.
-                                    file--; // Go back 1
+                                    // The inner loop's increment brings action back to this same
+                                    // index, so only the failed action is tried again on this file.
+                                    action--; // Go back 1
                                     break;
                             }
                         }

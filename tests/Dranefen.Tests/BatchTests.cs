@@ -71,6 +71,11 @@ namespace Dranefen.Tests
 		// Runs the program's entry point; each message box it shows is answered with the button named.
 		static int RunProgram(string answer, params string[] args)
 		{
+			return Answer(answer, () => typeof(BatchProcessDialog).Assembly.EntryPoint.Invoke(null, new object[] { args }));
+		}
+
+		static int Answer(string answer, Action run)
+		{
 			int answered = 0;
 			using (var timer = new Timer { Interval = 50 })
 			{
@@ -87,7 +92,7 @@ namespace Dranefen.Tests
 								}
 				};
 				timer.Start();
-				typeof(BatchProcessDialog).Assembly.EntryPoint.Invoke(null, new object[] { args });
+				run();
 			}
 			return answered;
 		}
@@ -157,6 +162,27 @@ namespace Dranefen.Tests
 				Assert.Equal(new Size(20, 10), result.Size);
 				Assert.Equal(ImageFormat.Png, result.RawFormat);
 			}
+		}
+
+		// An action that fails the first time it runs.
+		sealed class FailsOnce : IBatchAction
+		{
+			bool failed;
+			public string Title { get { return "fails once"; } }
+			public void ProcessImage(ref Bitmap sourceImage)
+			{
+				if (!failed) { failed = true; throw new IOException("busy"); }
+			}
+		}
+
+		[Fact]
+		public void RetryRunsOnlyTheFailedActionAgain()
+		{
+			string file = MakeImage(Folder(), "a.png", 40, 20, ImageFormat.Png, (x, y) => Color.Teal);
+			var actions = new IBatchAction[] { new RotateFlipBatchAction(RotateFlipType.Rotate90FlipNone), new FailsOnce() };
+			Assert.Equal(1, Answer("Retry", () => { using (var dialog = new BatchProcessDialog(new[] { file }, actions)) dialog.ShowDialog(); }));
+			using (Bitmap result = Load(file))
+				Assert.Equal(new Size(20, 40), result.Size);
 		}
 
 		[Fact]
