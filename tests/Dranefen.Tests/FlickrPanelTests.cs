@@ -250,6 +250,10 @@ namespace Dranefen.Tests
 			((TextBox)Field(comment, "commentTextBox")).Text = "Nice light";
 			Call(comment, "SaveComment");
 			Assert.Equal("Nice light", service.Store.Find(id).Comments.Single().Text);
+			// saved again, the posted comment is edited
+			((TextBox)Field(comment, "commentTextBox")).Text = "Nicer light";
+			Call(comment, "SaveComment");
+			Assert.Equal("Nicer light", service.Store.Find(id).Comments.Single().Text);
 		}
 
 		[Fact]

@@ -237,6 +237,7 @@ namespace PhotoComments
 						// The service supplies the new comment's id. DateCreated is reset to the
 						// local time of posting, not a time taken from the service.
 						commentId =FlickrPanel.Configuration.DefaultConnector.Photos_Comments_AddComment(photoId,commentTextBox.Text);
+						isNew = false;
 						DateCreated = DateTime.Now;
 					}
 					else
