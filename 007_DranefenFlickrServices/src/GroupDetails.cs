@@ -12,13 +12,13 @@ namespace Dranefen.FlickrServices
         /// <summary>
         /// The group ID
         /// </summary>
-        [XmlElement("id", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlAttribute("id", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string ID;
 
         /// <summary>
         /// The server in charge fo storing the group icon
         /// </summary>
-        [XmlElement("iconserver", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [XmlAttribute("iconserver", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public int IconServer;
 
         /// <summary>
