@@ -60,7 +60,7 @@ namespace Dranefen.General.Compression
             using (outStream)
             {
                 Compress(sourceStream, outStream, method);
-                return outStream;
+                return new MemoryStream(outStream.ToArray());
             }
         }
 
@@ -148,12 +148,12 @@ namespace Dranefen.General.Compression
         /// <param name="method">Compression method (GZip/Deflate).</param>
         public static Stream Decompress(Stream sourceStream, CompressionMethod method)
         {
-            // As with Compress, the private Decompress disposes this stream before it is returned.
+            // As with Compress, the private Decompress disposes this stream, so a copy of its contents is returned.
             MemoryStream outputStream = new MemoryStream();
             using (outputStream)
             {
                 Decompress(sourceStream, outputStream, method);
-                return outputStream;
+                return new MemoryStream(outputStream.ToArray());
             }
         }
 
