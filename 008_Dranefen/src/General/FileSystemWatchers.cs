@@ -52,10 +52,17 @@ namespace Dranefen.General
 			}
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		private static bool TryGetWatchedPath(object sender, out string watchedPath)
+		{
+			return pathsByWatcher.TryGetValue((FileSystemWatcher)sender, out watchedPath);
+		}
+
 		/// <summary>
 		/// Adding an already watched path does nothing; the path must be an existing directory or
 		/// the FileSystemWatcher constructor throws.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static void AddWatcher(string path)
 		{
 			// The folder trees add their roots from their loading threads.
@@ -71,22 +78,26 @@ namespace Dranefen.General
 				watcher.NotifyFilter = (NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.LastWrite);
 				watcher.Created += delegate(object sender, FileSystemEventArgs e)
 				{
-					string watchedPath = pathsByWatcher[sender as FileSystemWatcher];
+					string watchedPath;
+					if (!TryGetWatchedPath(sender, out watchedPath)) return;
 					OnFileSystemContentChanged(sender, new ContentChangedEventArgs(watchedPath, e));
 				};
 				watcher.Changed += delegate(object sender, FileSystemEventArgs e)
 				{
-					string watchedPath = pathsByWatcher[sender as FileSystemWatcher];
+					string watchedPath;
+					if (!TryGetWatchedPath(sender, out watchedPath)) return;
 					OnFileSystemContentChanged(sender, new ContentChangedEventArgs(watchedPath, e));
 				};
 				watcher.Deleted += delegate(object sender, FileSystemEventArgs e)
 				{
-					string watchedPath = pathsByWatcher[sender as FileSystemWatcher];
+					string watchedPath;
+					if (!TryGetWatchedPath(sender, out watchedPath)) return;
 					OnFileSystemContentChanged(sender, new ContentChangedEventArgs(watchedPath, e));
 				};
 				watcher.Renamed += delegate(object sender, RenamedEventArgs e)
 				{
-					string watchedPath = pathsByWatcher[sender as FileSystemWatcher];
+					string watchedPath;
+					if (!TryGetWatchedPath(sender, out watchedPath)) return;
 					OnFileSystemContentChanged(sender, new ContentChangedEventArgs(watchedPath, e));
 				};
 				// Enabled last, after all handlers are attached, so no early event is missed or
@@ -95,6 +106,7 @@ namespace Dranefen.General
 			}
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static void RemoveWatcher(string path)
 		{
 			if (watchersByPath.ContainsKey(path))
@@ -109,6 +121,7 @@ namespace Dranefen.General
 			}
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static void RemoveAllWatchers()
 		{
 			foreach (KeyValuePair<string, FileSystemWatcher> watcher in watchersByPath)
