@@ -134,6 +134,7 @@ namespace Dranefen.General.ImageManagement
 				imageStream = null;
 			}
 			isLoaded = false;
+			imageSource = ImageSource.File;
 		}
 
 		public Bitmap Image
