@@ -122,20 +122,20 @@ namespace Dranefen.General
 				else
 				{
 					// Unlike the void overloads, the generic overloads without arguments pass null
-					// here, so their handler is marshalled with no arguments.
+					// here, so their handler is marshalled with a null argument array.
 					if ( args == null )
 					{
-						// BeginInvoke returns an IAsyncResult, not the handler's result, so this
-						// cast only succeeds when T can hold that object.
+						// BeginInvoke returns an IAsyncResult, not the handler's result, so that
+						// object is returned only when T can hold it, else default(T).
 						if ( async )
-							return (T)control.BeginInvoke( method );
+							return AsyncResult<T>( control.BeginInvoke( method, new object[]{ args } ) );
 						else
-							return (T)control.Invoke( (Delegate)method );
+							return (T)control.Invoke( method, new object[]{ args } );
 					}
 					else
 					{
 						if ( async )
-							return (T)control.BeginInvoke( method, new object[]{ args } );
+							return AsyncResult<T>( control.BeginInvoke( method, new object[]{ args } ) );
 						else
 							return (T)control.Invoke( method, new object[]{ args } );
 					}					
@@ -172,13 +172,18 @@ namespace Dranefen.General
 					return method.Invoke();
 				else
 				{
-					// As with the parameterized form, the async path casts the IAsyncResult from
-					// BeginInvoke, not a value from the handler.
+					// As with the parameterized form, the async path returns the IAsyncResult from
+					// BeginInvoke when T can hold it, not a value from the handler.
 					if ( async )
-						return (T)control.BeginInvoke( method );
+						return AsyncResult<T>( control.BeginInvoke( method ) );
 					else
 						return (T)control.Invoke( (Delegate)method );
 				}
+			}
+
+			private static T AsyncResult<T>( IAsyncResult result )
+			{
+				return result is T ? (T)(object)result : default( T );
 			}
 		}
 
