@@ -85,7 +85,11 @@ namespace Dranefen.General
 		public void ReadXml(XmlReader reader)
 		{
 			XmlSerializer serializer = new XmlSerializer(typeof(Parameter));
+			bool isEmpty = reader.IsEmptyElement;
 			reader.Read();
+			if (isEmpty)
+				return;
+			reader.MoveToContent();
 			while (reader.NodeType != XmlNodeType.EndElement)
 			{
 				// Each child element is read as one Parameter; MoveToContent skips whitespace so
@@ -95,6 +99,7 @@ namespace Dranefen.General
 				reader.MoveToContent();
 				hashtable.Add(param.Name, param.Values);
 			}
+			reader.ReadEndElement();
 		}
 		public void WriteXml(XmlWriter writer)
 		{
