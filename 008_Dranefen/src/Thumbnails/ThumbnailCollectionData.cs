@@ -22,7 +22,10 @@ namespace Dranefen.Thumbnails
 		{
 			XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(ThumbnailData));
 			// Steps past the wrapper element so the loop starts at the first record.
+			bool isEmptyWrapper = reader.IsEmptyElement;
 			reader.Read();
+			if(isEmptyWrapper)
+				return;
 
 			while(reader.NodeType != XmlNodeType.EndElement)
 			{
