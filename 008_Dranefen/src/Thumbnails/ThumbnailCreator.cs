@@ -256,7 +256,8 @@ namespace Dranefen.Thumbnails
 				if(thumbnailAttributes.Patterns.Count > 0)
 				{
 					foreach(Bitmap pattern in thumbnailAttributes.Patterns)
-						g.DrawImage(pattern, 0, 0, thumbnailSize.Width, thumbnailSize.Height);
+						if(pattern != null)
+							g.DrawImage(pattern, 0, 0, thumbnailSize.Width, thumbnailSize.Height);
 				}
 			}
 
