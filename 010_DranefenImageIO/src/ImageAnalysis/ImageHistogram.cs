@@ -155,6 +155,8 @@ namespace Dranefen.ImageIO.ImageAnalysis
 
 		private void histogram_visualisation_op_changed(object sender, EventArgs e)
 		{
+			if (countHistogram == null || maxCount == null)
+				return;
 			RedrawHistogramImage();
 			Invalidate();
 		}
