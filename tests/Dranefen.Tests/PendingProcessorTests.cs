@@ -123,7 +123,7 @@ namespace Dranefen.Tests
 				"@echo off",
 				$"copy /y \"{Work("missing.txt")}\" \"{target}\"",
 				$"del /f /q \"{target}\"",
-				$"{Work("command.sh")} now",
+				$"\"{Work("command.sh")}\" now",
 				$"rmdir /q /s \"{PendingFolder}\"" }, File.ReadAllLines(NextBootFile));
 			Assert.True(Directory.Exists(PendingFolder));
 			Thread.Sleep(1000);

@@ -236,7 +236,7 @@ namespace Dranefen.PendingProcessor
 					// reboot
 					if (s_NextBoot.RestartRequired)
 					{
-						s_NextBoot.AddCommand(String.Format("{0} {1}", filename, arguments));
+						s_NextBoot.AddCommand(String.Format("\"{0}\" {1}", filename, arguments));
 					}
 					else
 					{
