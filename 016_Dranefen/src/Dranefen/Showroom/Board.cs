@@ -381,7 +381,10 @@ namespace Dranefen.Showroom
         private void DisposeBackgroundTempTexture()
         {
             if (this.backgroundImage == null)
+            {
+                Memory.DisposeObject(this.tempBackgroundTexture);
                 this.tempBackgroundTexture = null;
+            }
 
             else
             {
@@ -397,8 +400,12 @@ namespace Dranefen.Showroom
                     ShowroomBase s = this.Showroom;
                     Device d;
                     if ((d = s.Device) != null)
-                        this.tempBackgroundTexture = Texture.FromStream(this.Device, m, 0, 0,
+                    {
+                        Texture t = Texture.FromStream(this.Device, m, 0, 0,
                             1, Usage.None, Format.R8G8B8, Pool.Managed, Filter.None, Filter.None, 0);
+                        Memory.DisposeObject(this.tempBackgroundTexture);
+                        this.tempBackgroundTexture = t;
+                    }
                 }
                 catch { }
             }
