@@ -152,7 +152,7 @@ namespace Dranefen.Showroom
                                     }
 
                                     // interpolate alpha
-                                    target.Alpha = (short)(target.Alpha + (nextAlpha - target.Alpha) * ratio);
+                                    target.Alpha = (short)(key.Placement.Alpha + (nextAlpha - key.Placement.Alpha) * ratio);
                                 }
                             }
                             else if (!target.Dragged)
