@@ -162,7 +162,7 @@ namespace Dranefen.Showroom {
 							t[0] = LoadTextureFromImage (mgr.GetObject (materials[0].TextureFileName) as Bitmap, ImageFormat.Jpeg);
 							found1 = true;
 						}
-						else if (found2 == false)
+						else if (found2 == false && materials.Length > 1)
 						{
 							// Slot 1 is loaded from the texture name of material 1, not of the
 							// current material.
