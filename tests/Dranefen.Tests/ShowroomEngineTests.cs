@@ -206,6 +206,12 @@ namespace Dranefen.Tests
 				Assert.True(scene.A.Position.X != 0 && scene.Showroom.CurrentCamera.Position.Z > 0);
 				Assert.Same(scene.A.Thumbnails[0], scene.Showroom.Pick(scene.Showroom.ScreenOf(scene.A.Thumbnails[0])).Item);
 				Assert.Same(scene.B, scene.Showroom.Pick(scene.Showroom.ScreenOf(scene.B)).Item);
+
+				// cleared, a board's thumbnails leave the scene and the file list
+				Thumbnail first = scene.A.Thumbnails[0];
+				scene.A.Thumbnails.Clear();
+				Assert.Equal(4, scene.Showroom.FileList.Count);
+				Assert.Same(scene.A, scene.Showroom.Pick(scene.Showroom.ScreenOf(first)).Item);
 			}
 		}
 

@@ -464,7 +464,7 @@ namespace Dranefen.Showroom
 			try
 			{
 				// Directory.GetFiles throws for a missing or invalid path. If an exception
-				// escapes, reposition stays suspended, because the resume call is not in a
+				// escapes, reposition is still resumed, because the resume call is in a
 				// finally.
 				string[] files = Directory.GetFiles(path, searchPattern);
 				for (int i = 0; i < files.Length; i++)
@@ -474,7 +474,7 @@ namespace Dranefen.Showroom
 				}
 			}
 			catch { throw; }
-			ResumeReposition();
+			finally { ResumeReposition(); }
 		}
 
 		/// <overloads>Loads the images in the specified path.</overloads>
@@ -498,11 +498,32 @@ namespace Dranefen.Showroom
 		/// </summary>
 		protected override void OnClear()
 		{
-			// Textures are unloaded before the base clear empties the list, while the thumbnails
-			// can still be reached.
-			foreach (Thumbnail thumb in this)
-				thumb.UnloadTexture();
+			// Textures are unloaded, and the thumbnails leave the scene and the file list, before
+			// the base clear empties the list, while they can still be reached.
+			Monitor.Enter(Showroom.renderLock);
+			try
+			{
+				foreach (Thumbnail thumb in this)
+				{
+					thumb.UnloadTexture();
+					this.GetScene().Items.Remove(thumb);
+					if (thumb.AddedToFileList)
+						Showroom.FileList.Remove(thumb.Info.FullName);
+				}
+			}
+			finally
+			{
+				Monitor.Exit(Showroom.renderLock);
+			}
 			base.OnClear();
+		}
+
+		/// <summary>
+		/// Performs additional custom processes after clearing the contents of the CollectionBase.
+		/// </summary>
+		protected override void OnClearComplete()
+		{
+			base.OnClearComplete();
 			Showroom.OnThumbnailsCountChanged(this.Showroom, new BoardEventArgs(Board));
 		}
 		#endregion
