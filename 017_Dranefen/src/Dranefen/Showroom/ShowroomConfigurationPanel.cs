@@ -180,9 +180,9 @@ namespace Dranefen.Showroom
             windowWidthUpDown.Maximum = Screen.PrimaryScreen.WorkingArea.Width;
             windowHeightUpDown.Maximum = Screen.PrimaryScreen.WorkingArea.Height;
             // If the stored width or height is larger than the working area, for example a size
-            // saved on a bigger monitor, the assignment throws instead of clamping.
-            windowWidthUpDown.Value = (decimal)configuration.SlideshowWindowWidth;
-            windowHeightUpDown.Value = (decimal)configuration.SlideshowWindowHeight;
+            // saved on a bigger monitor, the value is clamped to the allowed range.
+            windowWidthUpDown.Value = Math.Max(windowWidthUpDown.Minimum, Math.Min(windowWidthUpDown.Maximum, (decimal)configuration.SlideshowWindowWidth));
+            windowHeightUpDown.Value = Math.Max(windowHeightUpDown.Minimum, Math.Min(windowHeightUpDown.Maximum, (decimal)configuration.SlideshowWindowHeight));
 
             backgroundPanel.BackColor = configuration.SlideshowBackgroundColor;
             // A fit type not listed here leaves all four radios as they were, so the previous
