@@ -262,8 +262,8 @@ namespace Dranefen.Tests
 		[Fact]
 		public void ThumbnailMenuOpensItsExifAndDeletesItsFile()
 		{
-			string a = Folder("a", 40, 50);
-			DropFolders(a);
+			string a = Folder("a", 40, 50), b = Folder("b", 60);
+			DropFolders(a, b);
 			Thumbnail thumbnail = BoardOf(a).Thumbnails[0];
 			string file = thumbnail.Info.FullName, opened = null;
 			using (new EditorPanelTests.Dialogs().On("ExifEditorDialog", dialog => { opened = (string)Field(dialog, "fileName"); dialog.Close(); }))
@@ -274,6 +274,14 @@ namespace Dranefen.Tests
 				Click("helpMenu", thumbnail, "Remove");
 			Assert.False(File.Exists(file));
 			Assert.Equal(1, BoardOf(a).Thumbnails.Count);
+
+			// Ctrl+Shift+Delete removes the selected images and keeps the focused board
+			Click("viewMenu", BoardOf(a), "Select all images");
+			Click("viewMenu", BoardOf(a), "Zoom In");
+			using (new EditorPanelTests.Dialogs().Press("Yes"))
+				Key(Keys.Control | Keys.Shift | Keys.Delete);
+			WaitFor(() => Directory.GetFiles(a).Length == 0);
+			Assert.NotNull(BoardOf(a));
 		}
 
 		[Fact]

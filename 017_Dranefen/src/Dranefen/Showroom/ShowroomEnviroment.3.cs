@@ -125,11 +125,15 @@ namespace Dranefen.Showroom
 				}
 			}
 			
-			// This switch ignores modifiers, so Ctrl+Shift+Delete also reaches it. It removes the
-			// selected thumbnails above and then deletes boards as well.
+			// This switch ignores modifiers, so Ctrl+Shift+Delete also reaches it. It only removes
+			// the selected thumbnails above and deletes no boards.
 			switch (e.KeyCode)
 			{
 				case Keys.Delete:
+					if (e.Modifiers == (Keys.Control | Keys.Shift))
+					{
+						break;
+					}
 					if (focusedBoard != null)
 					{
 						DeleteBoard(focusedBoard);
