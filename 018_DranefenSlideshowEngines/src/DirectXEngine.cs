@@ -120,7 +120,6 @@ namespace Dranefen.Slideshow.Engines
             // The sprite's device-dependent state is released and restored around the reset.
             if (this.draw != null)
             {
-                this.draw.OnResetDevice();
                 this.draw.OnLostDevice();
             }
             // Releases and reloads the cached pictures and drops the caption textures before the
@@ -129,6 +128,8 @@ namespace Dranefen.Slideshow.Engines
             // The present parameters are read again, so the back buffer takes the current stage
             // size.
             this.device.Reset(this.GetD3DSettings());
+            if (this.draw != null)
+                this.draw.OnResetDevice();
         }
 
         private CreateFlags GetBehaviorFlags(ref Device i_Device)
@@ -537,9 +538,9 @@ namespace Dranefen.Slideshow.Engines
                     {
                         this.Images[result].Dispose();
                         this.Images[result] = null;
-
-                        this.Images.Remove(result);
                     }
+
+                    this.Images.Remove(result);
                 }
 
                 this.MouseHitbox = new Rectangle(new Point(), this.PaintSurface.StageSize);
@@ -616,6 +617,7 @@ namespace Dranefen.Slideshow.Engines
                     }
                 }
                 this.Images.Clear();
+                this.textures.Clear();
             }
             if (this.Texts != null)
             {
