@@ -280,9 +280,10 @@ namespace Dranefen.Slideshow.Engines
 					if (one.Value != null)
 						one.Value.Dispose();
 
-				// The queue is not emptied here, so it can still hold keys that are no longer in
+				// The queue is emptied with the cache, so it holds no keys that are no longer in
 				// the cache.
 				this.thumbCache.Clear();
+				this.thumbQueue.Clear();
 			}
 		}
 
