@@ -116,6 +116,12 @@ namespace Dranefen.Tests
 			Call(stack, "Redo", args);
 			Assert.Equal(new Size(10, 20), ((Bitmap)args[0]).Size);
 			Assert.False((bool)Call(stack, "CanRedo"));
+
+			// saved, undone, then changed otherwise: not the saved version
+			Call(stack, "MarkSaved");
+			Call(stack, "Undo", args);
+			Call(stack, "RecordTransform", args[0], null, "fill");
+			Assert.False((bool)Call(stack, "IsAtSavedVersion"));
 		}
 
 		[Fact]
@@ -158,6 +164,12 @@ namespace Dranefen.Tests
 				Assert.Equal(new Size(150, 100), (Size)type.GetProperty("ResultSize").GetValue(form));
 				Assert.Equal(100m, ((NumericUpDown)field("numericOutHeight")).Value);
 				Assert.True((bool)type.GetProperty("IsModified").GetValue(form));
+			}
+			// a side past the 10000-pixel limit
+			using (Form form = (Form)Activator.CreateInstance(Editor.GetType("ImageResize.ImageResizeForm"), new Size(12000, 1000)))
+			{
+				((ZalbeTia.CheckBox)form.GetType().GetField("cbTamanio", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
+				Assert.Equal(new Size(12000, 1000), (Size)form.GetType().GetProperty("ResultSize").GetValue(form));
 			}
 		}
 
