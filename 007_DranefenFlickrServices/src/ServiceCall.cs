@@ -5,7 +5,7 @@ namespace eiNJI4eV0NBPVyn2Fh
 	/// <summary>
 	/// The service calls whose replies are cached under a call key (ServiceCall in the caching
 	/// code). Only ToString() of a value is used, as the first half of the key; the values cast
-	/// from numbers in FlickrConnector.2.cs keep their numbers, 19 stands for no key.
+	/// from numbers in FlickrConnector.Calls.cs keep their numbers, 19 stands for no key.
 	/// </summary>
 	internal enum c
 	{

@@ -8,7 +8,7 @@ namespace Dranefen.FlickrServices
 {
 	/// <summary>
 	/// FlickrConnector's state, constructor, the service addresses and the short names under which
-	/// FlickrConnector.cs calls the members of FlickrConnector.2.cs.
+	/// FlickrConnector.cs calls the members of FlickrConnector.Calls.cs.
 	/// </summary>
 	public sealed partial class FlickrConnector
 	{
@@ -107,7 +107,7 @@ namespace Dranefen.FlickrServices
 			get { return new Uri(new Uri(au), "../auth/").ToString(); }
 		}
 
-		// Short names of FlickrConnector.2.cs members.
+		// Short names of FlickrConnector.Calls.cs members.
 		private object tQS0fpPIq(Hashtable arguments, Type type, ServiceCall cacheKey, string appendToKey)
 		{
 			return this.GetResponse(arguments, type, cacheKey, appendToKey);
