@@ -22,23 +22,23 @@ namespace Dranefen.FlickrServices
 		{
 			get
 			{
-				lock (this.hKZONYlKF)
+				lock (this.accountLock)
 				{
-					if (this.sNXrLRVM0)
-						return this.BGO3MnfrU;
+					if (this.callerLoaded)
+						return this.caller;
 
-					if (this.E4bZ6lcA2 >= at)
-						throw new Exception(b.l("VQBuAGEAYgBsAGUAIAB0AG8AIABnAGUAdAAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuACAAVABvAG8AIABtAGEAbgB5ACAAcgBlAHQAcgBpAGUAcwAhAA=="));
+					if (this.callerTries >= MaxTries)
+						throw new Exception(EncodedLiterals.Decode("VQBuAGEAYgBsAGUAIAB0AG8AIABnAGUAdAAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuACAAVABvAG8AIABtAGEAbgB5ACAAcgBlAHQAcgBpAGUAcwAhAA=="));
 
 					try
 					{
-						this.BGO3MnfrU = this.Test_Login();
-						this.sNXrLRVM0 = true;
-						return this.BGO3MnfrU;
+						this.caller = this.Test_Login();
+						this.callerLoaded = true;
+						return this.caller;
 					}
 					finally
 					{
-						this.E4bZ6lcA2++;
+						this.callerTries++;
 					}
 				}
 			}
@@ -90,8 +90,8 @@ namespace Dranefen.FlickrServices
 		public string Auth_CalcUrl(string frob, PermissionLevels perms)
 		{
 			string level = perms.ToString().ToLowerInvariant();
-			string signature = LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.jxf9HZqiE(MMGut8b9B + "api_key" + EHLVxL8dM + "frob" + frob + "perms" + level);
-			return AuthUrl + "?api_key=" + EHLVxL8dM + "&perms=" + level + "&frob=" + frob + "&api_sig=" + signature;
+			string signature = LxL8dMFMMGt8b9BY0w.RequestHelpers.Md5Hash(sharedSecret + "api_key" + apiKey + "frob" + frob + "perms" + level);
+			return AuthUrl + "?api_key=" + apiKey + "&perms=" + level + "&frob=" + frob + "&api_sig=" + signature;
 		}
 
 		/// <summary>
@@ -173,7 +173,7 @@ namespace Dranefen.FlickrServices
 		{
 			Hashtable ht = new Hashtable();
 			ht.Add("method", "flickr.photos.recentlyUpdated");
-			ht.Add("min_date", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq(min_date));
+			ht.Add("min_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime(min_date));
 			return this.GetPhotosPage(ht, extras, per_page, page);
 		}
 
@@ -195,10 +195,10 @@ namespace Dranefen.FlickrServices
 				ht.Add("tag_mode", tag_mode == TagModes.All ? "all" : "any");
 			}
 			if (!string.IsNullOrEmpty(text)) ht.Add("text", text);
-			if (min_upload_date != DateTime.MinValue) ht.Add("min_upload_date", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq(min_upload_date));
-			if (max_upload_date != DateTime.MinValue) ht.Add("max_upload_date", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq(max_upload_date));
-			if (min_taken_date != DateTime.MinValue) ht.Add("min_taken_date", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD(min_taken_date));
-			if (max_taken_date != DateTime.MinValue) ht.Add("max_taken_date", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD(max_taken_date));
+			if (min_upload_date != DateTime.MinValue) ht.Add("min_upload_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime(min_upload_date));
+			if (max_upload_date != DateTime.MinValue) ht.Add("max_upload_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime(max_upload_date));
+			if (min_taken_date != DateTime.MinValue) ht.Add("min_taken_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken(min_taken_date));
+			if (max_taken_date != DateTime.MinValue) ht.Add("max_taken_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken(max_taken_date));
 			if (!string.IsNullOrEmpty(license)) ht.Add("license", license);
 			if (!string.IsNullOrEmpty(media)) ht.Add("media", media);
 			// asked anew each time: the account's own photos are searched, and an upload or a new tag changes them
@@ -292,10 +292,10 @@ namespace Dranefen.FlickrServices
 			Hashtable ht = new Hashtable();
 			ht.Add("method", "flickr.photos.setDates");
 			ht.Add("photo_id", photo_id);
-			if (date_posted != DateTime.MinValue) ht.Add("date_posted", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq(date_posted));
+			if (date_posted != DateTime.MinValue) ht.Add("date_posted", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime(date_posted));
 			if (date_taken != DateTime.MinValue)
 			{
-				ht.Add("date_taken", LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD(date_taken));
+				ht.Add("date_taken", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken(date_taken));
 				ht.Add("date_taken_granularity", ((int)date_taken_granularity).ToString());
 			}
 			this.DoWrite(ht);
@@ -403,7 +403,7 @@ namespace Dranefen.FlickrServices
 			CommentIDResponse res = (CommentIDResponse)this.GetResponse(ht, typeof(CommentIDResponse), CachingModes.None);
 			if (res.Status != ResponseStatus.OK)
 				throw new FlickrException(res.Error);
-			yn2NFht8P.oAqxekYTg(CommentsCacheKey, photo_id);
+			cachingManager.RemoveCallDetails(CommentsCacheKey, photo_id);
 			return res.CommentID.ID;
 		}
 
@@ -417,7 +417,7 @@ namespace Dranefen.FlickrServices
 			ht.Add("comment_id", comment_id);
 			ht.Add("comment_text", comment_text);
 			this.DoWrite(ht);
-			yn2NFht8P.oAqxekYTg(CommentsCacheKey, photo_id);
+			cachingManager.RemoveCallDetails(CommentsCacheKey, photo_id);
 		}
 
 		/// <summary>
@@ -429,7 +429,7 @@ namespace Dranefen.FlickrServices
 			ht.Add("method", "flickr.photos.comments.deleteComment");
 			ht.Add("comment_id", comment_id);
 			this.DoWrite(ht);
-			yn2NFht8P.oAqxekYTg(CommentsCacheKey, photo_id);
+			cachingManager.RemoveCallDetails(CommentsCacheKey, photo_id);
 		}
 
 		#endregion

@@ -13,15 +13,15 @@ namespace Dranefen.FlickrServices
 	/// </summary>
 	public sealed partial class FlickrConnector
 	{
-		private const eiNJI4eV0NBPVyn2Fh.c PhotoCacheKey1 = (eiNJI4eV0NBPVyn2Fh.c)1;
-		private const eiNJI4eV0NBPVyn2Fh.c PhotoCacheKey3 = (eiNJI4eV0NBPVyn2Fh.c)3;
-		private const eiNJI4eV0NBPVyn2Fh.c PhotoCacheKey5 = (eiNJI4eV0NBPVyn2Fh.c)5;
-		private const eiNJI4eV0NBPVyn2Fh.c PhotoCacheKey9 = (eiNJI4eV0NBPVyn2Fh.c)9;
-		private const eiNJI4eV0NBPVyn2Fh.c CallerCacheKey10 = (eiNJI4eV0NBPVyn2Fh.c)10;
-		private const eiNJI4eV0NBPVyn2Fh.c CallerCacheKey11 = (eiNJI4eV0NBPVyn2Fh.c)11;
-		private const eiNJI4eV0NBPVyn2Fh.c CallerCacheKey12 = (eiNJI4eV0NBPVyn2Fh.c)12;
-		private const eiNJI4eV0NBPVyn2Fh.c CallerCacheKey15 = (eiNJI4eV0NBPVyn2Fh.c)15;
-		private const eiNJI4eV0NBPVyn2Fh.c NoCacheKey = (eiNJI4eV0NBPVyn2Fh.c)19;
+		private const ServiceCall PhotoCacheKey1 = ServiceCall.yn2NFht8P;
+		private const ServiceCall PhotoCacheKey3 = ServiceCall.Lk1FxG74T;
+		private const ServiceCall PhotoCacheKey5 = ServiceCall.bLQ0PIeH2;
+		private const ServiceCall PhotoCacheKey9 = ServiceCall.PhotoContext;
+		private const ServiceCall CallerCacheKey10 = ServiceCall.u5wIqb7gr;
+		private const ServiceCall CallerCacheKey11 = ServiceCall.WUB29D7Gt;
+		private const ServiceCall CallerCacheKey12 = ServiceCall.SPa1SoEDp;
+		private const ServiceCall CallerCacheKey15 = ServiceCall.ContactsPhotos;
+		private const ServiceCall NoCacheKey = (ServiceCall)19;
 
 		/// <summary>
 		/// Get/Set a proxy to be used with WebRequests to talk with the Flickr API.
@@ -29,8 +29,8 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public System.Net.WebProxy Proxy
 		{
-			get { return aw; }
-			set { aw = value; }
+			get { return proxy; }
+			set { proxy = value; }
 		}
 
 		/// <summary>
@@ -38,8 +38,8 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public int HttpTimeout
 		{
-			get { return ax; }
-			set { ax = value; }
+			get { return httpTimeout; }
+			set { httpTimeout = value; }
 		}
 
 		/// <summary>
@@ -47,8 +47,8 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public string ApiKey
 		{
-			get { return EHLVxL8dM; }
-			set { EHLVxL8dM = value; }
+			get { return apiKey; }
+			set { apiKey = value; }
 		}
 
 		/// <summary>
@@ -57,8 +57,8 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public string SharedSecret
 		{
-			get { return MMGut8b9B; }
-			set { MMGut8b9B = value; }
+			get { return sharedSecret; }
+			set { sharedSecret = value; }
 		}
 
 		/// <summary>
@@ -66,12 +66,12 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public string ApiToken
 		{
-			get { return Y0wghlA5y; }
+			get { return apiToken; }
 			set 
 			{
-				bool changed = Y0wghlA5y != value;
+				bool changed = apiToken != value;
 
-				Y0wghlA5y = value;
+				apiToken = value;
 				if (changed)
 				{
 					ResetAccountDetailsCache();
@@ -88,39 +88,39 @@ namespace Dranefen.FlickrServices
 		{
 			get
 			{
-				lock (this.Pa0bsdIaP)
+				lock (this.permissionsLock)
 				{
-					if (this.g68YO6qjx)
-						return this.az;
+					if (this.permissionsLoaded)
+						return this.permissionLevel;
 
-					if (this.lMSU4ROZJ < at)
+					if (this.permissionsTries < MaxTries)
 					{
 						try
 						{
 							Auth response = this.Auth_CheckToken(ApiToken);
 							if (response != null)
 							{
-								this.az = response.Perms;
+								this.permissionLevel = response.Perms;
 							}
 							else
 							{
-								this.az = PermissionLevels.None;
+								this.permissionLevel = PermissionLevels.None;
 							}
-							this.g68YO6qjx = true;
-							return this.az;
+							this.permissionsLoaded = true;
+							return this.permissionLevel;
 						}
 						catch
 						{
-							throw new Exception(b.l("VQBuAGEAYgBsAGUAIAB0AG8AIAByAGUAdAByAGkAZQB2AGUAIABhAHAAcABsAGkAYwBhAHQAaQBvAG4AIABwAGUAcgBtAGkAcwBzAGkAbwBuAHMA"));
+							throw new Exception(EncodedLiterals.Decode("VQBuAGEAYgBsAGUAIAB0AG8AIAByAGUAdAByAGkAZQB2AGUAIABhAHAAcABsAGkAYwBhAHQAaQBvAG4AIABwAGUAcgBtAGkAcwBzAGkAbwBuAHMA"));
 						}
 						finally
 						{
-							this.lMSU4ROZJ++;
+							this.permissionsTries++;
 						}
 					}
 					else
 					{
-						throw new Exception(b.l("VQBuAGEAYgBsAGUAIAB0AG8AIABnAGUAdAAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuACAAVABvAG8AIABtAGEAbgB5ACAAcgBlAHQAcgBpAGUAcwAhAA=="));
+						throw new Exception(EncodedLiterals.Decode("VQBuAGEAYgBsAGUAIAB0AG8AIABnAGUAdAAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuACAAVABvAG8AIABtAGEAbgB5ACAAcgBlAHQAcgBpAGUAcwAhAA=="));
 					}
 				}
 			}
@@ -134,31 +134,31 @@ namespace Dranefen.FlickrServices
 		{
 			get 
 			{
-				lock (this.hKZONYlKF)
+				lock (this.accountLock)
 				{
-					if (this.uZyhSaSWd)
-						return this.ay;
+					if (this.accountDetailsLoaded)
+						return this.accountDetails;
 
-					if (this.mvCwbAISZ < at)
+					if (this.accountDetailsTries < MaxTries)
 					{
 						try
 						{
-							this.ay = this.People_GetInfo(this.Caller.ID);
-							this.uZyhSaSWd = true;
-							return this.ay;
+							this.accountDetails = this.People_GetInfo(this.Caller.ID);
+							this.accountDetailsLoaded = true;
+							return this.accountDetails;
 						}
 						catch
 						{
-							throw new Exception(b.l("VQBuAGEAYgBsAGUAIAB0AG8AIAByAGUAdAByAGkAZQB2AGUAIABhAGMAYwBvAHUAbgB0ACAAZABlAHQAYQBpAGwAcwA="));
+							throw new Exception(EncodedLiterals.Decode("VQBuAGEAYgBsAGUAIAB0AG8AIAByAGUAdAByAGkAZQB2AGUAIABhAGMAYwBvAHUAbgB0ACAAZABlAHQAYQBpAGwAcwA="));
 						}
 						finally
 						{
-							this.mvCwbAISZ++;
+							this.accountDetailsTries++;
 						}
 					}
 					else
 					{
-						throw new Exception(b.l("VQBuAGEAYgBsAGUAIAB0AG8AIABnAGUAdAAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuACAAVABvAG8AIABtAGEAbgB5ACAAcgBlAHQAcgBpAGUAcwAhAA=="));
+						throw new Exception(EncodedLiterals.Decode("VQBuAGEAYgBsAGUAIAB0AG8AIABnAGUAdAAgAGkAbgBmAG8AcgBtAGEAdABpAG8AbgAuACAAVABvAG8AIABtAGEAbgB5ACAAcgBlAHQAcgBpAGUAcwAhAA=="));
 					}
 				}
 			}
@@ -194,8 +194,8 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public string BaseUrl
 		{
-			get { return this.au; }
-			set { this.au = value; }
+			get { return this.baseUrl; }
+			set { this.baseUrl = value; }
 		}
 
 		/// <summary>
@@ -203,7 +203,7 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public string UserAgent
 		{
-			get { return XsFcHSb5d; }
+			get { return userAgent; }
 		}
 
 		/// <summary>
@@ -211,7 +211,7 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public string UserAgents
 		{
-			get { return XsFcHSb5d; }
+			get { return userAgent; }
 		}
 
 		/// <summary>
@@ -219,7 +219,7 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public string CachingFolder
 		{
-			get { return I4VM0NBPV; }
+			get { return cachingFolder; }
 		}
 
 		//
@@ -228,23 +228,23 @@ namespace Dranefen.FlickrServices
 
 		private void ResetAccountDetailsCache()
 		{
-			this.ay = null;
-			this.uZyhSaSWd = false;
-			this.mvCwbAISZ = 0;
+			this.accountDetails = null;
+			this.accountDetailsLoaded = false;
+			this.accountDetailsTries = 0;
 		}
 
 		private void ResetPermissionsCache()
 		{
-			this.az = PermissionLevels.None;
-			this.lMSU4ROZJ = 0;
-			this.g68YO6qjx = false;
+			this.permissionLevel = PermissionLevels.None;
+			this.permissionsTries = 0;
+			this.permissionsLoaded = false;
 		}
 
 		private void ResetLoginTestCache()
 		{
-			this.BGO3MnfrU = null;
-			this.E4bZ6lcA2 = 0;
-			this.sNXrLRVM0 = false;
+			this.caller = null;
+			this.callerTries = 0;
+			this.callerLoaded = false;
 		}
 
 		/// <summary>
@@ -254,37 +254,37 @@ namespace Dranefen.FlickrServices
 		public void InsurePhotoValidty(string photo_id, string secret)
 		{
 			if (photo_id == null || photo_id == string.Empty)
-				throw new ArgumentException(b.l("cABoAG8AdABvAF8AaQBkACAAbQB1AHMAdAAgAGIAZQAgAHMAcABlAGMAaQBmAGkAZQBkAC4A"), string.Empty);
+				throw new ArgumentException(EncodedLiterals.Decode("cABoAG8AdABvAF8AaQBkACAAbQB1AHMAdAAgAGIAZQAgAHMAcABlAGMAaQBmAGkAZQBkAC4A"), string.Empty);
 
 			Hashtable arguments = new Hashtable();
-			arguments.Add("method", b.l("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEkAbgBmAG8A"));
+			arguments.Add("method", EncodedLiterals.Decode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEkAbgBmAG8A"));
 			arguments.Add("photo_id", photo_id);
 			if (secret != null && secret != String.Empty)
 				arguments.Add("secret", secret);
 
-			PhotosFullDetailsResponse response = (PhotosFullDetailsResponse)this.GetResponse(arguments, typeof(PhotosFullDetailsResponse), eiNJI4eV0NBPVyn2Fh.c.xLNl8ZfkP, photo_id);
+			PhotosFullDetailsResponse response = (PhotosFullDetailsResponse)this.GetResponse(arguments, typeof(PhotosFullDetailsResponse), ServiceCall.xLNl8ZfkP, photo_id);
 
 			if (response.Status == ResponseStatus.OK)
 			{
-				CallDetails callDetails = yn2NFht8P.tQS0fpPIq(eiNJI4eV0NBPVyn2Fh.c.xLNl8ZfkP, photo_id);
+				CallDetails callDetails = cachingManager.GetCallDetails(ServiceCall.xLNl8ZfkP, photo_id);
 				if (callDetails != null)
 				{
 					if (response.PhotoDetails.Dates.LastUpdate > callDetails.DateCalled)
 					{
-						yn2NFht8P.oAqxekYTg(eiNJI4eV0NBPVyn2Fh.c.xLNl8ZfkP, photo_id);
-						yn2NFht8P.oAqxekYTg(PhotoCacheKey3, photo_id);
-						yn2NFht8P.oAqxekYTg(PhotoCacheKey1, photo_id);
-						yn2NFht8P.oAqxekYTg(eiNJI4eV0NBPVyn2Fh.c.EY5oQLjdS, photo_id);
-						yn2NFht8P.oAqxekYTg(eiNJI4eV0NBPVyn2Fh.c.qHaEuR6ag, photo_id);
-						yn2NFht8P.oAqxekYTg(PhotoCacheKey5, photo_id);
-						yn2NFht8P.oAqxekYTg(eiNJI4eV0NBPVyn2Fh.c.u6UJJALSQ, photo_id);
-						yn2NFht8P.oAqxekYTg(eiNJI4eV0NBPVyn2Fh.c.oAqxekYTg, photo_id);
-						yn2NFht8P.oAqxekYTg(PhotoCacheKey9, photo_id);
-						yn2NFht8P.oAqxekYTg(eiNJI4eV0NBPVyn2Fh.c.tQS0fpPIq, photo_id);
-						yn2NFht8P.oAqxekYTg(CallerCacheKey10, this.Caller.ID);
-						yn2NFht8P.oAqxekYTg(CallerCacheKey11, this.Caller.ID);
-						yn2NFht8P.oAqxekYTg(CallerCacheKey12, this.Caller.ID);
-						yn2NFht8P.oAqxekYTg(CallerCacheKey15, this.Caller.ID);
+						cachingManager.RemoveCallDetails(ServiceCall.xLNl8ZfkP, photo_id);
+						cachingManager.RemoveCallDetails(PhotoCacheKey3, photo_id);
+						cachingManager.RemoveCallDetails(PhotoCacheKey1, photo_id);
+						cachingManager.RemoveCallDetails(ServiceCall.EY5oQLjdS, photo_id);
+						cachingManager.RemoveCallDetails(ServiceCall.qHaEuR6ag, photo_id);
+						cachingManager.RemoveCallDetails(PhotoCacheKey5, photo_id);
+						cachingManager.RemoveCallDetails(ServiceCall.u6UJJALSQ, photo_id);
+						cachingManager.RemoveCallDetails(ServiceCall.oAqxekYTg, photo_id);
+						cachingManager.RemoveCallDetails(PhotoCacheKey9, photo_id);
+						cachingManager.RemoveCallDetails(ServiceCall.tQS0fpPIq, photo_id);
+						cachingManager.RemoveCallDetails(CallerCacheKey10, this.Caller.ID);
+						cachingManager.RemoveCallDetails(CallerCacheKey11, this.Caller.ID);
+						cachingManager.RemoveCallDetails(CallerCacheKey12, this.Caller.ID);
+						cachingManager.RemoveCallDetails(CallerCacheKey15, this.Caller.ID);
 					}
 					// else, ignore information
 				}
@@ -322,12 +322,12 @@ namespace Dranefen.FlickrServices
 			return this.GetResponse(arguments, type, caching, NoCacheKey, null);
 		}
 
-		internal object GetResponse(Hashtable arguments, Type type, eiNJI4eV0NBPVyn2Fh.c cacheKey, string appendToKey)
+		internal object GetResponse(Hashtable arguments, Type type, ServiceCall cacheKey, string appendToKey)
 		{
 			return this.GetResponse(arguments, type, CachingModes.Custom, cacheKey, appendToKey);
 		}
 
-		internal object GetResponse(Hashtable arguments, Type type, CachingModes caching, eiNJI4eV0NBPVyn2Fh.c cacheKey, string appendToKey)
+		internal object GetResponse(Hashtable arguments, Type type, CachingModes caching, ServiceCall cacheKey, string appendToKey)
 		{
 			return Deserialize(this.GetRawResponse(arguments, caching, cacheKey, appendToKey), type);
 		}
@@ -355,42 +355,42 @@ namespace Dranefen.FlickrServices
 			return this.GetRawResponse(arguments, caching, NoCacheKey, null);
 		}
 
-		internal string GetRawResponse(Hashtable arguments, CachingModes caching, eiNJI4eV0NBPVyn2Fh.c cacheKey, string appendToKey)
+		internal string GetRawResponse(Hashtable arguments, CachingModes caching, ServiceCall cacheKey, string appendToKey)
 		{
-			return this.DoCall(arguments, this.EHLVxL8dM, caching, cacheKey, appendToKey);
+			return this.DoCall(arguments, this.apiKey, caching, cacheKey, appendToKey);
 		}
 
-		internal string DoCall(Hashtable arguments, string apiKey, CachingModes caching, eiNJI4eV0NBPVyn2Fh.c cacheKey, string appendToKey)
+		internal string DoCall(Hashtable arguments, string apiKey, CachingModes caching, ServiceCall cacheKey, string appendToKey)
 		{
-			if (this.EHLVxL8dM == null || EHLVxL8dM == string.Empty)
-				throw new ArgumentException(b.l("QQBQAEkAIABrAGUAeQAgAGMAYQBuAG4AbwB0ACAAYgBlACAAZQBtAHAAdAB5AC4A"), string.Empty);
+			if (this.apiKey == null || this.apiKey == string.Empty)
+				throw new ArgumentException(EncodedLiterals.Decode("QQBQAEkAIABrAGUAeQAgAGMAYQBuAG4AbwB0ACAAYgBlACAAZQBtAHAAdAB5AC4A"), string.Empty);
 
-			String keySuffix = (cacheKey == NoCacheKey) ? null : yn2NFht8P.EY5oQLjdS(cacheKey, appendToKey);
+			String keySuffix = (cacheKey == NoCacheKey) ? null : cachingManager.CreateCallKey(cacheKey, appendToKey);
 
-			string callerSpecificUrl = this.BuildUrl(arguments, Y0wghlA5y);
+			string callerSpecificUrl = this.BuildUrl(arguments, apiToken);
 
 			// Caching
-			if (!this.emL7Ejgoj && HlfWaZPCr && caching != CachingModes.None && yn2NFht8P.jxf9HZqiE(callerSpecificUrl, keySuffix))
+			if (!this.bypassCache && cachingEnabled && caching != CachingModes.None && cachingManager.Contains(callerSpecificUrl, keySuffix))
 			{
 				// It is enabled, we are getting from cache
-				SfpPIqEtVjxKTODEY5.HauR6a9g0PIeH2rXtQ p;
-				if ((p = yn2NFht8P.tVj5xKTOD(callerSpecificUrl)) != null)
+				CacheItem p;
+				if ((p = cachingManager.FindBufferedItem(callerSpecificUrl)) != null)
 				{
-					if (p.ai() == ELNuYdo7ME2XwL1900.sWP1155muqHSFMFLVy.qHaEuR6ag) // if text encoding
-						return Encoding.UTF8.GetString(p.XwLA1900l()); // return it
+					if (p.GetContentType() == ELNuYdo7ME2XwL1900.CacheContentType.Text) // if text encoding
+						return Encoding.UTF8.GetString(p.GetData()); // return it
 
 					// Weird, not text so forget
 				}
 				// else, no cache data, so load from webserver
 				if (p != null)
-					yn2NFht8P.s(p);
+					cachingManager.Remove(p);
 			}
 
 			// Do web call
 			String result = this.DoWebCall(callerSpecificUrl);
-			if (HlfWaZPCr && caching != CachingModes.None)
+			if (cachingEnabled && caching != CachingModes.None)
 			{
-				yn2NFht8P.qHaEuR6ag(this.CreateCacheItem(callerSpecificUrl, result, caching), this.emL7Ejgoj, keySuffix);
+				cachingManager.Add(this.CreateCacheItem(callerSpecificUrl, result, caching), this.bypassCache, keySuffix);
 			}
 			return result;
 		}
@@ -414,10 +414,10 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public void FlushCache()
 		{
-			yn2NFht8P.Flush();
+			cachingManager.Flush();
 		}
 
-		internal SfpPIqEtVjxKTODEY5.HauR6a9g0PIeH2rXtQ CreateCacheItem(string key, String response, CachingModes caching)
+		internal CacheItem CreateCacheItem(string key, String response, CachingModes caching)
 		{
 			// Determine proper caching length
 			TimeSpan expires;
@@ -425,7 +425,7 @@ namespace Dranefen.FlickrServices
 			switch (caching)
 			{
 				case CachingModes.Custom:
-					expires = DHlT9u86p;
+					expires = customCachingLifetime;
 					break;
 				case CachingModes.Infinite:
 					expires = TimeSpan.MaxValue;
@@ -435,18 +435,18 @@ namespace Dranefen.FlickrServices
 					break;
 			}
 
-			return new SfpPIqEtVjxKTODEY5.HauR6a9g0PIeH2rXtQ(I4VM0NBPV, key, expires, System.Text.Encoding.UTF8.GetBytes(response), ELNuYdo7ME2XwL1900.sWP1155muqHSFMFLVy.qHaEuR6ag);
+			return new CacheItem(cachingFolder, key, expires, System.Text.Encoding.UTF8.GetBytes(response), ELNuYdo7ME2XwL1900.CacheContentType.Text);
 		}
 
 		private string BuildUrl(Hashtable arguments, string authToken)
 		{
-			StringBuilder w_Url = new StringBuilder(au, 2048);
-			StringBuilder w_ArgsSorted = new StringBuilder(MMGut8b9B, 2048);
+			StringBuilder w_Url = new StringBuilder(baseUrl, 2048);
+			StringBuilder w_ArgsSorted = new StringBuilder(sharedSecret, 2048);
 			w_Url.Append('?');
 
 			// Always add these parameters
-			if (!arguments.ContainsKey(b.l("YQBwAGkAXwBrAGUAeQA=")))
-				arguments[b.l("YQBwAGkAXwBrAGUAeQA=")] = EHLVxL8dM;
+			if (!arguments.ContainsKey(EncodedLiterals.Decode("YQBwAGkAXwBrAGUAeQA=")))
+				arguments[EncodedLiterals.Decode("YQBwAGkAXwBrAGUAeQA=")] = apiKey;
 
 			// API Token is optional
 			if (authToken != null && authToken != String.Empty)
@@ -454,8 +454,8 @@ namespace Dranefen.FlickrServices
 				//
 				// Only added if it has not been passed as a parameter already.
 				//
-				if (!arguments.ContainsKey(b.l("YQB1AHQAaABfAHQAbwBrAGUAbgA=")))
-					arguments.Add(b.l("YQB1AHQAaABfAHQAbwBrAGUAbgA="), authToken);
+				if (!arguments.ContainsKey(EncodedLiterals.Decode("YQB1AHQAaABfAHQAbwBrAGUAbgA=")))
+					arguments.Add(EncodedLiterals.Decode("YQB1AHQAaABfAHQAbwBrAGUAbgA="), authToken);
 			}
 			string[] w_Keys = new String[arguments.Keys.Count];
 			arguments.Keys.CopyTo(w_Keys, 0);
@@ -469,14 +469,14 @@ namespace Dranefen.FlickrServices
 			// Alphabetical Order (required to sign! and easy to QA)
 			foreach (String w_Key in w_Keys) 
 			{
-				if (w_Url.Length > (au.Length+1))
+				if (w_Url.Length > (baseUrl.Length+1))
 					w_Url.Append('&');
 
 				w_Url.Append(w_Key);
 
 				w_Url.Append('=');
 
-				w_Url.Append(LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.xLNl8ZfkP((String)arguments[w_Key]));
+				w_Url.Append(LxL8dMFMMGt8b9BY0w.RequestHelpers.UrlEncode((String)arguments[w_Key]));
 
 				w_ArgsSorted.Append(w_Key);
 				w_ArgsSorted.Append(arguments[w_Key]);
@@ -484,12 +484,12 @@ namespace Dranefen.FlickrServices
 			//
 			// API SIG
 			//
-			if (MMGut8b9B != null && String.Empty != MMGut8b9B) 
+			if (sharedSecret != null && String.Empty != sharedSecret) 
 			{
-				if (w_Url.Length > (au.Length+1))
+				if (w_Url.Length > (baseUrl.Length+1))
 					w_Url.Append('&');
-				w_Url.Append(b.l("YQBwAGkAXwBzAGkAZwA9AA=="));
-				w_Url.Append(LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.jxf9HZqiE(w_ArgsSorted.ToString()));
+				w_Url.Append(EncodedLiterals.Decode("YQBwAGkAXwBzAGkAZwA9AA=="));
+				w_Url.Append(LxL8dMFMMGt8b9BY0w.RequestHelpers.Md5Hash(w_ArgsSorted.ToString()));
 			}
 
 			return w_Url.ToString();
@@ -514,7 +514,7 @@ namespace Dranefen.FlickrServices
 			}
 			catch (InvalidOperationException e)
 			{
-				throw new FlickrException(9998, b.l("SQBuAHYAYQBsAGkAZAAgAHIAZQBzAHAAbwBuAHMAZQAgAHIAZQBjAGkAZQB2AGUAZAAgACgA") + e.Message + b.l("KQA="));
+				throw new FlickrException(9998, EncodedLiterals.Decode("SQBuAHYAYQBsAGkAZAAgAHIAZQBzAHAAbwBuAHMAZQAgAHIAZQBjAGkAZQB2AGUAZAAgACgA") + e.Message + EncodedLiterals.Decode("KQA="));
 			}
 		}
 
@@ -530,13 +530,13 @@ namespace Dranefen.FlickrServices
 
 			try
 			{
-				req.Method = b.l("UABPAFMAVAA=");
+				req.Method = EncodedLiterals.Decode("UABPAFMAVAA=");
 				req.ContentLength = 0;
-				req.UserAgent = XsFcHSb5d;
-				if (aw != null) 
-					req.Proxy = aw;
+				req.UserAgent = userAgent;
+				if (proxy != null) 
+					req.Proxy = proxy;
 
-				req.Timeout = ax;
+				req.Timeout = httpTimeout;
 				req.KeepAlive = false;
 				webResponse = (HttpWebResponse)req.GetResponse();
 

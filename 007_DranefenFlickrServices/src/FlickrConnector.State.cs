@@ -7,38 +7,37 @@ using Dranefen.FlickrServices.Caching;
 namespace Dranefen.FlickrServices
 {
 	/// <summary>
-	/// FlickrConnector's state, constructor, the service addresses and the short names under which
-	/// FlickrConnector.cs calls the members of FlickrConnector.Calls.cs.
+	/// FlickrConnector's state, constructor and the service addresses.
 	/// </summary>
 	public sealed partial class FlickrConnector
 	{
 		// Tries of a cached account call (permissions, account details, caller) before giving up.
-		private const int at = 3;
+		private const int MaxTries = 3;
 
-		private string au = "https://api.flickr.com/services/rest/";	// REST address
-		private string EHLVxL8dM;		// API key
-		private string MMGut8b9B;		// shared secret
-		private string Y0wghlA5y;		// auth token
-		private WebProxy aw;
-		private int ax = 100000;		// HTTP timeout, ms
-		private string XsFcHSb5d = "Dranefen.FlickrServices";	// user agent
-		private string I4VM0NBPV;		// cache folder
-		private ICachingManager yn2NFht8P;
-		private bool HlfWaZPCr;			// caching on
-		private bool emL7Ejgoj;			// bypass the cache: read nothing from it, replace what is written
-		private bool WfLitrWVo = true;	// a photo's info is always fetched, then its cached calls are refreshed
-		private TimeSpan DHlT9u86p = TimeSpan.FromMinutes(10);	// lifetime of CachingModes.Custom
-		private readonly object Pa0bsdIaP = new object();
-		private readonly object hKZONYlKF = new object();
-		private PermissionLevels az;
-		private bool g68YO6qjx;
-		private int lMSU4ROZJ;
-		private Person ay;
-		private bool uZyhSaSWd;
-		private int mvCwbAISZ;
-		private LoginTest BGO3MnfrU;
-		private bool sNXrLRVM0;
-		private int E4bZ6lcA2;
+		private string baseUrl = "https://api.flickr.com/services/rest/";	// REST address
+		private string apiKey;		// API key
+		private string sharedSecret;		// shared secret
+		private string apiToken;		// auth token
+		private WebProxy proxy;
+		private int httpTimeout = 100000;		// HTTP timeout, ms
+		private string userAgent = "Dranefen.FlickrServices";	// user agent
+		private string cachingFolder;		// cache folder
+		private ICachingManager cachingManager;
+		private bool cachingEnabled;			// caching on
+		private bool bypassCache;			// bypass the cache: read nothing from it, replace what is written
+		private bool alwaysFetchPhotoInfo = true;	// a photo's info is always fetched, then its cached calls are refreshed
+		private TimeSpan customCachingLifetime = TimeSpan.FromMinutes(10);	// lifetime of CachingModes.Custom
+		private readonly object permissionsLock = new object();
+		private readonly object accountLock = new object();
+		private PermissionLevels permissionLevel;
+		private bool permissionsLoaded;
+		private int permissionsTries;
+		private Person accountDetails;
+		private bool accountDetailsLoaded;
+		private int accountDetailsTries;
+		private LoginTest caller;
+		private bool callerLoaded;
+		private int callerTries;
 
 		private static string baseWebUrl = "https://www.flickr.com/";
 		private static string staticPhotoUrl = "https://farm{0}.staticflickr.com/";
@@ -49,13 +48,13 @@ namespace Dranefen.FlickrServices
 		/// </summary>
 		public FlickrConnector(string apiKey, string sharedSecret, string apiToken, string cachingFolder)
 		{
-			this.EHLVxL8dM = apiKey;
-			this.MMGut8b9B = sharedSecret;
-			this.Y0wghlA5y = apiToken;
-			this.I4VM0NBPV = string.IsNullOrEmpty(cachingFolder)
+			this.apiKey = apiKey;
+			this.sharedSecret = sharedSecret;
+			this.apiToken = apiToken;
+			this.cachingFolder = string.IsNullOrEmpty(cachingFolder)
 				? Path.Combine(Path.GetTempPath(), "Dranefen.FlickrServices") : cachingFolder;
-			this.yn2NFht8P = new CachingManager(this.I4VM0NBPV);
-			this.HlfWaZPCr = true;
+			this.cachingManager = new CachingManager(this.cachingFolder);
+			this.cachingEnabled = true;
 		}
 
 		/// <summary>
@@ -94,43 +93,17 @@ namespace Dranefen.FlickrServices
 		// The upload, replace and authorization addresses stand beside the REST address.
 		internal string UploadUrl
 		{
-			get { return new Uri(new Uri(au), "../upload/").ToString(); }
+			get { return new Uri(new Uri(baseUrl), "../upload/").ToString(); }
 		}
 
 		internal string ReplaceUrl
 		{
-			get { return new Uri(new Uri(au), "../replace/").ToString(); }
+			get { return new Uri(new Uri(baseUrl), "../replace/").ToString(); }
 		}
 
 		internal string AuthUrl
 		{
-			get { return new Uri(new Uri(au), "../auth/").ToString(); }
-		}
-
-		// Short names of FlickrConnector.Calls.cs members.
-		private object tQS0fpPIq(Hashtable arguments, Type type, ServiceCall cacheKey, string appendToKey)
-		{
-			return this.GetResponse(arguments, type, cacheKey, appendToKey);
-		}
-
-		private string hHoLGLsWP(Hashtable arguments, CachingModes caching, ServiceCall cacheKey, string appendToKey)
-		{
-			return this.GetRawResponse(arguments, caching, cacheKey, appendToKey);
-		}
-
-		private object gFZFaAp2k(string response, Type type)
-		{
-			return Deserialize(response, type);
-		}
-
-		private CacheItem bd(string key, string response, CachingModes caching)
-		{
-			return this.CreateCacheItem(key, response, caching);
-		}
-
-		private string k1F1xG74T(Hashtable arguments, string authToken)
-		{
-			return this.BuildUrl(arguments, authToken);
+			get { return new Uri(new Uri(baseUrl), "../auth/").ToString(); }
 		}
 	}
 }

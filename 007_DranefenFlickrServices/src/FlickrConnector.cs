@@ -6,7 +6,7 @@ namespace Dranefen.FlickrServices {
 	using System.Security.Cryptography;
 
 	using ArrayList = System.Collections.ArrayList;
-	using ApiMethod = eiNJI4eV0NBPVyn2Fh.c;
+	using ApiMethod = eiNJI4eV0NBPVyn2Fh.ServiceCall;
 
 	#region FlickrConnector Class
 	/// <summary>
@@ -29,19 +29,19 @@ namespace Dranefen.FlickrServices {
 			{
 				throw new ArgumentException(
 					"Photo id must be provided.",
-					NLogzp4DP43.Id5iOoUcLP(classBA.sPa1SoEDpN)
+					RequestNames.Decode(PhotoIdKey.Encoded)
 					);
 			}
 
 			Hashtable ht = new Hashtable();
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(method8DB.sPa1SoEDpN) , 
-				b.l("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEYAYQB2AG8AcgBpAHQAZQBzAA==")
+			ht.Add(RequestNames.Decode(MethodKey.Encoded) , 
+				EncodedLiterals.Decode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEYAYQB2AG8AcgBpAHQAZQBzAA==")
 				);
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(string266.sPa1SoEDpN), photo_id);
-			if (per_page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string2DD.sPa1SoEDpN), per_page.ToString());
-			if (page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string321.sPa1SoEDpN), page.ToString());
+			ht.Add(RequestNames.Decode(PhotoIdKey.Encoded), photo_id);
+			if (per_page > 0) ht.Add(RequestNames.Decode(PerPageKey.Encoded), per_page.ToString());
+			if (page > 0) ht.Add(RequestNames.Decode(PageKey.Encoded), page.ToString());
 
-			PhotoFavoritesResponse res = (PhotoFavoritesResponse) tQS0fpPIq(ht, typeof (PhotoFavoritesResponse), ApiMethod.oAqxekYTg, photo_id);
+			PhotoFavoritesResponse res = (PhotoFavoritesResponse) GetResponse(ht, typeof (PhotoFavoritesResponse), ApiMethod.oAqxekYTg, photo_id);
 			if (res.Status == ResponseStatus.OK) 
 			{
 				return res.Favorites;
@@ -73,25 +73,24 @@ namespace Dranefen.FlickrServices {
 			{
 				throw new ArgumentException(
 					"Photo id must be provided.",
-					NLogzp4DP43.Id5iOoUcLP(stringD41.sPa1SoEDpN)
+					RequestNames.Decode(PhotoIdKey.Encoded)
 					);
 			}
 
 			Hashtable ht = new Hashtable();
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(methodAEF.sPa1SoEDpN) , 
-				b.l("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEkAbgBmAG8A")
+			ht.Add(RequestNames.Decode(MethodKey.Encoded) , 
+				EncodedLiterals.Decode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AEkAbgBmAG8A")
 				);
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(string266.sPa1SoEDpN), photo_id);
-			if ((secret != null) && (secret != string.Empty)) ht.Add(NLogzp4DP43.Id5iOoUcLP(string45A.sPa1SoEDpN), secret);
+			ht.Add(RequestNames.Decode(PhotoIdKey.Encoded), photo_id);
+			if ((secret != null) && (secret != string.Empty)) ht.Add(RequestNames.Decode(SecretKey.Encoded), secret);
 
 			PhotosFullDetailsResponse res = null;
 
-			string key = null;
-			if (this.WfLitrWVo)
+			string rawResponse = null;
+			if (this.alwaysFetchPhotoInfo)
 			{
-				key = this.hHoLGLsWP(ht, CachingModes.None, ApiMethod.xLNl8ZfkP, photo_id);
-				object cachedValue = this.gFZFaAp2k(key, typeof(PhotosFullDetailsResponse));
-				res = (PhotosFullDetailsResponse)cachedValue;
+				rawResponse = this.GetRawResponse(ht, CachingModes.None, ApiMethod.xLNl8ZfkP, photo_id);
+				res = (PhotosFullDetailsResponse)Deserialize(rawResponse, typeof(PhotosFullDetailsResponse));
 				if (res.Status != ResponseStatus.OK)
 				{
 					throw new FlickrException(res.Error);
@@ -99,38 +98,37 @@ namespace Dranefen.FlickrServices {
 			}
 			else
 			{
-				object response = this.tQS0fpPIq(ht, typeof(PhotosFullDetailsResponse), ApiMethod.xLNl8ZfkP, photo_id);
-				res = (PhotosFullDetailsResponse) response;
+				res = (PhotosFullDetailsResponse) this.GetResponse(ht, typeof(PhotosFullDetailsResponse), ApiMethod.xLNl8ZfkP, photo_id);
 				if (res.Status != ResponseStatus.OK) 
 				{
 					throw new FlickrException(res.Error);
 				}
 			}
 
-			CallDetails cd = yn2NFht8P.tQS0fpPIq(ApiMethod.xLNl8ZfkP, photo_id);
+			CallDetails cd = cachingManager.GetCallDetails(ApiMethod.xLNl8ZfkP, photo_id);
 			if (cd != null) 
 			{
 				// Only recache the response if it actually needs refreshing, rather than just being accessed again
 				if (res.PhotoDetails.Dates.LastUpdate > cd.DateCalled) 
 				{
-					yn2NFht8P.oAqxekYTg(ApiMethod.xLNl8ZfkP, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.Lk1FxG74T, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.yn2NFht8P, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.EY5oQLjdS, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.qHaEuR6ag, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.bLQ0PIeH2, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.u6UJJALSQ, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.oAqxekYTg, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.PhotoContext, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.tQS0fpPIq, photo_id);
-					yn2NFht8P.oAqxekYTg(ApiMethod.u5wIqb7gr, Caller.ID);
-					yn2NFht8P.oAqxekYTg(ApiMethod.WUB29D7Gt, Caller.ID);
-					yn2NFht8P.oAqxekYTg(ApiMethod.SPa1SoEDp, Caller.ID);
-					yn2NFht8P.oAqxekYTg(ApiMethod.ContactsPhotos, Caller.ID);
+					cachingManager.RemoveCallDetails(ApiMethod.xLNl8ZfkP, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.Lk1FxG74T, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.yn2NFht8P, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.EY5oQLjdS, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.qHaEuR6ag, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.bLQ0PIeH2, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.u6UJJALSQ, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.oAqxekYTg, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.PhotoContext, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.tQS0fpPIq, photo_id);
+					cachingManager.RemoveCallDetails(ApiMethod.u5wIqb7gr, Caller.ID);
+					cachingManager.RemoveCallDetails(ApiMethod.WUB29D7Gt, Caller.ID);
+					cachingManager.RemoveCallDetails(ApiMethod.SPa1SoEDp, Caller.ID);
+					cachingManager.RemoveCallDetails(ApiMethod.ContactsPhotos, Caller.ID);
 					
-					if (this.WfLitrWVo) 
+					if (this.alwaysFetchPhotoInfo) 
 					{
-						yn2NFht8P.qHaEuR6ag(bd(k1F1xG74T(ht, this.Y0wghlA5y), key, CachingModes.Custom), emL7Ejgoj, yn2NFht8P.EY5oQLjdS(ApiMethod.xLNl8ZfkP,photo_id));
+						cachingManager.Add(CreateCacheItem(BuildUrl(ht, this.apiToken), rawResponse, CachingModes.Custom), bypassCache, cachingManager.CreateCallKey(ApiMethod.xLNl8ZfkP,photo_id));
 					}
 				}
 			}
@@ -189,25 +187,25 @@ namespace Dranefen.FlickrServices {
 			PrivacyFilters privacy_filter, string extras, long per_page, long page) {
 
 			Hashtable ht = new Hashtable();
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(method508.sPa1SoEDpN) , 
-				NLogzp4DP43.Id5iOoUcLP(method47F.sPa1SoEDpN)
+			ht.Add(RequestNames.Decode(MethodKey.Encoded) , 
+				RequestNames.Decode(GetUntaggedMethod.Encoded)
 				);
 
 			if( min_upload_date != DateTime.MinValue ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(string3E7.sPa1SoEDpN), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq( min_upload_date ) );
+				ht.Add( RequestNames.Decode(MinUploadDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime( min_upload_date ) );
 			if( max_upload_date != DateTime.MinValue ) 
-				ht.Add( b.l("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq( max_upload_date ) );
+				ht.Add( EncodedLiterals.Decode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime( max_upload_date ) );
 			if( min_taken_date != DateTime.MinValue ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(string501.sPa1SoEDpN), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD( min_taken_date ) );
+				ht.Add( RequestNames.Decode(MinTakenDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken( min_taken_date ) );
 			if( max_taken_date != DateTime.MinValue ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(method6BB.sPa1SoEDpN), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD( max_taken_date ) );
+				ht.Add( RequestNames.Decode(MaxTakenDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken( max_taken_date ) );
 			if( privacy_filter != PrivacyFilters.None ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(string35D.sPa1SoEDpN), ((int)privacy_filter).ToString() );
-			if( (extras != null) && (extras != string.Empty)) ht.Add(NLogzp4DP43.Id5iOoUcLP(string5F3.sPa1SoEDpN), extras);
-			if (per_page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string2DD.sPa1SoEDpN), per_page.ToString());
-			if (page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string321.sPa1SoEDpN), page.ToString());
+				ht.Add( RequestNames.Decode(PrivacyFilterKey.Encoded), ((int)privacy_filter).ToString() );
+			if( (extras != null) && (extras != string.Empty)) ht.Add(RequestNames.Decode(ExtrasKey.Encoded), extras);
+			if (per_page > 0) ht.Add(RequestNames.Decode(PerPageKey.Encoded), per_page.ToString());
+			if (page > 0) ht.Add(RequestNames.Decode(PageKey.Encoded), page.ToString());
 
-			PageOfSimplePhotosResponse res = (PageOfSimplePhotosResponse) tQS0fpPIq(ht, typeof (PageOfSimplePhotosResponse), ApiMethod.u5wIqb7gr, Caller.ID);
+			PageOfSimplePhotosResponse res = (PageOfSimplePhotosResponse) GetResponse(ht, typeof (PageOfSimplePhotosResponse), ApiMethod.u5wIqb7gr, Caller.ID);
 
 			if (res.Status == ResponseStatus.OK) 
 			{
@@ -270,25 +268,25 @@ namespace Dranefen.FlickrServices {
 			PrivacyFilters privacy_filter, string extras, long per_page, long page) {
 
 			Hashtable ht = new Hashtable();
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(methodF5C.sPa1SoEDpN) , 
-				NLogzp4DP43.Id5iOoUcLP(methodFAB.sPa1SoEDpN)
+			ht.Add(RequestNames.Decode(MethodKey.Encoded) , 
+				RequestNames.Decode(GetNotInSetMethod.Encoded)
 				);
 
 			if( min_upload_date != DateTime.MinValue ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(string3E7.sPa1SoEDpN), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq( min_upload_date ) );
+				ht.Add( RequestNames.Decode(MinUploadDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime( min_upload_date ) );
 			if( max_upload_date != DateTime.MinValue ) 
-				ht.Add( b.l("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tQS0fpPIq( max_upload_date ) );
+				ht.Add( EncodedLiterals.Decode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime( max_upload_date ) );
 			if( min_taken_date != DateTime.MinValue ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(string501.sPa1SoEDpN), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD( min_taken_date ) );
+				ht.Add( RequestNames.Decode(MinTakenDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken( min_taken_date ) );
 			if( max_taken_date != DateTime.MinValue ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(method6BB.sPa1SoEDpN), LxL8dMFMMGt8b9BY0w.p73a5NmvsfVruJw0EH.tVj5xKTOD( max_taken_date ) );
+				ht.Add( RequestNames.Decode(MaxTakenDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken( max_taken_date ) );
 			if( privacy_filter != PrivacyFilters.None ) 
-				ht.Add( NLogzp4DP43.Id5iOoUcLP(string35D.sPa1SoEDpN), ((int)privacy_filter).ToString() );
-			if( (extras != null) && (extras != string.Empty)) ht.Add(NLogzp4DP43.Id5iOoUcLP(string5F3.sPa1SoEDpN), extras);
-			if (per_page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string2DD.sPa1SoEDpN), per_page.ToString());
-			if (page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string321.sPa1SoEDpN), page.ToString());
+				ht.Add( RequestNames.Decode(PrivacyFilterKey.Encoded), ((int)privacy_filter).ToString() );
+			if( (extras != null) && (extras != string.Empty)) ht.Add(RequestNames.Decode(ExtrasKey.Encoded), extras);
+			if (per_page > 0) ht.Add(RequestNames.Decode(PerPageKey.Encoded), per_page.ToString());
+			if (page > 0) ht.Add(RequestNames.Decode(PageKey.Encoded), page.ToString());
 
-			PageOfSimplePhotosResponse res = (PageOfSimplePhotosResponse) tQS0fpPIq(ht, typeof (PageOfSimplePhotosResponse), ApiMethod.WUB29D7Gt, Caller.ID);
+			PageOfSimplePhotosResponse res = (PageOfSimplePhotosResponse) GetResponse(ht, typeof (PageOfSimplePhotosResponse), ApiMethod.WUB29D7Gt, Caller.ID);
 
 			if (res.Status == ResponseStatus.OK) {
 				return res.Photos;
@@ -309,17 +307,17 @@ namespace Dranefen.FlickrServices {
 			{
 				throw new ArgumentException(
 					"Photo id must be provided.",
-					NLogzp4DP43.Id5iOoUcLP(string4DD.sPa1SoEDpN)
+					RequestNames.Decode(PhotoIdKey.Encoded)
 					);
 			}
 
 			Hashtable ht = new Hashtable();
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(method42D.sPa1SoEDpN) , 
-				b.l("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AFAAZQByAG0AcwA=")
+			ht.Add(RequestNames.Decode(MethodKey.Encoded) , 
+				EncodedLiterals.Decode("ZgBsAGkAYwBrAHIALgBwAGgAbwB0AG8AcwAuAGcAZQB0AFAAZQByAG0AcwA=")
 				);
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(string266.sPa1SoEDpN), photo_id);
+			ht.Add(RequestNames.Decode(PhotoIdKey.Encoded), photo_id);
 
-			PermissionsResponse res = (PermissionsResponse) tQS0fpPIq(ht, typeof (PermissionsResponse), ApiMethod.qHaEuR6ag, photo_id);
+			PermissionsResponse res = (PermissionsResponse) GetResponse(ht, typeof (PermissionsResponse), ApiMethod.qHaEuR6ag, photo_id);
 			if (res.Status == ResponseStatus.OK) 
 			{
 				return res.Permissions;
@@ -358,14 +356,14 @@ namespace Dranefen.FlickrServices {
 		/// <returns>A <see cref="PageOfSimplePhotos"/> object representing a page of photos.</returns>
 		public PageOfSimplePhotos Photos_GetRecent(string extras, long per_page, long page) {
 			Hashtable ht = new Hashtable();
-			ht.Add(NLogzp4DP43.Id5iOoUcLP(method415.sPa1SoEDpN) , 
-				NLogzp4DP43.Id5iOoUcLP(method46D.sPa1SoEDpN)
+			ht.Add(RequestNames.Decode(MethodKey.Encoded) , 
+				RequestNames.Decode(GetRecentMethod.Encoded)
 				);
-			if( (extras != null) && (extras != string.Empty)) ht.Add(NLogzp4DP43.Id5iOoUcLP(string5F3.sPa1SoEDpN), extras);
-			if (per_page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string2DD.sPa1SoEDpN), per_page.ToString());
-			if (page > 0) ht.Add(NLogzp4DP43.Id5iOoUcLP(string321.sPa1SoEDpN), page.ToString());
+			if( (extras != null) && (extras != string.Empty)) ht.Add(RequestNames.Decode(ExtrasKey.Encoded), extras);
+			if (per_page > 0) ht.Add(RequestNames.Decode(PerPageKey.Encoded), per_page.ToString());
+			if (page > 0) ht.Add(RequestNames.Decode(PageKey.Encoded), page.ToString());
 
-			PageOfSimplePhotosResponse res = (PageOfSimplePhotosResponse) tQS0fpPIq(ht, typeof (PageOfSimplePhotosResponse), ApiMethod.SPa1SoEDp, Caller.ID);
+			PageOfSimplePhotosResponse res = (PageOfSimplePhotosResponse) GetResponse(ht, typeof (PageOfSimplePhotosResponse), ApiMethod.SPa1SoEDp, Caller.ID);
 
 			if (res.Status == ResponseStatus.OK) {
 				return res.Photos;

@@ -56,28 +56,27 @@ namespace LxL8dMFMMGt8b9BY0w
 	using Dranefen.FlickrServices;
 
 	/// <summary>
-	/// Request helpers of FlickrConnector: tQS0fpPIq = a date as Unix time, tVj5xKTOD = a date as
-	/// "yyyy-MM-dd HH:mm:ss", xLNl8ZfkP = URL encoding, jxf9HZqiE = lower-case hex MD5 of the UTF-8
-	/// text (the request signature).
+	/// Request helpers of FlickrConnector: a date as Unix time, a date as "yyyy-MM-dd HH:mm:ss",
+	/// URL encoding, lower-case hex MD5 of the UTF-8 text (the request signature).
 	/// </summary>
-	internal static class p73a5NmvsfVruJw0EH
+	internal static class RequestHelpers
 	{
-		public static string tQS0fpPIq(DateTime date)
+		public static string ToUnixTime(DateTime date)
 		{
 			return Flickr.ToUnixTime(date);
 		}
 
-		public static string tVj5xKTOD(DateTime date)
+		public static string ToDateTaken(DateTime date)
 		{
 			return Flickr.ToDateTaken(date);
 		}
 
-		public static string xLNl8ZfkP(string value)
+		public static string UrlEncode(string value)
 		{
 			return HttpUtility.UrlEncode(value);
 		}
 
-		public static string jxf9HZqiE(string value)
+		public static string Md5Hash(string value)
 		{
 			using (MD5 md5 = MD5.Create())
 			{

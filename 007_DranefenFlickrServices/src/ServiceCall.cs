@@ -1,13 +1,13 @@
-global using ServiceCall = eiNJI4eV0NBPVyn2Fh.c;
+global using ServiceCall = eiNJI4eV0NBPVyn2Fh.ServiceCall;
 
 namespace eiNJI4eV0NBPVyn2Fh
 {
 	/// <summary>
-	/// The service calls whose replies are cached under a call key (ServiceCall in the caching
-	/// code). Only ToString() of a value is used, as the first half of the key; the values cast
-	/// from numbers in FlickrConnector.Calls.cs keep their numbers, 19 stands for no key.
+	/// The service calls whose replies are cached under a call key. Only ToString() of a value is
+	/// used, as the first half of the key (so the member names stand as the saved cache index has
+	/// them); FlickrConnector.Calls.cs casts 19 for no key.
 	/// </summary>
-	internal enum c
+	internal enum ServiceCall
 	{
 		yn2NFht8P = 1,
 		oAqxekYTg = 2,

@@ -1,4 +1,4 @@
-global using CacheItem = SfpPIqEtVjxKTODEY5.HauR6a9g0PIeH2rXtQ;
+global using CacheItem = SfpPIqEtVjxKTODEY5.CacheItem;
 
 using System;
 using System.IO;
@@ -7,11 +7,11 @@ using Dranefen.FlickrServices.Caching;
 namespace ELNuYdo7ME2XwL1900
 {
 	/// <summary>
-	/// Kind of content a cache item holds; qHaEuR6ag is text (a reply in UTF-8).
+	/// Kind of content a cache item holds; Text is a reply in UTF-8.
 	/// </summary>
-	internal enum sWP1155muqHSFMFLVy : byte
+	internal enum CacheContentType : byte
 	{
-		qHaEuR6ag = 1
+		Text = 1
 	}
 }
 
@@ -20,26 +20,26 @@ namespace SfpPIqEtVjxKTODEY5
 	using ELNuYdo7ME2XwL1900;
 
 	/// <summary>
-	/// One cached reply (CacheItem in the caching code): the request it answers (as a key), its
+	/// One cached reply: the request it answers (as a key), its
 	/// bytes, lifetime and the call it belongs to. It is kept as one file in the cache folder.
 	/// </summary>
-	internal sealed class HauR6a9g0PIeH2rXtQ
+	internal sealed class CacheItem
 	{
 		private string folder;
 		private string key;
 		private TimeSpan lifetime;
 		private DateTime created;
 		private byte[] data;
-		private sWP1155muqHSFMFLVy contentType;
+		private CacheContentType contentType;
 		private string callKey;
 		private string callId;
 
-		public HauR6a9g0PIeH2rXtQ(string folder, string request, TimeSpan lifetime, byte[] data, sWP1155muqHSFMFLVy contentType)
+		public CacheItem(string folder, string request, TimeSpan lifetime, byte[] data, CacheContentType contentType)
 			: this(folder, CacheUtility.CreateKey(request), lifetime, DateTime.Now, data, contentType)
 		{
 		}
 
-		private HauR6a9g0PIeH2rXtQ(string folder, string key, TimeSpan lifetime, DateTime created, byte[] data, sWP1155muqHSFMFLVy contentType)
+		private CacheItem(string folder, string key, TimeSpan lifetime, DateTime created, byte[] data, CacheContentType contentType)
 		{
 			this.folder = folder;
 			this.key = key;
@@ -50,10 +50,10 @@ namespace SfpPIqEtVjxKTODEY5
 		}
 
 		/// <summary>Content type.</summary>
-		public sWP1155muqHSFMFLVy ai() { return contentType; }
+		public CacheContentType GetContentType() { return contentType; }
 
 		/// <summary>Content bytes.</summary>
-		public byte[] XwLA1900l() { return data; }
+		public byte[] GetData() { return data; }
 
 		public string GetKey() { return key; }
 
@@ -101,7 +101,7 @@ namespace SfpPIqEtVjxKTODEY5
 		/// <summary>
 		/// Reads an item back from its file; null when the file is not a cache item.
 		/// </summary>
-		public static HauR6a9g0PIeH2rXtQ Load(string path)
+		public static CacheItem Load(string path)
 		{
 			try
 			{
@@ -110,11 +110,11 @@ namespace SfpPIqEtVjxKTODEY5
 					string key = reader.ReadString();
 					TimeSpan lifetime = TimeSpan.FromTicks(reader.ReadInt64());
 					DateTime created = new DateTime(reader.ReadInt64());
-					sWP1155muqHSFMFLVy contentType = (sWP1155muqHSFMFLVy)reader.ReadByte();
+					CacheContentType contentType = (CacheContentType)reader.ReadByte();
 					string callKey = reader.ReadString();
 					string callId = reader.ReadString();
 					byte[] data = reader.ReadBytes(reader.ReadInt32());
-					HauR6a9g0PIeH2rXtQ item = new HauR6a9g0PIeH2rXtQ(Path.GetDirectoryName(path), key, lifetime, created, data, contentType);
+					CacheItem item = new CacheItem(Path.GetDirectoryName(path), key, lifetime, created, data, contentType);
 					if (callKey.Length > 0)
 						item.SetCall(callKey, callId);
 					return item;

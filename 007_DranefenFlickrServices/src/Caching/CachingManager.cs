@@ -517,21 +517,21 @@ namespace Dranefen.FlickrServices.Caching
             }
         }
 
-        #region ICachingManager, under the names FlickrConnector calls
+        #region ICachingManager
 
-        CallDetails ICachingManager.tQS0fpPIq(ServiceCall call, string argument) { return this.GetCallDetails(call, argument); }
+        CallDetails ICachingManager.GetCallDetails(ServiceCall call, string argument) { return this.GetCallDetails(call, argument); }
 
-        void ICachingManager.oAqxekYTg(ServiceCall call, string argument) { this.RemoveCallDetails(call, argument); }
+        void ICachingManager.RemoveCallDetails(ServiceCall call, string argument) { this.RemoveCallDetails(call, argument); }
 
-        string ICachingManager.EY5oQLjdS(ServiceCall call, string argument) { return this.CreateCallKey(call, argument); }
+        string ICachingManager.CreateCallKey(ServiceCall call, string argument) { return this.CreateCallKey(call, argument); }
 
-        void ICachingManager.qHaEuR6ag(CacheItem cacheItem, bool replace, string callKey) { this.Add(cacheItem, replace, callKey); }
+        void ICachingManager.Add(CacheItem cacheItem, bool replace, string callKey) { this.Add(cacheItem, replace, callKey); }
 
-        bool ICachingManager.jxf9HZqiE(string request, string callKey) { return this.Contains(request, callKey); }
+        bool ICachingManager.Contains(string request, string callKey) { return this.Contains(request, callKey); }
 
-        CacheItem ICachingManager.tVj5xKTOD(string request) { return this.GetBufferedItem(CacheUtility.CreateKey(request)); }
+        CacheItem ICachingManager.FindBufferedItem(string request) { return this.GetBufferedItem(CacheUtility.CreateKey(request)); }
 
-        void ICachingManager.s(CacheItem cacheItem) { this.Remove(cacheItem); }
+        void ICachingManager.Remove(CacheItem cacheItem) { this.Remove(cacheItem); }
 
         #endregion
 
