@@ -373,17 +373,17 @@ namespace Dranefen.FlickrServices
 			if (!this.bypassCache && cachingEnabled && caching != CachingModes.None && cachingManager.Contains(callerSpecificUrl, keySuffix))
 			{
 				// It is enabled, we are getting from cache
-				CacheItem p;
-				if ((p = cachingManager.FindBufferedItem(callerSpecificUrl)) != null)
+				CacheItem cachedItem;
+				if ((cachedItem = cachingManager.FindBufferedItem(callerSpecificUrl)) != null)
 				{
-					if (p.GetContentType() == ELNuYdo7ME2XwL1900.CacheContentType.Text) // if text encoding
-						return Encoding.UTF8.GetString(p.GetData()); // return it
+					if (cachedItem.GetContentType() == ELNuYdo7ME2XwL1900.CacheContentType.Text) // if text encoding
+						return Encoding.UTF8.GetString(cachedItem.GetData()); // return it
 
 					// Weird, not text so forget
 				}
 				// else, no cache data, so load from webserver
-				if (p != null)
-					cachingManager.Remove(p);
+				if (cachedItem != null)
+					cachingManager.Remove(cachedItem);
 			}
 
 			// Do web call
@@ -521,12 +521,10 @@ namespace Dranefen.FlickrServices
 		private string DoWebCall(string url)
 		{
 			// Time to do Call:
-			WebRequest reqo = WebRequest.Create(url);
-
-			HttpWebRequest req = (HttpWebRequest)reqo;
+			HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
 			HttpWebResponse webResponse = null;
-			StreamReader ro;
-			string view;
+			StreamReader reader;
+			string responseText;
 
 			try
 			{
@@ -540,8 +538,8 @@ namespace Dranefen.FlickrServices
 				req.KeepAlive = false;
 				webResponse = (HttpWebResponse)req.GetResponse();
 
-				ro = new StreamReader(webResponse.GetResponseStream());
-				view = ro.ReadToEnd();
+				reader = new StreamReader(webResponse.GetResponseStream());
+				responseText = reader.ReadToEnd();
 			}
 			catch (WebException ex)
 			{
@@ -568,7 +566,7 @@ namespace Dranefen.FlickrServices
 					webResponse.Close();
 			}
 
-			return view;
+			return responseText;
 		}
 	}
 }
