@@ -195,7 +195,7 @@ namespace Dranefen.Tests
 				var results = (Control)Field(panel, "searchPhotosPanelTag");
 				Pump(() => ImageCount(results) == 1);
 				Call(results, "tsmAll_Click", results, EventArgs.Empty);
-				Assert.Equal(id, ((FullPhotoDetails[])Call(results, "CaTkV8IC3V")).Single().ID);
+				Assert.Equal(id, ((FullPhotoDetails[])Call(results, "GetSelectedPhotos")).Single().ID);
 			}
 		}
 

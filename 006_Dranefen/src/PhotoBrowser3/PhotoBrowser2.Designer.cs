@@ -9,34 +9,6 @@ namespace PhotoBrowser3
 {
 	internal sealed partial class PhotoBrowser2
 	{
-		#region Short names used by FlickrPanel
-
-		public void IdMkfvascY(long value) { this.SetPhotosPerPage(value); }
-
-		public void vbokNyQ27w(string value) { this.SetHeaderText(value); }
-
-		public void WY8eATn25(sesidNknlAT53bGBGSO.GetPhotosHandler handler, bool clearTracker, params object[] parameters) { this.LoadPhotos(handler, clearTracker, parameters); }
-
-		public void RcLJstQQH(sesidNknlAT53bGBGSO.GetPhotosHandler handler, params object[] parameters) { this.ShowPhotos(handler, parameters); }
-
-		public void A4AAc8nQo() { this.StopLoading(); }
-
-		public bool O76kgR8x0o() { return this.GetHasPhotos(); }
-
-		public void E4Ic89pn1() { this.ResetPhotos(); }
-
-		public void FgAm2CeYb() { this.RestartLoading(); }
-
-		public FullPhotoDetails[] CaTkV8IC3V() { return this.GetSelectedPhotos(); }
-
-		public string doMkG7KkXu
-		{
-			get { return this.Caption; }
-			set { this.Caption = value; }
-		}
-
-		#endregion
-
 		/// <summary>
 		/// Loads the current page of the current request: the page's ids first, then each photo's
 		/// details and thumbnail, on the queue.

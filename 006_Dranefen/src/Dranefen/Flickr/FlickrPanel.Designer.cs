@@ -248,10 +248,10 @@ namespace Dranefen.Flickr
 
 		private void ApplyPhotosPerPage(long photosPerPage)
 		{
-			this.userPhotosPanelTag.IdMkfvascY(photosPerPage);
-			this.searchPhotosPanelTag.IdMkfvascY(photosPerPage);
-			this.favouritesPanelTag.IdMkfvascY(photosPerPage);
-			this.recentActivityPanelTag.IdMkfvascY(photosPerPage);
+			this.userPhotosPanelTag.SetPhotosPerPage(photosPerPage);
+			this.searchPhotosPanelTag.SetPhotosPerPage(photosPerPage);
+			this.favouritesPanelTag.SetPhotosPerPage(photosPerPage);
+			this.recentActivityPanelTag.SetPhotosPerPage(photosPerPage);
 		}
 
 		private void CreatePanelForPhoto(string photoId, bool selectPanel)
@@ -635,14 +635,14 @@ namespace Dranefen.Flickr
 				return;
 
 			this.ContentLiveContainer.SelectedPanel = this.searchedItemsPanel;
-			FullPhotoDetails[] photos = this.activeTag.CaTkV8IC3V();
+			FullPhotoDetails[] photos = this.activeTag.GetSelectedPhotos();
 			if (photos == null || photos.Length <= 0)
 				return;
 
 			FullPhotoDetails photo = photos[0];
-			this.searchPhotosPanelTag.vbokNyQ27w(
+			this.searchPhotosPanelTag.SetHeaderText(
 				String.Format(TextCodec.DecodeBase64Unicode("ewAwAH0AJwBzACAAUABoAG8AdABvAHMA"), photo.Owner.UserName));
-			this.searchPhotosPanelTag.WY8eATn25(new GetPhotosHandler(this.GetPhotos), true, new object[] { photo.Owner.NSID });
+			this.searchPhotosPanelTag.LoadPhotos(new GetPhotosHandler(this.GetPhotos), true, new object[] { photo.Owner.NSID });
 		}
 
 		private void similarPhotosMenuItem_Click(object sender, EventArgs e)
@@ -651,20 +651,20 @@ namespace Dranefen.Flickr
 				return;
 
 			this.ContentLiveContainer.SelectedPanel = this.searchedItemsPanel;
-			FullPhotoDetails[] photos = this.activeTag.CaTkV8IC3V();
+			FullPhotoDetails[] photos = this.activeTag.GetSelectedPhotos();
 			if (photos == null || photos.Length <= 0)
 				return;
 
 			FullPhotoDetails photo = photos[0];
 			if (!string.IsNullOrEmpty(photo.Title))
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(
+				this.searchPhotosPanelTag.SetHeaderText(string.Format(
 					TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIABzAGkAbQBpAGwAYQByACAAdABvACAAJwB7ADAAfQAnAA=="),
 					photo.Title));
 			}
 			else
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(
+				this.searchPhotosPanelTag.SetHeaderText(string.Format(
 					TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIAB0AGEAZwBnAGUAZAAgAGEAcwAgAG8AbgBlACAAbwBmACAAdABoAGUAcwBlADoAIAAnAHsAMAB9ACcA"),
 					photo.TagsCollection.ToString()));
 			}
@@ -678,7 +678,7 @@ namespace Dranefen.Flickr
 				tagsMode = TagModes.Any;
 			}
 
-			this.searchPhotosPanelTag.WY8eATn25(new GetPhotosHandler(this.SearchPhotosPage), true, new object[]
+			this.searchPhotosPanelTag.LoadPhotos(new GetPhotosHandler(this.SearchPhotosPage), true, new object[]
 			{
 				tags,
 				string.Empty,
@@ -696,16 +696,16 @@ namespace Dranefen.Flickr
 			string tags = parameters[0] as string;
 			if (!string.IsNullOrEmpty(tags))
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIABtAGEAdABjAGgAaQBuAGcAOgAgACcAewAwAH0AJwA="), parameters[0] as string));
+				this.searchPhotosPanelTag.SetHeaderText(string.Format(TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIABtAGEAdABjAGgAaQBuAGcAOgAgACcAewAwAH0AJwA="), parameters[0] as string));
 			}
 			else
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(
+				this.searchPhotosPanelTag.SetHeaderText(string.Format(
 					TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIAB0AGEAZwBnAGUAZAAgAGEAcwAgAG8AbgBlACAAbwBmACAAdABoAGUAcwBlADoAIAAnAHsAMAB9ACcA"),
 					parameters[2] as string));
 			}
 			this.ContentLiveContainer.SelectedPanel = this.searchedItemsPanel;
-			this.searchPhotosPanelTag.WY8eATn25(new GetPhotosHandler(this.SearchPhotosPage), true, parameters);
+			this.searchPhotosPanelTag.LoadPhotos(new GetPhotosHandler(this.SearchPhotosPage), true, parameters);
 		}
 
 		private IPhotosPage GetFavourites(long firstPageIndex, long photosPerPage, params object[] parameters)
@@ -730,7 +730,7 @@ namespace Dranefen.Flickr
 
 		private void recentActivityTaskPanel_Activate(object sender, EventArgs e)
 		{
-			this.recentActivityPanelTag.RcLJstQQH(new GetPhotosHandler(this.GetRecentlyUpdatedPhotos), new object[0]);
+			this.recentActivityPanelTag.ShowPhotos(new GetPhotosHandler(this.GetRecentlyUpdatedPhotos), new object[0]);
 		}
 
 		private IPhotosPage GetPhotoset(long firstPageIndex, long photosPerPage, params object[] parameters)
@@ -764,10 +764,10 @@ namespace Dranefen.Flickr
 			switch (this.optionsPanelsHost.SelectedIndex)
 			{
 				case 0:
-					this.searchPhotosPanelTag.A4AAc8nQo();
+					this.searchPhotosPanelTag.StopLoading();
 					break;
 				case 1:
-					this.userPhotosPanelTag.A4AAc8nQo();
+					this.userPhotosPanelTag.StopLoading();
 					break;
 
 				default:
@@ -816,9 +816,9 @@ namespace Dranefen.Flickr
 							var connector = Configuration.DefaultConnector;
 							if (connector != null)
 							{
-								if (!this.userPhotosPanelTag.O76kgR8x0o())
+								if (!this.userPhotosPanelTag.GetHasPhotos())
 								{
-									this.userPhotosPanelTag.WY8eATn25(
+									this.userPhotosPanelTag.LoadPhotos(
 										new GetPhotosHandler(this.SearchPhotosPage),
 										true,
 										new object[] { String.Empty, Configuration.DefaultConnector.Caller.ID });
@@ -848,18 +848,18 @@ namespace Dranefen.Flickr
 		void favTaskPanel_Activate(object sender, EventArgs e)
 		{
 			this.optionsPanelsHost.SelectedPanel = this.favouritesPanel;
-			if (!this.favouritesPanelTag.O76kgR8x0o() && Configuration.DefaultConnector != null)
+			if (!this.favouritesPanelTag.GetHasPhotos() && Configuration.DefaultConnector != null)
 			{
-				this.favouritesPanelTag.RcLJstQQH(new GetPhotosHandler(this.GetFavourites), new object[0]);
+				this.favouritesPanelTag.ShowPhotos(new GetPhotosHandler(this.GetFavourites), new object[0]);
 			}
 		}
 
 		void historyTaskPanel_Activated(object sender, EventArgs e)
 		{
 			this.optionsPanelsHost.SelectedPanel = this.recentActivityPanel;
-			if (!this.recentActivityPanelTag.O76kgR8x0o() && Configuration.DefaultConnector != null)
+			if (!this.recentActivityPanelTag.GetHasPhotos() && Configuration.DefaultConnector != null)
 			{
-				this.recentActivityPanelTag.RcLJstQQH(new GetPhotosHandler(this.GetRecentlyUpdatedPhotos), new object[0]);
+				this.recentActivityPanelTag.ShowPhotos(new GetPhotosHandler(this.GetRecentlyUpdatedPhotos), new object[0]);
 			}
 		}
 
@@ -877,10 +877,10 @@ namespace Dranefen.Flickr
 		{
 			base.ResetPanel();
 			this.profilePanel.ResetProfileView();
-			this.userPhotosPanelTag.E4Ic89pn1();
-			this.searchPhotosPanelTag.E4Ic89pn1();
-			this.recentActivityPanelTag.E4Ic89pn1();
-			this.favouritesPanelTag.E4Ic89pn1();
+			this.userPhotosPanelTag.ResetPhotos();
+			this.searchPhotosPanelTag.ResetPhotos();
+			this.recentActivityPanelTag.ResetPhotos();
+			this.favouritesPanelTag.ResetPhotos();
 			this.CloseAllImages();
 		}
 
@@ -942,15 +942,15 @@ namespace Dranefen.Flickr
 		public override void AbortAllOperations()
 		{
 			base.AbortAllOperations();
-			this.userPhotosPanelTag.FgAm2CeYb();
-			this.searchPhotosPanelTag.FgAm2CeYb();
-			this.recentActivityPanelTag.FgAm2CeYb();
-			this.favouritesPanelTag.FgAm2CeYb();
+			this.userPhotosPanelTag.RestartLoading();
+			this.searchPhotosPanelTag.RestartLoading();
+			this.recentActivityPanelTag.RestartLoading();
+			this.favouritesPanelTag.RestartLoading();
 		}
 
 		private void viewProfileOnFlickrMenuItem_Click(object sender, EventArgs e)
 		{
-			var explorePhotos = this.activeTag.CaTkV8IC3V();
+			var explorePhotos = this.activeTag.GetSelectedPhotos();
 			if (explorePhotos != null && explorePhotos.Length > 0)
 			{
 				PhotoOwner owner = explorePhotos[0].Owner;
@@ -988,32 +988,32 @@ namespace Dranefen.Flickr
 
 		private void OnUserPhotosLoading(object sender, EventArgs e)
 		{
-			this.userPhotosPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABwAGgAbwB0AG8AcwAuAC4ALgA=");
+			this.userPhotosPanelTag.Caption = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABwAGgAbwB0AG8AcwAuAC4ALgA=");
 		}
 
 		private void OnUserPhotosLoaded(object sender, EventArgs e)
 		{
-			this.userPhotosPanelTag.doMkG7KkXu = "";
+			this.userPhotosPanelTag.Caption = "";
 		}
 
 		private void OnFavouritesLoading(object sender, EventArgs e)
 		{
-			this.favouritesPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABmAGEAdgBvAHIAaQB0AGUAcwAuAC4ALgA=");
+			this.favouritesPanelTag.Caption = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABmAGEAdgBvAHIAaQB0AGUAcwAuAC4ALgA=");
 		}
 
 		private void OnFavouritesLoaded(object sender, EventArgs e)
 		{
-			this.favouritesPanelTag.doMkG7KkXu = "";
+			this.favouritesPanelTag.Caption = "";
 		}
 
 		private void OnRecentActivityLoading(object sender, EventArgs e)
 		{
-			this.recentActivityPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHIAZQBjAGUAbgB0ACAAYQBjAHQAaQB2AGkAdAB5AC4ALgAuAA==");
+			this.recentActivityPanelTag.Caption = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHIAZQBjAGUAbgB0ACAAYQBjAHQAaQB2AGkAdAB5AC4ALgAuAA==");
 		}
 
 		private void OnRecentActivityLoaded(object sender, EventArgs e)
 		{
-			this.recentActivityPanelTag.doMkG7KkXu = "";
+			this.recentActivityPanelTag.Caption = "";
 		}
 
 		private void DropTargetPanel_DragEnter(object sender, DragEventArgs e)
@@ -1128,7 +1128,7 @@ namespace Dranefen.Flickr
 							UploadPhotosDialog uploadForm = new UploadPhotosDialog(photoDetails, 3);
 							uploadForm.StartPosition = FormStartPosition.CenterParent;
 							uploadForm.ShowDialog(this);
-							this.userPhotosPanelTag.A4AAc8nQo();
+							this.userPhotosPanelTag.StopLoading();
 						}
 					}
 				}

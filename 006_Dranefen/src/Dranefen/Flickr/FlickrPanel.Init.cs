@@ -65,17 +65,17 @@ namespace Dranefen.Flickr
 		private void ReloadUserPhotos(bool clear)
 		{
 			this.ContentLiveContainer.SelectedPanel = this.userPhotosPanel;
-			if (clear || !this.userPhotosPanelTag.O76kgR8x0o())
+			if (clear || !this.userPhotosPanelTag.GetHasPhotos())
 			{
-				this.userPhotosPanelTag.vbokNyQ27w(Configuration.AllUsers.GetUserName(Configuration.CurrentUserToken));
-				this.userPhotosPanelTag.WY8eATn25(
+				this.userPhotosPanelTag.SetHeaderText(Configuration.AllUsers.GetUserName(Configuration.CurrentUserToken));
+				this.userPhotosPanelTag.LoadPhotos(
 					new GetPhotosHandler(this.SearchPhotosPage),
 					true,
 					new object[] { String.Empty, Configuration.DefaultConnector.Caller.ID });
 			}
 			else
 			{
-				this.userPhotosPanelTag.A4AAc8nQo();
+				this.userPhotosPanelTag.StopLoading();
 			}
 		}
 
@@ -85,9 +85,9 @@ namespace Dranefen.Flickr
 		public void GetOwnerPhotos(PhotoOwner owner)
 		{
 			this.ContentLiveContainer.SelectedPanel = this.searchedItemsPanel;
-			this.searchPhotosPanelTag.vbokNyQ27w(
+			this.searchPhotosPanelTag.SetHeaderText(
 				String.Format(TextCodec.DecodeBase64Unicode("ewAwAH0AJwBzACAAUABoAG8AdABvAHMA"), owner.UserName));
-			this.searchPhotosPanelTag.WY8eATn25(new GetPhotosHandler(this.GetPhotos), true, new object[] { owner.NSID });
+			this.searchPhotosPanelTag.LoadPhotos(new GetPhotosHandler(this.GetPhotos), true, new object[] { owner.NSID });
 		}
 
 		private delegate void PhotoSetRenderCallback(object[] parameters);
@@ -312,9 +312,9 @@ namespace Dranefen.Flickr
 			this.userPhotosPanelTag.LoadingStarted += new EventHandler(this.OnUserPhotosLoading);
 			this.favouritesPanelTag.LoadingStarted += new EventHandler(this.OnFavouritesLoading);
 			this.recentActivityPanelTag.LoadingStarted += new EventHandler(this.OnRecentActivityLoading);
-			this.searchPhotosPanelTag.vbokNyQ27w("Search Results");
-			this.favouritesPanelTag.vbokNyQ27w("Favorites");
-			this.recentActivityPanelTag.vbokNyQ27w("Recent Activity");
+			this.searchPhotosPanelTag.SetHeaderText("Search Results");
+			this.favouritesPanelTag.SetHeaderText("Favorites");
+			this.recentActivityPanelTag.SetHeaderText("Recent Activity");
 			// 
 			// userTagContextMenu: the browsers' photo group menu
 			// 
