@@ -41,17 +41,17 @@ namespace Dranefen.Flickr
 		PhotoBrowser2 recentActivityPanelTag;
 		System.Windows.Forms.Label label7;
 		System.Windows.Forms.DateTimePicker maximumUploadDateTextBox;
-		System.Windows.Forms.DateTimePicker dateTextBox;
-		System.Windows.Forms.DateTimePicker dateTextBox1;
-		System.Windows.Forms.DateTimePicker updatedDateTextBox;
-		System.Windows.Forms.Label label5;
+		System.Windows.Forms.DateTimePicker minimumTakenDateTextBox;
+		System.Windows.Forms.DateTimePicker maximumTakenDateTextBox;
+		System.Windows.Forms.DateTimePicker minimumUploadDateTextBox;
+		System.Windows.Forms.Label memberIdLabel;
 		ZalbeTia.RadioButton htmlTagsRadioButton;
 		ZalbeTia.RadioButton plainTextTagsRadioButton;
 		ZalbeTia.RadioButton bothTagsRadioButton;
-		ZalbeTia.CheckBox checkBox4;
-		ZalbeTia.CheckBox checkBox1;
-		ZalbeTia.CheckBox dbCheckBox;
-		ZalbeTia.CheckBox dateCheckBox;
+		ZalbeTia.CheckBox maximumUploadDateCheckBox;
+		ZalbeTia.CheckBox minimumTakenDateCheckBox;
+		ZalbeTia.CheckBox maximumTakenDateCheckBox;
+		ZalbeTia.CheckBox minimumUploadDateCheckBox;
 		System.Windows.Forms.Panel placeholderPanel;
 		System.Windows.Forms.DateTimePicker recentActivityDateTimePicker;
 		System.Windows.Forms.Label label1;
@@ -554,14 +554,14 @@ namespace Dranefen.Flickr
 
 		private IPhotosPage SearchPhotosPage(long firstPageIndex, long photosPerPage, params object[] parameters)
 		{
-			string tagsString = (string)parameters[0];
-			string username = (string)parameters[1];
-			string plainTagsString;
+			string searchText = (string)parameters[0];
+			string userId = (string)parameters[1];
+			string tags;
 			TagModes tagsMode;
 			DateTime UploadedMinTime, UploadedMaxTime, TakenMinTime, TakenMaxTime;
 			if (parameters.Length == 8)
 			{
-				plainTagsString = (string)parameters[2];
+				tags = (string)parameters[2];
 				tagsMode = (TagModes)parameters[3];
 				UploadedMinTime = (DateTime)parameters[4];
 				UploadedMaxTime = (DateTime)parameters[5];
@@ -570,7 +570,7 @@ namespace Dranefen.Flickr
 			}
 			else
 			{
-				plainTagsString = String.Empty;
+				tags = String.Empty;
 				tagsMode = TagModes.Any;
 				UploadedMinTime = DateTime.MinValue;
 				UploadedMaxTime = DateTime.MinValue;
@@ -578,55 +578,52 @@ namespace Dranefen.Flickr
 				TakenMaxTime = DateTime.MinValue;
 			}
 
-			var getphotos = Configuration.DefaultConnector.Photos_Search(
-				  username,
-				  plainTagsString,
+			return Configuration.DefaultConnector.Photos_Search(
+				  userId,
+				  tags,
 				  tagsMode,
-				  tagsString,
+				  searchText,
 				  UploadedMinTime,
 				  UploadedMaxTime,
 				  TakenMinTime,
 				  TakenMaxTime,
-				  (string)null,
+				  null,
 				  SortingOrder.Undefined,
 				  PrivacyFilters.Undefined,
-				  (BoundingBox)null,
+				  null,
 				  AccuracyLevel.Undefined,
-				  (string)null,
-				  (string)null,
+				  null,
+				  null,
 				  photosPerPage,
 				  firstPageIndex);
-			return getphotos;
 		}
 
 		private IPhotosPage GetPhotos(long firstPageIndex, long photosPerPage, params object[] parameters)
 		{
-			string firstAttribute = parameters[0] as string;
+			string userId = parameters[0] as string;
 			string extras = TextCodec.DecodeBase64Unicode("bABpAGMAZQBuAHMAZQAsACAAZABhAHQAZQBfAHUAcABsAG8AYQBkACwAIABkAGEAdABlAF8AdABhAGsAZQBuACwAIABvAHcAbgBlAHIAXwBuAGEAbQBlACwAIABpAGMAbwBuAF8AcwBlAHIAdgBlAHIALAAgAG8AcgBpAGcAaQBuAGEAbABfAGYAbwByAG0AYQB0ACwAIABsAGEAcwB0AF8AdQBwAGQAYQB0AGUALAAgAGcAZQBvACwAIAB0AGEAZwBzACwAIABtAGEAYwBoAGkAbgBlAF8AdABhAGcAcwA=");
 			
-			var photos = Configuration.DefaultConnector.People_GetPublicPhotos(firstAttribute, extras, photosPerPage, firstPageIndex);
-			
-			return photos;
+			return Configuration.DefaultConnector.People_GetPublicPhotos(userId, extras, photosPerPage, firstPageIndex);
 		}
 
-		private void dateCheckBox_CheckedChanged(object sender, EventArgs e)
+		private void minimumUploadDateCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			this.updatedDateTextBox.Enabled = this.dateCheckBox.Checked;
+			this.minimumUploadDateTextBox.Enabled = this.minimumUploadDateCheckBox.Checked;
 		}
 
-		private void checkBox1_CheckedChanged(object sender, EventArgs e)
+		private void minimumTakenDateCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			this.dateTextBox.Enabled = this.checkBox1.Checked;
+			this.minimumTakenDateTextBox.Enabled = this.minimumTakenDateCheckBox.Checked;
 		}
 
-		private void dbCheckBox_CheckedChanged(object sender, EventArgs e)
+		private void maximumTakenDateCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			this.dateTextBox1.Enabled = this.dbCheckBox.Checked;
+			this.maximumTakenDateTextBox.Enabled = this.maximumTakenDateCheckBox.Checked;
 		}
 
-		private void checkBox4_CheckedChanged(object sender, EventArgs e)
+		private void maximumUploadDateCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			this.maximumUploadDateTextBox.Enabled = this.checkBox4.Checked;
+			this.maximumUploadDateTextBox.Enabled = this.maximumUploadDateCheckBox.Checked;
 		}
 
 		private void ownerPhotosMenuItem_Click(object sender, EventArgs e)

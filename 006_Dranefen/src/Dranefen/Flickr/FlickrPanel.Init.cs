@@ -52,10 +52,10 @@ namespace Dranefen.Flickr
 				userId,
 				this.tagsTextBox.Text,
 				this.bothTagsRadioButton.Checked ? TagModes.All : TagModes.Any,
-				this.dateCheckBox.Checked ? this.updatedDateTextBox.Value : DateTime.MinValue,
-				this.checkBox4.Checked ? this.maximumUploadDateTextBox.Value : DateTime.MinValue,
-				this.checkBox1.Checked ? this.dateTextBox.Value : DateTime.MinValue,
-				this.dbCheckBox.Checked ? this.dateTextBox1.Value : DateTime.MinValue
+				this.minimumUploadDateCheckBox.Checked ? this.minimumUploadDateTextBox.Value : DateTime.MinValue,
+				this.maximumUploadDateCheckBox.Checked ? this.maximumUploadDateTextBox.Value : DateTime.MinValue,
+				this.minimumTakenDateCheckBox.Checked ? this.minimumTakenDateTextBox.Value : DateTime.MinValue,
+				this.maximumTakenDateCheckBox.Checked ? this.maximumTakenDateTextBox.Value : DateTime.MinValue
 			});
 		}
 
@@ -214,20 +214,20 @@ namespace Dranefen.Flickr
 			this.recentActivityPanel = new HostedPanel();
 			this.recentActivityPanelTag = new PhotoBrowser2();
 			this.label7 = new System.Windows.Forms.Label();
-			this.label5 = new System.Windows.Forms.Label();
+			this.memberIdLabel = new System.Windows.Forms.Label();
 			this.label1 = new System.Windows.Forms.Label();
 			this.maximumUploadDateTextBox = new DateTimePicker();
-			this.dateTextBox = new DateTimePicker();
-			this.dateTextBox1 = new DateTimePicker();
-			this.updatedDateTextBox = new DateTimePicker();
+			this.minimumTakenDateTextBox = new DateTimePicker();
+			this.maximumTakenDateTextBox = new DateTimePicker();
+			this.minimumUploadDateTextBox = new DateTimePicker();
 			this.recentActivityDateTimePicker = new DateTimePicker();
 			this.htmlTagsRadioButton = new ZalbeTia.RadioButton();
 			this.plainTextTagsRadioButton = new ZalbeTia.RadioButton();
 			this.bothTagsRadioButton = new ZalbeTia.RadioButton();
-			this.checkBox4 = new ZalbeTia.CheckBox();
-			this.checkBox1 = new ZalbeTia.CheckBox();
-			this.dbCheckBox = new ZalbeTia.CheckBox();
-			this.dateCheckBox = new ZalbeTia.CheckBox();
+			this.maximumUploadDateCheckBox = new ZalbeTia.CheckBox();
+			this.minimumTakenDateCheckBox = new ZalbeTia.CheckBox();
+			this.maximumTakenDateCheckBox = new ZalbeTia.CheckBox();
+			this.minimumUploadDateCheckBox = new ZalbeTia.CheckBox();
 			this.placeholderPanel = new System.Windows.Forms.Panel();
 			this.doSearchButton = new ZalbeTia.Button();
 			this.photosetsPanel = new HostedPanel();
@@ -388,27 +388,27 @@ namespace Dranefen.Flickr
 			this.textRadioButton.Text = "Everyone's photos";
 			this.textRadioButton.Checked = true;
 			this.userNameRadioButton.Text = "My photos";
-			this.label5.Text = "Member id:";
+			this.memberIdLabel.Text = "Member id:";
 			this.userNameTextBox.KeyPress += new KeyPressEventHandler(this.searchPhotosBox_KeyPress);
-			this.dateCheckBox.Text = "Uploaded after";
-			this.dateCheckBox.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.dateCheckBox_CheckedChanged);
-			this.updatedDateTextBox.Enabled = false;
-			this.checkBox4.Text = "Uploaded before";
-			this.checkBox4.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.checkBox4_CheckedChanged);
+			this.minimumUploadDateCheckBox.Text = "Uploaded after";
+			this.minimumUploadDateCheckBox.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.minimumUploadDateCheckBox_CheckedChanged);
+			this.minimumUploadDateTextBox.Enabled = false;
+			this.maximumUploadDateCheckBox.Text = "Uploaded before";
+			this.maximumUploadDateCheckBox.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.maximumUploadDateCheckBox_CheckedChanged);
 			this.maximumUploadDateTextBox.Enabled = false;
-			this.checkBox1.Text = "Taken after";
-			this.checkBox1.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.checkBox1_CheckedChanged);
-			this.dateTextBox.Enabled = false;
-			this.dbCheckBox.Text = "Taken before";
-			this.dbCheckBox.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.dbCheckBox_CheckedChanged);
-			this.dateTextBox1.Enabled = false;
+			this.minimumTakenDateCheckBox.Text = "Taken after";
+			this.minimumTakenDateCheckBox.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.minimumTakenDateCheckBox_CheckedChanged);
+			this.minimumTakenDateTextBox.Enabled = false;
+			this.maximumTakenDateCheckBox.Text = "Taken before";
+			this.maximumTakenDateCheckBox.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.maximumTakenDateCheckBox_CheckedChanged);
+			this.maximumTakenDateTextBox.Enabled = false;
 			this.searchButton.Text = "Search";
 			this.searchButton.Click += new EventHandler(this.searchButton_Click);
 			this.doSearchButton.Text = "Reload";
 			this.doSearchButton.Click += new EventHandler(this.reloadButton_Click);
-			foreach (Control control in new Control[] { this.searchLabel, this.tagsLabel, this.label5 })
+			foreach (Control control in new Control[] { this.searchLabel, this.tagsLabel, this.memberIdLabel })
 				control.Width = 70;
-			foreach (Control control in new Control[] { this.plainTextTagsRadioButton, this.bothTagsRadioButton, this.htmlTagsRadioButton, this.textRadioButton, this.userNameRadioButton, this.dateCheckBox, this.checkBox4, this.checkBox1, this.dbCheckBox })
+			foreach (Control control in new Control[] { this.plainTextTagsRadioButton, this.bothTagsRadioButton, this.htmlTagsRadioButton, this.textRadioButton, this.userNameRadioButton, this.minimumUploadDateCheckBox, this.maximumUploadDateCheckBox, this.minimumTakenDateCheckBox, this.maximumTakenDateCheckBox })
 				control.Size = new Size(110, 20);
 			this.searchButton.Size = this.doSearchButton.Size = new Size(70, 22);
 			this.searchPanel.Dock = DockStyle.Fill;
@@ -417,11 +417,11 @@ namespace Dranefen.Flickr
 				Row(this.panel2, 24, this.tagsLabel, this.tagsTextBox),
 				Row(this.panel3, 22, this.plainTextTagsRadioButton, this.bothTagsRadioButton, this.htmlTagsRadioButton),
 				Row(this.panel4, 22, this.textRadioButton, this.userNameRadioButton),
-				Row(this.panel5, 24, this.label5, this.userNameTextBox),
-				Row(this.panel6, 24, this.dateCheckBox, this.updatedDateTextBox),
-				Row(this.panel7, 24, this.checkBox4, this.maximumUploadDateTextBox),
-				Row(this.panel9, 24, this.checkBox1, this.dateTextBox),
-				Row(this.panel10, 24, this.dbCheckBox, this.dateTextBox1),
+				Row(this.panel5, 24, this.memberIdLabel, this.userNameTextBox),
+				Row(this.panel6, 24, this.minimumUploadDateCheckBox, this.minimumUploadDateTextBox),
+				Row(this.panel7, 24, this.maximumUploadDateCheckBox, this.maximumUploadDateTextBox),
+				Row(this.panel9, 24, this.minimumTakenDateCheckBox, this.minimumTakenDateTextBox),
+				Row(this.panel10, 24, this.maximumTakenDateCheckBox, this.maximumTakenDateTextBox),
 				Row(this.panel11, 26, this.searchButton, this.doSearchButton));
 			this.searchOptionsPanel.Text = "Search";
 			this.searchOptionsPanel.Controls.Add(this.searchPanel);
