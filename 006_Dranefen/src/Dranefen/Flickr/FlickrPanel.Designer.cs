@@ -41,17 +41,17 @@ namespace Dranefen.Flickr
 		PhotoBrowser2 recentActivityPanelTag;
 		System.Windows.Forms.Label label7;
 		System.Windows.Forms.DateTimePicker maximumUploadDateTextBox;
-		System.Windows.Forms.DateTimePicker dateTextBox;
-		System.Windows.Forms.DateTimePicker dateTextBox1;
-		System.Windows.Forms.DateTimePicker updatedDateTextBox;
-		System.Windows.Forms.Label label5;
+		System.Windows.Forms.DateTimePicker minimumTakenDateTextBox;
+		System.Windows.Forms.DateTimePicker maximumTakenDateTextBox;
+		System.Windows.Forms.DateTimePicker minimumUploadDateTextBox;
+		System.Windows.Forms.Label memberIdLabel;
 		ZalbeTia.RadioButton htmlTagsRadioButton;
 		ZalbeTia.RadioButton plainTextTagsRadioButton;
 		ZalbeTia.RadioButton bothTagsRadioButton;
-		ZalbeTia.CheckBox checkBox4;
-		ZalbeTia.CheckBox checkBox1;
-		ZalbeTia.CheckBox dbCheckBox;
-		ZalbeTia.CheckBox dateCheckBox;
+		ZalbeTia.CheckBox maximumUploadDateCheckBox;
+		ZalbeTia.CheckBox minimumTakenDateCheckBox;
+		ZalbeTia.CheckBox maximumTakenDateCheckBox;
+		ZalbeTia.CheckBox minimumUploadDateCheckBox;
 		System.Windows.Forms.Panel placeholderPanel;
 		System.Windows.Forms.DateTimePicker recentActivityDateTimePicker;
 		System.Windows.Forms.Label label1;
@@ -248,10 +248,10 @@ namespace Dranefen.Flickr
 
 		private void ApplyPhotosPerPage(long photosPerPage)
 		{
-			this.userPhotosPanelTag.IdMkfvascY(photosPerPage);
-			this.searchPhotosPanelTag.IdMkfvascY(photosPerPage);
-			this.favouritesPanelTag.IdMkfvascY(photosPerPage);
-			this.recentActivityPanelTag.IdMkfvascY(photosPerPage);
+			this.userPhotosPanelTag.SetPhotosPerPage(photosPerPage);
+			this.searchPhotosPanelTag.SetPhotosPerPage(photosPerPage);
+			this.favouritesPanelTag.SetPhotosPerPage(photosPerPage);
+			this.recentActivityPanelTag.SetPhotosPerPage(photosPerPage);
 		}
 
 		private void CreatePanelForPhoto(string photoId, bool selectPanel)
@@ -554,14 +554,14 @@ namespace Dranefen.Flickr
 
 		private IPhotosPage SearchPhotosPage(long firstPageIndex, long photosPerPage, params object[] parameters)
 		{
-			string tagsString = (string)parameters[0];
-			string username = (string)parameters[1];
-			string plainTagsString;
+			string searchText = (string)parameters[0];
+			string userId = (string)parameters[1];
+			string tags;
 			TagModes tagsMode;
 			DateTime UploadedMinTime, UploadedMaxTime, TakenMinTime, TakenMaxTime;
 			if (parameters.Length == 8)
 			{
-				plainTagsString = (string)parameters[2];
+				tags = (string)parameters[2];
 				tagsMode = (TagModes)parameters[3];
 				UploadedMinTime = (DateTime)parameters[4];
 				UploadedMaxTime = (DateTime)parameters[5];
@@ -570,7 +570,7 @@ namespace Dranefen.Flickr
 			}
 			else
 			{
-				plainTagsString = String.Empty;
+				tags = String.Empty;
 				tagsMode = TagModes.Any;
 				UploadedMinTime = DateTime.MinValue;
 				UploadedMaxTime = DateTime.MinValue;
@@ -578,55 +578,52 @@ namespace Dranefen.Flickr
 				TakenMaxTime = DateTime.MinValue;
 			}
 
-			var getphotos = Configuration.DefaultConnector.Photos_Search(
-				  username,
-				  plainTagsString,
+			return Configuration.DefaultConnector.Photos_Search(
+				  userId,
+				  tags,
 				  tagsMode,
-				  tagsString,
+				  searchText,
 				  UploadedMinTime,
 				  UploadedMaxTime,
 				  TakenMinTime,
 				  TakenMaxTime,
-				  (string)null,
+				  null,
 				  SortingOrder.Undefined,
 				  PrivacyFilters.Undefined,
-				  (BoundingBox)null,
+				  null,
 				  AccuracyLevel.Undefined,
-				  (string)null,
-				  (string)null,
+				  null,
+				  null,
 				  photosPerPage,
 				  firstPageIndex);
-			return getphotos;
 		}
 
 		private IPhotosPage GetPhotos(long firstPageIndex, long photosPerPage, params object[] parameters)
 		{
-			string firstAttribute = parameters[0] as string;
+			string userId = parameters[0] as string;
 			string extras = TextCodec.DecodeBase64Unicode("bABpAGMAZQBuAHMAZQAsACAAZABhAHQAZQBfAHUAcABsAG8AYQBkACwAIABkAGEAdABlAF8AdABhAGsAZQBuACwAIABvAHcAbgBlAHIAXwBuAGEAbQBlACwAIABpAGMAbwBuAF8AcwBlAHIAdgBlAHIALAAgAG8AcgBpAGcAaQBuAGEAbABfAGYAbwByAG0AYQB0ACwAIABsAGEAcwB0AF8AdQBwAGQAYQB0AGUALAAgAGcAZQBvACwAIAB0AGEAZwBzACwAIABtAGEAYwBoAGkAbgBlAF8AdABhAGcAcwA=");
 			
-			var photos = Configuration.DefaultConnector.People_GetPublicPhotos(firstAttribute, extras, photosPerPage, firstPageIndex);
-			
-			return photos;
+			return Configuration.DefaultConnector.People_GetPublicPhotos(userId, extras, photosPerPage, firstPageIndex);
 		}
 
-		private void dateCheckBox_CheckedChanged(object sender, EventArgs e)
+		private void minimumUploadDateCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			this.updatedDateTextBox.Enabled = this.dateCheckBox.Checked;
+			this.minimumUploadDateTextBox.Enabled = this.minimumUploadDateCheckBox.Checked;
 		}
 
-		private void checkBox1_CheckedChanged(object sender, EventArgs e)
+		private void minimumTakenDateCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			this.dateTextBox.Enabled = this.checkBox1.Checked;
+			this.minimumTakenDateTextBox.Enabled = this.minimumTakenDateCheckBox.Checked;
 		}
 
-		private void dbCheckBox_CheckedChanged(object sender, EventArgs e)
+		private void maximumTakenDateCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			this.dateTextBox1.Enabled = this.dbCheckBox.Checked;
+			this.maximumTakenDateTextBox.Enabled = this.maximumTakenDateCheckBox.Checked;
 		}
 
-		private void checkBox4_CheckedChanged(object sender, EventArgs e)
+		private void maximumUploadDateCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			this.maximumUploadDateTextBox.Enabled = this.checkBox4.Checked;
+			this.maximumUploadDateTextBox.Enabled = this.maximumUploadDateCheckBox.Checked;
 		}
 
 		private void ownerPhotosMenuItem_Click(object sender, EventArgs e)
@@ -635,14 +632,14 @@ namespace Dranefen.Flickr
 				return;
 
 			this.ContentLiveContainer.SelectedPanel = this.searchedItemsPanel;
-			FullPhotoDetails[] photos = this.activeTag.CaTkV8IC3V();
+			FullPhotoDetails[] photos = this.activeTag.GetSelectedPhotos();
 			if (photos == null || photos.Length <= 0)
 				return;
 
 			FullPhotoDetails photo = photos[0];
-			this.searchPhotosPanelTag.vbokNyQ27w(
+			this.searchPhotosPanelTag.SetHeaderText(
 				String.Format(TextCodec.DecodeBase64Unicode("ewAwAH0AJwBzACAAUABoAG8AdABvAHMA"), photo.Owner.UserName));
-			this.searchPhotosPanelTag.WY8eATn25(new GetPhotosHandler(this.GetPhotos), true, new object[] { photo.Owner.NSID });
+			this.searchPhotosPanelTag.LoadPhotos(new GetPhotosHandler(this.GetPhotos), true, new object[] { photo.Owner.NSID });
 		}
 
 		private void similarPhotosMenuItem_Click(object sender, EventArgs e)
@@ -651,20 +648,20 @@ namespace Dranefen.Flickr
 				return;
 
 			this.ContentLiveContainer.SelectedPanel = this.searchedItemsPanel;
-			FullPhotoDetails[] photos = this.activeTag.CaTkV8IC3V();
+			FullPhotoDetails[] photos = this.activeTag.GetSelectedPhotos();
 			if (photos == null || photos.Length <= 0)
 				return;
 
 			FullPhotoDetails photo = photos[0];
 			if (!string.IsNullOrEmpty(photo.Title))
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(
+				this.searchPhotosPanelTag.SetHeaderText(string.Format(
 					TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIABzAGkAbQBpAGwAYQByACAAdABvACAAJwB7ADAAfQAnAA=="),
 					photo.Title));
 			}
 			else
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(
+				this.searchPhotosPanelTag.SetHeaderText(string.Format(
 					TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIAB0AGEAZwBnAGUAZAAgAGEAcwAgAG8AbgBlACAAbwBmACAAdABoAGUAcwBlADoAIAAnAHsAMAB9ACcA"),
 					photo.TagsCollection.ToString()));
 			}
@@ -678,7 +675,7 @@ namespace Dranefen.Flickr
 				tagsMode = TagModes.Any;
 			}
 
-			this.searchPhotosPanelTag.WY8eATn25(new GetPhotosHandler(this.SearchPhotosPage), true, new object[]
+			this.searchPhotosPanelTag.LoadPhotos(new GetPhotosHandler(this.SearchPhotosPage), true, new object[]
 			{
 				tags,
 				string.Empty,
@@ -696,16 +693,16 @@ namespace Dranefen.Flickr
 			string tags = parameters[0] as string;
 			if (!string.IsNullOrEmpty(tags))
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIABtAGEAdABjAGgAaQBuAGcAOgAgACcAewAwAH0AJwA="), parameters[0] as string));
+				this.searchPhotosPanelTag.SetHeaderText(string.Format(TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIABtAGEAdABjAGgAaQBuAGcAOgAgACcAewAwAH0AJwA="), parameters[0] as string));
 			}
 			else
 			{
-				this.searchPhotosPanelTag.vbokNyQ27w(string.Format(
+				this.searchPhotosPanelTag.SetHeaderText(string.Format(
 					TextCodec.DecodeBase64Unicode("UABoAG8AdABvAHMAIAB0AGEAZwBnAGUAZAAgAGEAcwAgAG8AbgBlACAAbwBmACAAdABoAGUAcwBlADoAIAAnAHsAMAB9ACcA"),
 					parameters[2] as string));
 			}
 			this.ContentLiveContainer.SelectedPanel = this.searchedItemsPanel;
-			this.searchPhotosPanelTag.WY8eATn25(new GetPhotosHandler(this.SearchPhotosPage), true, parameters);
+			this.searchPhotosPanelTag.LoadPhotos(new GetPhotosHandler(this.SearchPhotosPage), true, parameters);
 		}
 
 		private IPhotosPage GetFavourites(long firstPageIndex, long photosPerPage, params object[] parameters)
@@ -730,7 +727,7 @@ namespace Dranefen.Flickr
 
 		private void recentActivityTaskPanel_Activate(object sender, EventArgs e)
 		{
-			this.recentActivityPanelTag.RcLJstQQH(new GetPhotosHandler(this.GetRecentlyUpdatedPhotos), new object[0]);
+			this.recentActivityPanelTag.ShowPhotos(new GetPhotosHandler(this.GetRecentlyUpdatedPhotos), new object[0]);
 		}
 
 		private IPhotosPage GetPhotoset(long firstPageIndex, long photosPerPage, params object[] parameters)
@@ -764,10 +761,10 @@ namespace Dranefen.Flickr
 			switch (this.optionsPanelsHost.SelectedIndex)
 			{
 				case 0:
-					this.searchPhotosPanelTag.A4AAc8nQo();
+					this.searchPhotosPanelTag.StopLoading();
 					break;
 				case 1:
-					this.userPhotosPanelTag.A4AAc8nQo();
+					this.userPhotosPanelTag.StopLoading();
 					break;
 
 				default:
@@ -816,9 +813,9 @@ namespace Dranefen.Flickr
 							var connector = Configuration.DefaultConnector;
 							if (connector != null)
 							{
-								if (!this.userPhotosPanelTag.O76kgR8x0o())
+								if (!this.userPhotosPanelTag.GetHasPhotos())
 								{
-									this.userPhotosPanelTag.WY8eATn25(
+									this.userPhotosPanelTag.LoadPhotos(
 										new GetPhotosHandler(this.SearchPhotosPage),
 										true,
 										new object[] { String.Empty, Configuration.DefaultConnector.Caller.ID });
@@ -848,18 +845,18 @@ namespace Dranefen.Flickr
 		void favTaskPanel_Activate(object sender, EventArgs e)
 		{
 			this.optionsPanelsHost.SelectedPanel = this.favouritesPanel;
-			if (!this.favouritesPanelTag.O76kgR8x0o() && Configuration.DefaultConnector != null)
+			if (!this.favouritesPanelTag.GetHasPhotos() && Configuration.DefaultConnector != null)
 			{
-				this.favouritesPanelTag.RcLJstQQH(new GetPhotosHandler(this.GetFavourites), new object[0]);
+				this.favouritesPanelTag.ShowPhotos(new GetPhotosHandler(this.GetFavourites), new object[0]);
 			}
 		}
 
 		void historyTaskPanel_Activated(object sender, EventArgs e)
 		{
 			this.optionsPanelsHost.SelectedPanel = this.recentActivityPanel;
-			if (!this.recentActivityPanelTag.O76kgR8x0o() && Configuration.DefaultConnector != null)
+			if (!this.recentActivityPanelTag.GetHasPhotos() && Configuration.DefaultConnector != null)
 			{
-				this.recentActivityPanelTag.RcLJstQQH(new GetPhotosHandler(this.GetRecentlyUpdatedPhotos), new object[0]);
+				this.recentActivityPanelTag.ShowPhotos(new GetPhotosHandler(this.GetRecentlyUpdatedPhotos), new object[0]);
 			}
 		}
 
@@ -877,10 +874,10 @@ namespace Dranefen.Flickr
 		{
 			base.ResetPanel();
 			this.profilePanel.ResetProfileView();
-			this.userPhotosPanelTag.E4Ic89pn1();
-			this.searchPhotosPanelTag.E4Ic89pn1();
-			this.recentActivityPanelTag.E4Ic89pn1();
-			this.favouritesPanelTag.E4Ic89pn1();
+			this.userPhotosPanelTag.ResetPhotos();
+			this.searchPhotosPanelTag.ResetPhotos();
+			this.recentActivityPanelTag.ResetPhotos();
+			this.favouritesPanelTag.ResetPhotos();
 			this.CloseAllImages();
 		}
 
@@ -942,15 +939,15 @@ namespace Dranefen.Flickr
 		public override void AbortAllOperations()
 		{
 			base.AbortAllOperations();
-			this.userPhotosPanelTag.FgAm2CeYb();
-			this.searchPhotosPanelTag.FgAm2CeYb();
-			this.recentActivityPanelTag.FgAm2CeYb();
-			this.favouritesPanelTag.FgAm2CeYb();
+			this.userPhotosPanelTag.RestartLoading();
+			this.searchPhotosPanelTag.RestartLoading();
+			this.recentActivityPanelTag.RestartLoading();
+			this.favouritesPanelTag.RestartLoading();
 		}
 
 		private void viewProfileOnFlickrMenuItem_Click(object sender, EventArgs e)
 		{
-			var explorePhotos = this.activeTag.CaTkV8IC3V();
+			var explorePhotos = this.activeTag.GetSelectedPhotos();
 			if (explorePhotos != null && explorePhotos.Length > 0)
 			{
 				PhotoOwner owner = explorePhotos[0].Owner;
@@ -988,32 +985,32 @@ namespace Dranefen.Flickr
 
 		private void OnUserPhotosLoading(object sender, EventArgs e)
 		{
-			this.userPhotosPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABwAGgAbwB0AG8AcwAuAC4ALgA=");
+			this.userPhotosPanelTag.Caption = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABwAGgAbwB0AG8AcwAuAC4ALgA=");
 		}
 
 		private void OnUserPhotosLoaded(object sender, EventArgs e)
 		{
-			this.userPhotosPanelTag.doMkG7KkXu = "";
+			this.userPhotosPanelTag.Caption = "";
 		}
 
 		private void OnFavouritesLoading(object sender, EventArgs e)
 		{
-			this.favouritesPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABmAGEAdgBvAHIAaQB0AGUAcwAuAC4ALgA=");
+			this.favouritesPanelTag.Caption = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHkAbwB1AHIAIABmAGEAdgBvAHIAaQB0AGUAcwAuAC4ALgA=");
 		}
 
 		private void OnFavouritesLoaded(object sender, EventArgs e)
 		{
-			this.favouritesPanelTag.doMkG7KkXu = "";
+			this.favouritesPanelTag.Caption = "";
 		}
 
 		private void OnRecentActivityLoading(object sender, EventArgs e)
 		{
-			this.recentActivityPanelTag.doMkG7KkXu = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHIAZQBjAGUAbgB0ACAAYQBjAHQAaQB2AGkAdAB5AC4ALgAuAA==");
+			this.recentActivityPanelTag.Caption = TextCodec.DecodeBase64Unicode("TABvAGEAZABpAG4AZwAgAHIAZQBjAGUAbgB0ACAAYQBjAHQAaQB2AGkAdAB5AC4ALgAuAA==");
 		}
 
 		private void OnRecentActivityLoaded(object sender, EventArgs e)
 		{
-			this.recentActivityPanelTag.doMkG7KkXu = "";
+			this.recentActivityPanelTag.Caption = "";
 		}
 
 		private void DropTargetPanel_DragEnter(object sender, DragEventArgs e)
@@ -1128,7 +1125,7 @@ namespace Dranefen.Flickr
 							UploadPhotosDialog uploadForm = new UploadPhotosDialog(photoDetails, 3);
 							uploadForm.StartPosition = FormStartPosition.CenterParent;
 							uploadForm.ShowDialog(this);
-							this.userPhotosPanelTag.A4AAc8nQo();
+							this.userPhotosPanelTag.StopLoading();
 						}
 					}
 				}
