@@ -25,7 +25,7 @@ internal sealed class Room
     /// <summary>
     /// The name the frame loop reads the last frame index by.
     /// </summary>
-    public int ZeeaR2H0U => this.LastFrameIndex;
+    public int LastFrame => this.LastFrameIndex;
 
     public Room()
     {

@@ -29,7 +29,7 @@ internal sealed class Keyframe
     /// <summary>
     /// The name the frame loop reads the key's own tween by.
     /// </summary>
-    public TweenType ZeeaR2H0U => this.Tween;
+    public TweenType OwnTween => this.Tween;
 
     public Keyframe()
     {

@@ -34,7 +34,7 @@ internal sealed class RoomList : CollectionBase
     /// <summary>
     /// The name the showroom and the board collection call the current room by.
     /// </summary>
-    public Room ZeeaR2H0U() => this.GetCurrentRoom();
+    public Room CurrentRoom() => this.GetCurrentRoom();
 
     public void AddRoom(Room room)
     {

@@ -109,7 +109,7 @@ namespace Dranefen.Showroom {
         }
 
         internal Room GetSceneContext() {
-            return Showroom.Scene.ZeeaR2H0U();
+            return Showroom.Scene.CurrentRoom();
         }
 
         public Board FocusedBoard {

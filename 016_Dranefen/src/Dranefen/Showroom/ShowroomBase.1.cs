@@ -31,7 +31,7 @@ namespace Dranefen.Showroom
 		/// <summary>
 		/// BoardsSelectionChanged keeps its subscribers here; OnBoardsSelectionChanged raises them.
 		/// </summary>
-		private EventHandler PDQ7mafh0t
+		private EventHandler boardsSelectionChangedSubscribers
 		{
 			get { return boardsSelectionChangedHandler; }
 			set { boardsSelectionChangedHandler = value; }

@@ -16,7 +16,7 @@ namespace Dranefen.Showroom
         {
             // Everything below runs on the UI thread, because the loop marshals this method
             // through Invoke.
-            var room = Scene.ZeeaR2H0U();
+            var room = Scene.CurrentRoom();
 
             lock (renderLock)
             {
@@ -25,7 +25,7 @@ namespace Dranefen.Showroom
                 int frame = room.Position;
                 // Frames run from 0 to the last frame inclusive; past it the animation is treated
                 // as finished and reset.
-                if (frame <= room.ZeeaR2H0U)
+                if (frame <= room.LastFrame)
                 {
                     // Zero marks "not started", so the first animated frame records the start
                     // tick. A TickCount of exactly zero would be taken again on the next frame.
@@ -73,8 +73,8 @@ namespace Dranefen.Showroom
                                     // A per-key ease wins only when it differs from the room's
                                     // ease and is neither the default nor Linear; anything else
                                     // falls back to the room setting.
-                                    if (key.ZeeaR2H0U != room.Tween && key.ZeeaR2H0U != default(Tween.TweenType) && key.ZeeaR2H0U != Tween.TweenType.Linear)
-                                        ease = key.ZeeaR2H0U;
+                                    if (key.OwnTween != room.Tween && key.OwnTween != default(Tween.TweenType) && key.OwnTween != Tween.TweenType.Linear)
+                                        ease = key.OwnTween;
                                     else
                                     {
                                         ease = room.Tween;
@@ -171,7 +171,7 @@ namespace Dranefen.Showroom
 
                     // On the last frame the playhead steps one past the end, so the next call
                     // takes the finished branch instead of re-evaluating the same frame.
-                    if (room.Position == room.ZeeaR2H0U)
+                    if (room.Position == room.LastFrame)
                     {
                         room.Position++;
                     }
@@ -182,8 +182,8 @@ namespace Dranefen.Showroom
                         // frames are skipped rather than slowing playback. It is clamped so the
                         // last frame is always drawn.
                         room.Position = (int)(elapsedTicks * fpsValue / 1000f);
-                        if (room.Position > room.ZeeaR2H0U)
-                            room.Position = room.ZeeaR2H0U;
+                        if (room.Position > room.LastFrame)
+                            room.Position = room.LastFrame;
                     }
 
                     isRendering = true;

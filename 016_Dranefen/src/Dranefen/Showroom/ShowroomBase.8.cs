@@ -349,11 +349,11 @@ namespace Dranefen.Showroom {
 		/// </summary>
 		public event System.EventHandler BoardsSelectionChanged
 		{
-			// Subscribers to this event are stored in PDQ7mafh0t.
+			// Subscribers to this event are stored in boardsSelectionChangedSubscribers.
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { PDQ7mafh0t = (System.EventHandler)Delegate.Combine(PDQ7mafh0t, value); }
+			add { boardsSelectionChangedSubscribers = (System.EventHandler)Delegate.Combine(boardsSelectionChangedSubscribers, value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { PDQ7mafh0t = (System.EventHandler)Delegate.Remove(PDQ7mafh0t, value); }
+			remove { boardsSelectionChangedSubscribers = (System.EventHandler)Delegate.Remove(boardsSelectionChangedSubscribers, value); }
 		}
 		/// <summary>
 		/// Occurs when the loading of textures starts
