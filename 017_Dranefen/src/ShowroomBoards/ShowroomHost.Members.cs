@@ -40,15 +40,15 @@ namespace ShowroomBoards
 
         public void StartBatch(ImageSource source, bool reuseBoard, string referenceName) { this.AddSourceBoard(source, reuseBoard, referenceName); }
 
-        public void LB1q4P8xN(string folderPath) { this.AddFolder(folderPath); }
+        public void AddFolderBoard(string folderPath) { this.AddFolder(folderPath); }
 
-        public bool ccmtq2PB9(Board board) { return this.IsFolderBoard(board); }
+        public bool IsFolder(Board board) { return this.IsFolderBoard(board); }
 
-        public string STDIv4owM(Board board) { return this.GetBoardPath(board); }
+        public string GetFolderPath(Board board) { return this.GetBoardPath(board); }
 
-        public bool RMYyQobEp(Board board) { return this.IsAlbumBoard(board); }
+        public bool IsAlbum(Board board) { return this.IsAlbumBoard(board); }
 
-        public Album iWl4LW6oP(Board board) { return this.GetBoardAlbum(board); }
+        public Album GetAlbum(Board board) { return this.GetBoardAlbum(board); }
 
         public string[] GetLoadedBoards() { return this.GetBoardPaths(); }
 
@@ -67,12 +67,12 @@ namespace ShowroomBoards
 
         public void MoveToBoard(Board board, Thumbnail thumbnail) { this.PasteCutThumbnailsAt(board, thumbnail); }
 
-        public void KEXdS7bjZ() { this.AbortLoading(); }
+        public void StopLoading() { this.AbortLoading(); }
 
         /// <summary>
         /// Puts the camera back where the formation places it.
         /// </summary>
-        public void C6Tlt0Mlr() { this.Boards.RepositionCamera(); }
+        public void ResetCamera() { this.Boards.RepositionCamera(); }
 
         /// <summary>
         /// Draws the scene again.

@@ -44,7 +44,7 @@ namespace Dranefen.Showroom
         private void ApplyControlsToConfiguration(object sender, EventArgs e)
         {
             this.configuration.CheckAvailableMemory = availableMemoryCheckBox.Checked;
-            this.configuration.CheckBoardsCount = x0ands3lq.Checked;
+            this.configuration.CheckBoardsCount = checkBoardsCountCheckBox.Checked;
             this.configuration.BoardsCountLimit = (int)boardsCountUpDown.Value;
             this.configuration.AskTransferFiles = askTransferCheckBox.Checked;
             this.configuration.FitBoardsWidthToScreen = fitBoardsWidthCheckBox.Checked;
@@ -76,11 +76,11 @@ namespace Dranefen.Showroom
                 configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.FitWithoutStretch;
             else if (fitCropRadio.Checked)
                 configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.StretchToFit;
-            else if (U3UBFfenS.Checked)
+            else if (fitNoResizeRadio.Checked)
                 configuration.SlideshowImageFitType = Thumbnails.ThumbnailFitTypes.NoResize;
 
             this.configuration.SlideshowShowText = showTextCheckBox.Checked;
-            this.configuration.SlideshowTextColor = vXV7THOWA.BackColor;
+            this.configuration.SlideshowTextColor = textColorSwatch.BackColor;
             // Enum.Parse throws when the selected item is null or names no member of the enum, so
             // each combo box must hold a selection filled from the enum names before this handler
             // runs.
@@ -110,12 +110,12 @@ namespace Dranefen.Showroom
             {
                 // Starts the dialog at the current swatch colour; the swatch's BackColor is what
                 // gets stored as the text colour.
-                dlg.Color = vXV7THOWA.BackColor;
+                dlg.Color = textColorSwatch.BackColor;
                 dlg.AllowColorTransparency = false;
 
                 // A cancelled dialog leaves the swatch, and so the stored colour, unchanged.
                 if (dlg.ShowDialog(this) == DialogResult.OK)
-                    vXV7THOWA.BackColor = dlg.Color;
+                    textColorSwatch.BackColor = dlg.Color;
             }
         }
 

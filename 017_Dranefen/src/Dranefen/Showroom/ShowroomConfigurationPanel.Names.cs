@@ -18,17 +18,17 @@ namespace Dranefen.Showroom
             set { fitNoEnlargeRadio = value; }
         }
 
-        private ZalbeTia.CheckBox x0ands3lq
+        private ZalbeTia.CheckBox checkBoardsCountCheckBox
         {
             get { return boardsCountCheckBox; }
         }
 
-        private ZalbeTia.RadioButton U3UBFfenS
+        private ZalbeTia.RadioButton fitNoResizeRadio
         {
             get { return fitNoEnlargeRadio; }
         }
 
-        private System.Windows.Forms.Panel vXV7THOWA
+        private System.Windows.Forms.Panel textColorSwatch
         {
             get { return textColorPanel; }
         }

@@ -88,7 +88,7 @@ namespace Dranefen.Showroom
 
 		private void RecenterView(object sender, EventArgs e)
 		{
-			Host.C6Tlt0Mlr();
+			Host.ResetCamera();
 		}
 
 		private void SetFormationCylinder(object sender, EventArgs e)
@@ -199,8 +199,8 @@ namespace Dranefen.Showroom
 		#region Private Methods
 		private void RefreshAfterLayoutChange()
 		{
-			l1p1xVto6A();
-			gc();
+			RefreshThumbnailButtons();
+			RefreshStatusText();
 		}
 		
 		/// <summary>
@@ -245,11 +245,11 @@ namespace Dranefen.Showroom
 			if (Host.Boards.Count == 0 && IsTouring)
 				StopTour();
 
-			DH91boKjWx();
-			uUQ1KwUSWV();
-			gc();
-			bqj1DqONsq();
-			GIr1CcHAQ9();
+			RefreshFormationControls();
+			RefreshNavigationButtons();
+			RefreshStatusText();
+			RefreshThumbnailsLevelControls();
+			RefreshZoomTrackBar();
 
 			// Touched last, after every refresh step above has run.
 			idleCommand.Touch();
@@ -322,33 +322,33 @@ namespace Dranefen.Showroom
 			{
 				case BoardCollection.FormationTypes.Cylinder:
 					sFormationName = BoardCollection.FormationTypes.Cylinder.ToString();
-					bmp = Dranefen.Showroom.Properties.Resources.tSWPRiJ5y5();
+					bmp = Dranefen.Showroom.Properties.Resources.CylinderFormationImage();
 					break;
 
 				case BoardCollection.FormationTypes.Colosseum:
 					sFormationName = BoardCollection.FormationTypes.Colosseum.ToString();
-					bmp = Dranefen.Showroom.Properties.Resources.H5sPmjApbI();
+					bmp = Dranefen.Showroom.Properties.Resources.ColosseumFormationImage();
 					break;
 
 				case BoardCollection.FormationTypes.HorizontalWheel:
 					// These two cases take their label from encoded text instead of the enum name.
 					sFormationName = TextHelpers.DecodeBase64Text("SABvAHIAaQB6AG8AbgB0AGEAbAAgAFcAaABlAGUAbAA=");
-					bmp = Dranefen.Showroom.Properties.Resources.idN1iC5Fmn();
+					bmp = Dranefen.Showroom.Properties.Resources.HorizontalWheelFormationImage();
 					break;
 
 				case BoardCollection.FormationTypes.VerticalWheel:
 					sFormationName = TextHelpers.DecodeBase64Text("VgBlAHIAdABpAGMAYQBsACAAVwBoAGUAZQBsAA==");
-					bmp = Dranefen.Showroom.Properties.Resources.e6c6HbJ4hm();
+					bmp = Dranefen.Showroom.Properties.Resources.VerticalWheelFormationImage();
 					break;
 
 				case BoardCollection.FormationTypes.Discs:
 					sFormationName = BoardCollection.FormationTypes.Discs.ToString();
-					bmp = Dranefen.Showroom.Properties.Resources.Tu113MF2Vq();
+					bmp = Dranefen.Showroom.Properties.Resources.DiscsFormationImage();
 					break;
 
 				case BoardCollection.FormationTypes.Carousel:
 					sFormationName = BoardCollection.FormationTypes.Carousel.ToString();
-					bmp = Dranefen.Showroom.Properties.Resources.F81Pnqiomt();
+					bmp = Dranefen.Showroom.Properties.Resources.CarouselFormationImage();
 					break;
 
 				default:

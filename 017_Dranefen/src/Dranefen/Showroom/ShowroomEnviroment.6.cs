@@ -62,7 +62,7 @@ namespace Dranefen.Showroom
         {
             bool hasSelection = this.Host.SelectedThumbnails.Count > 0;
             this.SlideshowButton.Enabled = hasSelection;
-            this.M9pmF2TENW.Enabled = hasSelection;
+            this.uploadButton.Enabled = hasSelection;
             this.ReferenceButton.Enabled = this.RemoveButton.Enabled = hasSelection;
             this.DeleteButton.Enabled = hasSelection;
             this.ThumbnailSelectionMenuItem.Enabled = this.SelectedBoardsMenuItem.Enabled = hasSelection;

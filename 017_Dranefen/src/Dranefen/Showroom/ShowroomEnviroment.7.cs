@@ -137,14 +137,14 @@ namespace Dranefen.Showroom {
       e.Graphics.TextRenderingHint = prevTrh;
     }
     private void InitializeFormats() {
-      iIvshO7JiK = new StringFormat();
-      iIvshO7JiK.Alignment = StringAlignment.Center;
-      iIvshO7JiK.LineAlignment = StringAlignment.Center;
+      centeredTextFormat = new StringFormat();
+      centeredTextFormat.Alignment = StringAlignment.Center;
+      centeredTextFormat.LineAlignment = StringAlignment.Center;
       captionFont = new Font(this.Font.Name, 7.0F, FontStyle.Bold);
     }
     internal void ReleaseController() {
       this.idleCommand.Stop();
-      Host.KEXdS7bjZ();
+      Host.StopLoading();
     }
     /// <summary>
     /// Here folder adds each selected node's own path, and subFolders adds all of its descendants.
@@ -159,7 +159,7 @@ namespace Dranefen.Showroom {
           gNode = enumerator.Current;
           ZalbeTia.FolderTreeNode folderNode = (gNode as FolderTreeNode);
           if (folder) {
-            Host.LB1q4P8xN(folderNode.LogicalNode.Path);
+            Host.AddFolderBoard(folderNode.LogicalNode.Path);
           }
           if (subFolders) {
             AddNodesRecursively(folderNode.Nodes);
@@ -179,7 +179,7 @@ namespace Dranefen.Showroom {
     private void AddNodesRecursively(GraphicTreeNodeCollection childCollection) {
       foreach (GraphicTreeNode node in childCollection) {
         FolderTreeNode folderNode = (node as FolderTreeNode);
-        Host.LB1q4P8xN(folderNode.LogicalNode.Path);
+        Host.AddFolderBoard(folderNode.LogicalNode.Path);
         GraphicTreeNodeCollection recursiveChildNodes = folderNode.Nodes;
         if (recursiveChildNodes.Count > 0) {
           this.AddNodesRecursively(folderNode.Nodes);
@@ -189,7 +189,7 @@ namespace Dranefen.Showroom {
     private void OnComponentDisposing(object sender, System.EventArgs e) {
       // The cleanup call is skipped when the control is already in its own disposing phase.
       if (!this.Disposing) {
-        UsW1lwhKE0();
+        CleanUp();
       }
     }
     public bool IsTouring {
@@ -205,7 +205,7 @@ namespace Dranefen.Showroom {
       if ((tourTimer == null)) {
         tourTimer = new System.Windows.Forms.Timer();
         tourTimer.Interval = 100;
-        tourTimer.Tick += new System.EventHandler(qtm10pbT5A);
+        tourTimer.Tick += new System.EventHandler(OnTourTimerTick);
       }
       BoardCollection Boards = Host.Boards;
       // With no boards, the tour returns here and the timer is never started, so IsTouring stays
@@ -240,7 +240,7 @@ namespace Dranefen.Showroom {
     /// This uses the control's own length limit and ending flag.
     /// </summary>
     private string TruncateName(string input) {
-      return TruncateWithEllipsis(input, this.maxLength, this.Etfs9hP79B);
+      return TruncateWithEllipsis(input, this.maxLength, this.appendEllipsis);
     }
     private string TruncateWithEllipsis(string input, int maxlength, bool appendEndCharacters) {
       if ((input == null)) {
@@ -275,11 +275,11 @@ namespace Dranefen.Showroom {
       AddFolders(selectedNodes, false, true);
     }
     private void OnShowBoardProperties(object sender, System.EventArgs e) {
-      Board board = x0ands3lq(sender);
-      if (Host.ccmtq2PB9(board)) {
-        ShowroomPanel.DisplayFileProperties(Host.STDIv4owM(board));
-      } else if (Host.RMYyQobEp(board)) {
-        App.AlbumDialogs.AlbumForm albumPropertiesDialog = new App.AlbumDialogs.AlbumForm(Host.iWl4LW6oP(board));
+      Board board = GetSenderBoard(sender);
+      if (Host.IsFolder(board)) {
+        ShowroomPanel.DisplayFileProperties(Host.GetFolderPath(board));
+      } else if (Host.IsAlbum(board)) {
+        App.AlbumDialogs.AlbumForm albumPropertiesDialog = new App.AlbumDialogs.AlbumForm(Host.GetAlbum(board));
         albumPropertiesDialog.ShowDialog(this);
         // The album dialog is disposed explicitly, because a form shown with ShowDialog is not
         // disposed when it closes.

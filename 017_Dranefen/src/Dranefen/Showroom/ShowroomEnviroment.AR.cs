@@ -22,9 +22,9 @@ namespace Dranefen.Showroom
                 this.Host.UpdateScene();
             }
 
-            // The tour advances only when rGGsIRuciS is 100 and the host is not animating.
+            // The tour advances only when texturesLoadProgress is 100 and the host is not animating.
             // Resetting lastTickCount here makes each interval count from when animation ends.
-            if (rGGsIRuciS != 100 || Host.IsAnimating == true)
+            if (texturesLoadProgress != 100 || Host.IsAnimating == true)
             {
                 lastTickCount = Environment.TickCount;
                 return;

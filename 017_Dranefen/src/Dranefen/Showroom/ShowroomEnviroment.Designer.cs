@@ -22,7 +22,7 @@ namespace Dranefen.Showroom
 
         private IconButton boardOptionsButton;
 
-        private IconButton M9pmF2TENW;
+        private IconButton uploadButton;
 
         private ToolStripMenuItem boardOptionsMenuItem;
 
@@ -178,7 +178,7 @@ namespace Dranefen.Showroom
             this.RemoveButton = ToolButton(this.toolbarPanel, "Remove", "Remove the selected images", new EventHandler(this.OnRemoveSelected));
             this.DeleteButton = ToolButton(this.toolbarPanel, "Delete", "Delete the selected images", new EventHandler(this.OnRemoveSelected));
             this.ExportButton = ToolButton(this.toolbarPanel, "Print", "Print the selected images", new EventHandler(this.OnPrintThumbnails));
-            this.M9pmF2TENW = ToolButton(this.toolbarPanel, "Upload", "Upload the selected images", new EventHandler(this.OnUploadToFlickr));
+            this.uploadButton = ToolButton(this.toolbarPanel, "Upload", "Upload the selected images", new EventHandler(this.OnUploadToFlickr));
             this.QuickEditPanel.Dock = DockStyle.Left;
             this.QuickEditPanel.Width = 112;
             this.QuickEditPanel.Name = "QuickEditPanel";

@@ -32,22 +32,22 @@ namespace Dranefen.Showroom
         /// <summary>
         /// Centres the texts drawn over the showroom (InitializeFormats).
         /// </summary>
-        private StringFormat iIvshO7JiK;
+        private StringFormat centeredTextFormat;
 
         /// <summary>
         /// Whether TruncateName ends a cut name with an ellipsis.
         /// </summary>
-        private bool Etfs9hP79B = true;
+        private bool appendEllipsis = true;
 
         private StringFormat centeredFormat
         {
-            get { return iIvshO7JiK; }
+            get { return centeredTextFormat; }
         }
 
         /// <summary>
         /// The tour advances only when the textures are loaded.
         /// </summary>
-        private int rGGsIRuciS
+        private int texturesLoadProgress
         {
             get { return loadProgress; }
         }
@@ -57,7 +57,7 @@ namespace Dranefen.Showroom
             return GetShowroomParent(sender);
         }
 
-        private Board x0ands3lq(object sender)
+        private Board GetSenderBoard(object sender)
         {
             return GetShowroomParent(sender);
         }
@@ -67,7 +67,7 @@ namespace Dranefen.Showroom
             return GetHost();
         }
 
-        private void qtm10pbT5A(object sender, EventArgs e)
+        private void OnTourTimerTick(object sender, EventArgs e)
         {
             OnTourTick(sender, e);
         }
@@ -83,24 +83,24 @@ namespace Dranefen.Showroom
 
         private void PositionComboBox() { UpdateThumbnailsLevelControls(); }
 
-        private void l1p1xVto6A() { UpdateThumbnailButtons(); }
+        private void RefreshThumbnailButtons() { UpdateThumbnailButtons(); }
 
-        private void gc() { UpdateStatusText(); }
+        private void RefreshStatusText() { UpdateStatusText(); }
 
-        private void DH91boKjWx() { RefreshFormationMenu(); }
+        private void RefreshFormationControls() { RefreshFormationMenu(); }
 
-        private void uUQ1KwUSWV() { UpdateNavigationButtons(); }
+        private void RefreshNavigationButtons() { UpdateNavigationButtons(); }
 
-        private void bqj1DqONsq() { UpdateThumbnailsLevelControls(); }
+        private void RefreshThumbnailsLevelControls() { UpdateThumbnailsLevelControls(); }
 
-        private void GIr1CcHAQ9() { SyncZoomTrackBar(); }
+        private void RefreshZoomTrackBar() { SyncZoomTrackBar(); }
 
         private void AdvanceTour() { OnTourTick(this, EventArgs.Empty); }
 
-        private void ResetToIdleView() { Host.C6Tlt0Mlr(); }
+        private void ResetToIdleView() { Host.ResetCamera(); }
 
         private bool ApplyQuickEdit(string path, QuickEditActions action) { return RunBatchEdit(path, action); }
 
-        private void UsW1lwhKE0() { ReleaseController(); }
+        private void CleanUp() { ReleaseController(); }
     }
 }

@@ -10,12 +10,12 @@ namespace Dranefen.Showroom.Properties {
         }
 
         // formation icons (ShowroomEnviroment.UpdateFormationButton)
-        internal static System.Drawing.Bitmap tSWPRiJ5y5() { return GetBitmapResource057(); }
-        internal static System.Drawing.Bitmap H5sPmjApbI() { return GetOwnBitmapResource("QwBvAGwAbwBzAHMAZQB1AG0ARgBvAHIAbQBhAHQAaQBvAG4AMgA0AA=="); }
-        internal static System.Drawing.Bitmap idN1iC5Fmn() { return GetOwnBitmapResource("SABvAHIAaQB6AG8AbgB0AGEAbABXAGgAZQBlAGwARgBvAHIAbQBhAHQAaQBvAG4AMgA0AA=="); }
-        internal static System.Drawing.Bitmap e6c6HbJ4hm() { return GetOwnBitmapResource("VgBlAHIAdABpAGMAYQBsAFcAaABlAGUAbABGAG8AcgBtAGEAdABpAG8AbgAyADQA"); }
-        internal static System.Drawing.Bitmap Tu113MF2Vq() { return GetBitmapResource064(); }
-        internal static System.Drawing.Bitmap F81Pnqiomt() { return GetBitmapResource044(); }
+        internal static System.Drawing.Bitmap CylinderFormationImage() { return GetBitmapResource057(); }
+        internal static System.Drawing.Bitmap ColosseumFormationImage() { return GetOwnBitmapResource("QwBvAGwAbwBzAHMAZQB1AG0ARgBvAHIAbQBhAHQAaQBvAG4AMgA0AA=="); }
+        internal static System.Drawing.Bitmap HorizontalWheelFormationImage() { return GetOwnBitmapResource("SABvAHIAaQB6AG8AbgB0AGEAbABXAGgAZQBlAGwARgBvAHIAbQBhAHQAaQBvAG4AMgA0AA=="); }
+        internal static System.Drawing.Bitmap VerticalWheelFormationImage() { return GetOwnBitmapResource("VgBlAHIAdABpAGMAYQBsAFcAaABlAGUAbABGAG8AcgBtAGEAdABpAG8AbgAyADQA"); }
+        internal static System.Drawing.Bitmap DiscsFormationImage() { return GetBitmapResource064(); }
+        internal static System.Drawing.Bitmap CarouselFormationImage() { return GetBitmapResource044(); }
 
         // showroom toolbar and overlays
         internal static System.Drawing.Bitmap FullScreenExitImage() { return GetBitmapResource076(); }
