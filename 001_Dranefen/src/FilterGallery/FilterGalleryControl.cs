@@ -37,7 +37,7 @@ namespace FilterGallery
                     continue;
                 if (!plugin.Browsable || plugin.Type != filterType || plugin.Category != category)
                     continue;
-                System.Drawing.Bitmap thumbnail = wHm1pBmL2(preview, plugin);
+                System.Drawing.Bitmap thumbnail = CreatePreviewThumbnail(preview, plugin);
                 if (thumbnail == null)
                     continue;
                 ZalbeTia.GraphicImage image = new ZalbeTia.GraphicImage(flowPanel, thumbnail);
@@ -56,7 +56,7 @@ namespace FilterGallery
             foreach (ZalbeTia.GraphicImage image in flowPanel.Images)
             {
                 Dranefen.PluginServices.Filtering.FilteringPluginController controller = image.Tag as Dranefen.PluginServices.Filtering.FilteringPluginController;
-                System.Drawing.Bitmap thumbnail = wHm1pBmL2(preview, controller.Instance);
+                System.Drawing.Bitmap thumbnail = CreatePreviewThumbnail(preview, controller.Instance);
                 if (thumbnail != null)
                     image.UpdateImage(thumbnail);
             }
@@ -77,7 +77,7 @@ namespace FilterGallery
         /// Preview thumbnail of the image with the plugin's preview parameters applied (they are made for
         /// these previews); the plain thumbnail when the plugin has no preview, null when the filter fails.
         /// </summary>
-        private System.Drawing.Bitmap wHm1pBmL2(System.Drawing.Bitmap preview, Dranefen.PluginsInterface.Filtering.FilteringPluginBase plugin)
+        private System.Drawing.Bitmap CreatePreviewThumbnail(System.Drawing.Bitmap preview, Dranefen.PluginsInterface.Filtering.FilteringPluginBase plugin)
         {
             System.Drawing.Bitmap thumbnail = CreateThumbnail(preview);
             if (plugin.PreviewImageType == Dranefen.PluginsInterface.Filtering.PreviewImageTypes.NotAvailable)

@@ -25,12 +25,12 @@ namespace Dranefen.PluginsInterface.AutoArtist
     }
 }
 
-namespace vhO0BAGMgA2QCIrJZ4
+namespace Dranefen.PluginsInterface.AutoArtist.Internal
 {
     /// <summary>
     /// Type of LayerRenderState.Processor, which nothing reads.
     /// </summary>
-    internal sealed class rc1DCU7jJgfibJ3xOm
+    internal sealed class LayerProcessor
     {
     }
 }

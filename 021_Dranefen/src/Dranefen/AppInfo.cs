@@ -10,7 +10,7 @@ namespace Dranefen
 		/// <summary>
 		/// The program's version text (the assembly version).
 		/// </summary>
-		internal static string oG6m7q9LLd()
+		internal static string GetVersion()
 		{
 			return typeof(AppInfo).Assembly.GetName().Version.ToString();
 		}

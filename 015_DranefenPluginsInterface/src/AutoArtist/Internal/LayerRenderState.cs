@@ -1,6 +1,6 @@
 using System.Drawing;
 using Dranefen.PluginsInterface.AutoArtist;
-using vhO0BAGMgA2QCIrJZ4;
+using Dranefen.PluginsInterface.AutoArtist.Internal;
 
 namespace Dranefen.PluginsInterface.AutoArtist.Internal
 {
@@ -11,7 +11,7 @@ namespace Dranefen.PluginsInterface.AutoArtist.Internal
         /// <summary>
         /// The field's type is used as it stands; nothing shown here reads it.
         /// </summary>
-        public rc1DCU7jJgfibJ3xOm Processor;
+        public LayerProcessor Processor;
         public Bitmap TargetBitmap;
     }
 }

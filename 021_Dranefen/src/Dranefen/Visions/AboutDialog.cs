@@ -27,10 +27,10 @@ namespace Dranefen.Visions
 		public About()
 		{
 			InitializeComponent();
-			string version = AppInfo.oG6m7q9LLd();
+			string version = AppInfo.GetVersion();
 			Text = Text + TextCodec.DecodeBase64("IAAoAA==") + version + TextCodec.DecodeBase64("KQA=");
 			string format = TextCodec.DecodeBase64("VgBlAHIAcwBpAG8AbgAgAHsAMAB9AA==");
-			versionLabel.Text = string.Format(format, AppInfo.oG6m7q9LLd());
+			versionLabel.Text = string.Format(format, AppInfo.GetVersion());
 		}
 
 		protected override void Dispose(bool disposing)

@@ -18,7 +18,7 @@ namespace Dranefen.Plugins.Searching
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			this.grpBxPrTrtPT = new GroupBox();
+			this.grpBxImageSize = new GroupBox();
 			this.rBtnTrtConPttIn = new RadioButton();
 			this.rBtnTrtConNone = new RadioButton();
 			this.pnlRes1 = new Panel();
@@ -55,15 +55,15 @@ namespace Dranefen.Plugins.Searching
 			((System.ComponentModel.ISupportInitialize)(this.nudTGCompPT)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// grpBxPrTrtPT: image size
+			// grpBxImageSize: image size
 			// 
-			this.grpBxPrTrtPT.Location = new Point(3, 3);
-			this.grpBxPrTrtPT.Name = "grpBxPrTrtPT";
-			this.grpBxPrTrtPT.Size = new Size(294, 110);
-			this.grpBxPrTrtPT.Text = "Image size";
-			this.grpBxPrTrtPT.Controls.Add(this.rBtnTrtConPttIn);
-			this.grpBxPrTrtPT.Controls.Add(this.rBtnTrtConNone);
-			this.grpBxPrTrtPT.Controls.Add(this.pnlRes1);
+			this.grpBxImageSize.Location = new Point(3, 3);
+			this.grpBxImageSize.Name = "grpBxImageSize";
+			this.grpBxImageSize.Size = new Size(294, 110);
+			this.grpBxImageSize.Text = "Image size";
+			this.grpBxImageSize.Controls.Add(this.rBtnTrtConPttIn);
+			this.grpBxImageSize.Controls.Add(this.rBtnTrtConNone);
+			this.grpBxImageSize.Controls.Add(this.pnlRes1);
 			InitializeRadio(this.rBtnTrtConPttIn, "rBtnTrtConPttIn", "Any size", new Point(8, 18), true);
 			InitializeRadio(this.rBtnTrtConNone, "rBtnTrtConNone", "Size:", new Point(8, 38), false);
 			this.rBtnTrtConPttIn.CheckedChanged += this.EnablePreTreat_CheckedChanged;
@@ -176,7 +176,7 @@ namespace Dranefen.Plugins.Searching
 			// 
 			this.AutoScaleDimensions = new SizeF(6F, 13F);
 			this.AutoScaleMode = AutoScaleMode.Font;
-			this.Controls.Add(this.grpBxPrTrtPT);
+			this.Controls.Add(this.grpBxImageSize);
 			this.Controls.Add(this.grpBxTGGS);
 			this.Controls.Add(this.grpBxTGRGB);
 			this.Name = "ImageSearchDialog";

@@ -56,7 +56,7 @@ namespace Dranefen.Plugins.Searching
 		private Panel pnlTrtConRGB;
 		private GroupBox grpBxTGRGB;
 		private GroupBox grpBxTGGS;
-		private GroupBox grpBxPrTrtPT;
+		private GroupBox grpBxImageSize;
 		
 		public ImageSearchDialog()
 		{
