@@ -10,7 +10,7 @@ namespace Dranefen.Showroom
     {
         private void LoadModelMesh()
         {
-            byte[] modelBytes = Properties.Resources.GetBytesOne();
+            byte[] modelBytes = Properties.Resources.GetSkyBoxMeshBytes();
             // Materials and textures are passed by reference and replaced by the loader along with
             // the mesh.
             this.modelMesh = LoadMeshWithFallbackTextures(modelBytes, ref this.materials, ref this.textures);
@@ -127,7 +127,7 @@ namespace Dranefen.Showroom
             // left as it was.
             if (this.pixelShaderSupported)
             {
-                byte[] effectBytes = Properties.Resources.GetBytesTwo();
+                byte[] effectBytes = Properties.Resources.GetEffectBytes();
                 using (var effectStream = new MemoryStream(effectBytes))
                     this.effect = Effect.FromStream(this.graphicsDevice, effectStream, null, null, ShaderFlags.None, null);
             }
@@ -150,14 +150,14 @@ namespace Dranefen.Showroom
             this.vertexDeclaration = new VertexDeclaration(this.graphicsDevice, elements);
 
             // Create our textures
-            this.backgroundTexture = this.LoadTextureFromImage(Properties.Resources.GetEmptyBitmapThree(), ImageFormat.Jpeg, 0, Format.R8G8B8);
+            this.backgroundTexture = this.LoadTextureFromImage(Properties.Resources.GetBoardBackgroundBitmap(), ImageFormat.Jpeg, 0, Format.R8G8B8);
             // JPEG sources carry no alpha, so they load into a 24-bit format; the PNG textures
             // below use A8R8G8B8 to keep their transparency.
-            this.shadowTexture = this.LoadTextureFromImage(Properties.Resources.GetEmptyBitmapTwo(), ImageFormat.Jpeg, 0, Format.R8G8B8);
-            this.reflectionTexture = this.LoadTextureFromImage(Properties.Resources.GetEmptyBitmapOne(), ImageFormat.Jpeg, 0, Format.R8G8B8);
-            this.highlightTexture = this.LoadTextureFromImage(Properties.Resources.GetBitmapFour(), ImageFormat.Png, 1, Format.A8R8G8B8);
-            this.borderTexture2 = this.LoadTextureFromImage(Properties.Resources.GetBitmapSix(), ImageFormat.Png, 1, Format.A8R8G8B8);
-            this.overlayTexture = this.LoadTextureFromImage(Properties.Resources.GetBitmapOne(), ImageFormat.Png, 1, Format.A8R8G8B8);
+            this.shadowTexture = this.LoadTextureFromImage(Properties.Resources.GetBoardShadowBitmap(), ImageFormat.Jpeg, 0, Format.R8G8B8);
+            this.reflectionTexture = this.LoadTextureFromImage(Properties.Resources.GetBoardReflectionBitmap(), ImageFormat.Jpeg, 0, Format.R8G8B8);
+            this.highlightTexture = this.LoadTextureFromImage(Properties.Resources.GetCurrentThumbnailBitmap(), ImageFormat.Png, 1, Format.A8R8G8B8);
+            this.borderTexture2 = this.LoadTextureFromImage(Properties.Resources.GetSelectedThumbnailBitmap(), ImageFormat.Png, 1, Format.A8R8G8B8);
+            this.overlayTexture = this.LoadTextureFromImage(Properties.Resources.GetSelectedBoardBitmap(), ImageFormat.Png, 1, Format.A8R8G8B8);
 
             this.sprite = new Sprite(this.graphicsDevice);
 

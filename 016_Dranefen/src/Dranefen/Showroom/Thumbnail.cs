@@ -392,12 +392,12 @@ namespace Dranefen.Showroom
 					{
 						attributes.FitType = ThumbnailFitTypes.ProportionalFit;
 						attributes.LeaveEmptyRegions = false;
-						attributes.FastAddPattern(Resources.GetBitmapFive(), new ThumbnailAttributes(attributes.Size, ThumbnailFitTypes.StretchToFit));
+						attributes.FastAddPattern(Resources.GetThumbnailPatternBitmap(), new ThumbnailAttributes(attributes.Size, ThumbnailFitTypes.StretchToFit));
 					}
 					else
 					{
 						attributes.FitType = ThumbnailFitTypes.StretchToFit;
-						attributes.FastAddPattern(Resources.GetBitmapFive(), new ThumbnailAttributes(attributes.Size, ThumbnailFitTypes.StretchToFit));
+						attributes.FastAddPattern(Resources.GetThumbnailPatternBitmap(), new ThumbnailAttributes(attributes.Size, ThumbnailFitTypes.StretchToFit));
 					}
 
 					// Clears the cached path so that ThumbnailPath resolves it again at the

@@ -46,19 +46,19 @@ namespace Dranefen.Showroom.Properties
         }
 
         [SpecialName]
-        internal static Bitmap GetEmptyBitmapOne() =>
+        internal static Bitmap GetBoardReflectionBitmap() =>
             (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("QgBvAGEAcgBkAFIAZQBmAGwAZQBjAHQAaQBvAG4A"), resourceCulture);
 
         [SpecialName]
-        internal static Bitmap GetEmptyBitmapTwo() =>
+        internal static Bitmap GetBoardShadowBitmap() =>
             (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("QgBvAGEAcgBkAFMAaABhAGQAbwB3AA=="), resourceCulture);
 
         [SpecialName]
-        internal static Bitmap GetBitmapOne() =>
+        internal static Bitmap GetSelectedBoardBitmap() =>
             (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("QgBvAGEAcgBkAFMAZQBsAGUAYwB0AGUAZABCAGEAYwBrAGcAcgBvAHUAbgBkAA=="), resourceCulture);
 
         [SpecialName]
-        internal static byte[] GetBytesOne() =>
+        internal static byte[] GetSkyBoxMeshBytes() =>
             ((byte[]) ResourceManager.GetObject(Utilities.FromBase64Unicode("RQBuAHYAaQByAG8AbQBlAG4AdABCAG8AeAA="), resourceCulture));
 
         [SpecialName]
@@ -70,23 +70,23 @@ namespace Dranefen.Showroom.Properties
             (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("RQBuAHYAaQByAG8AbgBtAGUAbgB0AF8AVgBlAHIAdABpAGMAYQBsAA=="), resourceCulture);
 
         [SpecialName]
-        internal static Bitmap GetBitmapFour() =>
+        internal static Bitmap GetCurrentThumbnailBitmap() =>
             (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("SABvAHYAZQByAFQAaAB1AG0AYgBuAGEAaQBsAA=="), resourceCulture);
 
         [SpecialName]
-        internal static Bitmap GetBitmapFive() =>
+        internal static Bitmap GetThumbnailPatternBitmap() =>
             (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("SQBtAGEAZwBlAFQAaAB1AG0AYgBuAGEAaQBsAFAAYQB0AHQAZQByAG4A"), resourceCulture);
 
         [SpecialName]
-        internal static Bitmap GetEmptyBitmapThree() =>
+        internal static Bitmap GetBoardBackgroundBitmap() =>
             (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("QgBvAGEAcgBkAEIAYQBjAGsAZwByAG8AdQBuAGQA"), resourceCulture);
 
         [SpecialName]
-        internal static Bitmap GetBitmapSix() =>
+        internal static Bitmap GetSelectedThumbnailBitmap() =>
             (Bitmap) ResourceManager.GetObject(Utilities.FromBase64Unicode("UwBlAGwAZQBjAHQAZQBkAFQAaAB1AG0AYgBuAGEAaQBsAA=="), resourceCulture);
 
         [SpecialName]
-        internal static byte[] GetBytesTwo() =>
+        internal static byte[] GetEffectBytes() =>
             ((byte[]) ResourceManager.GetObject(Utilities.FromBase64Unicode("UwBoAGEAZABvAHcAZQBkAFMAYwBlAG4AZQA="), resourceCulture));
     }
 }
