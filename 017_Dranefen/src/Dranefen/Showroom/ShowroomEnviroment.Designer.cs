@@ -158,8 +158,8 @@ namespace Dranefen.Showroom
             this.Host.BoardDoubleClick += new BoardEventHandler(this.SyncBoardFocus);
             this.Host.ThumbnailDoubleClick += new ThumbnailEventHandler(this.OnThumbnailSelected);
             this.Host.MouseClick += new ItemEventHandler(this.OnItemSelected);
-            this.Host.MouseDown += new ItemEventHandler(this.OnItemActivated);
-            this.Host.MouseWheel += new ItemEventHandler(this.OnItemActivated2);
+            this.Host.MouseDown += new ItemEventHandler(this.OnShowroomMouseDown);
+            this.Host.MouseWheel += new ItemEventHandler(this.OnShowroomMouseWheel);
             // 
             // toolbarPanel: options, formations, navigation, selection actions, quick edit, full screen
             // 
@@ -174,7 +174,7 @@ namespace Dranefen.Showroom
             this.boardOptionsButton = ToolButton(this.toolbarPanel, "Basket", "Add the focused board to the basket", new EventHandler(this.ActivateFocusedBoard));
             this.ZoomButton = ToolButton(this.toolbarPanel, "Center", "Center the view", new EventHandler(this.RecenterView));
             this.SlideshowButton = ToolButton(this.toolbarPanel, "Actions", "Actions on the boards", new EventHandler(this.OnMenuButtonClick));
-            this.ReferenceButton = ToolButton(this.toolbarPanel, "To basket", "Add the selected images to the basket", new EventHandler(this.InvokeHostAction4));
+            this.ReferenceButton = ToolButton(this.toolbarPanel, "To basket", "Add the selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasket));
             this.RemoveButton = ToolButton(this.toolbarPanel, "Remove", "Remove the selected images", new EventHandler(this.OnRemoveSelected));
             this.DeleteButton = ToolButton(this.toolbarPanel, "Delete", "Delete the selected images", new EventHandler(this.OnRemoveSelected));
             this.ExportButton = ToolButton(this.toolbarPanel, "Print", "Print the selected images", new EventHandler(this.OnPrintThumbnails));
@@ -184,10 +184,10 @@ namespace Dranefen.Showroom
             this.QuickEditPanel.Name = "QuickEditPanel";
             this.toolbarPanel.Controls.Add(this.QuickEditPanel);
             this.QuickEditPanel.BringToFront();
-            ToolButton(this.QuickEditPanel, "L", "Rotate the selected images counterclockwise", new EventHandler(this.RunQuickEditFirst));
-            ToolButton(this.QuickEditPanel, "R", "Rotate the selected images clockwise", new EventHandler(this.RunQuickEditSecond));
-            ToolButton(this.QuickEditPanel, "H", "Flip the selected images horizontally", new EventHandler(this.RunQuickEditThird));
-            ToolButton(this.QuickEditPanel, "V", "Flip the selected images vertically", new EventHandler(this.RunQuickEditFourth));
+            ToolButton(this.QuickEditPanel, "L", "Rotate the selected images counterclockwise", new EventHandler(this.RotateSelectedCounterclockwise));
+            ToolButton(this.QuickEditPanel, "R", "Rotate the selected images clockwise", new EventHandler(this.RotateSelectedClockwise));
+            ToolButton(this.QuickEditPanel, "H", "Flip the selected images horizontally", new EventHandler(this.FlipSelectedHorizontally));
+            ToolButton(this.QuickEditPanel, "V", "Flip the selected images vertically", new EventHandler(this.FlipSelectedVertically));
             this.fullScreenButton = ToolButton(this.toolbarPanel, "Full", "Enter Full Screen Mode", new EventHandler(this.ToggleFullScreen));
             this.overlayButton = ToolButton(this.toolbarPanel, "Loading", "Loading boards", null);
             this.overlayButton.Visible = false;
@@ -258,7 +258,7 @@ namespace Dranefen.Showroom
             this.ImagesMenuItem = MenuItem("Thumbnails size", null);
             this.ImagesMenuItem.DropDownItems.Add(MenuItem("Larger", new EventHandler(this.ScrollTrackBarForward)));
             this.ImagesMenuItem.DropDownItems.Add(MenuItem("Smaller", new EventHandler(this.ScrollTrackBarBackward)));
-            this.ThumbnailSelectionMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.InvokeHostAction4));
+            this.ThumbnailSelectionMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasket));
             this.SelectedBoardsMenuItem = MenuItem("Remove the selected images", new EventHandler(this.OnRemoveSelected));
             this.mainMenu.Items.AddRange(new ToolStripItem[] { this.SelectionMenuItem, this.selectedBoardsActionMenuItem, this.BoardsMenuItem,
                 new ToolStripSeparator(), this.ThumbnailsMenuItem, this.ImagesMenuItem, new ToolStripSeparator(), this.ThumbnailSelectionMenuItem, this.SelectedBoardsMenuItem });
@@ -350,10 +350,10 @@ namespace Dranefen.Showroom
             // contextMenu2: actions on the boards
             // 
             this.contextMenu2.Items.AddRange(new ToolStripItem[] {
-                MenuItem("Slideshow of all boards", new EventHandler(this.InvokeHostAction2)),
-                MenuItem("Add all images to the basket", new EventHandler(this.InvokeHostAction3)),
-                MenuItem("Add the selected images to the basket", new EventHandler(this.InvokeHostAction4)),
-                MenuItem("Remove all boards", new EventHandler(this.InvokeHostAction1)) });
+                MenuItem("Slideshow of all boards", new EventHandler(this.OnAllBoardsSlideshow)),
+                MenuItem("Add all images to the basket", new EventHandler(this.OnAddAllImagesToBasket)),
+                MenuItem("Add the selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasket)),
+                MenuItem("Remove all boards", new EventHandler(this.OnRemoveAllBoards)) });
             // 
             // treeContextMenu: folder nodes dragged with the right button
             // 

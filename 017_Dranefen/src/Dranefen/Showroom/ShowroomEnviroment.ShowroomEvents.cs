@@ -203,7 +203,7 @@ namespace Dranefen.Showroom {
 			}
 		}
 
-		void OnItemActivated(object sender, ItemEventArgs e) {
+		void OnShowroomMouseDown(object sender, ItemEventArgs e) {
 			StopTour();
 		}
 

@@ -142,22 +142,22 @@ namespace Dranefen.Showroom
 			this.Host.Boards.ResetFormationCameraOffset(false);
 		}
 
-		private void InvokeHostAction1(object sender, EventArgs e)
+		private void OnRemoveAllBoards(object sender, EventArgs e)
 		{
 			ConfirmDeleteBoards();
 		}
 
-		private void InvokeHostAction2(object sender, EventArgs e)
+		private void OnAllBoardsSlideshow(object sender, EventArgs e)
 		{
 			StartAllBoardsSlideshow();
 		}
 
-		private void InvokeHostAction3(object sender, EventArgs e)
+		private void OnAddAllImagesToBasket(object sender, EventArgs e)
 		{
 			AddFilesToBasket();
 		}
 
-		private void InvokeHostAction4(object sender, EventArgs e)
+		private void OnAddSelectedImagesToBasket(object sender, EventArgs e)
 		{
 			AddSelectedImagesToBasket();
 		}
@@ -167,7 +167,7 @@ namespace Dranefen.Showroom
 			AddBoardToBasket(Host.Boards.FocusedBoard);
 		}
 	
-		private void RunQuickEditFirst(object sender, EventArgs e)
+		private void RotateSelectedCounterclockwise(object sender, EventArgs e)
 		{
 			// The thumbnail passed on is always null here.
 			Thumbnail focusedThumb = null;
@@ -175,21 +175,21 @@ namespace Dranefen.Showroom
 			RunQuickEdit(focusedThumb, QuickEditActions.RotateCounterclockwise);
 		}
 
-		private void RunQuickEditSecond(object sender, EventArgs e)
+		private void RotateSelectedClockwise(object sender, EventArgs e)
 		{
 			Thumbnail focusedThumb = null;
 
 			RunQuickEdit(focusedThumb, QuickEditActions.RotateClockwise);
 		}
 
-		private void RunQuickEditThird(object sender, EventArgs e)
+		private void FlipSelectedHorizontally(object sender, EventArgs e)
 		{
 			Thumbnail focusedThumb = null;
 
 			RunQuickEdit(focusedThumb, QuickEditActions.FlipHorizontally);
 		}
 
-		private void RunQuickEditFourth(object sender, EventArgs e)
+		private void FlipSelectedVertically(object sender, EventArgs e)
 		{
 			Thumbnail focusedThumb = null;
 

@@ -109,7 +109,7 @@ namespace Dranefen.Showroom
         }
 
 
-        private void OnItemActivated2(Object sender, ItemEventArgs args)
+        private void OnShowroomMouseWheel(Object sender, ItemEventArgs args)
         {
             StopTour ( );
         }

@@ -59,7 +59,7 @@ namespace Dranefen.Showroom
             this.pnlStage.Controls.Add(this.Stage);
             this.pnlStage.Dock = DockStyle.Fill;
             this.pnlStage.Name = "pnlStage";
-            this.pnlStage.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.pnlStage.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // controlsPanel: laid over the bottom of the stage, which slides it away while the mouse is elsewhere
             // 
@@ -84,7 +84,7 @@ namespace Dranefen.Showroom
             this.ButtonFirstSlide.Text = "|<";
             this.toolTip.SetToolTipText(this.ButtonFirstSlide, "First slide");
             this.ButtonFirstSlide.Click += new EventHandler(this.ButtonFirstSlide_Click);
-            this.ButtonFirstSlide.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.ButtonFirstSlide.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // ButtonPreviousSlide
             // 
@@ -95,7 +95,7 @@ namespace Dranefen.Showroom
             this.ButtonPreviousSlide.Text = "<";
             this.toolTip.SetToolTipText(this.ButtonPreviousSlide, "Previous slide");
             this.ButtonPreviousSlide.Click += new EventHandler(this.ButtonPreviousSlide_Click);
-            this.ButtonPreviousSlide.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.ButtonPreviousSlide.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // ButtonPlayPause
             // 
@@ -106,7 +106,7 @@ namespace Dranefen.Showroom
             this.ButtonPlayPause.TabIndex = 3;
             this.toolTip.SetToolTipText(this.ButtonPlayPause, "Play");
             this.ButtonPlayPause.Click += new EventHandler(this.OptionsPlayPause_Click);
-            this.ButtonPlayPause.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.ButtonPlayPause.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // ButtonNextSlide
             // 
@@ -117,7 +117,7 @@ namespace Dranefen.Showroom
             this.ButtonNextSlide.Text = ">";
             this.toolTip.SetToolTipText(this.ButtonNextSlide, "Next slide");
             this.ButtonNextSlide.Click += new EventHandler(this.ButtonNextSlide_Click);
-            this.ButtonNextSlide.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.ButtonNextSlide.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // ButtonLastSlide
             // 
@@ -128,7 +128,7 @@ namespace Dranefen.Showroom
             this.ButtonLastSlide.Text = ">|";
             this.toolTip.SetToolTipText(this.ButtonLastSlide, "Last slide");
             this.ButtonLastSlide.Click += new EventHandler(this.ButtonLastSlide_Click);
-            this.ButtonLastSlide.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.ButtonLastSlide.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // controlsSeparator
             // 
@@ -145,7 +145,7 @@ namespace Dranefen.Showroom
             this.slidesTrackBar.TabIndex = 6;
             this.slidesTrackBar.ValueChanged += new ZalbeTia.TrackBarBase.ValueChangedHandler(this.slideTrackBar_MouseDown);
             this.slidesTrackBar.MouseUp += new MouseEventHandler(this.OnClick);
-            this.slidesTrackBar.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.slidesTrackBar.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // ButtonAnchorControls
             // 
@@ -157,7 +157,7 @@ namespace Dranefen.Showroom
             this.ButtonAnchorControls.TabIndex = 7;
             this.toolTip.SetToolTipText(this.ButtonAnchorControls, "Keep the controls shown");
             this.ButtonAnchorControls.Click += new EventHandler(this.OptionsAnchorPanels_Click);
-            this.ButtonAnchorControls.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.ButtonAnchorControls.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // ButtonFullScreen
             // 
@@ -169,7 +169,7 @@ namespace Dranefen.Showroom
             this.ButtonFullScreen.TabIndex = 8;
             this.toolTip.SetToolTipText(this.ButtonFullScreen, "Full screen");
             this.ButtonFullScreen.Click += new EventHandler(this.ButtonToggleFullScreen_Click);
-            this.ButtonFullScreen.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.ButtonFullScreen.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // Stage
             // 
@@ -186,8 +186,8 @@ namespace Dranefen.Showroom
             this.Stage.CurrentSlideChanged += new EventHandler(this.Stage_CurrentSlideIndexChanged);
             this.Stage.ControlsPanelAnchorChanged += new EventHandler(this.Stage_AnchorControlsPanelsChanged);
             this.Stage.ContextMenuShowing += new EventHandler<ZalbeTia.ContextEventArgs>(this.ButtonSlideshowMenu_ContextClick);
-            this.Stage.DoubleClick += new EventHandler(this.Panel1_Click);
-            this.Stage.PreviewKeyDown += new PreviewKeyDownEventHandler(this.SkipTo2);
+            this.Stage.DoubleClick += new EventHandler(this.Stage_DoubleClick);
+            this.Stage.PreviewKeyDown += new PreviewKeyDownEventHandler(this.CloseOnEscape);
             // 
             // contextMenu: opened by a right click on the stage
             // 

@@ -50,7 +50,7 @@ namespace Dranefen.Showroom
         public SlideshowForm()
         {
             InitializeComponent();
-            RefreshFitContextMenu2();
+            RefreshFitContextMenuChecks();
         }
 
         public SlideshowForm(string[] files, string startImagePath, bool playAndShow)
@@ -274,7 +274,7 @@ namespace Dranefen.Showroom
                 : Properties.Resources.NoAnchored;
         }
 
-        private void Panel1_Click(object sender, EventArgs e)
+        private void Stage_DoubleClick(object sender, EventArgs e)
         {
             ToggleFullScreen();
         }
@@ -297,7 +297,7 @@ namespace Dranefen.Showroom
             this.syncingSlidesTrack = false;
         }
 
-        private void SkipTo2(object sender, PreviewKeyDownEventArgs e)
+        private void CloseOnEscape(object sender, PreviewKeyDownEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
                 this.CloseDialog();
@@ -420,11 +420,11 @@ namespace Dranefen.Showroom
 
         private void RefreshFitContextMenu()
         {
-            RefreshFitContextMenu2();
+            RefreshFitContextMenuChecks();
             this.Stage.SetEngineImageFitType(ShowroomPanel.Configuration.SlideshowImageFitType);
         }
 
-        private void RefreshFitContextMenu2()
+        private void RefreshFitContextMenuChecks()
         {
             ContextMenu_Fit_Original.Checked = ShowroomPanel.Configuration.SlideshowImageFitType
                 == ThumbnailFitTypes.NoResize;
