@@ -296,7 +296,7 @@ namespace ShowroomBoards
                 }
 
                 processedCount++;
-                this.progressForm.ReportProgress((float)processedCount / (float)thumbnails.Count);
+                this.progressForm.ReportProgress((float)processedCount / thumbnails.Count);
             }
 
             this.Invoke((MethodInvoker)delegate { this.EndTransfer(request); });

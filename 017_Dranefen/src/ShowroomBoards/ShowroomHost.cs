@@ -863,7 +863,7 @@ namespace ShowroomBoards
         private void AddUnsortedBoard(Board board)
         {
             this.unsortedBoards.Add(board);
-            this.thumbnailsLoadingProgress = (float)this.unsortedBoards.Count / (float)this.progressThreadsCounter;
+            this.thumbnailsLoadingProgress = (float)this.unsortedBoards.Count / this.progressThreadsCounter;
             this.RaiseProgressChanged(this, new ProgressEventArgs(this.thumbnailsLoadingProgress));
         }
 
@@ -1490,7 +1490,7 @@ namespace ShowroomBoards
         /// </summary>
         private void ScrollBarCursorDrag()
         {
-            if ((object)this.CurrentHoverItem == null)
+            if (this.CurrentHoverItem == null)
             {
                 this.Cursor = CustomCursors.CantMove;
                 return;
@@ -1498,7 +1498,7 @@ namespace ShowroomBoards
 
             Board board = null;
 
-            if ((object)this.CurrentHoverItem is Board)
+            if (this.CurrentHoverItem is Board)
             {
                 board = this.CurrentHoverItem as Board;
             }
@@ -1805,7 +1805,7 @@ namespace ShowroomBoards
                 }
 
                 processedCount++;
-                this.progressForm.ReportProgress((float)processedCount / (float)request.Thumbnails.Count);
+                this.progressForm.ReportProgress((float)processedCount / request.Thumbnails.Count);
             }
 
             this.Invoke((MethodInvoker)delegate { this.EndTransfer(request); });

@@ -27,7 +27,7 @@ namespace Dranefen.Showroom {
             Single veryNearZ = 5f + HorizontalSpacing;
             Single distance = veryNearZ / (Single)Math.Tan(camera.Fov * 0.5f);
             if (Showroom.Height > Showroom.Width) {
-                distance *= ((Single)Showroom.Height / (Single)Showroom.Width);
+                distance *= ((Single)Showroom.Height / Showroom.Width);
             }
 
             Vector3 position = camera.Position + distance * direction;

@@ -632,7 +632,7 @@ namespace Dranefen.Showroom {
                 Single veryNearWidth = veryNearZ / (Single)Math.Tan(fov);
 
                 if (Showroom.Height > Showroom.Width) {
-                    veryNearWidth *= ((Single)Showroom.Height / (Single)Showroom.Width);
+                    veryNearWidth *= ((Single)Showroom.Height / Showroom.Width);
                 }
 
                 Vector3 origin = new Vector3();

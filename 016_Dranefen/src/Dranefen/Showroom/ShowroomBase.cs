@@ -653,7 +653,7 @@ namespace Dranefen.Showroom
 						}
 						else
 						{
-							float aspectRatio = (float)Width/(float)Height;
+							float aspectRatio = (float)Width/Height;
 							if (Scene != null)
 							{
 								CurrentCamera.AspectRatio = aspectRatio;

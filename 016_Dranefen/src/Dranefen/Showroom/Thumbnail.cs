@@ -411,13 +411,13 @@ namespace Dranefen.Showroom
 					if (bitmap.Width > bitmap.Height)
 					{
 						float x = 1f;
-						float y = (float)bitmap.Height / (float)attributes.Size.Height;
+						float y = (float)bitmap.Height / attributes.Size.Height;
 
 						result = new SizeF(x, y);
 					}
 					else
 					{
-						float x = (float)bitmap.Width / (float)attributes.Size.Width;
+						float x = (float)bitmap.Width / attributes.Size.Width;
 						float y = 1f;
 
 						result = new SizeF(x, y);

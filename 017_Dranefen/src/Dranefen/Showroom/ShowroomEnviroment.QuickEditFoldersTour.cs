@@ -18,9 +18,9 @@ namespace Dranefen.Showroom {
       // Showroom events stay suppressed while the modal batch dialog edits the files, and are
       // re-enabled afterwards.
       ShowroomPanel.suppressEvents = true;
-      if (((ShowroomBase)Host).SelectedThumbnails.Count > 0) {
+      if (Host.SelectedThumbnails.Count > 0) {
         List<string> paths = new List<string>();
-        foreach (Thumbnail t in ((ShowroomBase)Host).SelectedThumbnails) {
+        foreach (Thumbnail t in Host.SelectedThumbnails) {
           // Duplicate paths are skipped so each file goes to the batch dialog only once, even if
           // several thumbnails show it.
           if (!paths.Contains(t.Info.FullName)) {
@@ -114,10 +114,9 @@ namespace Dranefen.Showroom {
       rect.Y -= 1;
       rect.X -= 1;
       e.Graphics.FillRectangle(new System.Drawing.SolidBrush(Color.White), rect);
-      PaintEventArgs args = e;
       System.Drawing.Pen p = new System.Drawing.Pen(System.Drawing.Color.LightGray);
       // A light gray separator is drawn along the bottom pixel row of the filled area.
-      args.Graphics.DrawLine(p, rect.Left, (rect.Bottom - 1), rect.Right, (rect.Bottom - 1));
+      e.Graphics.DrawLine(p, rect.Left, (rect.Bottom - 1), rect.Right, (rect.Bottom - 1));
       const int PAD = 5;
       // The text is inset 5 pixels from the left. The width shrinks by the same amount so the
       // right edge stays put.
@@ -151,8 +150,7 @@ namespace Dranefen.Showroom {
     /// With both flags false, nothing is added.
     /// </summary>
     public void AddFolders(GraphicTreeNodeSelectionCollection collection, bool folder, bool subFolders) {
-      GraphicTreeNodeSelectionCollection c = collection;
-      System.Collections.Generic.IEnumerator<GraphicTreeNode> enumerator = c.GetEnumerator();
+      System.Collections.Generic.IEnumerator<GraphicTreeNode> enumerator = collection.GetEnumerator();
       try {
         GraphicTreeNode gNode;
         while ((enumerator.MoveNext())) {
@@ -180,8 +178,7 @@ namespace Dranefen.Showroom {
       foreach (GraphicTreeNode node in childCollection) {
         FolderTreeNode folderNode = (node as FolderTreeNode);
         Host.AddFolderBoard(folderNode.LogicalNode.Path);
-        GraphicTreeNodeCollection recursiveChildNodes = folderNode.Nodes;
-        if (recursiveChildNodes.Count > 0) {
+        if (folderNode.Nodes.Count > 0) {
           this.AddNodesRecursively(folderNode.Nodes);
         }
       }
@@ -251,8 +248,7 @@ namespace Dranefen.Showroom {
       int cmaxlength = (appendEndCharacters ? maxlength - 3 : maxlength);
       if ((input.Length > cmaxlength)) {
         string inputend = (appendEndCharacters ? TextHelpers.DecodeBase64Text("LgAuAC4A") : "");
-        string retVal = input.Substring(0, cmaxlength) + inputend;
-        return retVal;
+        return input.Substring(0, cmaxlength) + inputend;
       }
       return input;
     }
