@@ -109,7 +109,7 @@ namespace Dranefen.Showroom {
         }
 
         internal Room GetSceneContext() {
-            return Showroom.Scene.ZeeaR2H0U();
+            return Showroom.Scene.CurrentRoom();
         }
 
         public Board FocusedBoard {
@@ -632,7 +632,7 @@ namespace Dranefen.Showroom {
                 Single veryNearWidth = veryNearZ / (Single)Math.Tan(fov);
 
                 if (Showroom.Height > Showroom.Width) {
-                    veryNearWidth *= ((Single)Showroom.Height / (Single)Showroom.Width);
+                    veryNearWidth *= ((Single)Showroom.Height / Showroom.Width);
                 }
 
                 Vector3 origin = new Vector3();

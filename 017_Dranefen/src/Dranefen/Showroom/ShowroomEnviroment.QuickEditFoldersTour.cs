@@ -18,9 +18,9 @@ namespace Dranefen.Showroom {
       // Showroom events stay suppressed while the modal batch dialog edits the files, and are
       // re-enabled afterwards.
       ShowroomPanel.suppressEvents = true;
-      if (((ShowroomBase)Host).SelectedThumbnails.Count > 0) {
+      if (Host.SelectedThumbnails.Count > 0) {
         List<string> paths = new List<string>();
-        foreach (Thumbnail t in ((ShowroomBase)Host).SelectedThumbnails) {
+        foreach (Thumbnail t in Host.SelectedThumbnails) {
           // Duplicate paths are skipped so each file goes to the batch dialog only once, even if
           // several thumbnails show it.
           if (!paths.Contains(t.Info.FullName)) {
@@ -114,10 +114,9 @@ namespace Dranefen.Showroom {
       rect.Y -= 1;
       rect.X -= 1;
       e.Graphics.FillRectangle(new System.Drawing.SolidBrush(Color.White), rect);
-      PaintEventArgs args = e;
       System.Drawing.Pen p = new System.Drawing.Pen(System.Drawing.Color.LightGray);
       // A light gray separator is drawn along the bottom pixel row of the filled area.
-      args.Graphics.DrawLine(p, rect.Left, (rect.Bottom - 1), rect.Right, (rect.Bottom - 1));
+      e.Graphics.DrawLine(p, rect.Left, (rect.Bottom - 1), rect.Right, (rect.Bottom - 1));
       const int PAD = 5;
       // The text is inset 5 pixels from the left. The width shrinks by the same amount so the
       // right edge stays put.
@@ -137,29 +136,28 @@ namespace Dranefen.Showroom {
       e.Graphics.TextRenderingHint = prevTrh;
     }
     private void InitializeFormats() {
-      iIvshO7JiK = new StringFormat();
-      iIvshO7JiK.Alignment = StringAlignment.Center;
-      iIvshO7JiK.LineAlignment = StringAlignment.Center;
+      centeredTextFormat = new StringFormat();
+      centeredTextFormat.Alignment = StringAlignment.Center;
+      centeredTextFormat.LineAlignment = StringAlignment.Center;
       captionFont = new Font(this.Font.Name, 7.0F, FontStyle.Bold);
     }
     internal void ReleaseController() {
       this.idleCommand.Stop();
-      Host.KEXdS7bjZ();
+      Host.StopLoading();
     }
     /// <summary>
     /// Here folder adds each selected node's own path, and subFolders adds all of its descendants.
     /// With both flags false, nothing is added.
     /// </summary>
     public void AddFolders(GraphicTreeNodeSelectionCollection collection, bool folder, bool subFolders) {
-      GraphicTreeNodeSelectionCollection c = collection;
-      System.Collections.Generic.IEnumerator<GraphicTreeNode> enumerator = c.GetEnumerator();
+      System.Collections.Generic.IEnumerator<GraphicTreeNode> enumerator = collection.GetEnumerator();
       try {
         GraphicTreeNode gNode;
         while ((enumerator.MoveNext())) {
           gNode = enumerator.Current;
           ZalbeTia.FolderTreeNode folderNode = (gNode as FolderTreeNode);
           if (folder) {
-            Host.LB1q4P8xN(folderNode.LogicalNode.Path);
+            Host.AddFolderBoard(folderNode.LogicalNode.Path);
           }
           if (subFolders) {
             AddNodesRecursively(folderNode.Nodes);
@@ -179,9 +177,8 @@ namespace Dranefen.Showroom {
     private void AddNodesRecursively(GraphicTreeNodeCollection childCollection) {
       foreach (GraphicTreeNode node in childCollection) {
         FolderTreeNode folderNode = (node as FolderTreeNode);
-        Host.LB1q4P8xN(folderNode.LogicalNode.Path);
-        GraphicTreeNodeCollection recursiveChildNodes = folderNode.Nodes;
-        if (recursiveChildNodes.Count > 0) {
+        Host.AddFolderBoard(folderNode.LogicalNode.Path);
+        if (folderNode.Nodes.Count > 0) {
           this.AddNodesRecursively(folderNode.Nodes);
         }
       }
@@ -189,7 +186,7 @@ namespace Dranefen.Showroom {
     private void OnComponentDisposing(object sender, System.EventArgs e) {
       // The cleanup call is skipped when the control is already in its own disposing phase.
       if (!this.Disposing) {
-        UsW1lwhKE0();
+        CleanUp();
       }
     }
     public bool IsTouring {
@@ -205,7 +202,7 @@ namespace Dranefen.Showroom {
       if ((tourTimer == null)) {
         tourTimer = new System.Windows.Forms.Timer();
         tourTimer.Interval = 100;
-        tourTimer.Tick += new System.EventHandler(qtm10pbT5A);
+        tourTimer.Tick += new System.EventHandler(OnTourTimerTick);
       }
       BoardCollection Boards = Host.Boards;
       // With no boards, the tour returns here and the timer is never started, so IsTouring stays
@@ -240,7 +237,7 @@ namespace Dranefen.Showroom {
     /// This uses the control's own length limit and ending flag.
     /// </summary>
     private string TruncateName(string input) {
-      return TruncateWithEllipsis(input, this.maxLength, this.Etfs9hP79B);
+      return TruncateWithEllipsis(input, this.maxLength, this.appendEllipsis);
     }
     private string TruncateWithEllipsis(string input, int maxlength, bool appendEndCharacters) {
       if ((input == null)) {
@@ -251,8 +248,7 @@ namespace Dranefen.Showroom {
       int cmaxlength = (appendEndCharacters ? maxlength - 3 : maxlength);
       if ((input.Length > cmaxlength)) {
         string inputend = (appendEndCharacters ? TextHelpers.DecodeBase64Text("LgAuAC4A") : "");
-        string retVal = input.Substring(0, cmaxlength) + inputend;
-        return retVal;
+        return input.Substring(0, cmaxlength) + inputend;
       }
       return input;
     }
@@ -275,11 +271,11 @@ namespace Dranefen.Showroom {
       AddFolders(selectedNodes, false, true);
     }
     private void OnShowBoardProperties(object sender, System.EventArgs e) {
-      Board board = x0ands3lq(sender);
-      if (Host.ccmtq2PB9(board)) {
-        ShowroomPanel.DisplayFileProperties(Host.STDIv4owM(board));
-      } else if (Host.RMYyQobEp(board)) {
-        App.AlbumDialogs.AlbumForm albumPropertiesDialog = new App.AlbumDialogs.AlbumForm(Host.iWl4LW6oP(board));
+      Board board = GetSenderBoard(sender);
+      if (Host.IsFolder(board)) {
+        ShowroomPanel.DisplayFileProperties(Host.GetFolderPath(board));
+      } else if (Host.IsAlbum(board)) {
+        App.AlbumDialogs.AlbumForm albumPropertiesDialog = new App.AlbumDialogs.AlbumForm(Host.GetAlbum(board));
         albumPropertiesDialog.ShowDialog(this);
         // The album dialog is disposed explicitly, because a form shown with ShowDialog is not
         // disposed when it closes.
