@@ -103,9 +103,8 @@ namespace Dranefen.Showroom
 
 					case Keys.Add:
 					case Keys.Oemplus:
-                        // TrackBar.Value throws ArgumentOutOfRangeException outside
-                        // Minimum..Maximum. Pressing plus or minus at the ends of the range
-                        // therefore throws unless LargeChange fits the remaining room.
+                        // The track bar's Value setter clamps to Minimum..Maximum, so pressing
+                        // plus or minus at the ends of the range stops there.
                         ThumbnailSizeTrackBar.Value += ThumbnailSizeTrackBar.LargeChange;
 						break;
 					

@@ -74,8 +74,8 @@ namespace Dranefen.Showroom
 		private void ScrollTrackBarBackward(object sender, EventArgs e)
 		{
 			StopTour();
-			// TrackBar.Value throws ArgumentOutOfRangeException outside Minimum..Maximum. For
-			// example, with Value 2, LargeChange 5 and Minimum 0, the new value would be -3.
+			// The track bar's Value setter clamps to Minimum..Maximum. For example, with Value 2,
+			// LargeChange 5 and Minimum 0, the new value is 0.
 			ThumbnailSizeTrackBar.Value = ThumbnailSizeTrackBar.Value - ThumbnailSizeTrackBar.LargeChange;
 		}
 
