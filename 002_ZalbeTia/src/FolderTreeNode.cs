@@ -94,7 +94,7 @@ namespace ZalbeTia
                 this.Expand();
 
             isLoaded = true;
-            this.gDfQxQksW(false);
+            this.UpdateTreeView(false);
         }
         #endregion
         /// <summary>
@@ -146,7 +146,7 @@ namespace ZalbeTia
             mediumImage = null;
             largeImage = null;
 
-            this.gDfQxQksW(false);
+            this.UpdateTreeView(false);
         }
 
         public override void Expand()

@@ -222,7 +222,7 @@ namespace ZalbeTia
 			node.isQueued = false;
 
 			// A node's image content can only be updated when its visible...
-			node.gDfQxQksW(false);
+			node.UpdateTreeView(false);
 		}
 
 		/// <summary>

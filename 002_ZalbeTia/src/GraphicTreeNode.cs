@@ -6,17 +6,17 @@ namespace ZalbeTia
 {
     /// <summary>
     /// A node of a GraphicTreeView: text, image, child nodes, expanded and selected state.
-    /// The view and GraphicTreeNodeCollection link it through FN2NlKwdY (the parent node) and
-    /// uhjCCYFql (the tree view); gDfQxQksW redraws the view after a change. Setting the text,
+    /// The view and GraphicTreeNodeCollection link it through parent (the parent node) and
+    /// treeView (the tree view); UpdateTreeView redraws the view after a change. Setting the text,
     /// image or colours does not redraw (the view's draw handlers set them while painting).
     /// </summary>
     public class GraphicTreeNode
     {
         #region Variables
         /// <summary>The parent node; set by the owning collection.</summary>
-        internal GraphicTreeNode FN2NlKwdY;
+        internal GraphicTreeNode parent;
         /// <summary>The tree view; set by the owning collection (or the view for its root).</summary>
-        internal GraphicTreeView uhjCCYFql;
+        internal GraphicTreeView treeView;
 
         GraphicTreeNodeCollection nodes;
         bool isRoot;
@@ -37,7 +37,7 @@ namespace ZalbeTia
         public GraphicTreeNode(GraphicTreeView treeView)
         {
             nodes = new GraphicTreeNodeCollection(this);
-            uhjCCYFql = treeView;
+            this.treeView = treeView;
             isRoot = true;
         }
 
@@ -50,7 +50,7 @@ namespace ZalbeTia
         public GraphicTreeNode(GraphicTreeNode parent, string text)
             : this(text)
         {
-            FN2NlKwdY = parent;
+            this.parent = parent;
         }
         #endregion
 
@@ -62,7 +62,7 @@ namespace ZalbeTia
 
         public GraphicTreeNode Parent
         {
-            get { return FN2NlKwdY; }
+            get { return parent; }
         }
 
         /// <summary>
@@ -73,9 +73,9 @@ namespace ZalbeTia
         {
             get
             {
-                if (uhjCCYFql != null)
-                    return uhjCCYFql;
-                return FN2NlKwdY != null ? FN2NlKwdY.TreeView : null;
+                if (treeView != null)
+                    return treeView;
+                return parent != null ? parent.TreeView : null;
             }
         }
 
@@ -158,7 +158,7 @@ namespace ZalbeTia
         /// </summary>
         public int Index
         {
-            get { return FN2NlKwdY == null ? -1 : FN2NlKwdY.Nodes.IndexOf(this); }
+            get { return parent == null ? -1 : parent.Nodes.IndexOf(this); }
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace ZalbeTia
         /// </summary>
         public int Level
         {
-            get { return FN2NlKwdY == null ? 0 : FN2NlKwdY.Level + 1; }
+            get { return parent == null ? 0 : parent.Level + 1; }
         }
 
         public GraphicTreeNode FirstNode
@@ -183,10 +183,10 @@ namespace ZalbeTia
         {
             get
             {
-                if (FN2NlKwdY == null)
+                if (parent == null)
                     return null;
                 int index = Index;
-                return (index >= 0 && index + 1 < FN2NlKwdY.Nodes.Count) ? FN2NlKwdY.Nodes[index + 1] : null;
+                return (index >= 0 && index + 1 < parent.Nodes.Count) ? parent.Nodes[index + 1] : null;
             }
         }
 
@@ -194,10 +194,10 @@ namespace ZalbeTia
         {
             get
             {
-                if (FN2NlKwdY == null)
+                if (parent == null)
                     return null;
                 int index = Index;
-                return index > 0 ? FN2NlKwdY.Nodes[index - 1] : null;
+                return index > 0 ? parent.Nodes[index - 1] : null;
             }
         }
 
@@ -218,7 +218,7 @@ namespace ZalbeTia
                     GraphicTreeNode next = current.NextSibling;
                     if (next != null)
                         return next;
-                    current = current.FN2NlKwdY;
+                    current = current.parent;
                 }
                 return null;
             }
@@ -239,9 +239,9 @@ namespace ZalbeTia
                         prev = prev.LastNode;
                     return prev;
                 }
-                if (FN2NlKwdY == null || FN2NlKwdY.isRoot)
+                if (parent == null || parent.isRoot)
                     return null;
-                return FN2NlKwdY;
+                return parent;
             }
         }
         #endregion
@@ -289,7 +289,7 @@ namespace ZalbeTia
             isExpanded = true;
             if (view != null && !isRoot)
                 view.OnAfterExpand(new GraphicTreeViewEventArgs(this, GraphicTreeViewAction.Expand));
-            gDfQxQksW(true);
+            UpdateTreeView(true);
         }
 
         public void Collapse()
@@ -320,7 +320,7 @@ namespace ZalbeTia
             isExpanded = false;
             if (view != null)
                 view.OnAfterCollapse(new GraphicTreeViewEventArgs(this, GraphicTreeViewAction.Collapse));
-            gDfQxQksW(true);
+            UpdateTreeView(true);
         }
 
         public void ExpandAll()
@@ -360,7 +360,7 @@ namespace ZalbeTia
                     isSelected = true;
                     if (view != null)
                     {
-                        view.Selection.RO6kK11cv.Add(this);
+                        view.Selection.nodes.Add(this);
                         view.OnSelectionChanged(new GraphicTreeViewEventArgs(this, GraphicTreeViewAction.Select));
                     }
                 }
@@ -368,7 +368,7 @@ namespace ZalbeTia
             if (includeChildren)
                 foreach (GraphicTreeNode node in nodes)
                     node.Select(true);
-            gDfQxQksW(false);
+            UpdateTreeView(false);
         }
 
         public void Deselect()
@@ -388,14 +388,14 @@ namespace ZalbeTia
                 GraphicTreeView view = TreeView;
                 if (view != null)
                 {
-                    view.Selection.RO6kK11cv.Remove(this);
+                    view.Selection.nodes.Remove(this);
                     view.OnSelectionChanged(new GraphicTreeViewEventArgs(this, GraphicTreeViewAction.Deselect));
                 }
             }
             if (includeChildren)
                 foreach (GraphicTreeNode node in nodes)
                     node.Deselect(true);
-            gDfQxQksW(false);
+            UpdateTreeView(false);
         }
 
         public void ToggleSelection()
@@ -410,7 +410,7 @@ namespace ZalbeTia
         /// Redraws the view the node is in, on the view's thread; with resizeBars the scroll bars
         /// are laid out again (the rows changed).
         /// </summary>
-        internal void gDfQxQksW(bool resizeBars)
+        internal void UpdateTreeView(bool resizeBars)
         {
             GraphicTreeView view = TreeView;
             if (view == null)

@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace ZalbeTia
 {
   /// <summary>
-  /// Child list of one owner node. Every add, insert, remove and clear calls RO6kK11cv, which runs
-  /// the owner's gDfQxQksW(true).
+  /// Child list of one owner node. Every add, insert, remove and clear calls UpdateTreeView, which runs
+  /// the owner's UpdateTreeView(true).
   /// </summary>
   public sealed class GraphicTreeNodeCollection : ICollection, IEnumerable
   {
@@ -82,9 +82,9 @@ namespace ZalbeTia
     public int Add(GraphicTreeNode node)
     {
       nodes.Add(node);
-      node.FN2NlKwdY = Owner;
-      node.uhjCCYFql = Owner.TreeView;
-      RO6kK11cv();
+      node.parent = Owner;
+      node.treeView = Owner.TreeView;
+      UpdateTreeView();
       return node.Index;
     }
 
@@ -107,7 +107,7 @@ namespace ZalbeTia
       foreach (GraphicTreeNode graphicTreeNode in nodes)
         graphicTreeNode.Deselect(true);
       nodes.Clear();
-      RO6kK11cv();
+      UpdateTreeView();
     }
 
     public bool Contains(GraphicTreeNode node)
@@ -153,10 +153,10 @@ namespace ZalbeTia
     /// </summary>
     public void Insert(int index, GraphicTreeNode node)
     {
-      node.FN2NlKwdY = Owner;
-      node.uhjCCYFql = Owner.TreeView;
+      node.parent = Owner;
+      node.treeView = Owner.TreeView;
       nodes.Insert(index, node);
-      RO6kK11cv();
+      UpdateTreeView();
     }
 
     public void Remove(GraphicTreeNode node)
@@ -179,10 +179,10 @@ namespace ZalbeTia
           node.Nodes.Remove(node1, true);
       }
       node.Deselect(true);
-      node.FN2NlKwdY = null;
-      node.uhjCCYFql = null;
+      node.parent = null;
+      node.treeView = null;
       nodes.Remove(node);
-      RO6kK11cv();
+      UpdateTreeView();
     }
 
     public void RemoveAt(int index)
@@ -190,15 +190,15 @@ namespace ZalbeTia
       if (index > nodes.Count)
         throw new ArgumentOutOfRangeException();
       nodes[index].Deselect(true);
-      nodes[index].FN2NlKwdY = null;
-      nodes[index].uhjCCYFql = null;
+      nodes[index].parent = null;
+      nodes[index].treeView = null;
       nodes.RemoveAt(index);
-      RO6kK11cv();
+      UpdateTreeView();
     }
 
-    internal void RO6kK11cv()
+    internal void UpdateTreeView()
     {
-      owner.gDfQxQksW(true);
+      owner.UpdateTreeView(true);
     }
   }
 }

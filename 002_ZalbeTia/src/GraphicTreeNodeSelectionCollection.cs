@@ -14,13 +14,13 @@ namespace ZalbeTia
     /// Internal and writable, so selection code outside this class fills it while callers can only
     /// read it.
     /// </summary>
-    internal List<GraphicTreeNode> RO6kK11cv = new List<GraphicTreeNode>();
+    internal List<GraphicTreeNode> nodes = new List<GraphicTreeNode>();
 
     public GraphicTreeNode this[int index]
     {
       get
       {
-        return RO6kK11cv[index];
+        return nodes[index];
       }
     }
 
@@ -28,23 +28,23 @@ namespace ZalbeTia
     {
       get
       {
-        return RO6kK11cv.Count;
+        return nodes.Count;
       }
     }
 
     public bool Contains(GraphicTreeNode node)
     {
-      return RO6kK11cv.Contains(node);
+      return nodes.Contains(node);
     }
 
     public IEnumerator<GraphicTreeNode> GetEnumerator()
     {
-      return RO6kK11cv.GetEnumerator();
+      return nodes.GetEnumerator();
     }
 
     IEnumerator IEnumerable.GetEnumerator()
     {
-      return RO6kK11cv.GetEnumerator();
+      return nodes.GetEnumerator();
     }
   }
 }
