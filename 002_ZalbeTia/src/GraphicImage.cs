@@ -282,14 +282,17 @@ namespace ZalbeTia {
 			UpdateImage();
 		}
 
+		/// <summary>Draws the thumbnail in its cell.</summary>
 		internal void DrawThumbnailImage(PaintEventArgs e, Point p, Size r) {
 			DrawThumbnailImage(e, p, r, 1);
 		}
 
+		/// <summary>Draws the thumbnail with an opacity (the dragged image).</summary>
 		internal void DrawThumbnailImage(PaintEventArgs e, Point p, Size r, float opacity) {
 			DrawThumbnailImage(e, p, r, opacity, 0);
 		}
 
+		/// <summary>Draws the thumbnail with an opacity, turned by an angle (the stack of dragged images).</summary>
 		internal void DrawThumbnailImage(PaintEventArgs e, Point p, Size r, float opacity, float rotationAngle) {
 			// Point.Empty works as a "do not draw" value, so an image placed exactly at (0, 0) is
 			// never painted.
@@ -392,21 +395,6 @@ namespace ZalbeTia {
 			ima.Dispose();
 		}
 
-
-		/// <summary>Draws the thumbnail in its cell (<see cref="DrawThumbnailImage(PaintEventArgs, Point, Size)"/>).</summary>
-		internal void BjkkihJY0(PaintEventArgs e, Point p, Size r) {
-			DrawThumbnailImage(e, p, r);
-		}
-
-		/// <summary>Draws the thumbnail with an opacity (the dragged image).</summary>
-		internal void L7t8jcZJV(PaintEventArgs e, Point p, Size r, float opacity) {
-			DrawThumbnailImage(e, p, r, opacity);
-		}
-
-		/// <summary>Draws the thumbnail with an opacity, turned by an angle (the stack of dragged images).</summary>
-		internal void y0BHHLFlK(PaintEventArgs e, Point p, Size r, float opacity, float rotationAngle) {
-			DrawThumbnailImage(e, p, r, opacity, rotationAngle);
-		}
 
 		/// <summary>Adds the framework element to the current selection</summary>
 		public void Select() {

@@ -1323,7 +1323,7 @@ namespace ZalbeTia {
                     }
                 }
 
-                image.BjkkihJY0(e, location, boxSize);
+                image.DrawThumbnailImage(e, location, boxSize);
                 image.IsHover = false;
             }
 
@@ -1333,7 +1333,7 @@ namespace ZalbeTia {
                 Point point = this.mouseLocation;
                 // One image is drawn alone. More than one is drawn as a fanned stack.
                 if (this.Selection.Count <= 1) {
-                    this.draggedImage.L7t8jcZJV(e, point, boxSize, opacity);
+                    this.draggedImage.DrawThumbnailImage(e, point, boxSize, opacity);
                 } else {
                     int count = this.maxDraggedImages;
                     Size offset = this.draggedImagesOffset;
@@ -1357,7 +1357,7 @@ namespace ZalbeTia {
                             stackPoint.X -= offset.Width;
                             stackPoint.Y -= offset.Height;
                             selected.IsDragged = true;
-                            selected.y0BHHLFlK(e, stackPoint, boxSize, alpha, angle);
+                            selected.DrawThumbnailImage(e, stackPoint, boxSize, alpha, angle);
                             selected.IsDragged = false;
                             angle -= this.draggedImagesAngleStep;
                             alpha += 1f / count;
@@ -1366,7 +1366,7 @@ namespace ZalbeTia {
                         }
                     }
                     this.draggedImage.IsDragged = true;
-                    this.draggedImage.L7t8jcZJV(e, point, boxSize, opacity);
+                    this.draggedImage.DrawThumbnailImage(e, point, boxSize, opacity);
                 }
                 this.draggedImage.IsDragged = false;
             }
