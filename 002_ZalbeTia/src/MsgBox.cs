@@ -14,7 +14,7 @@ namespace ZalbeTia
         /// process. Each call overwrites its settings, so anything a call does not set stays as the
         /// previous call left it.
         /// </summary>
-        static iDBCyVGTCOJfn6cZ4W.MessageBoxForm frmMsgBox;
+        static MessageBoxForm frmMsgBox;
 
         /// <summary>
         /// Displays a message box with specified text.
@@ -394,7 +394,7 @@ namespace ZalbeTia
                 // The form is created lazily on the first call that reaches this branch, on the
                 // thread running at that moment. Later calls reuse that instance.
                 if (frmMsgBox == null)
-                    frmMsgBox = new iDBCyVGTCOJfn6cZ4W.MessageBoxForm();
+                    frmMsgBox = new MessageBoxForm();
 
                 // A null or empty text is skipped rather than applied. Because the form is reused,
                 // the checkbox then keeps the text from an earlier call that supplied one.

@@ -1,4 +1,4 @@
-namespace iDBCyVGTCOJfn6cZ4W
+namespace ZalbeTia
 {
     using System;
     using System.Drawing;
@@ -30,7 +30,7 @@ namespace iDBCyVGTCOJfn6cZ4W
         /// Designer part: the caption comes from Caption; the content holds the icon, the message, the preview
         /// image and the "apply to all" box; the button pages sit in buttonsHost, one HostedPanel per button set.
         /// </summary>
-        private void BjkkihJY0()
+        private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
             this.contentPanel = new System.Windows.Forms.Panel();

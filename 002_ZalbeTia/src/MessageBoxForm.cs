@@ -1,4 +1,4 @@
-namespace iDBCyVGTCOJfn6cZ4W
+namespace ZalbeTia
 {
     using System;
     using System.ComponentModel;
@@ -55,7 +55,7 @@ namespace iDBCyVGTCOJfn6cZ4W
 
         public MessageBoxForm()
         {
-            BjkkihJY0();
+            InitializeComponent();
         }
 
         protected override void Dispose(bool disposing)
