@@ -7,21 +7,21 @@ namespace ZalbeTia
 {
     public sealed partial class ImageFoldersTreeView : System.Windows.Forms.Control
     {
-        private void SetScrollbarProperties(ScrollBar scroll, k6svOU7YgTYk0EASFc p)
+        private void SetScrollbarProperties(ScrollBar scroll, ScrollbarProperties p)
         {
             if (scroll.InvokeRequired)
             {
                 // Scrollbar properties are always set on the control's UI thread, so layout may be
                 // recalculated from another thread.
-                Invoke(new WmWL5W6xrPjO8Ztpmc(SetScrollbarProperties), scroll, p);
+                Invoke(new SetScrollbarPropertiesHandler(SetScrollbarProperties), scroll, p);
                 return;
             }
 
-            scroll.Minimum = p.RO6kK11cv;
-            scroll.Maximum = p.Y2N8Hn8Cx;
-            scroll.LargeChange = p.hWeHM09Z8;
-            scroll.SmallChange = p.gDfQxQksW;
-            scroll.Visible = p.mPn3nlaWO;
+            scroll.Minimum = p.Minimum;
+            scroll.Maximum = p.Maximum;
+            scroll.LargeChange = p.LargeChange;
+            scroll.SmallChange = p.SmallChange;
+            scroll.Visible = p.Visible;
         }
 
         private void DoScroll()
@@ -31,26 +31,26 @@ namespace ZalbeTia
 
         private void UpdateHOffset(bool useScrollAnimation)
         {
-            int v = P6Ua83w5w.Value;
+            int v = vScrollBar.Value;
             // The target offset is the negative of the scroll value, because content moves up as
             // the bar moves down. The value that gets drawn is set here only when scrolling is not
             // animated.
-            RpEwHZcaG = -v;
+            scrollTargetOffset = -v;
             if (useScrollAnimation && UseScrollEffect)
             {
                 // The animation starts from the offset drawn right now, so a scroll made
                 // mid-animation carries on from where the view stands.
-                L2WWGTGje = W0ZvaSUhv;
-                CA4XXeT3h = System.Environment.TickCount;
-                pZ2zGAP7Z.Start();
+                scrollStartOffset = verticalOffset;
+                scrollStartTime = System.Environment.TickCount;
+                scrollTimer.Start();
             }
             else
             {
                 // A jump with no animation stops any running tween, so the timer cannot overwrite
                 // the offset just set.
-                pZ2zGAP7Z.Stop();
+                scrollTimer.Stop();
 
-                W0ZvaSUhv = RpEwHZcaG;
+                verticalOffset = scrollTargetOffset;
                 Invalidate();
             }
         }
@@ -60,7 +60,7 @@ namespace ZalbeTia
             int currentTime = System.Environment.TickCount;
             // The fraction of the animation that has passed, capped at 1 below. TickCount can
             // wrap, but subtracting start from now still gives the elapsed milliseconds.
-            float elapsedTime = (float)(currentTime - CA4XXeT3h) / (float)eh;
+            float elapsedTime = (float)(currentTime - scrollStartTime) / (float)scrollTime;
 
             if (elapsedTime > 1)
                 elapsedTime = 1;
@@ -69,10 +69,10 @@ namespace ZalbeTia
             // Interpolates from the offset where the animation started toward the target. At lerp
             // 0 it is the start offset, and at lerp 1 it is exactly the target, which lets the
             // equality check below stop the timer.
-            W0ZvaSUhv = (int)(lerp * (RpEwHZcaG - L2WWGTGje) + L2WWGTGje);
+            verticalOffset = (int)(lerp * (scrollTargetOffset - scrollStartOffset) + scrollStartOffset);
 
-            if (W0ZvaSUhv == RpEwHZcaG)
-                pZ2zGAP7Z.Stop();
+            if (verticalOffset == scrollTargetOffset)
+                scrollTimer.Stop();
 
             this.Invalidate();
         }
@@ -86,19 +86,19 @@ namespace ZalbeTia
         {
             if (delta < 0)
             {
-                if (P6Ua83w5w.Value + delta > P6Ua83w5w.Minimum)
-                    P6Ua83w5w.Value = P6Ua83w5w.Value + delta;
+                if (vScrollBar.Value + delta > vScrollBar.Minimum)
+                    vScrollBar.Value = vScrollBar.Value + delta;
                 else
-                    P6Ua83w5w.Value = P6Ua83w5w.Minimum;
+                    vScrollBar.Value = vScrollBar.Minimum;
             }
             else
             {
                 // WinForms caps a user-set Value at Maximum - LargeChange + 1, so scrolling down
                 // stops there. Example: Maximum 500 and LargeChange 100 give a last Value of 401.
-                if (P6Ua83w5w.Value + delta < P6Ua83w5w.Maximum - P6Ua83w5w.LargeChange + 1)
-                    P6Ua83w5w.Value = P6Ua83w5w.Value + delta;
-                else if (P6Ua83w5w.Maximum != 0)
-                    P6Ua83w5w.Value = P6Ua83w5w.Maximum - P6Ua83w5w.LargeChange + 1;
+                if (vScrollBar.Value + delta < vScrollBar.Maximum - vScrollBar.LargeChange + 1)
+                    vScrollBar.Value = vScrollBar.Value + delta;
+                else if (vScrollBar.Maximum != 0)
+                    vScrollBar.Value = vScrollBar.Maximum - vScrollBar.LargeChange + 1;
             }
 
             UpdateHOffset(useScrollAnimation);
@@ -112,11 +112,11 @@ namespace ZalbeTia
         public void ScrollToNode(ImagesFolderNode node, bool useScrollEffect)
         {
             // With no vertical bar the whole tree fits, so there is nothing to scroll.
-            if (!P6Ua83w5w.Visible)
+            if (!vScrollBar.Visible)
                 return;
 
             int y = node.Location.Y;
-            bool isBelow = y > P6Ua83w5w.Value;
+            bool isBelow = y > vScrollBar.Value;
             // When the node is below the current position, the value is shifted so the node ends
             // up at the bottom of the view rather than at the top.
             if (isBelow)
@@ -124,12 +124,12 @@ namespace ZalbeTia
 
             // The value is clamped to the scrollbar's range so the Value assignment stays inside
             // Minimum and Maximum.
-            if (y > P6Ua83w5w.Maximum - P6Ua83w5w.LargeChange - 1)
-                y = P6Ua83w5w.Maximum - P6Ua83w5w.LargeChange - 1;
+            if (y > vScrollBar.Maximum - vScrollBar.LargeChange - 1)
+                y = vScrollBar.Maximum - vScrollBar.LargeChange - 1;
             else if (y < 0)
                 y = 0;
 
-            P6Ua83w5w.Value = y;
+            vScrollBar.Value = y;
             UpdateHOffset(useScrollEffect);
         }
 
@@ -145,7 +145,7 @@ namespace ZalbeTia
 
         private void hscrollbar_Scroll(object arg1, ScrollEventArgs arg2)
         {
-            this.HorizontallOffset = QJaiXgQW8.Value;
+            this.HorizontallOffset = hScrollBar.Value;
         }
 
         private void hscrollbar_SetFocus(object sender, EventArgs e)
@@ -155,81 +155,81 @@ namespace ZalbeTia
 
         private void UpdateViewPortForScrollbarsa()
         {
-            k6svOU7YgTYk0EASFc vVScrollProperties = new k6svOU7YgTYk0EASFc();
+            ScrollbarProperties vVScrollProperties = new ScrollbarProperties();
 
-            if (dqqkN8WMDT > Height)
+            if (contentHeight > Height)
             {
-                vVScrollProperties.RO6kK11cv = 0;
+                vVScrollProperties.Minimum = 0;
                 // Maximum includes five extra folder rows to match LargeChange. This lets the bar
                 // reach the true bottom: the last reachable Value is Maximum - LargeChange + 1.
-                vVScrollProperties.Y2N8Hn8Cx = dqqkN8WMDT - Height + FolderHeight * 5;
-                vVScrollProperties.hWeHM09Z8 = FolderHeight * 5;
-                vVScrollProperties.gDfQxQksW = FolderHeight;
+                vVScrollProperties.Maximum = contentHeight - Height + FolderHeight * 5;
+                vVScrollProperties.LargeChange = FolderHeight * 5;
+                vVScrollProperties.SmallChange = FolderHeight;
 
-                vVScrollProperties.mPn3nlaWO = true;
+                vVScrollProperties.Visible = true;
 
                 // Shrinking content or growing the control can leave the view scrolled past the
                 // end. The drawn offset is then snapped so the last row sits at the bottom.
-                if (-VerticalOffset + Height > dqqkN8WMDT)
+                if (-VerticalOffset + Height > contentHeight)
                 {
-                    pZ2zGAP7Z.Stop();
-                    W0ZvaSUhv = -(dqqkN8WMDT - Height);
+                    scrollTimer.Stop();
+                    verticalOffset = -(contentHeight - Height);
                 }
 
-                SetScrollbarProperties(P6Ua83w5w, vVScrollProperties);
+                SetScrollbarProperties(vScrollBar, vVScrollProperties);
             }
             else
             {
-                vVScrollProperties.mPn3nlaWO = false;
-                vVScrollProperties.RO6kK11cv = 0;
-                vVScrollProperties.Y2N8Hn8Cx = 0;
+                vVScrollProperties.Visible = false;
+                vVScrollProperties.Minimum = 0;
+                vVScrollProperties.Maximum = 0;
 
-                pZ2zGAP7Z.Stop();
-                W0ZvaSUhv = 0;
+                scrollTimer.Stop();
+                verticalOffset = 0;
             }
 
-            SetScrollbarProperties(P6Ua83w5w, vVScrollProperties);
+            SetScrollbarProperties(vScrollBar, vVScrollProperties);
         }
 
         internal void NodeMaxX()
         {
-            k6svOU7YgTYk0EASFc hVScrollProperties = new k6svOU7YgTYk0EASFc();
+            ScrollbarProperties hVScrollProperties = new ScrollbarProperties();
             int rightMaxNodeMargin = GetRightMaxNodeMargin();
 
             if (rightMaxNodeMargin > Width)
             {
-                hVScrollProperties.mPn3nlaWO = true;
-                hVScrollProperties.Y2N8Hn8Cx = rightMaxNodeMargin - Width;
-                hVScrollProperties.hWeHM09Z8 = 10;
-                hVScrollProperties.gDfQxQksW = 1;
+                hVScrollProperties.Visible = true;
+                hVScrollProperties.Maximum = rightMaxNodeMargin - Width;
+                hVScrollProperties.LargeChange = 10;
+                hVScrollProperties.SmallChange = 1;
             }
             else
             {
-                hVScrollProperties.Y2N8Hn8Cx = 0;
-                hVScrollProperties.mPn3nlaWO = false;
+                hVScrollProperties.Maximum = 0;
+                hVScrollProperties.Visible = false;
             }
 
             // The horizontal offset is clamped when the widest visible folder shrinks, so the view
             // is never left scrolled past the content.
-            if (HorizontallOffset > hVScrollProperties.Y2N8Hn8Cx)
-                HorizontallOffset = hVScrollProperties.Y2N8Hn8Cx;
+            if (HorizontallOffset > hVScrollProperties.Maximum)
+                HorizontallOffset = hVScrollProperties.Maximum;
 
-            SetScrollbarProperties(QJaiXgQW8, hVScrollProperties);
+            SetScrollbarProperties(hScrollBar, hVScrollProperties);
         }
 
         public int HorizontallOffset
         {
-            get { return em; }
+            get { return horizontalOffset; }
             set
             {
-                this.em = value;
+                this.horizontalOffset = value;
                 this.Invalidate();
             }
         }
 
         public int GetRightMaxNodeMargin()
         {
-            return GetMaxNodeMargin(D59GPsw2r, 0);
+            return GetMaxNodeMargin(root, 0);
         }
 
         private int GetMaxNodeMargin(ImagesFolderNode node, int rightMargin)
@@ -254,26 +254,26 @@ namespace ZalbeTia
         {
             this.Focus();
 
-            hJQkYJrPpx = null;
+            selectionAnchorNode = null;
 
             // Hit tests run in tree coordinates, so the vertical offset is removed from the mouse
             // position.
             Point p = new Point(e.X, e.Y - VerticalOffset);
-            Akvkm8Qayn = p;
+            mouseDownTreePoint = p;
             // The press point in control coordinates is kept so that drag distance can be measured
             // in OnMouseMove.
-            c2xk3rHWjP = e.Location;
+            mouseDownPoint = e.Location;
 
-            ImagesFolderNode n = this.D59GPsw2r.Search(p);
+            ImagesFolderNode n = this.root.Search(p);
 
             if (n != null)
             {
                 // The node gets the press first. When it takes the press itself, selection
                 // handling is skipped here and on mouse up.
-                this.N0Nk6DoHoG = !n.mKFIEpbih(e);
-                this.Yf2kIc9Qa8 = true;
+                this.pressSelects = !n.MouseDown(e);
+                this.dragging = true;
 
-                if (N0Nk6DoHoG)
+                if (pressSelects)
                 {
                     if (Selection.Contains(n))
                     {
@@ -284,7 +284,7 @@ namespace ZalbeTia
                             else
                             {
                                 n.Select();
-                                ej = n;
+                                lastSelectedNode = n;
                             }
                         }
                     }
@@ -293,42 +293,42 @@ namespace ZalbeTia
                         switch (SelectionType)
                         {
                             case SelectionTypes.Single:
-                                auoRcp6n0().Clear();
+                                SelectionItems.Clear();
                                 n.Select();
-                                ej = n;
+                                lastSelectedNode = n;
                                 break;
                             case SelectionTypes.Range:
                             case SelectionTypes.MultipleRange:
-                                List<ImagesFolderNode> nodes = D59GPsw2r.SubFolders;
+                                List<ImagesFolderNode> nodes = root.SubFolders;
 
                                 if (nodes.Count > 0)
                                 {
                                     // A range without an anchor starts from the first top-level
                                     // folder.
-                                    if (ej == null)
-                                        ej = D59GPsw2r.SubFolders[0];
+                                    if (lastSelectedNode == null)
+                                        lastSelectedNode = root.SubFolders[0];
 
-                                    if ((object)ej != (object)n)
+                                    if ((object)lastSelectedNode != (object)n)
                                     {
                                         // Range mode replaces the selection, while MultipleRange
                                         // adds the range to it.
                                         if (SelectionType == SelectionTypes.Range)
-                                            auoRcp6n0().Clear();
+                                            SelectionItems.Clear();
 
-                                        es(ej, n);
+                                        ToggleNodes(lastSelectedNode, n);
                                     }
                                 }
                                 break;
                             case SelectionTypes.Multiple:
                                 n.Select();
-                                ej = n;
+                                lastSelectedNode = n;
                                 break;
                         }
                     }
                 }
 
                 // fire
-                eu(this, new ImagesFolderNodeEventArgs(n, e));
+                OnImageFolderNodeMouseDown(this, new ImagesFolderNodeEventArgs(n, e));
             }
 
             base.OnMouseDown(e);
@@ -340,11 +340,11 @@ namespace ZalbeTia
             int y = e.Y + -1 * VerticalOffset;
 
             Point p = new Point(x, y);
-            ImagesFolderNode node = D59GPsw2r.Search(p);
+            ImagesFolderNode node = root.Search(p);
 
             if (node != null)
             {
-                if (N0Nk6DoHoG)
+                if (pressSelects)
                 {
                     if (Selection.Contains(node))
                     {
@@ -354,9 +354,9 @@ namespace ZalbeTia
                         if (e.Button == MouseButtons.Left
                             && SelectionType == SelectionTypes.Single)
                         {
-                            auoRcp6n0().Clear();
+                            SelectionItems.Clear();
                             node.Select();
-                            ej = node;
+                            lastSelectedNode = node;
                         }
                     }
 
@@ -364,20 +364,20 @@ namespace ZalbeTia
                     {
                         ImagesFolderContextEventArgs eargs = new ImagesFolderContextEventArgs(node, e.Location);
 
-                        et(this, eargs);
+                        OnImagesFolderContextMenuShowing(this, eargs);
 
                         if (ImagesFolderContextMenu != null && !eargs.Cancel)
                             ImagesFolderContextMenu.Show(PointToScreen(e.Location));
                     }
                 }
 
-                NxDuDrDJu(this, new ImagesFolderNodeEventArgs(node, e));
+                OnImageFolderNodeMouseUp(this, new ImagesFolderNodeEventArgs(node, e));
             }
 
             // Press state is reset after every release, whether or not the release landed on a
             // node.
-            Yf2kIc9Qa8 = false;
-            N0Nk6DoHoG = true;
+            dragging = false;
+            pressSelects = true;
 
             base.OnMouseUp(e);
         }
@@ -390,33 +390,33 @@ namespace ZalbeTia
             Point p = new Point(x, y);
 
             if ((e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
-                && Yf2kIc9Qa8 && OmmkroPtsS.Count > 0)
+                && dragging && selection.Count > 0)
             {
                 // check drag
-                int xe = System.Math.Abs(e.Location.X - c2xk3rHWjP.X);
-                int ye = System.Math.Abs(e.Location.Y - c2xk3rHWjP.Y);
+                int xe = System.Math.Abs(e.Location.X - mouseDownPoint.X);
+                int ye = System.Math.Abs(e.Location.Y - mouseDownPoint.Y);
 
                 // A drag starts only after the pointer moves past the threshold size on either
                 // axis. The flag is cleared first so that one press starts at most one drag.
-                if (xe >= nC2knGoD1G.Width || ye >= nC2knGoD1G.Height)
+                if (xe >= dragSize.Width || ye >= dragSize.Height)
                 {
-                    Yf2kIc9Qa8 = false;
+                    dragging = false;
 
-                    SelectionDropEventArgs args = new SelectionDropEventArgs(OmmkroPtsS, e);
+                    SelectionDropEventArgs args = new SelectionDropEventArgs(selection, e);
 
                     DragDropEffects result = DoDragDrop(args, DragDropEffects.Link);
 
                     // The dropped selection is cleared only when the target accepted the link.
                     if (result == DragDropEffects.Link)
                     {
-                        aTo2FObmn(this, args);
-                        auoRcp6n0().Clear();
+                        OnSelectionDropped(this, args);
+                        SelectionItems.Clear();
                         Invalidate();
                     }
                 }
             }
 
-            ImagesFolderNode nodex = this.D59GPsw2r.Search(p);
+            ImagesFolderNode nodex = this.root.Search(p);
 
             if (nodex != null)
             {
@@ -425,19 +425,19 @@ namespace ZalbeTia
                 // The hover event fires only when the hovered node changes, not on every move.
                 if ((object)HoverNode != (object)nodex)
                 {
-                    this.fITMSrDZD = nodex;
+                    this.hoverNode = nodex;
                     Invalidate();
 
-                    ev(this, new ImagesFolderNodeEventArgs(nodex, e));
+                    OnImageFolderNodeMouseMove(this, new ImagesFolderNodeEventArgs(nodex, e));
                 }
-                nodex.mL3nXufUa(e);
+                nodex.MouseMove(e);
             }
             else
             {
                 if (HoverNode != null)
                 {
                     Cursor = CustomCursors.Default;
-                    this.fITMSrDZD = null;
+                    this.hoverNode = null;
                     Invalidate();
                 }
             }
@@ -453,10 +453,10 @@ namespace ZalbeTia
             Point p = new Point(x, y);
             ImagesFolderNode n = null;
 
-            n = D59GPsw2r.Search(p);
+            n = root.Search(p);
 
             if (n != null)
-                ew(this, new ImagesFolderNodeEventArgs(n, e));
+                OnImageFolderNodeMouseClick(this, new ImagesFolderNodeEventArgs(n, e));
 
             Invalidate();
             base.OnMouseClick(e);
@@ -468,21 +468,21 @@ namespace ZalbeTia
             int y = e.Y + -1 * VerticalOffset;
 
             Point p = new Point(x, y);
-            ImagesFolderNode n = this.D59GPsw2r.Search(p);
+            ImagesFolderNode n = this.root.Search(p);
 
             if (n != null)
             {
                 ImagesFolderDoubleClickNodeEventArgs eArgs = new ImagesFolderDoubleClickNodeEventArgs(n, e);
-                VwmPyKPKp(this, eArgs);
+                OnImageFolderNodeMouseDoubleClick(this, eArgs);
                 if (!eArgs.CancelCollapse)
-                    n.XburJOESk(e);
+                    n.Click(e);
             }
             base.OnMouseDoubleClick(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
-            this.fITMSrDZD = null;
+            this.hoverNode = null;
             Invalidate();
             base.OnMouseLeave(e);
         }

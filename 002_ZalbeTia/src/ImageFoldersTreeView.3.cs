@@ -18,16 +18,16 @@ namespace ZalbeTia
         /// <param name="e">按鍵的資訊，如keycode</param>
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            // Both fields start from ej on the first key press, so the check below is repeated
-            // because ej itself may still be null.
-            if (this.hJQkYJrPpx == null)
+            // Both fields start from lastSelectedNode on the first key press, so the check below is repeated
+            // because lastSelectedNode itself may still be null.
+            if (this.selectionAnchorNode == null)
             {
-                // Seeding yDPkbuwadH together with hJQkYJrPpx gives a Range move on the first key
+                // Seeding keyboardRangeStartNode together with selectionAnchorNode gives a Range move on the first key
                 // press an anchor to extend from.
-                hJQkYJrPpx = yDPkbuwadH = ej;
+                selectionAnchorNode = keyboardRangeStartNode = lastSelectedNode;
             }
 
-            if (this.hJQkYJrPpx != null)
+            if (this.selectionAnchorNode != null)
             {
                 //按下e.KeyCode，根據SelectionType動作
                 switch (SelectionType)
@@ -36,27 +36,27 @@ namespace ZalbeTia
                         switch (e.KeyCode)
                         {
                             case Keys.Down:
-                                ImagesFolderNode nextNode = this.hJQkYJrPpx.GetNext();
+                                ImagesFolderNode nextNode = this.selectionAnchorNode.GetNext();
                                 if (nextNode != null)
                                 {
-                                    // Clearing the collection from auoRcp6n0() before selecting
+                                    // Clearing the collection from SelectionItems before selecting
                                     // keeps only one node selected in Single mode.
-                                    auoRcp6n0().Clear();
+                                    SelectionItems.Clear();
                                     nextNode.Select();
-                                    hJQkYJrPpx = nextNode;
+                                    selectionAnchorNode = nextNode;
 
                                     if (!nextNode.IsCompletelyVisible)
                                         this.ScrollToNode(nextNode);
                                 }
                                 break;
                             case Keys.Up:
-                                ImagesFolderNode treeViewNode = this.hJQkYJrPpx.GetPrevious();
+                                ImagesFolderNode treeViewNode = this.selectionAnchorNode.GetPrevious();
                                 if (treeViewNode != null)
                                 {
-                                    auoRcp6n0().Clear();
+                                    SelectionItems.Clear();
 
                                     treeViewNode.Select();
-                                    hJQkYJrPpx = treeViewNode;
+                                    selectionAnchorNode = treeViewNode;
 
                                     if (!treeViewNode.IsCompletelyVisible)
                                         this.ScrollToNode(treeViewNode);
@@ -65,55 +65,55 @@ namespace ZalbeTia
                         }
                         // In Single mode the anchor always follows the moved node, so switching to
                         // Range later starts the range here.
-                        yDPkbuwadH = hJQkYJrPpx;
+                        keyboardRangeStartNode = selectionAnchorNode;
                         break;
                     case SelectionTypes.Multiple:
                         switch (e.KeyCode)
                         {
-                            // In Multiple mode the arrows only move hJQkYJrPpx and leave the
+                            // In Multiple mode the arrows only move selectionAnchorNode and leave the
                             // selection as it is; Space toggles the node it lands on.
                             case Keys.Down:
-                                ImagesFolderNode nextNode = this.hJQkYJrPpx.GetNext();
+                                ImagesFolderNode nextNode = this.selectionAnchorNode.GetNext();
 
                                 if (nextNode != null)
                                 {
-                                    hJQkYJrPpx = nextNode;
+                                    selectionAnchorNode = nextNode;
 
                                     if (!nextNode.IsCompletelyVisible)
                                         this.ScrollToNode(nextNode);
                                 }
                                 break;
                             case Keys.Up:
-                                ImagesFolderNode treeViewNode = this.hJQkYJrPpx.GetPrevious();
+                                ImagesFolderNode treeViewNode = this.selectionAnchorNode.GetPrevious();
                                 if (treeViewNode != null)
                                 {
-                                    hJQkYJrPpx = treeViewNode;
+                                    selectionAnchorNode = treeViewNode;
 
                                     if (!treeViewNode.IsCompletelyVisible)
                                         this.ScrollToNode(treeViewNode);
                                 }
                                 break;
                             case Keys.Space:
-                                if (this.hJQkYJrPpx.IsSelected == false)
+                                if (this.selectionAnchorNode.IsSelected == false)
                                 {
-                                    this.hJQkYJrPpx.Select();
+                                    this.selectionAnchorNode.Select();
                                 }
                                 else
                                 {
-                                    this.hJQkYJrPpx.Deselect();
+                                    this.selectionAnchorNode.Deselect();
                                 }
                                 break;
                         }
                         // This calls the class's own Invalidate, which repaints only while
-                        // pZ2zGAP7Z is not enabled.
+                        // scrollTimer is not enabled.
                         Invalidate();
-                        this.yDPkbuwadH = this.hJQkYJrPpx;
+                        this.keyboardRangeStartNode = this.selectionAnchorNode;
                         break;
                     case SelectionTypes.Range:
                         // If no anchor exists yet, the range starts at the first top-level folder.
                         // If there are no folders, the anchor stays null.
-                        if (this.yDPkbuwadH == null && this.D59GPsw2r.SubFolders.Count > 0)
-                            this.yDPkbuwadH = this.D59GPsw2r.SubFolders[0];
+                        if (this.keyboardRangeStartNode == null && this.root.SubFolders.Count > 0)
+                            this.keyboardRangeStartNode = this.root.SubFolders[0];
 
                         switch (e.KeyCode)
                         {
@@ -122,12 +122,12 @@ namespace ZalbeTia
                                     // The selection is cleared before every Range step, so only
                                     // the span from the anchor to the new node stays selected.
                                     // Moving back toward the anchor shrinks the span.
-                                    this.auoRcp6n0().Clear();
+                                    this.SelectionItems.Clear();
 
-                                    ImagesFolderNode treeViewNode = this.hJQkYJrPpx.GetPrevious();
+                                    ImagesFolderNode treeViewNode = this.selectionAnchorNode.GetPrevious();
                                     if (treeViewNode != null)
                                     {
-                                        this.hJQkYJrPpx = treeViewNode;
+                                        this.selectionAnchorNode = treeViewNode;
 
                                         if (!treeViewNode.IsCompletelyVisible)
                                             this.ScrollToNode(treeViewNode);
@@ -136,23 +136,23 @@ namespace ZalbeTia
                                     // This runs even when there is no previous node, so the span
                                     // is rebuilt at the top edge too. ToggleNodes needs both nodes
                                     // to be non-null.
-                                    this.ToggleNodes(this.yDPkbuwadH, this.hJQkYJrPpx);
+                                    this.ToggleNodes(this.keyboardRangeStartNode, this.selectionAnchorNode);
                                 }
                                 break;
                             case Keys.Down:
                                 {
-                                    this.auoRcp6n0().Clear();
+                                    this.SelectionItems.Clear();
 
-                                    ImagesFolderNode nextNode = this.hJQkYJrPpx.GetNext();
+                                    ImagesFolderNode nextNode = this.selectionAnchorNode.GetNext();
                                     if (nextNode != null)
                                     {
-                                        this.hJQkYJrPpx = nextNode;
+                                        this.selectionAnchorNode = nextNode;
 
                                         if (!nextNode.IsCompletelyVisible)
                                             this.ScrollToNode(nextNode);
                                     }
 
-                                    this.ToggleNodes(this.yDPkbuwadH, this.hJQkYJrPpx);
+                                    this.ToggleNodes(this.keyboardRangeStartNode, this.selectionAnchorNode);
                                 }
                                 break;
                         }
@@ -165,12 +165,12 @@ namespace ZalbeTia
             switch (e.KeyCode)
             {
                 case Keys.Left:
-                    if (this.hJQkYJrPpx != null)
-                        this.hJQkYJrPpx.Collapsed = true;
+                    if (this.selectionAnchorNode != null)
+                        this.selectionAnchorNode.Collapsed = true;
                     break;
                 case Keys.Right:
-                    if (this.hJQkYJrPpx != null)
-                        this.hJQkYJrPpx.Collapsed = false;
+                    if (this.selectionAnchorNode != null)
+                        this.selectionAnchorNode.Collapsed = false;
                     break;
             }
 
@@ -188,8 +188,8 @@ namespace ZalbeTia
                     case Keys.F:
                         // Ctrl+F shows the search box empty. Typing a character opens it with that
                         // character already in it.
-                        this.YaAkcwlqQQ.Visible = true;
-                        this.ek.Focus();
+                        this.searchPanel.Visible = true;
+                        this.searchTextBox.Focus();
                         break;
                 }
             }
@@ -207,13 +207,13 @@ namespace ZalbeTia
             // it.
             if (Control.ModifierKeys != Keys.Control && e.KeyChar >= ' ')
             {
-                this.YaAkcwlqQQ.Visible = true;
-                this.ek.Focus();
+                this.searchPanel.Visible = true;
+                this.searchTextBox.Focus();
 
                 // The typed character becomes the whole search text. SelectionStart = 1 puts the
                 // caret after it, so the next keystroke appends instead of replacing it.
-                this.ek.Text = Convert.ToChar(e.KeyChar).ToString();
-                this.ek.SelectionStart = 1;
+                this.searchTextBox.Text = Convert.ToChar(e.KeyChar).ToString();
+                this.searchTextBox.SelectionStart = 1;
             }
             return;
         }
@@ -268,16 +268,16 @@ namespace ZalbeTia
         public void SelectAll()
         {
             // Select(true) on the root starts from the root, so all folders are covered.
-            if (this.D59GPsw2r != null)
-                this.D59GPsw2r.Select(true);
+            if (this.root != null)
+                this.root.Select(true);
         }
         /// <summary>
         /// 全不選
         /// </summary>
         public void DeselectAll()
         {
-            if (this.D59GPsw2r != null)
-                this.D59GPsw2r.Deselect(true);
+            if (this.root != null)
+                this.root.Deselect(true);
         }
         #region 調整大小和重整
         /// <summary>
@@ -286,9 +286,9 @@ namespace ZalbeTia
         /// <param name="e">忽略</param>
         protected override void OnResize(System.EventArgs e)
         {
-            // eq runs before cciVSaAKQ, and both run before the base class raises Resize.
-            this.eq();
-            this.cciVSaAKQ();
+            // UpdateViewPortForScrollbarsa runs before NodeMaxX, and both run before the base class raises Resize.
+            this.UpdateViewPortForScrollbarsa();
+            this.NodeMaxX();
             base.OnResize(e);
             return;
         }
@@ -299,9 +299,9 @@ namespace ZalbeTia
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            // Painting assumes D59GPsw2r has been created, so a paint before the root exists would
+            // Painting assumes root has been created, so a paint before the root exists would
             // fail here.
-            this.D59GPsw2r.Draw(e);
+            this.root.Draw(e);
             return;
         }
         /// <summary>
@@ -310,8 +310,8 @@ namespace ZalbeTia
         /// </summary>
         public new void Invalidate()
         {
-            // While pZ2zGAP7Z is enabled, repaint requests are dropped rather than queued.
-            if (!this.pZ2zGAP7Z.Enabled)
+            // While scrollTimer is enabled, repaint requests are dropped rather than queued.
+            if (!this.scrollTimer.Enabled)
                 base.Invalidate();
         }
 
@@ -324,9 +324,9 @@ namespace ZalbeTia
         public event ImagesFolderContextMenuShowHandler ImagesFolderContextMenuShowing
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { this.ETokxAsPtW += value; }
+            add { this.imagesFolderContextMenuShowHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { this.ETokxAsPtW -= value; }
+            remove { this.imagesFolderContextMenuShowHandler -= value; }
         }
         /// <summary>
         /// Invokes the OnContextMenuShowing-event-handler
@@ -336,9 +336,9 @@ namespace ZalbeTia
         private void OnImagesFolderContextMenuShowing(Object sender, ImagesFolderContextEventArgs e)
         {
             // Without this null check, invoking a delegate that has no subscribers would throw.
-            if (this.ETokxAsPtW != null)
+            if (this.imagesFolderContextMenuShowHandler != null)
             {
-                ETokxAsPtW(sender, e);
+                imagesFolderContextMenuShowHandler(sender, e);
             }
         }
         /// <summary>
@@ -347,9 +347,9 @@ namespace ZalbeTia
         public event ImagesFolderNodeHandler ImageFolderNodeMouseDown
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { this.XXnkumJPDW += value; }
+            add { this.folderSelectedHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { this.XXnkumJPDW -= value; }
+            remove { this.folderSelectedHandler -= value; }
         }
         /// <summary>
         /// Invokes the OnNodeMouseDown-event-handler
@@ -358,9 +358,9 @@ namespace ZalbeTia
         /// <param name="e">事件本身引數</param>
         private void OnImageFolderNodeMouseDown(Object sender, ImagesFolderNodeEventArgs e)
         {
-            if (this.XXnkumJPDW != null)
+            if (this.folderSelectedHandler != null)
             {
-                XXnkumJPDW(sender, e);
+                folderSelectedHandler(sender, e);
             }
         }
 
@@ -370,9 +370,9 @@ namespace ZalbeTia
         public event ImagesFolderNodeHandler ImageFolderNodeMouseUp
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { this.yPrkDxUlQO += value; }
+            add { this.folderMouseUpHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { this.yPrkDxUlQO -= value; }
+            remove { this.folderMouseUpHandler -= value; }
         }
         /// <summary>
         /// Invokes the OnNodeMouseUp-event-handler
@@ -381,9 +381,9 @@ namespace ZalbeTia
         /// <param name="e">事件本身引數</param>
         private void OnImageFolderNodeMouseUp(Object sender, ImagesFolderNodeEventArgs e)
         {
-            if (this.yPrkDxUlQO != null)
+            if (this.folderMouseUpHandler != null)
             {
-                yPrkDxUlQO(sender, e);
+                folderMouseUpHandler(sender, e);
             }
         }
 
@@ -393,9 +393,9 @@ namespace ZalbeTia
         public event ImagesFolderNodeHandler ImageFolderNodeMouseMove
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { this.wUOkAFeQIA += value; }
+            add { this.folderMouseMoveHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { this.wUOkAFeQIA -= value; }
+            remove { this.folderMouseMoveHandler -= value; }
         }
         /// <summary>
         /// Invokes the HandleRaiseNodeMouseMove-event-handler
@@ -404,9 +404,9 @@ namespace ZalbeTia
         /// <param name="e">事件本身引數</param>
         private void OnImageFolderNodeMouseMove(Object sender, ImagesFolderNodeEventArgs e)
         {
-            if (this.wUOkAFeQIA != null)
+            if (this.folderMouseMoveHandler != null)
             {
-                wUOkAFeQIA(sender, e);
+                folderMouseMoveHandler(sender, e);
             }
         }
 
@@ -416,9 +416,9 @@ namespace ZalbeTia
         public event ImagesFolderNodeHandler ImageFolderNodeMouseClick
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { this.vaJkPty55Q += value; }
+            add { this.folderClickHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { this.vaJkPty55Q -= value; }
+            remove { this.folderClickHandler -= value; }
         }
         /// <summary>
         /// Invokes the OnNodeMouseClick-event-handler
@@ -427,9 +427,9 @@ namespace ZalbeTia
         /// <param name="e">事件本身引數</param>
         private void OnImageFolderNodeMouseClick(Object sender, ImagesFolderNodeEventArgs e)
         {
-            if (this.vaJkPty55Q != null)
+            if (this.folderClickHandler != null)
             {
-                vaJkPty55Q(sender, e);
+                folderClickHandler(sender, e);
             }
         }
 
@@ -439,9 +439,9 @@ namespace ZalbeTia
         public event ImagesFolderDoubleClickNodeHandler ImageFolderNodeMouseDoubleClick
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { this.AcLk2WKeLl += value; }
+            add { this.folderDoubleClickHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { this.AcLk2WKeLl -= value; }
+            remove { this.folderDoubleClickHandler -= value; }
         }
         /// <summary>
         /// Invokes the OnNodeMouseDoubleClick-event-handler
@@ -450,9 +450,9 @@ namespace ZalbeTia
         /// <param name="e">事件本身引數</param>
         private void OnImageFolderNodeMouseDoubleClick(Object sender, ImagesFolderDoubleClickNodeEventArgs e)
         {
-            if (this.AcLk2WKeLl != null)
+            if (this.folderDoubleClickHandler != null)
             {
-                AcLk2WKeLl(sender, e);
+                folderDoubleClickHandler(sender, e);
             }
         }
 
@@ -462,9 +462,9 @@ namespace ZalbeTia
         public event SelectionDroppedHandler SelectionDropped
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { this.shOk0KLCuV += value; }
+            add { this.selectionDroppedHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { this.shOk0KLCuV -= value; }
+            remove { this.selectionDroppedHandler -= value; }
         }
         /// <summary>
         /// Invokes the OnSelectionDropped-event-handler
@@ -473,9 +473,9 @@ namespace ZalbeTia
         /// <param name="e">事件本身引數</param>
         private void OnSelectionDropped(Object sender, SelectionDropEventArgs e)
         {
-            if (this.shOk0KLCuV != null)
+            if (this.selectionDroppedHandler != null)
             {
-                shOk0KLCuV(sender, e);
+                selectionDroppedHandler(sender, e);
             }
         }
         #endregion EventHandler
@@ -489,31 +489,31 @@ namespace ZalbeTia
         {
             if (disposing)
             {
-                if (this.wF7kC6EVZl != null)
+                if (this.loadQueue != null)
                 {
-                    // wF7kC6EVZl is aborted before the nodes are disposed, so it cannot keep
+                    // loadQueue is aborted before the nodes are disposed, so it cannot keep
                     // working on a disposed tree.
-                    this.wF7kC6EVZl.Abort(AbortMethods.Aggresive);
-                    this.wF7kC6EVZl = null;
+                    this.loadQueue.Abort(AbortMethods.Aggresive);
+                    this.loadQueue = null;
                 }
 
-                // After this the control must not be painted, because OnPaint reads D59GPsw2r
+                // After this the control must not be painted, because OnPaint reads root
                 // without a check.
-                Memory.DisposeObject(this.D59GPsw2r);
-                this.qdvUYfNHM = null;
-                this.fITMSrDZD = null;
-                this.ej = null;
-                this.hJQkYJrPpx = null;
-                Memory.DisposeObject(this.MhxksTsLcb);
+                Memory.DisposeObject(this.root);
+                this.dropTargetNode = null;
+                this.hoverNode = null;
+                this.lastSelectedNode = null;
+                this.selectionAnchorNode = null;
+                Memory.DisposeObject(this.stylePreferences);
 
-                if (this.qpqkTTHHSu != null)
+                if (this.components != null)
                 {
-                    this.qpqkTTHHSu.Dispose();
+                    this.components.Dispose();
                 }
 
-                Memory.DisposeObject(this.pZ2zGAP7Z);
+                Memory.DisposeObject(this.scrollTimer);
 
-                this.OmmkroPtsS = null;
+                this.selection = null;
             }
 
             base.Dispose(disposing);
@@ -527,7 +527,7 @@ namespace ZalbeTia
         {
             // 让 .NET 重新描画控件，当大小发生改变或刷新时。
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.Selectable | ControlStyles.ResizeRedraw, true);
-            this.qpqkTTHHSu = new Container();
+            this.components = new Container();
         }
         #endregion Initialization
 
@@ -540,7 +540,7 @@ namespace ZalbeTia
             // The result lists the full path of every expanded folder that has children, in tree
             // order. Feeding it to SetCurrentTreeState restores those folders.
             List<string> expandedPaths = new List<string>();
-            this.CreateExpandedState(this.D59GPsw2r, ref expandedPaths);
+            this.CreateExpandedState(this.root, ref expandedPaths);
 
             return expandedPaths.ToArray();
         }
@@ -581,7 +581,7 @@ namespace ZalbeTia
             if (state != null)
             {
                 // With no folders there is nothing to walk, and SubFolders[0] would throw.
-                if (this.D59GPsw2r.SubFolders.Count == 0)
+                if (this.root.SubFolders.Count == 0)
                 {
                     return;
                 }
@@ -591,7 +591,7 @@ namespace ZalbeTia
                 sortedList.InsertRange(0, state);
                 // Nodes are visited in GetNext order, and each matching path is expanded on the
                 // spot. Matching is an exact, case-sensitive string comparison.
-                for (ImagesFolderNode criterion = this.D59GPsw2r.SubFolders[0]; criterion != null; criterion = criterion.GetNext())
+                for (ImagesFolderNode criterion = this.root.SubFolders[0]; criterion != null; criterion = criterion.GetNext())
                 {
                     // List.Contains is a linear search, so the cost grows with the number of
                     // visited nodes times the number of stored paths.
@@ -607,12 +607,12 @@ namespace ZalbeTia
         /// </summary>
         public void CollapseAll()
         {
-            // vmMklFCdMe is set only for the duration of the recursive collapse and is reset
-            // before mKFIEpbih runs.
-            this.vmMklFCdMe = true;
-            this.iepF0dknJ(this.D59GPsw2r);
-            this.vmMklFCdMe = false;
-            this.mKFIEpbih();
+            // layoutSuspended is set only for the duration of the recursive collapse and is reset
+            // before RecalculateLayout runs.
+            this.layoutSuspended = true;
+            this.CollapseSubFolders(this.root);
+            this.layoutSuspended = false;
+            this.RecalculateLayout();
 
             return;
         }

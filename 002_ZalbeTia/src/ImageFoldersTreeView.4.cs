@@ -26,14 +26,14 @@ namespace ZalbeTia
             {
                 get
                 {
-                    if (iepF0dknJ != null)
-                        return iepF0dknJ.PicturesCount;
+                    if (folderData != null)
+                        return folderData.PicturesCount;
 
                     return 0;
                 }
             }
 
-            private KsuvubCBjS5NE3SeNh Selection
+            private IEditableSelection Selection
             {
                 get
                 {
@@ -55,17 +55,17 @@ namespace ZalbeTia
                 while (stack.Count > 0)
                 {
                     DirectoryInfo di = stack.Pop();
-                    for (int i = 0; i < sHJhgFGrX.Count; i++)
+                    for (int i = 0; i < subFolders.Count; i++)
                     {
-                        if (sHJhgFGrX[i].Info.FullName == di.FullName)
+                        if (subFolders[i].Info.FullName == di.FullName)
                         {
-                            finded = sHJhgFGrX[i];
+                            finded = subFolders[i];
                             // The matched child continues with the remaining segments; the last
                             // match is returned directly.
                             if (stack.Count > 0)
-                                return sHJhgFGrX[i].RecursiveSearch(stack, includeDisabled, finded);
+                                return subFolders[i].RecursiveSearch(stack, includeDisabled, finded);
                             else
-                                return sHJhgFGrX[i];
+                                return subFolders[i];
                         }
                     }
 
@@ -104,16 +104,16 @@ namespace ZalbeTia
 
             private void RebuildPreview(Dranefen.General.Threading.QueuedThreadState qts)
             {
-                // Hidden nodes skip the thumbnail work and clear ajq0REjcG.
+                // Hidden nodes skip the thumbnail work and clear previewQueued.
                 if (!IsVisible)
                 {
-                    ajq0REjcG = false;
+                    previewQueued = false;
                     return;
                 }
-                ez = true;
-                cciVSaAKQ = GeneratePreviewBitmap(iepF0dknJ.RandomItems, Host.NodeHeight);
+                previewBuilt = true;
+                previewImage = GeneratePreviewBitmap(folderData.RandomItems, Host.NodeHeight);
                 Host.Invalidate();
-                ez = true;
+                previewBuilt = true;
 
             }
 
@@ -238,7 +238,7 @@ namespace ZalbeTia
             }
 
             /// <summary>
-            /// Does nothing if this node is no longer in its parent's list, or if fa shows it was
+            /// Does nothing if this node is no longer in its parent's list, or if subFoldersBuilt shows it was
             /// already built. When ShowAllFolders is off, folders without pictures are not added.
             /// Their subfolders are searched instead and attached to parentFolder, which flattens
             /// empty levels. Any exception stops the scan, but the node is still marked built, so
@@ -253,10 +253,10 @@ namespace ZalbeTia
                 if (ind == -1)
                     return;
 
-                if (fa)
+                if (subFoldersBuilt)
                     return;
 
-                fe = true;
+                subFoldersLoading = true;
                 try
                 {
                     DirectoryInfo[] dirs = info.GetDirectories();
@@ -274,7 +274,7 @@ namespace ZalbeTia
                         else
                         {
                             folder.Info = sfi;
-                            if (folder.iepF0dknJ.PicturesCount > 0)
+                            if (folder.folderData.PicturesCount > 0)
                             {
                                 parentFolder.AddFolder(folder);
                             }
@@ -289,8 +289,8 @@ namespace ZalbeTia
                 catch
                 {
                 }
-                fe = false;
-                fa = true;
+                subFoldersLoading = false;
+                subFoldersBuilt = true;
 
                 Host.RefreshItemsCount();
 
@@ -386,14 +386,14 @@ namespace ZalbeTia
 
             /// <summary>
             /// Pre-order "next" step. It moves into the first child only when the node has children
-            /// and fb is false. Otherwise it moves to the next sibling, or climbs to the parent and
+            /// and collapsed is false. Otherwise it moves to the next sibling, or climbs to the parent and
             /// asks for the parent's next sibling. At the last node of the tree it returns null.
             /// </summary>
             private ImagesFolderNode m_GetNext(ImagesFolderNode node)
             {
                 if (node == this)
                 {
-                    if (IsHavingChildren && !fb)
+                    if (IsHavingChildren && !collapsed)
                     {
                         foreach (ImagesFolderNode node2 in SubFolders)
                         {
@@ -434,7 +434,7 @@ namespace ZalbeTia
 
             /// <summary>
             /// Pre-order "previous" step. It goes to the previous sibling and then down to its last
-            /// descendant, with each level entered only when that node has children and fb is
+            /// descendant, with each level entered only when that node has children and collapsed is
             /// false. With no previous sibling it returns the parent, except for the root, which
             /// gives null.
             /// </summary>
@@ -449,16 +449,16 @@ namespace ZalbeTia
                         return prev.m_GetPrevious(node);
                     else
                     {
-                        if (ey.IsRoot)
+                        if (parentNode.IsRoot)
                             return null;
-                        return ey;
+                        return parentNode;
                     }
                 }
                 else
                 {
-                    if (IsHavingChildren && !fb)
+                    if (IsHavingChildren && !collapsed)
                     {
-                        List<ImagesFolderNode> folders = sHJhgFGrX;
+                        List<ImagesFolderNode> folders = subFolders;
                         return folders[folders.Count - 1].m_GetPrevious(node);
                     }
                     else
@@ -520,10 +520,10 @@ namespace ZalbeTia
                     (e.X + Host.HorizontallOffset) <
                     Location.X + Host.StylePreferences.GuidesWidth)
                 {
-                    VwmPyKPKp = true;
+                    guideHover = true;
                 }
                 else
-                    VwmPyKPKp = false;
+                    guideHover = false;
 
                 Host.Invalidate();
             }
@@ -546,18 +546,18 @@ namespace ZalbeTia
             {
                 if (!IsRoot)
                 {
-                    NxDuDrDJu = nextNodeLocation;
+                    location = nextNodeLocation;
                     nextNodeLocation.Y += Host.StylePreferences.GuidesHeight;
                     nextNodeLocation.X += Host.LevelIndent;
 
-                    fd = true;
+                    laidOut = true;
                 }
 
                 // Children are placed only when the node is expanded and already built. The root
                 // always places its children.
                 if ((!Collapsed && IsSubFoldersBuilded) || IsRoot)
                 {
-                    foreach (ImagesFolderNode node in sHJhgFGrX)
+                    foreach (ImagesFolderNode node in subFolders)
                     {
                         node.RecountLocation(ref nextNodeLocation);
                     }
@@ -573,7 +573,7 @@ namespace ZalbeTia
 
             internal void SetParentNode(ImagesFolderNode parentNode)
             {
-                this.ey = parentNode;
+                this.parentNode = parentNode;
             }
 
             /// <summary>
@@ -586,7 +586,7 @@ namespace ZalbeTia
                 // its parent link unchanged.
                 if (!this.Contains(imagesFolderNode))
                 {
-                    sHJhgFGrX.Add(imagesFolderNode);
+                    subFolders.Add(imagesFolderNode);
                     imagesFolderNode.SetParentNode(this);
                 }
             }

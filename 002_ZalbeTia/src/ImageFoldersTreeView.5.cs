@@ -39,8 +39,8 @@ namespace ZalbeTia
 
 				// The index must lie between 0 and the current count, or List.Insert throws
 				// ArgumentOutOfRangeException.
-				sHJhgFGrX.Insert(index, imagesFolderNode);
-				imagesFolderNode.iuxYJGbCZ(this);
+				subFolders.Insert(index, imagesFolderNode);
+				imagesFolderNode.SetParentNode(this);
 			}
 
 			/// <summary>
@@ -74,7 +74,7 @@ namespace ZalbeTia
 			{
                 // Removal is by reference, unlike Contains, which compares paths. A node that is
                 // not present is ignored.
-                sHJhgFGrX.Remove(imagesFolderNode);
+                subFolders.Remove(imagesFolderNode);
 			}
 
 			/// <summary>
@@ -85,7 +85,7 @@ namespace ZalbeTia
 			public Int32 IndexOfFolder(ImagesFolderNode imagesFolderNode)
 			{
 				// Uses reference equality, so a different node with the same path gives -1.
-				return sHJhgFGrX.IndexOf(imagesFolderNode);
+				return subFolders.IndexOf(imagesFolderNode);
 			}
 
 			/// <summary>
@@ -96,7 +96,7 @@ namespace ZalbeTia
 			public ImagesFolderNode GetSubFolder(Int32 index)
 			{
 				// Throws ArgumentOutOfRangeException when the index is outside 0 to count minus 1.
-				return sHJhgFGrX[index];
+				return subFolders[index];
 			}
 
 			/// <summary>
@@ -109,9 +109,9 @@ namespace ZalbeTia
 				{
 					// Width is the node height plus the title's text width plus one level indent.
 					// For example, a height of 20, text of 80 and an indent of 16 give 116.
-					XK25qkJb5 = Host.NodeHeight + G.MeasureString(Title, Host.Font).ToSize().Width + Host.NodeLevelIndent;
+					width = Host.NodeHeight + G.MeasureString(Title, Host.Font).ToSize().Width + Host.NodeLevelIndent;
 				}
-				Host.cciVSaAKQ();
+				Host.NodeMaxX();
 			}
 
 			/// <summary>
@@ -194,7 +194,7 @@ namespace ZalbeTia
 						return null;
 					for(int Index = 0; Index < SubFolders.Count; Index++)
 					{
-						ImagesFolderNode CurrentNode = sHJhgFGrX[Index];
+						ImagesFolderNode CurrentNode = subFolders[Index];
 						Located = CurrentNode.Search(location);
 						// The first hit in tree order wins.
 						if(Located != null)
@@ -215,8 +215,8 @@ namespace ZalbeTia
 			{
 				// The path is split relative to root, and the search is then run on the resulting
 				// stack of folders.
-				Stack<DirectoryInfo> Path = Y2N8Hn8Cx(path, root);
-				return RO6kK11cv(Path, exact, null);			
+				Stack<DirectoryInfo> Path = GetStackOfPath(path, root);
+				return RecursiveSearch(Path, exact, null);			
 			}
 
 			/// <summary>
@@ -235,18 +235,18 @@ namespace ZalbeTia
 			{
 				// All cached state is reset before Info is reassigned, so the node reloads from
 				// scratch rather than reusing old results.
-				fe = false;
-				ajq0REjcG = false;
-				aTo2FObmn = false;
-				fa = false;
-				ez = false;
-				cciVSaAKQ = null;
+				subFoldersLoading = false;
+				previewQueued = false;
+				subFoldersQueued = false;
+				subFoldersBuilt = false;
+				previewBuilt = false;
+				previewImage = null;
 				// The child list is emptied here, and the host is told to refresh its layout and
 				// repaint.
-				sHJhgFGrX.Clear();
-				Host.mKFIEpbih();
+				subFolders.Clear();
+				Host.RecalculateLayout();
 				Host.Invalidate();
-				Info = ex;
+				Info = info;
 				if(includeSubfolders)
 				{
 					foreach(ImagesFolderNode CurrentNode in SubFolders)
@@ -262,9 +262,9 @@ namespace ZalbeTia
 			{
 				// This is a new array each call. Changing it does not alter the node's own list,
 				// but the node objects in it are shared.
-				ImagesFolderNode[] Folders = new ImagesFolderNode[sHJhgFGrX.Count];
-				for(int Index = 0; Index < sHJhgFGrX.Count; Index++)
-					Folders[Index] = sHJhgFGrX[Index];
+				ImagesFolderNode[] Folders = new ImagesFolderNode[subFolders.Count];
+				for(int Index = 0; Index < subFolders.Count; Index++)
+					Folders[Index] = subFolders[Index];
 				return Folders;
 			}
 			#endregion
@@ -272,19 +272,19 @@ namespace ZalbeTia
 			public void Dispose()
 			{
 				// The list is set to null at the end, so a second Dispose skips the child loop.
-				if(sHJhgFGrX != null)
+				if(subFolders != null)
 				{
 					// Children are disposed recursively, so disposing a node releases its whole
 					// subtree.
-					for(int Index = 0; Index < sHJhgFGrX.Count; Index++)
+					for(int Index = 0; Index < subFolders.Count; Index++)
 					{
-						ImagesFolderNode CurrentNode = sHJhgFGrX[Index];
+						ImagesFolderNode CurrentNode = subFolders[Index];
 						CurrentNode.Dispose();
 					}
-					sHJhgFGrX.Clear();
-					sHJhgFGrX = null;
+					subFolders.Clear();
+					subFolders = null;
 				}
-				Memory.DisposeObject(cciVSaAKQ);
+				Memory.DisposeObject(previewImage);
 				Memory.DisposeObject(UZXTQR3cO);
 			}
 			#endregion
@@ -294,7 +294,7 @@ namespace ZalbeTia
         /// <summary>
         /// Represents a selection of nodes.
         /// </summary>
-        public class ImagesFolderNodeSelectionList : IEnumerable<ImagesFolderNode>, KsuvubCBjS5NE3SeNh
+        public class ImagesFolderNodeSelectionList : IEnumerable<ImagesFolderNode>, IEditableSelection
         {
             /// <summary>
             /// Holds each node at most once. Duplicates are filtered in Add.
@@ -349,12 +349,12 @@ namespace ZalbeTia
             /// Changing the selection is only possible through the interface, so code that holds
             /// this class directly can only read it.
             /// </summary>
-            void KsuvubCBjS5NE3SeNh.Clear()
+            void IEditableSelection.Clear()
             {
                 Selection.Clear();
             }
 
-            void KsuvubCBjS5NE3SeNh.Add(ImagesFolderNode node)
+            void IEditableSelection.Add(ImagesFolderNode node)
             {
                 // Adding a node that is already selected does nothing, which keeps the order of
                 // the first addition.
@@ -362,7 +362,7 @@ namespace ZalbeTia
                     Selection.Add(node);
             }
 
-            void KsuvubCBjS5NE3SeNh.Remove(ImagesFolderNode node)
+            void IEditableSelection.Remove(ImagesFolderNode node)
             {
                 // Removing a node that is not selected does nothing.
                 if(Contains(node))

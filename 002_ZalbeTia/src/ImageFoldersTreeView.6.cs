@@ -43,28 +43,28 @@ namespace ZalbeTia
 			{
                 // Title height is scaled first, because the body height is what remains of the
                 // unscaled FolderHeight after subtracting it.
-                mPn3nlaWO = Scaled(TitleHeight);
-                IFrmynTO1 = Host.FolderHeight - mPn3nlaWO;
+                _ScaledTitleHeight = Scaled(TitleHeight);
+                _ScaledBodyHeight = Host.FolderHeight - _ScaledTitleHeight;
 				System.Drawing.FontStyle fontStyle;
 
                 fontStyle = System.Drawing.FontStyle.Bold;
 
                 // Font sizes are rounded after scaling and clamped to at least 1, so a small scale
                 // factor never asks for a zero-size font.
-                GW3sLKdN4 = new System.Drawing.Font(TitleFontFamily, (float)Math.Round(ScaledAtLeastOne(TitleFontSize)), fontStyle);
-                Tq1tgEueJ = new System.Drawing.Font(BodyFontFamily, (float)Math.Round(ScaledAtLeastOne(BodyFontSize)));
-                fh = Scaled(Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width);
+                _TitleFont = new System.Drawing.Font(TitleFontFamily, (float)Math.Round(ScaledAtLeastOne(TitleFontSize)), fontStyle);
+                _BodyFont = new System.Drawing.Font(BodyFontFamily, (float)Math.Round(ScaledAtLeastOne(BodyFontSize)));
+                _GuidesWidth = Scaled(Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width);
                 // Only the vertical spacing is scaled here; FolderHeight is added as it stands.
-                XLQEofXpB = Host.FolderHeight + Scaled(Host.VerticalSpacing);
+                _GuidesHeight = Host.FolderHeight + Scaled(Host.VerticalSpacing);
                 // Half of what the plus glyph's width leaves after the pen's width; the cast
                 // truncates, and the result is never below 1.
-                mKFIEpbih = (int)ScaledAtLeastOne((Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width - GuidesPen.Width) * 0.5f);
-                mL3nXufUa = (int)ScaledAtLeastOne((Skin.Skin_ImagesFolderTreeView_Guides_Plus.Height - GuidesPen.Width) * 0.5f);
-                XburJOESk = new Point(fh + Host.FolderHeight, Scaled(3));
-                Pbq6GQcDH = new Point(fh + Host.FolderHeight, Scaled(45));
-                gDfQxQksW.Alignment = System.Drawing.StringAlignment.Near;
-                gDfQxQksW.LineAlignment = System.Drawing.StringAlignment.Center;
-                gDfQxQksW.Trimming = System.Drawing.StringTrimming.EllipsisCharacter;
+                _GuidesHorizontalCenter = (int)ScaledAtLeastOne((Skin.Skin_ImagesFolderTreeView_Guides_Plus.Width - GuidesPen.Width) * 0.5f);
+                _GuidesVerticalCenter = (int)ScaledAtLeastOne((Skin.Skin_ImagesFolderTreeView_Guides_Plus.Height - GuidesPen.Width) * 0.5f);
+                _TitleLocation = new Point(_GuidesWidth + Host.FolderHeight, Scaled(3));
+                _BodyLocation = new Point(_GuidesWidth + Host.FolderHeight, Scaled(45));
+                _TitleFormat.Alignment = System.Drawing.StringAlignment.Near;
+                _TitleFormat.LineAlignment = System.Drawing.StringAlignment.Center;
+                _TitleFormat.Trimming = System.Drawing.StringTrimming.EllipsisCharacter;
             }
 
             private int Scaled(int e)
@@ -98,7 +98,7 @@ namespace ZalbeTia
 			public void Dispose()
 			{
 				// Only this reference is cleared; it is not disposed.
-				hWeHM09Z8 = null;
+				_Host = null;
 
                 if (GuidesPen != null)
                     GuidesPen.Dispose();
@@ -108,16 +108,16 @@ namespace ZalbeTia
                     TitleFontFamily.Dispose();
                 if (BodyFontFamily != null)
                     BodyFontFamily.Dispose();
-                if (gDfQxQksW != null)
-                    gDfQxQksW.Dispose();
-                if (GW3sLKdN4 != null)
-                    GW3sLKdN4.Dispose();
-                if (Tq1tgEueJ != null)
-                    Tq1tgEueJ.Dispose();
+                if (_TitleFormat != null)
+                    _TitleFormat.Dispose();
+                if (_TitleFont != null)
+                    _TitleFont.Dispose();
+                if (_BodyFont != null)
+                    _BodyFont.Dispose();
 			}
         }
 
-        private interface KsuvubCBjS5NE3SeNh
+        private interface IEditableSelection
         {
             void Clear();
             void Add(ImagesFolderNode nodeWithoutChildren);

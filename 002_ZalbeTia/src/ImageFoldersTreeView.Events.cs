@@ -15,19 +15,18 @@ namespace ZalbeTia
 		public delegate void SelectionDroppedHandler(object sender, SelectionDropEventArgs e);
 
 		/// <summary>Sets a scroll bar's properties on the control's thread.</summary>
-		private delegate void WmWL5W6xrPjO8Ztpmc(ScrollBar scroll, k6svOU7YgTYk0EASFc properties);
+		private delegate void SetScrollbarPropertiesHandler(ScrollBar scroll, ScrollbarProperties properties);
 
 		/// <summary>
-		/// Scroll bar settings: RO6kK11cv Minimum, Y2N8Hn8Cx Maximum, hWeHM09Z8 LargeChange,
-		/// gDfQxQksW SmallChange, mPn3nlaWO Visible.
+		/// Scroll bar settings: Minimum, Maximum, LargeChange, SmallChange and Visible.
 		/// </summary>
-		private class k6svOU7YgTYk0EASFc
+		private class ScrollbarProperties
 		{
-			public int RO6kK11cv;
-			public int Y2N8Hn8Cx;
-			public int hWeHM09Z8;
-			public int gDfQxQksW;
-			public bool mPn3nlaWO;
+			public int Minimum;
+			public int Maximum;
+			public int LargeChange;
+			public int SmallChange;
+			public bool Visible;
 		}
 
 		/// <summary>

@@ -10,45 +10,44 @@ namespace ZalbeTia
 	public sealed partial class ImageFoldersTreeView
 	{
 		/// <summary>
-		/// The node's state: its folder, sub-folders, layout and loading flags. The partial files
-		/// .4 and .5 use these under the names below.
+		/// The node's state: its folder, sub-folders, layout and loading flags.
 		/// </summary>
 		public partial class ImagesFolderNode
 		{
 			#region Fields
 			private ImageFoldersTreeView host;
 			/// <summary>The sub-folder nodes.</summary>
-			private List<ImagesFolderNode> sHJhgFGrX = new List<ImagesFolderNode>();
+			private List<ImagesFolderNode> subFolders = new List<ImagesFolderNode>();
 			/// <summary>The parent node (null for the root).</summary>
-			private ImagesFolderNode ey;
+			private ImagesFolderNode parentNode;
 			/// <summary>The folder.</summary>
-			private DirectoryInfo ex;
+			private DirectoryInfo info;
 			/// <summary>The folder's files matching the host's search patterns.</summary>
-			private FolderData iepF0dknJ;
+			private FolderData folderData;
 			/// <summary>The preview (a few of the folder's pictures).</summary>
-			private Bitmap cciVSaAKQ;
+			private Bitmap previewImage;
 			/// <summary>A rendering kept with the preview; disposed with the node.</summary>
 			private Bitmap UZXTQR3cO;
 			/// <summary>The preview is queued or built.</summary>
-			private bool ajq0REjcG;
+			private bool previewQueued;
 			/// <summary>The preview was built.</summary>
-			private bool ez;
+			private bool previewBuilt;
 			/// <summary>The sub-folders are queued to be read.</summary>
-			private bool aTo2FObmn;
+			private bool subFoldersQueued;
 			/// <summary>The sub-folders are being read.</summary>
-			private bool fe;
+			private bool subFoldersLoading;
 			/// <summary>The sub-folders were read.</summary>
-			private bool fa;
+			private bool subFoldersBuilt;
 			/// <summary>The node is collapsed.</summary>
-			private bool fb = true;
+			private bool collapsed = true;
 			/// <summary>The node has been laid out (Location is valid).</summary>
-			private bool fd;
+			private bool laidOut;
 			/// <summary>Top left of the node in tree coordinates.</summary>
-			private Point NxDuDrDJu;
+			private Point location;
 			/// <summary>Width of the node.</summary>
-			private int XK25qkJb5;
+			private int width;
 			/// <summary>The mouse is over the node's guide (plus/minus).</summary>
-			private bool VwmPyKPKp;
+			private bool guideHover;
 			#endregion
 
 			#region Constructors
@@ -58,7 +57,7 @@ namespace ZalbeTia
 			public ImagesFolderNode(ImageFoldersTreeView host)
 			{
 				this.host = host;
-				fb = false;
+				collapsed = false;
 			}
 
 			/// <summary>
@@ -67,7 +66,7 @@ namespace ZalbeTia
 			public ImagesFolderNode(ImageFoldersTreeView host, ImagesFolderNode parent)
 			{
 				this.host = host;
-				ey = parent;
+				parentNode = parent;
 			}
 			#endregion
 
@@ -79,12 +78,12 @@ namespace ZalbeTia
 
 			public ImagesFolderNode Parent
 			{
-				get { return ey; }
+				get { return parentNode; }
 			}
 
 			public List<ImagesFolderNode> SubFolders
 			{
-				get { return sHJhgFGrX; }
+				get { return subFolders; }
 			}
 
 			/// <summary>
@@ -92,33 +91,33 @@ namespace ZalbeTia
 			/// </summary>
 			public DirectoryInfo Info
 			{
-				get { return ex; }
+				get { return info; }
 				set
 				{
-					ex = value;
-					iepF0dknJ = new FolderData(value.FullName, Host.SearchPatterns);
+					info = value;
+					folderData = new FolderData(value.FullName, Host.SearchPatterns);
 					Measure();
 				}
 			}
 
 			public string Title
 			{
-				get { return ex != null ? ex.Name : string.Empty; }
+				get { return info != null ? info.Name : string.Empty; }
 			}
 
 			public bool IsRoot
 			{
-				get { return ey == null; }
+				get { return parentNode == null; }
 			}
 
 			public bool IsHavingChildren
 			{
-				get { return sHJhgFGrX != null && sHJhgFGrX.Count > 0; }
+				get { return subFolders != null && subFolders.Count > 0; }
 			}
 
 			public bool IsSubFoldersBuilded
 			{
-				get { return fa; }
+				get { return subFoldersBuilt; }
 			}
 
 			public bool IsSelected
@@ -128,17 +127,17 @@ namespace ZalbeTia
 
 			public int Index
 			{
-				get { return ey == null ? -1 : ey.IndexOfFolder(this); }
+				get { return parentNode == null ? -1 : parentNode.IndexOfFolder(this); }
 			}
 
 			public Point Location
 			{
-				get { return NxDuDrDJu; }
+				get { return location; }
 			}
 
 			public int Width
 			{
-				get { return XK25qkJb5; }
+				get { return width; }
 			}
 
 			/// <summary>
@@ -146,15 +145,15 @@ namespace ZalbeTia
 			/// </summary>
 			public bool Collapsed
 			{
-				get { return fb; }
+				get { return collapsed; }
 				set
 				{
-					if (fb == value)
+					if (collapsed == value)
 						return;
-					fb = value;
-					if (!fb)
+					collapsed = value;
+					if (!collapsed)
 						QueueSubFolders();
-					Host.mKFIEpbih();
+					Host.RecalculateLayout();
 					Host.Invalidate();
 				}
 			}
@@ -166,12 +165,12 @@ namespace ZalbeTia
 			{
 				get
 				{
-					if (IsRoot || !fd)
+					if (IsRoot || !laidOut)
 						return false;
-					for (ImagesFolderNode parent = ey; parent != null && !parent.IsRoot; parent = parent.ey)
-						if (parent.fb)
+					for (ImagesFolderNode parent = parentNode; parent != null && !parent.IsRoot; parent = parent.parentNode)
+						if (parent.collapsed)
 							return false;
-					int y = NxDuDrDJu.Y + Host.VerticalOffset;
+					int y = location.Y + Host.VerticalOffset;
 					return y + Host.FolderHeight > 0 && y < Host.Height;
 				}
 			}
@@ -185,46 +184,9 @@ namespace ZalbeTia
 				{
 					if (!IsVisible)
 						return false;
-					int y = NxDuDrDJu.Y + Host.VerticalOffset;
+					int y = location.Y + Host.VerticalOffset;
 					return y >= 0 && y + Host.FolderHeight <= Host.Height;
 				}
-			}
-			#endregion
-
-			#region Methods under their second names
-			private void iuxYJGbCZ(ImagesFolderNode parentNode)
-			{
-				SetParentNode(parentNode);
-			}
-
-			internal bool mKFIEpbih(MouseEventArgs e)
-			{
-				return MouseDown(e);
-			}
-
-			internal void mL3nXufUa(MouseEventArgs e)
-			{
-				MouseMove(e);
-			}
-
-			internal void XburJOESk(MouseEventArgs e)
-			{
-				Click(e);
-			}
-
-			internal void Pbq6GQcDH(ref Point nextNodeLocation)
-			{
-				RecountLocation(ref nextNodeLocation);
-			}
-
-			private ImagesFolderNode RO6kK11cv(Stack<DirectoryInfo> stack, bool includeDisabled, ImagesFolderNode finded)
-			{
-				return RecursiveSearch(stack, includeDisabled, finded);
-			}
-
-			private Stack<DirectoryInfo> Y2N8Hn8Cx(string path, string path2)
-			{
-				return GetStackOfPath(path, path2);
 			}
 			#endregion
 
@@ -234,9 +196,9 @@ namespace ZalbeTia
 			/// </summary>
 			private void QueueSubFolders()
 			{
-				if (IsRoot || fa || aTo2FObmn || ex == null)
+				if (IsRoot || subFoldersBuilt || subFoldersQueued || info == null)
 					return;
-				aTo2FObmn = true;
+				subFoldersQueued = true;
 				Host.loadQueue.EnqueueThread(new Dranefen.General.Threading.QueuedThreadStart(BuildSubFolderNodes));
 			}
 
@@ -245,9 +207,9 @@ namespace ZalbeTia
 			/// </summary>
 			private void QueuePreview()
 			{
-				if (ajq0REjcG || iepF0dknJ == null)
+				if (previewQueued || folderData == null)
 					return;
-				ajq0REjcG = true;
+				previewQueued = true;
 				Host.loadQueue.EnqueueThread(new Dranefen.General.Threading.QueuedThreadStart(RebuildPreview));
 			}
 
@@ -257,22 +219,22 @@ namespace ZalbeTia
 			/// </summary>
 			internal void Draw(PaintEventArgs e)
 			{
-				if (!IsRoot && fd)
+				if (!IsRoot && laidOut)
 				{
-					int x = NxDuDrDJu.X - Host.HorizontallOffset;
-					int y = NxDuDrDJu.Y + Host.VerticalOffset;
+					int x = location.X - Host.HorizontallOffset;
+					int y = location.Y + Host.VerticalOffset;
 					int height = Host.FolderHeight;
 
 					if (y + height > 0 && y < Host.Height)
 					{
-						DrawNode(e, new Rectangle(x, y, Math.Max(XK25qkJb5, height), height));
+						DrawNode(e, new Rectangle(x, y, Math.Max(width, height), height));
 						QueuePreview();
 						QueueSubFolders();
 					}
 				}
 
-				if ((IsRoot || (!fb && fa)) && sHJhgFGrX != null)
-					foreach (ImagesFolderNode node in sHJhgFGrX.ToArray())
+				if ((IsRoot || (!collapsed && subFoldersBuilt)) && subFolders != null)
+					foreach (ImagesFolderNode node in subFolders.ToArray())
 						node.Draw(e);
 			}
 
@@ -292,9 +254,9 @@ namespace ZalbeTia
 				int guideX = bounds.X + style.GuidesHorizontalCenter;
 				int centerY = bounds.Y + bounds.Height / 2;
 				DrawDottedLines(e, this, bounds.Y - Host.VerticalOffset, new Size(bounds.Width, style.GuidesHeight), new Point(style.GuidesHorizontalCenter - Host.HorizontallOffset, 0));
-				if (!ey.IsRoot)
+				if (!parentNode.IsRoot)
 				{
-					int parentGuideX = ey.Location.X - Host.HorizontallOffset + style.GuidesHorizontalCenter;
+					int parentGuideX = parentNode.Location.X - Host.HorizontallOffset + style.GuidesHorizontalCenter;
 					g.DrawLine(style.GuidesPen, parentGuideX, bounds.Y - (style.GuidesHeight - bounds.Height), parentGuideX, centerY);
 					g.DrawLine(style.GuidesPen, parentGuideX, centerY, bounds.X, centerY);
 				}
@@ -303,17 +265,17 @@ namespace ZalbeTia
 					Bitmap plus = Skin.Skin_ImagesFolderTreeView_Guides_Plus;
 					Rectangle glyph = new Rectangle(bounds.X, centerY - style.GuidesWidth / 2, style.GuidesWidth, style.GuidesWidth);
 					g.DrawImage(plus, glyph);
-					if (!fb)
+					if (!collapsed)
 						g.FillRectangle(new SolidBrush(titleFont), glyph.X + 2, glyph.Y + glyph.Height / 2 - 1, glyph.Width - 4, 2);
-					if (VwmPyKPKp)
+					if (guideHover)
 						g.DrawRectangle(style.FocusPen, glyph);
 				}
-				else if (fe || (aTo2FObmn && !fa))
+				else if (subFoldersLoading || (subFoldersQueued && !subFoldersBuilt))
 					g.DrawImage(Skin.Skin_ImagesFolderTreeView_ProcessingSubFolders, new Rectangle(bounds.X, centerY - style.GuidesWidth / 2, style.GuidesWidth, style.GuidesWidth));
 
 				// Preview
 				Rectangle preview = new Rectangle(bounds.X + style.GuidesWidth, bounds.Y, bounds.Height, bounds.Height);
-				Bitmap image = cciVSaAKQ;
+				Bitmap image = previewImage;
 				if (image != null)
 					g.DrawImage(image, preview);
 

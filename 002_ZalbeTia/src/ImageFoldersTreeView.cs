@@ -72,13 +72,13 @@ namespace ZalbeTia
 
 		public ImageFoldersTreeView()
 		{
-			ajq0REjcG();
+			InitializeComponent();
 			root = new ImagesFolderNode(this);
-			XburJOESk();
+			InitializeScrollBars();
 			stylePreferences = new StylePreferencesStructure(this);
 			StylePreferences.MatchStyles();
 			SetStyle(ControlStyles.Selectable, true);
-			RO6kK11cv();
+			InitializeSearchPanel();
 		}
 
 		private void HideSearchPanel(object sender, MouseEventArgs e)
@@ -208,11 +208,11 @@ namespace ZalbeTia
 				return;
 
 			Point size = new Point(0, 0);
-			root.Pbq6GQcDH(ref size);
+			root.RecountLocation(ref size);
 			contentHeight = size.Y;
 
-			eq();
-			cciVSaAKQ();
+			UpdateViewPortForScrollbarsa();
+			NodeMaxX();
 		}
 
 		public void AddFolder(string path)
@@ -251,7 +251,7 @@ namespace ZalbeTia
 			return root.SubFolders;
 		}
 
-		private KsuvubCBjS5NE3SeNh SelectionItems
+		private IEditableSelection SelectionItems
 		{
 			get
 			{
