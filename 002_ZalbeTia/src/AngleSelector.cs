@@ -156,14 +156,14 @@ namespace ZalbeTia
 			fcx = pt.X - (Width / 2.0f);
 			fcy = (iHalfHeight / 2.0f) - pt.Y;
 
-			double num4 = fr * fcy;
-			double num3 = Math.Sqrt (fr * fr);
-			double num2 = fcx * fcx + fcy * fcy;
-			double num1 = Math.Sqrt (num2);
+			double dotProduct = fr * fcy;
+			double upLength = Math.Sqrt (fr * fr);
+			double squaredDistance = fcx * fcx + fcy * fcy;
+			double distance = Math.Sqrt (squaredDistance);
 
 			// The angle comes from the cosine between the up vector and the mouse vector, so it
 			// only spans 0 to 180.
-			double angle = Math.Acos (num4 / (num3 * num1));
+			double angle = Math.Acos (dotProduct / (upLength * distance));
 
 			int iAngle = (int)(angle * 180 / Math.PI);
 			// Acos cannot tell left from right, so the left half is mirrored to 181 to 359.
