@@ -254,11 +254,9 @@ namespace ZalbeTia
                 iterator.Select();
             }
 
-            ImagesFolderNode lastNode = second;
-
             // The lower end is selected after the loop, so the span also covers the case where
             // both ends are the same node.
-            lastNode.Select();
+            second.Select();
         }
         #endregion keydown
 

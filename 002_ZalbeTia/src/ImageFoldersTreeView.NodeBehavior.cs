@@ -199,8 +199,7 @@ namespace ZalbeTia
             {
                 if (angle != 0)
                 {
-                    Matrix mx = null;
-                    mx = gfx.Transform;
+                    Matrix mx = gfx.Transform;
                     mx.RotateAt(angle,
                         new PointF(pos.X + (size.Width / 2), pos.Y + (size.Height / 2)));
                     gfx.Transform = mx;

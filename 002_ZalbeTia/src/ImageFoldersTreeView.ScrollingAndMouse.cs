@@ -308,7 +308,7 @@ namespace ZalbeTia
                                     if (lastSelectedNode == null)
                                         lastSelectedNode = root.SubFolders[0];
 
-                                    if ((object)lastSelectedNode != (object)n)
+                                    if (lastSelectedNode != n)
                                     {
                                         // Range mode replaces the selection, while MultipleRange
                                         // adds the range to it.
@@ -423,7 +423,7 @@ namespace ZalbeTia
                 Cursor = CustomCursors.Hand;
 
                 // The hover event fires only when the hovered node changes, not on every move.
-                if ((object)HoverNode != (object)nodex)
+                if (HoverNode != nodex)
                 {
                     this.hoverNode = nodex;
                     Invalidate();

@@ -217,8 +217,7 @@ namespace ZalbeTia
 
 		public void AddFolder(string path)
 		{
-			ImagesFolderNode parent = null;
-			Create(parent, path);
+			Create(null, path);
 		}
 
 		public void RemoveFolder(ImagesFolderNode node)
@@ -237,9 +236,8 @@ namespace ZalbeTia
 
 		public bool IsPathInList(string path)
 		{
-			string fullPath = path;
 			string rootPath = (new DirectoryInfo(path)).Root.FullName;
-			ImagesFolderNode node = root.Search(fullPath, rootPath, true);
+			ImagesFolderNode node = root.Search(path, rootPath, true);
 
 			if (node != null)
 				return true;

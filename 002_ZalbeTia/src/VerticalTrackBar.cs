@@ -64,15 +64,11 @@ namespace ZalbeTia
 					OnTrackScrolling(this, EventArgs.Empty);
 					break;
 				case Keys.Prior:
-					int i = Value;
-					int l = LargeChange;
-					Value = i - l;
+					Value = Value - LargeChange;
 					OnTrackScrolling(this, EventArgs.Empty);
 					break;
 				case Keys.Next:
-					int i2 = Value;
-					int l2 = LargeChange;
-					Value = i2 + l2;
+					Value = Value + LargeChange;
 					OnTrackScrolling(this, EventArgs.Empty);
 					break;
 			}

@@ -248,8 +248,7 @@ namespace ZalbeTia.Components
             Control ctrl = sender as Control;
             try
             {
-                Control ctrl1 = ctrl;
-                m_TI.hwnd = ctrl1.Handle;
+                m_TI.hwnd = ctrl.Handle;
                 m_TitlePtr = Marshal.AllocHGlobal(m_TI.cbSize);
                 Marshal.StructureToPtr(m_TI, m_TitlePtr, false);
                 NativeMethods.SendMessage(m_Handle, 1077, (IntPtr) 0, m_TitlePtr);

@@ -66,8 +66,7 @@ namespace ZalbeTia.Controls
             }
             set
             {
-                bool flag = value;
-                base.Pushed = flag;
+                base.Pushed = value;
             }
         }
 
@@ -88,16 +87,14 @@ namespace ZalbeTia.Controls
                     }
                     if (this.HideDirection == HideDirectionTypes.Left)
                     {
-                        bool flag = this.Control.Visible;
-                        if (!flag)
+                        if (!this.Control.Visible)
                         {
                             return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Right;
                         }
                     }
                     if (this.HideDirection == HideDirectionTypes.Right)
                     {
-                        bool flag2 = this.Control.Visible;
-                        if (!flag2)
+                        if (!this.Control.Visible)
                         {
                             return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Left;
                         }
@@ -112,16 +109,14 @@ namespace ZalbeTia.Controls
                     }
                     if (this.HideDirection == HideDirectionTypes.Up)
                     {
-                        bool flag3 = this.Control.Visible;
-                        if (!flag3)
+                        if (!this.Control.Visible)
                         {
                             return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Down;
                         }
                     }
                     if (this.HideDirection == HideDirectionTypes.Down)
                     {
-                        bool flag4 = this.Control.Visible;
-                        if (!flag4)
+                        if (!this.Control.Visible)
                         {
                             return Dranefen.Skin.Skin.Skin_Graphics_ControlHider_Up;
                         }
@@ -293,11 +288,9 @@ namespace ZalbeTia.Controls
                 {
                     SkinnedForm form1 = (SkinnedForm)this.FindForm();
                     string path = form1.SkinDesign.IconButton.Path;
-                    bool flag3 = !string.IsNullOrEmpty(path);
-                    if (flag3)
+                    if (!string.IsNullOrEmpty(path))
                     {
-                        SkinnedForm form2 = form1;
-                        return form2.SkinDesign.IconButton.Path;
+                        return form1.SkinDesign.IconButton.Path;
                     }
                 }
                 return this.m_DefaultSkinPath;
