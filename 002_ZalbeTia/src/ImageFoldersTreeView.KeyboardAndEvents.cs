@@ -284,8 +284,8 @@ namespace ZalbeTia
         /// <param name="e">忽略</param>
         protected override void OnResize(System.EventArgs e)
         {
-            // UpdateViewPortForScrollbarsa runs before NodeMaxX, and both run before the base class raises Resize.
-            this.UpdateViewPortForScrollbarsa();
+            // UpdateViewPortForScrollbars runs before NodeMaxX, and both run before the base class raises Resize.
+            this.UpdateViewPortForScrollbars();
             this.NodeMaxX();
             base.OnResize(e);
             return;
@@ -345,9 +345,9 @@ namespace ZalbeTia
         public event ImagesFolderNodeHandler ImageFolderNodeMouseDown
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { this.folderSelectedHandler += value; }
+            add { this.folderMouseDownHandler += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { this.folderSelectedHandler -= value; }
+            remove { this.folderMouseDownHandler -= value; }
         }
         /// <summary>
         /// Invokes the OnNodeMouseDown-event-handler
@@ -356,9 +356,9 @@ namespace ZalbeTia
         /// <param name="e">事件本身引數</param>
         private void OnImageFolderNodeMouseDown(Object sender, ImagesFolderNodeEventArgs e)
         {
-            if (this.folderSelectedHandler != null)
+            if (this.folderMouseDownHandler != null)
             {
-                folderSelectedHandler(sender, e);
+                folderMouseDownHandler(sender, e);
             }
         }
 

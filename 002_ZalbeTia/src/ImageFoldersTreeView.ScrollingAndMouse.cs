@@ -153,7 +153,7 @@ namespace ZalbeTia
             this.Focus();
         }
 
-        private void UpdateViewPortForScrollbarsa()
+        private void UpdateViewPortForScrollbars()
         {
             ScrollbarProperties vVScrollProperties = new ScrollbarProperties();
 

@@ -33,7 +33,7 @@ namespace ZalbeTia
 		internal int contentHeight;
 		private int scrollValue;
 		private ImagesFolderContextMenuShowHandler imagesFolderContextMenuShowHandler;
-		private ImagesFolderNodeHandler folderSelectedHandler;
+		private ImagesFolderNodeHandler folderMouseDownHandler;
 		private ImagesFolderNodeHandler folderExpandedHandler;
 		private ImagesFolderNodeHandler folderCollapsedHandler;
 		private ImagesFolderNodeHandler folderClickHandler;
@@ -211,7 +211,7 @@ namespace ZalbeTia
 			root.RecountLocation(ref size);
 			contentHeight = size.Y;
 
-			UpdateViewPortForScrollbarsa();
+			UpdateViewPortForScrollbars();
 			NodeMaxX();
 		}
 
