@@ -33,7 +33,7 @@ namespace ZalbeTia
 		internal int contentHeight;
 		private int scrollValue;
 		private ImagesFolderContextMenuShowHandler imagesFolderContextMenuShowHandler;
-		private ImagesFolderNodeHandler folderSelectedHandler;
+		private ImagesFolderNodeHandler folderMouseDownHandler;
 		private ImagesFolderNodeHandler folderExpandedHandler;
 		private ImagesFolderNodeHandler folderCollapsedHandler;
 		private ImagesFolderNodeHandler folderClickHandler;
@@ -72,13 +72,13 @@ namespace ZalbeTia
 
 		public ImageFoldersTreeView()
 		{
-			ajq0REjcG();
+			InitializeComponent();
 			root = new ImagesFolderNode(this);
-			XburJOESk();
+			InitializeScrollBars();
 			stylePreferences = new StylePreferencesStructure(this);
 			StylePreferences.MatchStyles();
 			SetStyle(ControlStyles.Selectable, true);
-			RO6kK11cv();
+			InitializeSearchPanel();
 		}
 
 		private void HideSearchPanel(object sender, MouseEventArgs e)
@@ -208,17 +208,16 @@ namespace ZalbeTia
 				return;
 
 			Point size = new Point(0, 0);
-			root.Pbq6GQcDH(ref size);
+			root.RecountLocation(ref size);
 			contentHeight = size.Y;
 
-			eq();
-			cciVSaAKQ();
+			UpdateViewPortForScrollbars();
+			NodeMaxX();
 		}
 
 		public void AddFolder(string path)
 		{
-			ImagesFolderNode parent = null;
-			Create(parent, path);
+			Create(null, path);
 		}
 
 		public void RemoveFolder(ImagesFolderNode node)
@@ -237,9 +236,8 @@ namespace ZalbeTia
 
 		public bool IsPathInList(string path)
 		{
-			string fullPath = path;
 			string rootPath = (new DirectoryInfo(path)).Root.FullName;
-			ImagesFolderNode node = root.Search(fullPath, rootPath, true);
+			ImagesFolderNode node = root.Search(path, rootPath, true);
 
 			if (node != null)
 				return true;
@@ -251,7 +249,7 @@ namespace ZalbeTia
 			return root.SubFolders;
 		}
 
-		private KsuvubCBjS5NE3SeNh SelectionItems
+		private IEditableSelection SelectionItems
 		{
 			get
 			{
