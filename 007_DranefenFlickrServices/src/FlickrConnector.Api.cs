@@ -90,7 +90,7 @@ namespace Dranefen.FlickrServices
 		public string Auth_CalcUrl(string frob, PermissionLevels perms)
 		{
 			string level = perms.ToString().ToLowerInvariant();
-			string signature = LxL8dMFMMGt8b9BY0w.RequestHelpers.Md5Hash(sharedSecret + "api_key" + apiKey + "frob" + frob + "perms" + level);
+			string signature = RequestHelpers.Md5Hash(sharedSecret + "api_key" + apiKey + "frob" + frob + "perms" + level);
 			return AuthUrl + "?api_key=" + apiKey + "&perms=" + level + "&frob=" + frob + "&api_sig=" + signature;
 		}
 
@@ -173,7 +173,7 @@ namespace Dranefen.FlickrServices
 		{
 			Hashtable ht = new Hashtable();
 			ht.Add("method", "flickr.photos.recentlyUpdated");
-			ht.Add("min_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime(min_date));
+			ht.Add("min_date", RequestHelpers.ToUnixTime(min_date));
 			return this.GetPhotosPage(ht, extras, per_page, page);
 		}
 
@@ -195,10 +195,10 @@ namespace Dranefen.FlickrServices
 				ht.Add("tag_mode", tag_mode == TagModes.All ? "all" : "any");
 			}
 			if (!string.IsNullOrEmpty(text)) ht.Add("text", text);
-			if (min_upload_date != DateTime.MinValue) ht.Add("min_upload_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime(min_upload_date));
-			if (max_upload_date != DateTime.MinValue) ht.Add("max_upload_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime(max_upload_date));
-			if (min_taken_date != DateTime.MinValue) ht.Add("min_taken_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken(min_taken_date));
-			if (max_taken_date != DateTime.MinValue) ht.Add("max_taken_date", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken(max_taken_date));
+			if (min_upload_date != DateTime.MinValue) ht.Add("min_upload_date", RequestHelpers.ToUnixTime(min_upload_date));
+			if (max_upload_date != DateTime.MinValue) ht.Add("max_upload_date", RequestHelpers.ToUnixTime(max_upload_date));
+			if (min_taken_date != DateTime.MinValue) ht.Add("min_taken_date", RequestHelpers.ToDateTaken(min_taken_date));
+			if (max_taken_date != DateTime.MinValue) ht.Add("max_taken_date", RequestHelpers.ToDateTaken(max_taken_date));
 			if (!string.IsNullOrEmpty(license)) ht.Add("license", license);
 			if (!string.IsNullOrEmpty(media)) ht.Add("media", media);
 			// asked anew each time: the account's own photos are searched, and an upload or a new tag changes them
@@ -292,10 +292,10 @@ namespace Dranefen.FlickrServices
 			Hashtable ht = new Hashtable();
 			ht.Add("method", "flickr.photos.setDates");
 			ht.Add("photo_id", photo_id);
-			if (date_posted != DateTime.MinValue) ht.Add("date_posted", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime(date_posted));
+			if (date_posted != DateTime.MinValue) ht.Add("date_posted", RequestHelpers.ToUnixTime(date_posted));
 			if (date_taken != DateTime.MinValue)
 			{
-				ht.Add("date_taken", LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken(date_taken));
+				ht.Add("date_taken", RequestHelpers.ToDateTaken(date_taken));
 				ht.Add("date_taken_granularity", ((int)date_taken_granularity).ToString());
 			}
 			this.DoWrite(ht);

@@ -376,7 +376,7 @@ namespace Dranefen.FlickrServices
 				CacheItem cachedItem;
 				if ((cachedItem = cachingManager.FindBufferedItem(callerSpecificUrl)) != null)
 				{
-					if (cachedItem.GetContentType() == ELNuYdo7ME2XwL1900.CacheContentType.Text) // if text encoding
+					if (cachedItem.GetContentType() == Dranefen.FlickrServices.Caching.CacheContentType.Text) // if text encoding
 						return Encoding.UTF8.GetString(cachedItem.GetData()); // return it
 
 					// Weird, not text so forget
@@ -435,7 +435,7 @@ namespace Dranefen.FlickrServices
 					break;
 			}
 
-			return new CacheItem(cachingFolder, key, expires, System.Text.Encoding.UTF8.GetBytes(response), ELNuYdo7ME2XwL1900.CacheContentType.Text);
+			return new CacheItem(cachingFolder, key, expires, System.Text.Encoding.UTF8.GetBytes(response), Dranefen.FlickrServices.Caching.CacheContentType.Text);
 		}
 
 		private string BuildUrl(Hashtable arguments, string authToken)
@@ -476,7 +476,7 @@ namespace Dranefen.FlickrServices
 
 				w_Url.Append('=');
 
-				w_Url.Append(LxL8dMFMMGt8b9BY0w.RequestHelpers.UrlEncode((String)arguments[w_Key]));
+				w_Url.Append(RequestHelpers.UrlEncode((String)arguments[w_Key]));
 
 				w_ArgsSorted.Append(w_Key);
 				w_ArgsSorted.Append(arguments[w_Key]);
@@ -489,7 +489,7 @@ namespace Dranefen.FlickrServices
 				if (w_Url.Length > (baseUrl.Length+1))
 					w_Url.Append('&');
 				w_Url.Append(EncodedLiterals.Decode("YQBwAGkAXwBzAGkAZwA9AA=="));
-				w_Url.Append(LxL8dMFMMGt8b9BY0w.RequestHelpers.Md5Hash(w_ArgsSorted.ToString()));
+				w_Url.Append(RequestHelpers.Md5Hash(w_ArgsSorted.ToString()));
 			}
 
 			return w_Url.ToString();

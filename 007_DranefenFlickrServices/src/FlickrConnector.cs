@@ -6,7 +6,7 @@ namespace Dranefen.FlickrServices {
 	using System.Security.Cryptography;
 
 	using ArrayList = System.Collections.ArrayList;
-	using ApiMethod = eiNJI4eV0NBPVyn2Fh.ServiceCall;
+	using ApiMethod = Dranefen.FlickrServices.ServiceCall;
 
 	#region FlickrConnector Class
 	/// <summary>
@@ -192,13 +192,13 @@ namespace Dranefen.FlickrServices {
 				);
 
 			if( min_upload_date != DateTime.MinValue ) 
-				ht.Add( RequestNames.Decode(MinUploadDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime( min_upload_date ) );
+				ht.Add( RequestNames.Decode(MinUploadDateKey.Encoded), RequestHelpers.ToUnixTime( min_upload_date ) );
 			if( max_upload_date != DateTime.MinValue ) 
-				ht.Add( EncodedLiterals.Decode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime( max_upload_date ) );
+				ht.Add( EncodedLiterals.Decode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), RequestHelpers.ToUnixTime( max_upload_date ) );
 			if( min_taken_date != DateTime.MinValue ) 
-				ht.Add( RequestNames.Decode(MinTakenDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken( min_taken_date ) );
+				ht.Add( RequestNames.Decode(MinTakenDateKey.Encoded), RequestHelpers.ToDateTaken( min_taken_date ) );
 			if( max_taken_date != DateTime.MinValue ) 
-				ht.Add( RequestNames.Decode(MaxTakenDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken( max_taken_date ) );
+				ht.Add( RequestNames.Decode(MaxTakenDateKey.Encoded), RequestHelpers.ToDateTaken( max_taken_date ) );
 			if( privacy_filter != PrivacyFilters.None ) 
 				ht.Add( RequestNames.Decode(PrivacyFilterKey.Encoded), ((int)privacy_filter).ToString() );
 			if( (extras != null) && (extras != string.Empty)) ht.Add(RequestNames.Decode(ExtrasKey.Encoded), extras);
@@ -273,13 +273,13 @@ namespace Dranefen.FlickrServices {
 				);
 
 			if( min_upload_date != DateTime.MinValue ) 
-				ht.Add( RequestNames.Decode(MinUploadDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime( min_upload_date ) );
+				ht.Add( RequestNames.Decode(MinUploadDateKey.Encoded), RequestHelpers.ToUnixTime( min_upload_date ) );
 			if( max_upload_date != DateTime.MinValue ) 
-				ht.Add( EncodedLiterals.Decode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToUnixTime( max_upload_date ) );
+				ht.Add( EncodedLiterals.Decode("bQBhAHgAXwB1AHAAbABvAGEAZABfAGQAYQB0AGUA"), RequestHelpers.ToUnixTime( max_upload_date ) );
 			if( min_taken_date != DateTime.MinValue ) 
-				ht.Add( RequestNames.Decode(MinTakenDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken( min_taken_date ) );
+				ht.Add( RequestNames.Decode(MinTakenDateKey.Encoded), RequestHelpers.ToDateTaken( min_taken_date ) );
 			if( max_taken_date != DateTime.MinValue ) 
-				ht.Add( RequestNames.Decode(MaxTakenDateKey.Encoded), LxL8dMFMMGt8b9BY0w.RequestHelpers.ToDateTaken( max_taken_date ) );
+				ht.Add( RequestNames.Decode(MaxTakenDateKey.Encoded), RequestHelpers.ToDateTaken( max_taken_date ) );
 			if( privacy_filter != PrivacyFilters.None ) 
 				ht.Add( RequestNames.Decode(PrivacyFilterKey.Encoded), ((int)privacy_filter).ToString() );
 			if( (extras != null) && (extras != string.Empty)) ht.Add(RequestNames.Decode(ExtrasKey.Encoded), extras);

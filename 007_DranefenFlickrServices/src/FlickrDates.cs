@@ -51,10 +51,8 @@ namespace Dranefen.FlickrServices
 	}
 }
 
-namespace LxL8dMFMMGt8b9BY0w
+namespace Dranefen.FlickrServices
 {
-	using Dranefen.FlickrServices;
-
 	/// <summary>
 	/// Request helpers of FlickrConnector: a date as Unix time, a date as "yyyy-MM-dd HH:mm:ss",
 	/// URL encoding, lower-case hex MD5 of the UTF-8 text (the request signature).

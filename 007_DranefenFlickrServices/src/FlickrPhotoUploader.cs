@@ -69,7 +69,7 @@ namespace Dranefen.FlickrServices
 				StringBuilder signed = new StringBuilder(connector.SharedSecret);
 				foreach (KeyValuePair<string, string> field in fields)
 					signed.Append(field.Key).Append(field.Value);
-				fields.Add("api_sig", LxL8dMFMMGt8b9BY0w.RequestHelpers.Md5Hash(signed.ToString()));
+				fields.Add("api_sig", RequestHelpers.Md5Hash(signed.ToString()));
 			}
 
 			string boundary = "----------" + DateTime.Now.Ticks.ToString("x");

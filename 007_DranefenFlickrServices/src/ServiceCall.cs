@@ -1,6 +1,4 @@
-global using ServiceCall = eiNJI4eV0NBPVyn2Fh.ServiceCall;
-
-namespace eiNJI4eV0NBPVyn2Fh
+namespace Dranefen.FlickrServices
 {
 	/// <summary>
 	/// The service calls whose replies are cached under a call key. Only ToString() of a value is

@@ -1,10 +1,10 @@
-global using CacheItem = SfpPIqEtVjxKTODEY5.CacheItem;
+global using CacheItem = Dranefen.FlickrServices.Caching.CacheItem;
 
 using System;
 using System.IO;
 using Dranefen.FlickrServices.Caching;
 
-namespace ELNuYdo7ME2XwL1900
+namespace Dranefen.FlickrServices.Caching
 {
 	/// <summary>
 	/// Kind of content a cache item holds; Text is a reply in UTF-8.
@@ -15,10 +15,8 @@ namespace ELNuYdo7ME2XwL1900
 	}
 }
 
-namespace SfpPIqEtVjxKTODEY5
+namespace Dranefen.FlickrServices.Caching
 {
-	using ELNuYdo7ME2XwL1900;
-
 	/// <summary>
 	/// One cached reply: the request it answers (as a key), its
 	/// bytes, lifetime and the call it belongs to. It is kept as one file in the cache folder.
