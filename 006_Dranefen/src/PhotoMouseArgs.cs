@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Dranefen.FlickrServices;
 using ZalbeTia;
 
-namespace sesidNknlAT53bGBGSO
+namespace PhotoBrowser3
 {
 	/// <summary>
 	/// Arguments carrying photo details together with mouse button state

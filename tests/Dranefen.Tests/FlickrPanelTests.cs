@@ -139,7 +139,7 @@ namespace Dranefen.Tests
 		public void BrowsesThePhotosPageByPage()
 		{
 			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");
-			Type handlerType = typeof(FlickrPanel).Assembly.GetType("sesidNknlAT53bGBGSO.GetPhotosHandler");
+			Type handlerType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.GetPhotosHandler");
 			var browser = (Control)Activator.CreateInstance(browserType);
 			using (Form form = Host(browser))
 			{
@@ -226,7 +226,7 @@ namespace Dranefen.Tests
 		{
 			string chosen = Path.Combine(folder, "chosen");
 			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");
-			Type handlerType = typeof(FlickrPanel).Assembly.GetType("sesidNknlAT53bGBGSO.GetPhotosHandler");
+			Type handlerType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.GetPhotosHandler");
 			var browser = (Control)Activator.CreateInstance(browserType);
 			using (Form form = Host(browser))
 			using (Timer closer = Closer("DownloadPhotosDialog", 20000))
@@ -437,7 +437,7 @@ namespace Dranefen.Tests
 		{
 			FlickrPanel.Configuration.ServiceAddress = "http://127.0.0.1:1/";
 			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");
-			Type handlerType = typeof(FlickrPanel).Assembly.GetType("sesidNknlAT53bGBGSO.GetPhotosHandler");
+			Type handlerType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.GetPhotosHandler");
 			var browser = (Control)Activator.CreateInstance(browserType);
 			using (Form form = Host(browser))
 			{

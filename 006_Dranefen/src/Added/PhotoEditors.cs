@@ -229,7 +229,7 @@ namespace PhotoBrowser
 			this.Text = "Photos";
 			this.Load += delegate
 			{
-				this.browser.LoadPhotos(new sesidNknlAT53bGBGSO.GetPhotosHandler(this.GetPhotos), true, new object[] { this.userId });
+				this.browser.LoadPhotos(new PhotoBrowser3.GetPhotosHandler(this.GetPhotos), true, new object[] { this.userId });
 			};
 		}
 

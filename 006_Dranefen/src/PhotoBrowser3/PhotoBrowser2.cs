@@ -13,7 +13,6 @@ using Dranefen.General.Threading;
 using Dranefen.Flickr;
 
 using PhotoRequests;
-using sesidNknlAT53bGBGSO;
 
 namespace PhotoBrowser3
 {

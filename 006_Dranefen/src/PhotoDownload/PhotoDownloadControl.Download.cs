@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 using Dranefen.FlickrServices;
 
-namespace rKdIVqkkCPTHhq0iFjI
+namespace PhotoDownload
 {
 	internal sealed partial class PhotoDownloadControl
 	{

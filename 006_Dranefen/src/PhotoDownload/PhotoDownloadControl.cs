@@ -8,7 +8,7 @@ using Dranefen.FlickrServices;
 using ZalbeTia;
 using Dranefen.Flickr;
 
-namespace rKdIVqkkCPTHhq0iFjI
+namespace PhotoDownload
 {
 	/// <summary>
 	/// Shows the progress of a single photo download.

@@ -179,19 +179,19 @@ namespace PhotoViewer {
             base.Dispose(disposing);
         }
 
-        private void OnPhotoClicked(object sender, sesidNknlAT53bGBGSO.PhotoMouseArgs e) {
+        private void OnPhotoClicked(object sender, PhotoBrowser3.PhotoMouseArgs e) {
             ShowStatus(e.GetPhotoId());
         }
 
-        private void OnPhotoDoubleClicked(object sender, sesidNknlAT53bGBGSO.PhotoMouseArgs e) {
+        private void OnPhotoDoubleClicked(object sender, PhotoBrowser3.PhotoMouseArgs e) {
             ShowStatus(e.GetPhotoId());
         }
 
-        private void OnPhotoOpened(object sender, sesidNknlAT53bGBGSO.PhotoMouseArgs e) {
+        private void OnPhotoOpened(object sender, PhotoBrowser3.PhotoMouseArgs e) {
             ShowStatus(e.GetPhotoId());
         }
 
-        private void OnPhotoMouseClick(object sender, sesidNknlAT53bGBGSO.PhotoMouseArgs e) {
+        private void OnPhotoMouseClick(object sender, PhotoBrowser3.PhotoMouseArgs e) {
             if (e.GetMouseArgs().Button == MouseButtons.Left) {
                 ShowStatus(e.GetPhotoId());
             }

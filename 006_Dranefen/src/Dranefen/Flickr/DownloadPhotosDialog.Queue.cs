@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Dranefen.FlickrServices;
-using rKdIVqkkCPTHhq0iFjI;
+using PhotoDownload;
 
 namespace Dranefen.Flickr
 {

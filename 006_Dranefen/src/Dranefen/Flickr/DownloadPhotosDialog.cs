@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using Dranefen.FlickrServices;
 using static Dranefen.General.Tween;
-using rKdIVqkkCPTHhq0iFjI;
+using PhotoDownload;
 
 namespace Dranefen.Flickr
 {

@@ -143,7 +143,7 @@ namespace Dranefen.Flickr.Properties
 	}
 }
 
-namespace rKdIVqkkCPTHhq0iFjI
+namespace PhotoDownload
 {
 	internal static class Resources
 	{
@@ -161,7 +161,7 @@ namespace Photos
 	}
 }
 
-namespace sesidNknlAT53bGBGSO
+namespace PhotoBrowser3
 {
 	/// <summary>
 	/// Fetches one page of photos (page numbers start at 1).
@@ -176,13 +176,13 @@ namespace PhotoRequests
 	/// </summary>
 	internal sealed class PhotoRequest
 	{
-		private sesidNknlAT53bGBGSO.GetPhotosHandler handler;
+		private PhotoBrowser3.GetPhotosHandler handler;
 		private string caption;
 		private long page;
 		private long perPage;
 		private object[] parameters;
 
-		public PhotoRequest(sesidNknlAT53bGBGSO.GetPhotosHandler handler, string caption, long page, long perPage, object[] parameters)
+		public PhotoRequest(PhotoBrowser3.GetPhotosHandler handler, string caption, long page, long perPage, object[] parameters)
 		{
 			this.handler = handler;
 			this.caption = caption;
@@ -191,7 +191,7 @@ namespace PhotoRequests
 			this.parameters = parameters;
 		}
 
-		public sesidNknlAT53bGBGSO.GetPhotosHandler GetHandler() { return this.handler; }
+		public PhotoBrowser3.GetPhotosHandler GetHandler() { return this.handler; }
 
 		public string GetCaption() { return this.caption; }
 

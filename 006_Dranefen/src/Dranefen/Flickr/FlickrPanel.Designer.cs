@@ -9,7 +9,6 @@ using PhotoViewer;
 using PhotoBrowser;
 using FlickrAccountsUi;
 using PhotoBrowser3;
-using sesidNknlAT53bGBGSO;
 
 namespace Dranefen.Flickr
 {

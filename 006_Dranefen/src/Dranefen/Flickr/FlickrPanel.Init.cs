@@ -7,7 +7,6 @@ using Dranefen.General.Threading;
 using Dranefen.FlickrServices;
 using ZalbeTia;
 using PhotoBrowser3;
-using sesidNknlAT53bGBGSO;
 
 namespace Dranefen.Flickr
 {
