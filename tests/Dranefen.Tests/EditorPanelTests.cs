@@ -138,7 +138,7 @@ namespace Dranefen.Tests
 				using (new Dialogs().On("RotationDialog", dialog =>
 					{
 						Field<ZalbeTia.AngleSelector>(dialog, "angleSelector").Angle = 90;
-						Field<ZalbeTia.Button>(dialog, "button1").PerformClick();
+						Field<ZalbeTia.Button>(dialog, "applyButton").PerformClick();
 					}))
 					editor.Rotate();
 				Assert.Equal(new Size(30, 40), editor.Image.Size);

@@ -176,21 +176,21 @@ namespace RotationDialogs
 
         private IContainer components;
 
-        private ZalbeTia.Button button1;
+        private ZalbeTia.Button applyButton;
 
-        private ZalbeTia.Button button2;
+        private ZalbeTia.Button cancelButton;
 
         private ZalbeTia.CheckBox flipHorizontalCheckBox;
 
         private ZalbeTia.CheckBox flipVerticalCheckBox;
 
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label angleLabel;
 
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label angleStepsLabel;
 
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label flipHorizontalLabel;
 
-        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label flipVerticalLabel;
 
         private AngleSelector angleSelector;
 
