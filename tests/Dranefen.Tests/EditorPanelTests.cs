@@ -144,8 +144,8 @@ namespace Dranefen.Tests
 				Assert.Equal(new Size(30, 40), editor.Image.Size);
 				using (new Dialogs().On("ImageResizeForm", dialog =>
 					{
-						Field<ComboBox>(dialog, "comboBox3").SelectedIndex = 1;
-						Field<ZalbeTia.CheckBox>(dialog, "cbTamanio").Checked = true;
+						Field<ComboBox>(dialog, "comboWidthUnits").SelectedIndex = 1;
+						Field<ZalbeTia.CheckBox>(dialog, "cbKeepAspect").Checked = true;
 						Field<NumericUpDown>(dialog, "numericOutWidth").Value = 15;
 						Field<ZalbeTia.Button>(dialog, "buttonOk").PerformClick();
 					}))

@@ -158,8 +158,8 @@ namespace Dranefen.Tests
 			{
 				Type type = form.GetType();
 				Func<string, object> field = name => type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-				((ComboBox)field("comboBox3")).SelectedIndex = 1;
-				((ZalbeTia.CheckBox)field("cbTamanio")).Checked = true;
+				((ComboBox)field("comboWidthUnits")).SelectedIndex = 1;
+				((ZalbeTia.CheckBox)field("cbKeepAspect")).Checked = true;
 				((NumericUpDown)field("numericOutWidth")).Value = 150;
 				Assert.Equal(new Size(150, 100), (Size)type.GetProperty("ResultSize").GetValue(form));
 				Assert.Equal(100m, ((NumericUpDown)field("numericOutHeight")).Value);
@@ -168,7 +168,7 @@ namespace Dranefen.Tests
 			// a side past the 10000-pixel limit
 			using (Form form = (Form)Activator.CreateInstance(Editor.GetType("ImageResize.ImageResizeForm"), new Size(12000, 1000)))
 			{
-				((ZalbeTia.CheckBox)form.GetType().GetField("cbTamanio", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
+				((ZalbeTia.CheckBox)form.GetType().GetField("cbKeepAspect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
 				Assert.Equal(new Size(12000, 1000), (Size)form.GetType().GetProperty("ResultSize").GetValue(form));
 			}
 		}

@@ -6,14 +6,14 @@ namespace ImageResize
 		{
 			this.buttonOk = new ZalbeTia.Button();
 			this.buttonCancel = new ZalbeTia.Button();
-			this.label1 = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
+			this.labelWidth = new System.Windows.Forms.Label();
+			this.labelHeight = new System.Windows.Forms.Label();
 			this.numericOutWidth = new System.Windows.Forms.NumericUpDown();
 			this.numericOutHeight = new System.Windows.Forms.NumericUpDown();
-			this.comboBox3 = new System.Windows.Forms.ComboBox();
-			this.comboBox4 = new System.Windows.Forms.ComboBox();
-			this.cbTamanio = new ZalbeTia.CheckBox();
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.comboWidthUnits = new System.Windows.Forms.ComboBox();
+			this.comboHeightUnits = new System.Windows.Forms.ComboBox();
+			this.cbKeepAspect = new ZalbeTia.CheckBox();
+			this.pictureAspectLock = new System.Windows.Forms.PictureBox();
 			((System.ComponentModel.ISupportInitialize)(this.numericOutWidth)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.numericOutHeight)).BeginInit();
 			this.ContainerPanel.SuspendLayout();
@@ -21,24 +21,24 @@ namespace ImageResize
 			// 
 			// ContainerPanel
 			// 
-			this.ContainerPanel.Controls.Add(this.label1);
+			this.ContainerPanel.Controls.Add(this.labelWidth);
 			this.ContainerPanel.Controls.Add(this.numericOutWidth);
-			this.ContainerPanel.Controls.Add(this.comboBox3);
-			this.ContainerPanel.Controls.Add(this.label2);
+			this.ContainerPanel.Controls.Add(this.comboWidthUnits);
+			this.ContainerPanel.Controls.Add(this.labelHeight);
 			this.ContainerPanel.Controls.Add(this.numericOutHeight);
-			this.ContainerPanel.Controls.Add(this.comboBox4);
-			this.ContainerPanel.Controls.Add(this.pictureBox1);
-			this.ContainerPanel.Controls.Add(this.cbTamanio);
+			this.ContainerPanel.Controls.Add(this.comboHeightUnits);
+			this.ContainerPanel.Controls.Add(this.pictureAspectLock);
+			this.ContainerPanel.Controls.Add(this.cbKeepAspect);
 			this.ContainerPanel.Controls.Add(this.buttonOk);
 			this.ContainerPanel.Controls.Add(this.buttonCancel);
 			this.ContainerPanel.Size = new System.Drawing.Size(260, 110);
 			// 
-			// label1
+			// labelWidth
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(8, 12);
-			this.label1.Name = "label1";
-			this.label1.Text = TextHelpers.DecodeBase64Text("VwBpAGQAdABoADoA");
+			this.labelWidth.AutoSize = true;
+			this.labelWidth.Location = new System.Drawing.Point(8, 12);
+			this.labelWidth.Name = "labelWidth";
+			this.labelWidth.Text = TextHelpers.DecodeBase64Text("VwBpAGQAdABoADoA");
 			// 
 			// numericOutWidth
 			// 
@@ -51,22 +51,22 @@ namespace ImageResize
 			this.numericOutWidth.Value = new decimal(new int[] { 100, 0, 0, 0 });
 			this.numericOutWidth.ValueChanged += new System.EventHandler(this.numericOutWidth_ValueChanged);
 			// 
-			// comboBox3
+			// comboWidthUnits
 			// 
-			this.comboBox3.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox3.Items.AddRange(new object[] { TextHelpers.DecodeBase64Text("cABlAHIAYwBlAG4AdAA="), TextHelpers.DecodeBase64Text("cABpAHgAZQBsAHMA") });
-			this.comboBox3.Location = new System.Drawing.Point(136, 10);
-			this.comboBox3.Name = "comboBox3";
-			this.comboBox3.Size = new System.Drawing.Size(80, 21);
-			this.comboBox3.TabIndex = 1;
-			this.comboBox3.SelectedIndexChanged += new System.EventHandler(this.comboBox4_SelectedIndexChanged);
+			this.comboWidthUnits.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboWidthUnits.Items.AddRange(new object[] { TextHelpers.DecodeBase64Text("cABlAHIAYwBlAG4AdAA="), TextHelpers.DecodeBase64Text("cABpAHgAZQBsAHMA") });
+			this.comboWidthUnits.Location = new System.Drawing.Point(136, 10);
+			this.comboWidthUnits.Name = "comboWidthUnits";
+			this.comboWidthUnits.Size = new System.Drawing.Size(80, 21);
+			this.comboWidthUnits.TabIndex = 1;
+			this.comboWidthUnits.SelectedIndexChanged += new System.EventHandler(this.comboUnits_SelectedIndexChanged);
 			// 
-			// label2
+			// labelHeight
 			// 
-			this.label2.AutoSize = true;
-			this.label2.Location = new System.Drawing.Point(8, 40);
-			this.label2.Name = "label2";
-			this.label2.Text = TextHelpers.DecodeBase64Text("SABlAGkAZwBoAHQAOgA=");
+			this.labelHeight.AutoSize = true;
+			this.labelHeight.Location = new System.Drawing.Point(8, 40);
+			this.labelHeight.Name = "labelHeight";
+			this.labelHeight.Text = TextHelpers.DecodeBase64Text("SABlAGkAZwBoAHQAOgA=");
 			// 
 			// numericOutHeight
 			// 
@@ -79,31 +79,31 @@ namespace ImageResize
 			this.numericOutHeight.Value = new decimal(new int[] { 100, 0, 0, 0 });
 			this.numericOutHeight.ValueChanged += new System.EventHandler(this.numericOutHeight_ValueChanged);
 			// 
-			// comboBox4
+			// comboHeightUnits
 			// 
-			this.comboBox4.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox4.Items.AddRange(new object[] { TextHelpers.DecodeBase64Text("cABlAHIAYwBlAG4AdAA="), TextHelpers.DecodeBase64Text("cABpAHgAZQBsAHMA") });
-			this.comboBox4.Location = new System.Drawing.Point(136, 38);
-			this.comboBox4.Name = "comboBox4";
-			this.comboBox4.Size = new System.Drawing.Size(80, 21);
-			this.comboBox4.TabIndex = 3;
-			this.comboBox4.SelectedIndexChanged += new System.EventHandler(this.comboBox4_SelectedIndexChanged);
+			this.comboHeightUnits.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboHeightUnits.Items.AddRange(new object[] { TextHelpers.DecodeBase64Text("cABlAHIAYwBlAG4AdAA="), TextHelpers.DecodeBase64Text("cABpAHgAZQBsAHMA") });
+			this.comboHeightUnits.Location = new System.Drawing.Point(136, 38);
+			this.comboHeightUnits.Name = "comboHeightUnits";
+			this.comboHeightUnits.Size = new System.Drawing.Size(80, 21);
+			this.comboHeightUnits.TabIndex = 3;
+			this.comboHeightUnits.SelectedIndexChanged += new System.EventHandler(this.comboUnits_SelectedIndexChanged);
 			// 
-			// pictureBox1
+			// pictureAspectLock
 			// 
-			this.pictureBox1.Location = new System.Drawing.Point(222, 18);
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(16, 32);
-			this.pictureBox1.Visible = false;
+			this.pictureAspectLock.Location = new System.Drawing.Point(222, 18);
+			this.pictureAspectLock.Name = "pictureAspectLock";
+			this.pictureAspectLock.Size = new System.Drawing.Size(16, 32);
+			this.pictureAspectLock.Visible = false;
 			// 
-			// cbTamanio
+			// cbKeepAspect
 			// 
-			this.cbTamanio.Location = new System.Drawing.Point(8, 64);
-			this.cbTamanio.Name = "cbTamanio";
-			this.cbTamanio.Size = new System.Drawing.Size(150, 17);
-			this.cbTamanio.TabIndex = 4;
-			this.cbTamanio.Text = TextHelpers.DecodeBase64Text("SwBlAGUAcAAgAHAAcgBvAHAAbwByAHQAaQBvAG4AcwA=");
-			this.cbTamanio.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.cbTamanio_Checked);
+			this.cbKeepAspect.Location = new System.Drawing.Point(8, 64);
+			this.cbKeepAspect.Name = "cbKeepAspect";
+			this.cbKeepAspect.Size = new System.Drawing.Size(150, 17);
+			this.cbKeepAspect.TabIndex = 4;
+			this.cbKeepAspect.Text = TextHelpers.DecodeBase64Text("SwBlAGUAcAAgAHAAcgBvAHAAbwByAHQAaQBvAG4AcwA=");
+			this.cbKeepAspect.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.cbKeepAspect_Checked);
 			// 
 			// buttonOk
 			// 

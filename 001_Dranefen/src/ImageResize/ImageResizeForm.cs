@@ -11,15 +11,15 @@ namespace ImageResize
 	{
 		private IContainer components;
 		private ZalbeTia.Button buttonOk;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label labelWidth;
+		private System.Windows.Forms.Label labelHeight;
 		private System.Windows.Forms.NumericUpDown numericOutHeight;
 		private System.Windows.Forms.NumericUpDown numericOutWidth;
-		private ZalbeTia.CheckBox cbTamanio;
+		private ZalbeTia.CheckBox cbKeepAspect;
 		private ZalbeTia.Button buttonCancel;
-		private System.Windows.Forms.ComboBox comboBox3;
-		private System.Windows.Forms.ComboBox comboBox4;
-		private System.Windows.Forms.PictureBox pictureBox1;
+		private System.Windows.Forms.ComboBox comboWidthUnits;
+		private System.Windows.Forms.ComboBox comboHeightUnits;
+		private System.Windows.Forms.PictureBox pictureAspectLock;
 
 		private bool updating;
 		private bool isModified;
@@ -30,7 +30,7 @@ namespace ImageResize
 		private Size originalSize = Size.Empty;
 		private Size resultSize = Size.Empty;
 
-		private bool widthFirst = true;
+		private bool percentMode = true;
 
 		private float ratio = 1.0f;
 
@@ -48,9 +48,9 @@ namespace ImageResize
 			// set up, so they don't write into resultSize.
 			updating = true;
 
-			// Height must be nonzero here, and both sides must be nonzero for line 62, where
-			// integer division by zero throws DivideByZeroException.
-			this.ratio = (float)this.originalSize.Width/(float)this.originalSize.Height;
+			// Height must be nonzero here, and both sides must be nonzero for the percent limits
+			// below, where integer division by zero throws DivideByZeroException.
+			this.ratio = (float)this.originalSize.Width/this.originalSize.Height;
 
 			float maxWidth = Math.Min(this.originalSize.Width*5, 10000);
 			float maxHeight =  Math.Min((this.originalSize.Height*5), 10000);
@@ -67,11 +67,11 @@ namespace ImageResize
 			// multiple of 100. For example, 10000/3000*100 = 300.
 			this.maxPercent = new Size(maxSize.Width /this.originalSize.Width*100, maxSize.Height/this.originalSize.Height*100);
 
-			this.numericOutWidth.Maximum = (decimal)maxPercent.Width;
+			this.numericOutWidth.Maximum = maxPercent.Width;
 			this.numericOutHeight.Maximum = maxPercent.Height;
 
-			this.comboBox3.SelectedIndex = 0;
-			this.comboBox4.SelectedIndex = 0;
+			this.comboWidthUnits.SelectedIndex = 0;
+			this.comboHeightUnits.SelectedIndex = 0;
 
 			updating = false;
 		}
@@ -91,15 +91,15 @@ namespace ImageResize
 			base.Dispose( disposing );
 		}
 
-		private void cbTamanio_Checked(object sender, EventArgs e)
+		private void cbKeepAspect_Checked(object sender, EventArgs e)
 		{
-			if( cbTamanio.Checked )
+			if( cbKeepAspect.Checked )
 			{
 				updating = true;
 
 				// When the aspect lock is turned on, the size resets to the original, either as
 				// 100% or as the original pixel counts.
-				if( this.widthFirst )
+				if( this.percentMode )
 				{
 					this.numericOutWidth.Value = 100;
 					this.numericOutHeight.Value = 100;
@@ -113,11 +113,11 @@ namespace ImageResize
 				this.resultSize = this.originalSize;
 				updateModified();
 
-				this.pictureBox1.Visible = true;
+				this.pictureAspectLock.Visible = true;
 				updating = false;
 			}
 			else
-				pictureBox1.Visible = false;
+				pictureAspectLock.Visible = false;
 		}
 
 		private void numericOutWidth_ValueChanged(object sender, EventArgs e)
@@ -127,14 +127,14 @@ namespace ImageResize
 				// Set before writing to the other control, so its ValueChanged handler returns at
 				// once instead of recomputing in a loop.
 				updating = true;
-				if( this.widthFirst )
+				if( this.percentMode )
 					resultSize.Width    = (int)Math.Round(this.originalSize.Width  * ((float)numericOutWidth.Value/100));
 				else
 					resultSize.Width    = (int)numericOutWidth.Value;
 
-				if( cbTamanio.Checked )
+				if( cbKeepAspect.Checked )
 				{
-					if( this.widthFirst )
+					if( this.percentMode )
 					{
 						// In percent mode, keeping the aspect ratio means both sides use the same
 						// percent.
@@ -146,7 +146,7 @@ namespace ImageResize
 						// The height comes from the original aspect ratio and is truncated toward
 						// zero, not rounded.
 						resultSize.Height    = (int)((float)resultSize.Width / this.ratio);
-						numericOutHeight.Value = (decimal)resultSize.Height;
+						numericOutHeight.Value = resultSize.Height;
 					}
 				}
 
@@ -161,14 +161,14 @@ namespace ImageResize
 			{
 				updating = true;
 
-				if( this.widthFirst )
+				if( this.percentMode )
 					resultSize.Height   = (int)Math.Round(this.originalSize.Height  * ((float)numericOutHeight.Value/100));
 				else
 					resultSize.Height   = (int)numericOutHeight.Value;
 
-				if( cbTamanio.Checked )
+				if( cbKeepAspect.Checked )
 				{
-					if( this.widthFirst )
+					if( this.percentMode )
 					{
 						numericOutWidth.Value = numericOutHeight.Value;
 						resultSize.Width    = (int)Math.Round(this.originalSize.Width  * ((float)numericOutHeight.Value/100));
@@ -176,7 +176,7 @@ namespace ImageResize
 					else
 					{
 						resultSize.Width    = (int)((float)resultSize.Height * this.ratio);
-						numericOutWidth.Value  = (decimal)resultSize.Width;
+						numericOutWidth.Value  = resultSize.Width;
 					}
 				}
 
@@ -209,21 +209,21 @@ namespace ImageResize
 			get { return this.isModified; }
 		}
 
-		private void comboBox4_SelectedIndexChanged(object sender, EventArgs e)
+		private void comboUnits_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if( !updating )
 			{
 				updating = true;
 				// One handler serves both combo boxes and keeps their indexes equal. Index 0 means
 				// percent units, and any other index means pixels.
-				if (sender is ComboBox && (ComboBox)sender == comboBox3)
-					comboBox4.SelectedIndex = comboBox3.SelectedIndex;
+				if (sender is ComboBox && (ComboBox)sender == comboWidthUnits)
+					comboHeightUnits.SelectedIndex = comboWidthUnits.SelectedIndex;
 				else
-					comboBox3.SelectedIndex = comboBox4.SelectedIndex;
+					comboWidthUnits.SelectedIndex = comboHeightUnits.SelectedIndex;
 
-				widthFirst = (comboBox3.SelectedIndex == 0);
+				percentMode = (comboWidthUnits.SelectedIndex == 0);
 
-				if (widthFirst)
+				if (percentMode)
 				{
 					// Maximum is set before Value because NumericUpDown throws if Value falls
 					// outside Minimum..Maximum.
@@ -236,8 +236,8 @@ namespace ImageResize
 				{
 					this.numericOutWidth.Maximum = this.maxSize.Width;
 					this.numericOutHeight.Maximum = this.maxSize.Height;
-					this.numericOutWidth.Value    = (decimal)this.resultSize.Width;
-					this.numericOutHeight.Value   = (decimal)this.resultSize.Height;
+					this.numericOutWidth.Value    = this.resultSize.Width;
+					this.numericOutHeight.Value   = this.resultSize.Height;
 				}
 
 				updating = false;
