@@ -272,15 +272,15 @@ namespace Dranefen.Editor
 			using (GridSettingsForm form = new GridSettingsForm())
 			{
 				form.SetSelectionType(Configuration.SelectionType);
-				form.SetMinimumSize(new Size(Configuration.SelectionAspectWidth, Configuration.SelectionAspectHeight));
-				form.SetMaximumSize(new Size(Configuration.SelectionFixedWidth, Configuration.SelectionFixedHeight));
+				form.SetAspectSize(new Size(Configuration.SelectionAspectWidth, Configuration.SelectionAspectHeight));
+				form.SetFixedSize(new Size(Configuration.SelectionFixedWidth, Configuration.SelectionFixedHeight));
 				if (form.ShowDialog(this) != DialogResult.OK)
 					return;
 				Configuration.SelectionType = form.GetSelectionType();
-				Configuration.SelectionAspectWidth = form.GetMinimumSize().Width;
-				Configuration.SelectionAspectHeight = form.GetMinimumSize().Height;
-				Configuration.SelectionFixedWidth = form.GetMaximumSize().Width;
-				Configuration.SelectionFixedHeight = form.GetMaximumSize().Height;
+				Configuration.SelectionAspectWidth = form.GetAspectSize().Width;
+				Configuration.SelectionAspectHeight = form.GetAspectSize().Height;
+				Configuration.SelectionFixedWidth = form.GetFixedSize().Width;
+				Configuration.SelectionFixedHeight = form.GetFixedSize().Height;
 			}
 		}
 

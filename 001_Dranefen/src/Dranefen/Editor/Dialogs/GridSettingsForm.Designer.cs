@@ -3,54 +3,54 @@ namespace Dranefen.Editor.Dialogs {
     internal sealed partial class GridSettingsForm {
         
         private void InitializeComponent() {
-            this.howToSaveLabel = new System.Windows.Forms.Label();
+            this.selectionTypeLabel = new System.Windows.Forms.Label();
             this.currentImageRadioButton = new ZalbeTia.RadioButton();
             this.croppingImageRadioButton = new ZalbeTia.RadioButton();
             this.entireImageRadioButton = new ZalbeTia.RadioButton();
-            this.panel1 = new System.Windows.Forms.Panel();
-            this.IdealLabel = new System.Windows.Forms.Label();
-            this.allImageWidthNumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.allImageHeightNumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.panel2 = new System.Windows.Forms.Panel();
-            this.thumbnailsLabel = new System.Windows.Forms.Label();
-            this.thumbnailWidthNumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.thumbnailHeightLabel = new System.Windows.Forms.Label();
-            this.thumbnailHeightNumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.button1 = new ZalbeTia.Button();
-            this.cancelSaveButton = new ZalbeTia.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.allImageWidthNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.allImageHeightNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.thumbnailWidthNumericUpDown)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.thumbnailHeightNumericUpDown)).BeginInit();
+            this.selectionTypePanel = new System.Windows.Forms.Panel();
+            this.aspectLabel = new System.Windows.Forms.Label();
+            this.aspectWidthNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.aspectHeightNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.sizesPanel = new System.Windows.Forms.Panel();
+            this.fixedSizeLabel = new System.Windows.Forms.Label();
+            this.fixedWidthNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.fixedSizeTimesLabel = new System.Windows.Forms.Label();
+            this.fixedHeightNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.okButton = new ZalbeTia.Button();
+            this.cancelButton = new ZalbeTia.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.aspectWidthNumericUpDown)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.aspectHeightNumericUpDown)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.fixedWidthNumericUpDown)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.fixedHeightNumericUpDown)).BeginInit();
             this.ContainerPanel.SuspendLayout();
-            this.panel1.SuspendLayout();
-            this.panel2.SuspendLayout();
+            this.selectionTypePanel.SuspendLayout();
+            this.sizesPanel.SuspendLayout();
             this.SuspendLayout();
             // 
             // ContainerPanel
             // 
-            this.ContainerPanel.Controls.Add(this.howToSaveLabel);
-            this.ContainerPanel.Controls.Add(this.panel1);
-            this.ContainerPanel.Controls.Add(this.panel2);
-            this.ContainerPanel.Controls.Add(this.button1);
-            this.ContainerPanel.Controls.Add(this.cancelSaveButton);
+            this.ContainerPanel.Controls.Add(this.selectionTypeLabel);
+            this.ContainerPanel.Controls.Add(this.selectionTypePanel);
+            this.ContainerPanel.Controls.Add(this.sizesPanel);
+            this.ContainerPanel.Controls.Add(this.okButton);
+            this.ContainerPanel.Controls.Add(this.cancelButton);
             this.ContainerPanel.Size = new System.Drawing.Size(300, 200);
             // 
-            // howToSaveLabel
+            // selectionTypeLabel
             // 
-            this.howToSaveLabel.AutoSize = true;
-            this.howToSaveLabel.Location = new System.Drawing.Point(8, 6);
-            this.howToSaveLabel.Name = "howToSaveLabel";
-            this.howToSaveLabel.Text = TextHelpers.DecodeBase64Text("UwBlAGwAZQBjAHQAaQBvAG4AOgA=");
+            this.selectionTypeLabel.AutoSize = true;
+            this.selectionTypeLabel.Location = new System.Drawing.Point(8, 6);
+            this.selectionTypeLabel.Name = "selectionTypeLabel";
+            this.selectionTypeLabel.Text = TextHelpers.DecodeBase64Text("UwBlAGwAZQBjAHQAaQBvAG4AOgA=");
             // 
-            // panel1: the three selection types
+            // selectionTypePanel: the three selection types
             // 
-            this.panel1.Controls.Add(this.currentImageRadioButton);
-            this.panel1.Controls.Add(this.croppingImageRadioButton);
-            this.panel1.Controls.Add(this.entireImageRadioButton);
-            this.panel1.Location = new System.Drawing.Point(8, 24);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(284, 66);
+            this.selectionTypePanel.Controls.Add(this.currentImageRadioButton);
+            this.selectionTypePanel.Controls.Add(this.croppingImageRadioButton);
+            this.selectionTypePanel.Controls.Add(this.entireImageRadioButton);
+            this.selectionTypePanel.Location = new System.Drawing.Point(8, 24);
+            this.selectionTypePanel.Name = "selectionTypePanel";
+            this.selectionTypePanel.Size = new System.Drawing.Size(284, 66);
             this.currentImageRadioButton.Location = new System.Drawing.Point(0, 0);
             this.currentImageRadioButton.Name = "currentImageRadioButton";
             this.currentImageRadioButton.Size = new System.Drawing.Size(280, 20);
@@ -70,97 +70,97 @@ namespace Dranefen.Editor.Dialogs {
             this.entireImageRadioButton.Text = TextHelpers.DecodeBase64Text("RQBuAHQAaQByAGUAIABpAG0AYQBnAGUA");
             this.entireImageRadioButton.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.entireImageRadioButton_CheckedChanged);
             // 
-            // panel2: the two sizes
+            // sizesPanel: the two sizes
             // 
-            this.panel2.Controls.Add(this.IdealLabel);
-            this.panel2.Controls.Add(this.allImageWidthNumericUpDown);
-            this.panel2.Controls.Add(this.allImageHeightNumericUpDown);
-            this.panel2.Controls.Add(this.thumbnailsLabel);
-            this.panel2.Controls.Add(this.thumbnailWidthNumericUpDown);
-            this.panel2.Controls.Add(this.thumbnailHeightLabel);
-            this.panel2.Controls.Add(this.thumbnailHeightNumericUpDown);
-            this.panel2.Location = new System.Drawing.Point(8, 96);
-            this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(284, 64);
-            this.IdealLabel.Location = new System.Drawing.Point(0, 4);
-            this.IdealLabel.Name = "IdealLabel";
-            this.IdealLabel.Size = new System.Drawing.Size(120, 16);
-            this.IdealLabel.Text = TextHelpers.DecodeBase64Text("QQBzAHAAZQBjAHQAIAByAGEAdABpAG8AOgA=");
-            this.allImageWidthNumericUpDown.Location = new System.Drawing.Point(124, 2);
-            this.allImageWidthNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            this.allImageWidthNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.allImageWidthNumericUpDown.Name = "allImageWidthNumericUpDown";
-            this.allImageWidthNumericUpDown.Size = new System.Drawing.Size(60, 21);
-            this.allImageWidthNumericUpDown.TabIndex = 3;
-            this.allImageWidthNumericUpDown.Value = new decimal(new int[] { 1, 0, 0, 0 });
-            this.allImageWidthNumericUpDown.ValueChanged += new System.EventHandler(this.allImageWidthNumericUpDown_ValueChanged);
-            this.allImageHeightNumericUpDown.Location = new System.Drawing.Point(190, 2);
-            this.allImageHeightNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            this.allImageHeightNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.allImageHeightNumericUpDown.Name = "allImageHeightNumericUpDown";
-            this.allImageHeightNumericUpDown.Size = new System.Drawing.Size(60, 21);
-            this.allImageHeightNumericUpDown.TabIndex = 4;
-            this.allImageHeightNumericUpDown.Value = new decimal(new int[] { 1, 0, 0, 0 });
-            this.allImageHeightNumericUpDown.ValueChanged += new System.EventHandler(this.allImageHeightNumericUpDown_ValueChanged);
-            this.thumbnailsLabel.Location = new System.Drawing.Point(0, 34);
-            this.thumbnailsLabel.Name = "thumbnailsLabel";
-            this.thumbnailsLabel.Size = new System.Drawing.Size(120, 16);
-            this.thumbnailsLabel.Text = TextHelpers.DecodeBase64Text("RgBpAHgAZQBkACAAcwBpAHoAZQA6AA==");
-            this.thumbnailWidthNumericUpDown.Location = new System.Drawing.Point(124, 32);
-            this.thumbnailWidthNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            this.thumbnailWidthNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.thumbnailWidthNumericUpDown.Name = "thumbnailWidthNumericUpDown";
-            this.thumbnailWidthNumericUpDown.Size = new System.Drawing.Size(60, 21);
-            this.thumbnailWidthNumericUpDown.TabIndex = 5;
-            this.thumbnailWidthNumericUpDown.Value = new decimal(new int[] { 100, 0, 0, 0 });
-            this.thumbnailWidthNumericUpDown.ValueChanged += new System.EventHandler(this.thumbnailWidthNumericUpDown_ValueChanged);
-            this.thumbnailHeightLabel.Location = new System.Drawing.Point(184, 34);
-            this.thumbnailHeightLabel.Name = "thumbnailHeightLabel";
-            this.thumbnailHeightLabel.Size = new System.Drawing.Size(6, 16);
-            this.thumbnailHeightLabel.Text = "x";
-            this.thumbnailHeightNumericUpDown.Location = new System.Drawing.Point(190, 32);
-            this.thumbnailHeightNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
-            this.thumbnailHeightNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.thumbnailHeightNumericUpDown.Name = "thumbnailHeightNumericUpDown";
-            this.thumbnailHeightNumericUpDown.Size = new System.Drawing.Size(60, 21);
-            this.thumbnailHeightNumericUpDown.TabIndex = 6;
-            this.thumbnailHeightNumericUpDown.Value = new decimal(new int[] { 100, 0, 0, 0 });
-            this.thumbnailHeightNumericUpDown.ValueChanged += new System.EventHandler(this.thumbnailHeightNumericUpDown_ValueChanged);
+            this.sizesPanel.Controls.Add(this.aspectLabel);
+            this.sizesPanel.Controls.Add(this.aspectWidthNumericUpDown);
+            this.sizesPanel.Controls.Add(this.aspectHeightNumericUpDown);
+            this.sizesPanel.Controls.Add(this.fixedSizeLabel);
+            this.sizesPanel.Controls.Add(this.fixedWidthNumericUpDown);
+            this.sizesPanel.Controls.Add(this.fixedSizeTimesLabel);
+            this.sizesPanel.Controls.Add(this.fixedHeightNumericUpDown);
+            this.sizesPanel.Location = new System.Drawing.Point(8, 96);
+            this.sizesPanel.Name = "sizesPanel";
+            this.sizesPanel.Size = new System.Drawing.Size(284, 64);
+            this.aspectLabel.Location = new System.Drawing.Point(0, 4);
+            this.aspectLabel.Name = "aspectLabel";
+            this.aspectLabel.Size = new System.Drawing.Size(120, 16);
+            this.aspectLabel.Text = TextHelpers.DecodeBase64Text("QQBzAHAAZQBjAHQAIAByAGEAdABpAG8AOgA=");
+            this.aspectWidthNumericUpDown.Location = new System.Drawing.Point(124, 2);
+            this.aspectWidthNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.aspectWidthNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.aspectWidthNumericUpDown.Name = "aspectWidthNumericUpDown";
+            this.aspectWidthNumericUpDown.Size = new System.Drawing.Size(60, 21);
+            this.aspectWidthNumericUpDown.TabIndex = 3;
+            this.aspectWidthNumericUpDown.Value = new decimal(new int[] { 1, 0, 0, 0 });
+            this.aspectWidthNumericUpDown.ValueChanged += new System.EventHandler(this.aspectWidthNumericUpDown_ValueChanged);
+            this.aspectHeightNumericUpDown.Location = new System.Drawing.Point(190, 2);
+            this.aspectHeightNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.aspectHeightNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.aspectHeightNumericUpDown.Name = "aspectHeightNumericUpDown";
+            this.aspectHeightNumericUpDown.Size = new System.Drawing.Size(60, 21);
+            this.aspectHeightNumericUpDown.TabIndex = 4;
+            this.aspectHeightNumericUpDown.Value = new decimal(new int[] { 1, 0, 0, 0 });
+            this.aspectHeightNumericUpDown.ValueChanged += new System.EventHandler(this.aspectHeightNumericUpDown_ValueChanged);
+            this.fixedSizeLabel.Location = new System.Drawing.Point(0, 34);
+            this.fixedSizeLabel.Name = "fixedSizeLabel";
+            this.fixedSizeLabel.Size = new System.Drawing.Size(120, 16);
+            this.fixedSizeLabel.Text = TextHelpers.DecodeBase64Text("RgBpAHgAZQBkACAAcwBpAHoAZQA6AA==");
+            this.fixedWidthNumericUpDown.Location = new System.Drawing.Point(124, 32);
+            this.fixedWidthNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.fixedWidthNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.fixedWidthNumericUpDown.Name = "fixedWidthNumericUpDown";
+            this.fixedWidthNumericUpDown.Size = new System.Drawing.Size(60, 21);
+            this.fixedWidthNumericUpDown.TabIndex = 5;
+            this.fixedWidthNumericUpDown.Value = new decimal(new int[] { 100, 0, 0, 0 });
+            this.fixedWidthNumericUpDown.ValueChanged += new System.EventHandler(this.fixedWidthNumericUpDown_ValueChanged);
+            this.fixedSizeTimesLabel.Location = new System.Drawing.Point(184, 34);
+            this.fixedSizeTimesLabel.Name = "fixedSizeTimesLabel";
+            this.fixedSizeTimesLabel.Size = new System.Drawing.Size(6, 16);
+            this.fixedSizeTimesLabel.Text = "x";
+            this.fixedHeightNumericUpDown.Location = new System.Drawing.Point(190, 32);
+            this.fixedHeightNumericUpDown.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.fixedHeightNumericUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.fixedHeightNumericUpDown.Name = "fixedHeightNumericUpDown";
+            this.fixedHeightNumericUpDown.Size = new System.Drawing.Size(60, 21);
+            this.fixedHeightNumericUpDown.TabIndex = 6;
+            this.fixedHeightNumericUpDown.Value = new decimal(new int[] { 100, 0, 0, 0 });
+            this.fixedHeightNumericUpDown.ValueChanged += new System.EventHandler(this.fixedHeightNumericUpDown_ValueChanged);
             // 
-            // button1
+            // okButton
             // 
-            this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.button1.Location = new System.Drawing.Point(126, 170);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(80, 21);
-            this.button1.TabIndex = 7;
-            this.button1.Text = TextHelpers.DecodeBase64Text("JgBPAEsA");
+            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.okButton.Location = new System.Drawing.Point(126, 170);
+            this.okButton.Name = "okButton";
+            this.okButton.Size = new System.Drawing.Size(80, 21);
+            this.okButton.TabIndex = 7;
+            this.okButton.Text = TextHelpers.DecodeBase64Text("JgBPAEsA");
             // 
-            // cancelSaveButton
+            // cancelButton
             // 
-            this.cancelSaveButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.cancelSaveButton.Location = new System.Drawing.Point(212, 170);
-            this.cancelSaveButton.Name = "cancelSaveButton";
-            this.cancelSaveButton.Size = new System.Drawing.Size(80, 21);
-            this.cancelSaveButton.TabIndex = 8;
-            this.cancelSaveButton.Text = TextHelpers.DecodeBase64Text("JgBDAGEAbgBjAGUAbAA=");
+            this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelButton.Location = new System.Drawing.Point(212, 170);
+            this.cancelButton.Name = "cancelButton";
+            this.cancelButton.Size = new System.Drawing.Size(80, 21);
+            this.cancelButton.TabIndex = 8;
+            this.cancelButton.Text = TextHelpers.DecodeBase64Text("JgBDAGEAbgBjAGUAbAA=");
             // 
             // GridSettingsForm
             // 
-            this.AcceptButton = this.button1;
-            this.CancelButton = this.cancelSaveButton;
+            this.AcceptButton = this.okButton;
+            this.CancelButton = this.cancelButton;
             this.CanSize = false;
             this.ClientSize = new System.Drawing.Size(310, 232);
             this.Name = TextHelpers.DecodeBase64Text("ZwByAGkAZABTAGUAdAB0AGkAbgBnAHMARgBvAHIAbQA=");
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = TextHelpers.DecodeBase64Text("UwBlAGwAZQBjAHQAaQBvAG4AIABzAGUAdAB0AGkAbgBnAHMA");
-            ((System.ComponentModel.ISupportInitialize)(this.allImageWidthNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.allImageHeightNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.thumbnailWidthNumericUpDown)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.thumbnailHeightNumericUpDown)).EndInit();
-            this.panel1.ResumeLayout(false);
-            this.panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.aspectWidthNumericUpDown)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.aspectHeightNumericUpDown)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.fixedWidthNumericUpDown)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.fixedHeightNumericUpDown)).EndInit();
+            this.selectionTypePanel.ResumeLayout(false);
+            this.sizesPanel.ResumeLayout(false);
             this.ContainerPanel.ResumeLayout(false);
             this.ContainerPanel.PerformLayout();
             this.ResumeLayout(false);

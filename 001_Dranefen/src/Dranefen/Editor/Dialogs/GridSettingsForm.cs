@@ -8,9 +8,9 @@ namespace Dranefen.Editor.Dialogs {
         
         private System.ComponentModel.IContainer components;
         
-        private System.Windows.Forms.Label howToSaveLabel;
+        private System.Windows.Forms.Label selectionTypeLabel;
         
-        private System.Windows.Forms.Label IdealLabel;
+        private System.Windows.Forms.Label aspectLabel;
 
         private RadioButton croppingImageRadioButton;
         
@@ -18,31 +18,31 @@ namespace Dranefen.Editor.Dialogs {
 
         private RadioButton currentImageRadioButton;
         
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel selectionTypePanel;
         
-        private System.Windows.Forms.NumericUpDown allImageHeightNumericUpDown;
+        private System.Windows.Forms.NumericUpDown aspectHeightNumericUpDown;
         
-        private System.Windows.Forms.NumericUpDown allImageWidthNumericUpDown;
+        private System.Windows.Forms.NumericUpDown aspectWidthNumericUpDown;
         
-        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Panel sizesPanel;
         
-        private System.Windows.Forms.Label thumbnailsLabel;
+        private System.Windows.Forms.Label fixedSizeLabel;
         
-        private System.Windows.Forms.NumericUpDown thumbnailHeightNumericUpDown;
+        private System.Windows.Forms.NumericUpDown fixedHeightNumericUpDown;
         
-        private System.Windows.Forms.Label thumbnailHeightLabel;
+        private System.Windows.Forms.Label fixedSizeTimesLabel;
         
-        private System.Windows.Forms.NumericUpDown thumbnailWidthNumericUpDown;
+        private System.Windows.Forms.NumericUpDown fixedWidthNumericUpDown;
         
-        private ZalbeTia.Button button1;
+        private ZalbeTia.Button okButton;
         
-        private ZalbeTia.Button cancelSaveButton;
+        private ZalbeTia.Button cancelButton;
         
         private ZalbeTia.AdvancedPictureBox.SelectionTypes m_SelectionType;
         
-        private System.Drawing.Size m_SaveSize = new System.Drawing.Size(1, 1);
+        private System.Drawing.Size m_AspectSize = new System.Drawing.Size(1, 1);
         
-        private System.Drawing.Size m_AllThumbnailsSize = new System.Drawing.Size(100, 100);
+        private System.Drawing.Size m_FixedSize = new System.Drawing.Size(100, 100);
         
         public GridSettingsForm() {
             InitializeComponent();
@@ -83,35 +83,35 @@ namespace Dranefen.Editor.Dialogs {
         }
         
         /// <summary>
-        /// Gets the save size.
+        /// Gets the aspect size.
         /// </summary>
-        public System.Drawing.Size GetMinimumSize() {
-            return this.m_SaveSize;
+        public System.Drawing.Size GetAspectSize() {
+            return this.m_AspectSize;
         }
         
         /// <summary>
-        /// Sets the save size and shows it in the editors.
+        /// Sets the aspect size and shows it in the editors.
         /// </summary>
-        public void SetMinimumSize(System.Drawing.Size value) {
-            this.m_SaveSize = value;
-            allImageWidthNumericUpDown.Value = m_SaveSize.Width;
-            allImageHeightNumericUpDown.Value = m_SaveSize.Height;
+        public void SetAspectSize(System.Drawing.Size value) {
+            this.m_AspectSize = value;
+            aspectWidthNumericUpDown.Value = m_AspectSize.Width;
+            aspectHeightNumericUpDown.Value = m_AspectSize.Height;
         }
         
         /// <summary>
-        /// Gets the thumbnails size.
+        /// Gets the fixed size.
         /// </summary>
-        public System.Drawing.Size GetMaximumSize() {
-            return this.m_AllThumbnailsSize;
+        public System.Drawing.Size GetFixedSize() {
+            return this.m_FixedSize;
         }
         
         /// <summary>
-        /// Sets the thumbnails size and shows it in the editors.
+        /// Sets the fixed size and shows it in the editors.
         /// </summary>
-        public void SetMaximumSize(System.Drawing.Size value) {
-            this.m_AllThumbnailsSize = value;
-            thumbnailWidthNumericUpDown.Value = m_AllThumbnailsSize.Width;
-            thumbnailHeightNumericUpDown.Value = m_AllThumbnailsSize.Height;
+        public void SetFixedSize(System.Drawing.Size value) {
+            this.m_FixedSize = value;
+            fixedWidthNumericUpDown.Value = m_FixedSize.Width;
+            fixedHeightNumericUpDown.Value = m_FixedSize.Height;
         }
         
         private void currentImageRadioButton_CheckedChanged(object sender, System.EventArgs e) {
@@ -126,24 +126,20 @@ namespace Dranefen.Editor.Dialogs {
             this.m_SelectionType = SelectionTypes.All;
         }
         
-        private void allImageWidthNumericUpDown_ValueChanged(object sender, System.EventArgs e) {
-            int width = ((int)(this.allImageWidthNumericUpDown.Value));
-            this.m_SaveSize.Width = width;
+        private void aspectWidthNumericUpDown_ValueChanged(object sender, System.EventArgs e) {
+            this.m_AspectSize.Width = (int)this.aspectWidthNumericUpDown.Value;
         }
         
-        private void allImageHeightNumericUpDown_ValueChanged(object sender, System.EventArgs e) {
-            int height = ((int)(this.allImageHeightNumericUpDown.Value));
-            this.m_SaveSize.Height = height;
+        private void aspectHeightNumericUpDown_ValueChanged(object sender, System.EventArgs e) {
+            this.m_AspectSize.Height = (int)this.aspectHeightNumericUpDown.Value;
         }
         
-        private void thumbnailWidthNumericUpDown_ValueChanged(object sender, System.EventArgs e) {
-            int width = ((int)(this.thumbnailWidthNumericUpDown.Value));
-            this.m_AllThumbnailsSize.Width = width;
+        private void fixedWidthNumericUpDown_ValueChanged(object sender, System.EventArgs e) {
+            this.m_FixedSize.Width = (int)this.fixedWidthNumericUpDown.Value;
         }
         
-        private void thumbnailHeightNumericUpDown_ValueChanged(object sender, System.EventArgs e) {
-            int height = ((int)(this.thumbnailHeightNumericUpDown.Value));
-            this.m_AllThumbnailsSize.Height = height;
+        private void fixedHeightNumericUpDown_ValueChanged(object sender, System.EventArgs e) {
+            this.m_FixedSize.Height = (int)this.fixedHeightNumericUpDown.Value;
         }
     }
 }
