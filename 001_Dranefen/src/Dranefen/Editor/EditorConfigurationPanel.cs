@@ -17,12 +17,12 @@ namespace Dranefen.Editor {
 		private ZalbeTia.CheckBox chbEnableWarnings;
 		private System.Windows.Forms.Label lblMaxHistoryItems;
 		private System.Windows.Forms.NumericUpDown nudMaxHistoryItems;
-		private ZalbeTia.GroupBox group1;
-		private ZalbeTia.GroupBox group2;
+		private ZalbeTia.GroupBox groupGeneral;
+		private ZalbeTia.GroupBox groupFilterPreview;
         private ZalbeTia.CheckBox cbUseScaledPreview;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label lblLivePreviewDelayUnits;
         private System.Windows.Forms.NumericUpDown nudLivePreviewDelay;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lblLivePreviewDelay;
 		private EditorConfiguration m_Config;
 
 		public EditorConfigurationPanel(EditorConfiguration config)
@@ -60,15 +60,15 @@ namespace Dranefen.Editor {
 			this.chbEnableWarnings = new ZalbeTia.CheckBox();
 			this.lblMaxHistoryItems = new System.Windows.Forms.Label();
 			this.nudMaxHistoryItems = new System.Windows.Forms.NumericUpDown();
-			this.group1 = new ZalbeTia.GroupBox();
-			this.group2 = new ZalbeTia.GroupBox();
+			this.groupGeneral = new ZalbeTia.GroupBox();
+			this.groupFilterPreview = new ZalbeTia.GroupBox();
 			this.cbUseScaledPreview = new ZalbeTia.CheckBox();
-			this.label2 = new System.Windows.Forms.Label();
+			this.lblLivePreviewDelayUnits = new System.Windows.Forms.Label();
 			this.nudLivePreviewDelay = new System.Windows.Forms.NumericUpDown();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblLivePreviewDelay = new System.Windows.Forms.Label();
 			((System.ComponentModel.ISupportInitialize)(this.nudMaxHistoryItems)).BeginInit();
-			this.group1.SuspendLayout();
-			this.group2.SuspendLayout();
+			this.groupGeneral.SuspendLayout();
+			this.groupFilterPreview.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.nudLivePreviewDelay)).BeginInit();
 			this.SuspendLayout();
 			// 
@@ -119,32 +119,32 @@ namespace Dranefen.Editor {
             0,
             0});
 			// 
-			// group1
+			// groupGeneral
 			// 
-			this.group1.CaptionColor = System.Drawing.Color.Black;
-			this.group1.Controls.Add(this.chbEnableWarnings);
-			this.group1.Controls.Add(this.lblMaxHistoryItems);
-			this.group1.Controls.Add(this.nudMaxHistoryItems);
-			this.group1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.group1.Location = new System.Drawing.Point(0, 0);
-			this.group1.Name = TextHelpers.DecodeBase64Text("ZwByAG8AdQBwAEIAbwB4ADYA");
-			this.group1.Size = new System.Drawing.Size(490, 63);
-			this.group1.TabIndex = 5;
-			this.group1.Text = TextHelpers.DecodeBase64Text("RwBlAG4AZQByAGEAbAA=");
+			this.groupGeneral.CaptionColor = System.Drawing.Color.Black;
+			this.groupGeneral.Controls.Add(this.chbEnableWarnings);
+			this.groupGeneral.Controls.Add(this.lblMaxHistoryItems);
+			this.groupGeneral.Controls.Add(this.nudMaxHistoryItems);
+			this.groupGeneral.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupGeneral.Location = new System.Drawing.Point(0, 0);
+			this.groupGeneral.Name = TextHelpers.DecodeBase64Text("ZwByAG8AdQBwAEIAbwB4ADYA");
+			this.groupGeneral.Size = new System.Drawing.Size(490, 63);
+			this.groupGeneral.TabIndex = 5;
+			this.groupGeneral.Text = TextHelpers.DecodeBase64Text("RwBlAG4AZQByAGEAbAA=");
 			// 
-			// group2
+			// groupFilterPreview
 			// 
-			this.group2.CaptionColor = System.Drawing.Color.Black;
-			this.group2.Controls.Add(this.cbUseScaledPreview);
-			this.group2.Controls.Add(this.label2);
-			this.group2.Controls.Add(this.nudLivePreviewDelay);
-			this.group2.Controls.Add(this.label1);
-			this.group2.Dock = System.Windows.Forms.DockStyle.Top;
-			this.group2.Location = new System.Drawing.Point(0, 63);
-			this.group2.Name = TextHelpers.DecodeBase64Text("ZwByAG8AdQBwADIA");
-			this.group2.Size = new System.Drawing.Size(490, 64);
-			this.group2.TabIndex = 6;
-			this.group2.Text = TextHelpers.DecodeBase64Text("RgBpAGwAdABlAHIAIABwAHIAZQB2AGkAZQB3AA==");
+			this.groupFilterPreview.CaptionColor = System.Drawing.Color.Black;
+			this.groupFilterPreview.Controls.Add(this.cbUseScaledPreview);
+			this.groupFilterPreview.Controls.Add(this.lblLivePreviewDelayUnits);
+			this.groupFilterPreview.Controls.Add(this.nudLivePreviewDelay);
+			this.groupFilterPreview.Controls.Add(this.lblLivePreviewDelay);
+			this.groupFilterPreview.Dock = System.Windows.Forms.DockStyle.Top;
+			this.groupFilterPreview.Location = new System.Drawing.Point(0, 63);
+			this.groupFilterPreview.Name = TextHelpers.DecodeBase64Text("ZwByAG8AdQBwADIA");
+			this.groupFilterPreview.Size = new System.Drawing.Size(490, 64);
+			this.groupFilterPreview.TabIndex = 6;
+			this.groupFilterPreview.Text = TextHelpers.DecodeBase64Text("RgBpAGwAdABlAHIAIABwAHIAZQB2AGkAZQB3AA==");
 			// 
 			// cbUseScaledPreview
 			// 
@@ -162,14 +162,14 @@ namespace Dranefen.Editor {
 			this.cbUseScaledPreview.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			this.cbUseScaledPreview.ThreeState = false;
 			// 
-			// label2
+			// lblLivePreviewDelayUnits
 			// 
-			this.label2.AutoSize = true;
-			this.label2.Location = new System.Drawing.Point(260, 38);
-			this.label2.Name = TextHelpers.DecodeBase64Text("bABhAGIAZQBsADMA");
-			this.label2.Size = new System.Drawing.Size(20, 13);
-			this.label2.TabIndex = 9;
-			this.label2.Text = TextHelpers.DecodeBase64Text("bQBpAGwAbABpAHMAZQBjAG8AbgBkAHMA");
+			this.lblLivePreviewDelayUnits.AutoSize = true;
+			this.lblLivePreviewDelayUnits.Location = new System.Drawing.Point(260, 38);
+			this.lblLivePreviewDelayUnits.Name = TextHelpers.DecodeBase64Text("bABhAGIAZQBsADMA");
+			this.lblLivePreviewDelayUnits.Size = new System.Drawing.Size(20, 13);
+			this.lblLivePreviewDelayUnits.TabIndex = 9;
+			this.lblLivePreviewDelayUnits.Text = TextHelpers.DecodeBase64Text("bQBpAGwAbABpAHMAZQBjAG8AbgBkAHMA");
 			// 
 			// nudLivePreviewDelay
 			// 
@@ -193,27 +193,27 @@ namespace Dranefen.Editor {
             0,
             0});
 			// 
-			// label1
+			// lblLivePreviewDelay
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(9, 38);
-			this.label1.Name = TextHelpers.DecodeBase64Text("bABhAGIAZQBsADIA");
-			this.label1.Size = new System.Drawing.Size(186, 13);
-			this.label1.TabIndex = 7;
-			this.label1.Text = TextHelpers.DecodeBase64Text("UAByAGUAdgBpAGUAdwAgAGQAZQBsAGEAeQA6AA==");
+			this.lblLivePreviewDelay.AutoSize = true;
+			this.lblLivePreviewDelay.Location = new System.Drawing.Point(9, 38);
+			this.lblLivePreviewDelay.Name = TextHelpers.DecodeBase64Text("bABhAGIAZQBsADIA");
+			this.lblLivePreviewDelay.Size = new System.Drawing.Size(186, 13);
+			this.lblLivePreviewDelay.TabIndex = 7;
+			this.lblLivePreviewDelay.Text = TextHelpers.DecodeBase64Text("UAByAGUAdgBpAGUAdwAgAGQAZQBsAGEAeQA6AA==");
 			// 
 			// EditorConfigurationPanel
 			// 
-			this.Controls.Add(this.group2);
-			this.Controls.Add(this.group1);
+			this.Controls.Add(this.groupFilterPreview);
+			this.Controls.Add(this.groupGeneral);
 			this.Font = new System.Drawing.Font(TextHelpers.DecodeBase64Text("VABhAGgAbwBtAGEA"), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
 			this.Name = TextHelpers.DecodeBase64Text("RQBkAGkAdABvAHIAQwBvAG4AZgBpAGcAdQByAGEAdABpAG8AbgBQAGEAbgBlAGwA");
 			this.Size = new System.Drawing.Size(490, 433);
 			((System.ComponentModel.ISupportInitialize)(this.nudMaxHistoryItems)).EndInit();
-			this.group1.ResumeLayout(false);
-			this.group1.PerformLayout();
-			this.group2.ResumeLayout(false);
-			this.group2.PerformLayout();
+			this.groupGeneral.ResumeLayout(false);
+			this.groupGeneral.PerformLayout();
+			this.groupFilterPreview.ResumeLayout(false);
+			this.groupFilterPreview.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.nudLivePreviewDelay)).EndInit();
 			this.ResumeLayout(false);
 
@@ -250,8 +250,8 @@ namespace Dranefen.Editor {
 		{
 			base.UpdateConfigurationPanel ();
 			chbEnableWarnings.Checked = m_Config.EnableWarnings;
-			nudMaxHistoryItems.Value = (decimal)m_Config.MaximumHistoryItems;
-			nudLivePreviewDelay.Value = (decimal)m_Config.FilterPreviewDelay;
+			nudMaxHistoryItems.Value = m_Config.MaximumHistoryItems;
+			nudLivePreviewDelay.Value = m_Config.FilterPreviewDelay;
             this.cbUseScaledPreview.Checked = this.m_Config.UseScaledPreview;
 		}
 
