@@ -26,8 +26,8 @@ namespace Dranefen.BatchProcessor
 		private ZalbeTia.ProgressBar pbrBatchProgress;
 		private System.Windows.Forms.Label lblCurrentFile;
 		private ZalbeTia.Button btnAbortProcess;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label lblCurrentFileCaption;
+		private System.Windows.Forms.Label lblCurrentActionCaption;
 		private System.Windows.Forms.Label lblCurrentAction;
 
 		/// <summary>
@@ -74,17 +74,17 @@ namespace Dranefen.BatchProcessor
 			this.pbrBatchProgress = new ZalbeTia.ProgressBar();
 			this.btnAbortProcess = new ZalbeTia.Button();
 			this.lblCurrentFile = new System.Windows.Forms.Label();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblCurrentFileCaption = new System.Windows.Forms.Label();
 			this.lblCurrentAction = new System.Windows.Forms.Label();
-			this.label3 = new System.Windows.Forms.Label();
+			this.lblCurrentActionCaption = new System.Windows.Forms.Label();
 			this.ContainerPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// ContainerPanel
 			// 
-			this.ContainerPanel.Controls.Add(this.label3);
+			this.ContainerPanel.Controls.Add(this.lblCurrentActionCaption);
 			this.ContainerPanel.Controls.Add(this.lblCurrentAction);
-			this.ContainerPanel.Controls.Add(this.label1);
+			this.ContainerPanel.Controls.Add(this.lblCurrentFileCaption);
 			this.ContainerPanel.Controls.Add(this.lblCurrentFile);
 			this.ContainerPanel.Controls.Add(this.btnAbortProcess);
 			this.ContainerPanel.Controls.Add(this.pbrBatchProgress);
@@ -126,14 +126,14 @@ namespace Dranefen.BatchProcessor
 			this.lblCurrentFile.TabIndex = 2;
 			this.lblCurrentFile.Text = "No file";
 			// 
-			// label1
+			// lblCurrentFileCaption
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(7, 4);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(67, 13);
-			this.label1.TabIndex = 3;
-			this.label1.Text = "Current File:";
+			this.lblCurrentFileCaption.AutoSize = true;
+			this.lblCurrentFileCaption.Location = new System.Drawing.Point(7, 4);
+			this.lblCurrentFileCaption.Name = "lblCurrentFileCaption";
+			this.lblCurrentFileCaption.Size = new System.Drawing.Size(67, 13);
+			this.lblCurrentFileCaption.TabIndex = 3;
+			this.lblCurrentFileCaption.Text = "Current File:";
 			// 
 			// lblCurrentAction
 			// 
@@ -144,14 +144,14 @@ namespace Dranefen.BatchProcessor
 			this.lblCurrentAction.TabIndex = 2;
 			this.lblCurrentAction.Text = "No action";
 			// 
-			// label3
+			// lblCurrentActionCaption
 			// 
-			this.label3.AutoSize = true;
-			this.label3.Location = new System.Drawing.Point(7, 21);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(81, 13);
-			this.label3.TabIndex = 3;
-			this.label3.Text = "Current Action:";
+			this.lblCurrentActionCaption.AutoSize = true;
+			this.lblCurrentActionCaption.Location = new System.Drawing.Point(7, 21);
+			this.lblCurrentActionCaption.Name = "lblCurrentActionCaption";
+			this.lblCurrentActionCaption.Size = new System.Drawing.Size(81, 13);
+			this.lblCurrentActionCaption.TabIndex = 3;
+			this.lblCurrentActionCaption.Text = "Current Action:";
 			// 
 			// BatchProcessDialog
 			// 
@@ -294,7 +294,7 @@ namespace Dranefen.BatchProcessor
                         // processLock is held, which is why UpdateProgress must not wait on the UI
                         // thread.
                         UpdateProgress(m_Filenames[file], m_Actions[action].Title,
-                            (int)(((float)file / (float)m_Filenames.Length) * 100.0f));
+                            (int)(((float)file / m_Filenames.Length) * 100.0f));
 
                         FileStream fs = null;           // source image file stream
                         Bitmap sourceImage = null;      // source image

@@ -153,12 +153,9 @@ namespace Dranefen.BatchProcessor
 			// padding.
 			attributes.LeaveEmptyRegions = false;
 
-			// Create a new image of this size
-			Bitmap destImage = ThumbnailCreator.FromImage(sourceImage,
+			// Create a new image of this size and return it to the caller's reference
+			sourceImage = ThumbnailCreator.FromImage(sourceImage,
 				attributes);
-
-			// Return resized image to the caller's reference
-			sourceImage = destImage;
         }
     }
 }
