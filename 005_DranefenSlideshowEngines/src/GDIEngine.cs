@@ -145,7 +145,7 @@ namespace Dranefen.Slideshow.Engines
 				ColorMatrix colorMatrix = new ColorMatrix();
 				// Matrix33 scales the alpha channel, so alpha 128 draws the picture at about half
 				// opacity. Alpha 255 leaves the attributes empty.
-				colorMatrix.Matrix33 = (float)(alpha / 255f);
+				colorMatrix.Matrix33 = alpha / 255f;
 				imageAttrib.SetColorMatrix(
 					colorMatrix,
 					ColorMatrixFlag.Default,
@@ -156,8 +156,7 @@ namespace Dranefen.Slideshow.Engines
 			{
 				// translate coordinate system
 				PointF delta = new PointF(image.Width * 0.5f, image.Height * 0.5f);
-				Matrix transform = null;
-				transform = e.Graphics.Transform;
+				Matrix transform = e.Graphics.Transform;
 				// Rotates about the picture's own centre measured from the origin, not from the
 				// drawing position.
 				transform.RotateAt(angle * 57.29578f, delta);
@@ -170,8 +169,8 @@ namespace Dranefen.Slideshow.Engines
 			// zoom grows about the picture's centre. Example: a 400px wide picture at zoom 1.5
 			// gains 200px and moves 100px left.
 			position = new Point(
-				(int)(position.X - (((float)image.Width * zoom - image.Width) * 0.5f)),
-				(int)(position.Y - (((float)image.Height * zoom - image.Height) * 0.5f)));
+				(int)(position.X - ((image.Width * zoom - image.Width) * 0.5f)),
+				(int)(position.Y - ((image.Height * zoom - image.Height) * 0.5f)));
 
 			// initialize arguments
 			Rectangle destRect = new Rectangle(position,
@@ -223,20 +222,19 @@ namespace Dranefen.Slideshow.Engines
 				thumbQueue.Enqueue(imagePath);
 
 				// See if there is queueing problem
-				int cacheCount = thumbCache.Count;
 				// Evicts in insertion order, oldest first, so the cache never holds more than
 				// thumbCacheMax entries after an add. The picture just added is never dropped when
 				// the limit is at least 1.
-				if (cacheCount > thumbCacheMax)
+				if (thumbCache.Count > thumbCacheMax)
 				{
-					string one = thumbQueue.Dequeue();
-					if (thumbCache.ContainsKey(one))
-						if (thumbCache[one] != null)
+					string oldest = thumbQueue.Dequeue();
+					if (thumbCache.ContainsKey(oldest))
+						if (thumbCache[oldest] != null)
 						{
-							thumbCache[one].Dispose();
-							thumbCache[one] = null;
+							thumbCache[oldest].Dispose();
+							thumbCache[oldest] = null;
 						}
-					thumbCache.Remove(one);
+					thumbCache.Remove(oldest);
 				}
 			}
 		}
