@@ -16,9 +16,9 @@ namespace Dranefen.Slideshow.Engines
     {
 
         Device device;
-        Sprite draw;
+        Sprite sprite;
         bool deviceLost;
-        Rectangle MouseHitbox;
+        Rectangle ImageRectangle;
         SlideshowStage paintSurface;
         AdapterInformation MonitorInfo;
 
@@ -32,9 +32,9 @@ namespace Dranefen.Slideshow.Engines
         /// Insertion order of the picture keys, used to evict the oldest picture once the cache
         /// goes over its limit.
         /// </summary>
-        Queue<string> textures = new Queue<string>();
+        Queue<string> imageQueue = new Queue<string>();
 
-        ThumbnailFitTypes ithumbnailFitType = ThumbnailFitTypes.ProportionalFit;
+        ThumbnailFitTypes thumbnailFitType = ThumbnailFitTypes.ProportionalFit;
         short maximalImageCaching = 10;
 
         #region Constructors
@@ -118,9 +118,9 @@ namespace Dranefen.Slideshow.Engines
         {
 
             // The sprite's device-dependent state is released and restored around the reset.
-            if (this.draw != null)
+            if (this.sprite != null)
             {
-                this.draw.OnLostDevice();
+                this.sprite.OnLostDevice();
             }
             // Releases and reloads the cached pictures and drops the caption textures before the
             // device is reset.
@@ -128,8 +128,8 @@ namespace Dranefen.Slideshow.Engines
             // The present parameters are read again, so the back buffer takes the current stage
             // size.
             this.device.Reset(this.GetD3DSettings());
-            if (this.draw != null)
-                this.draw.OnResetDevice();
+            if (this.sprite != null)
+                this.sprite.OnResetDevice();
         }
 
         private CreateFlags GetBehaviorFlags(ref Device i_Device)
@@ -138,18 +138,18 @@ namespace Dranefen.Slideshow.Engines
             int adapterOrdinal = 0;
             DeviceType type = DeviceType.Hardware;
 
-            Capabilities ret = Direct3D.GetDeviceCaps(adapterOrdinal, type);
+            Capabilities capabilities = Direct3D.GetDeviceCaps(adapterOrdinal, type);
 
             // Use hardware vertex processing when the card supports transform and lighting,
             // otherwise software. The pure device flag is added to whichever of the two is chosen.
             CreateFlags useFlags = CreateFlags.SoftwareVertexProcessing;
 
-            if((ret.DeviceCaps  & (DeviceCaps.HWTransformAndLight))!= 0)
+            if((capabilities.DeviceCaps  & (DeviceCaps.HWTransformAndLight))!= 0)
             {
                 // Yes, support HW TnL
                 useFlags = CreateFlags.HardwareVertexProcessing;
             }
-            if((ret.DeviceCaps & DeviceCaps.PureDevice) != 0)
+            if((capabilities.DeviceCaps & DeviceCaps.PureDevice) != 0)
             {
                 useFlags |= CreateFlags.PureDevice;
             }
@@ -288,8 +288,8 @@ namespace Dranefen.Slideshow.Engines
         /// </summary>
         public ThumbnailFitTypes ImageFitType
         {
-            get { return this.ithumbnailFitType; }
-            set { this.ithumbnailFitType = value; }
+            get { return this.thumbnailFitType; }
+            set { this.thumbnailFitType = value; }
         }
 
         /// <summary>
@@ -320,7 +320,7 @@ namespace Dranefen.Slideshow.Engines
             this.device.SetRenderState<Blend>(RenderState.SourceBlend, Blend.SourceAlpha);
             this.device.SetRenderState<Blend>(RenderState.DestinationBlend, Blend.InverseSourceAlpha);
             this.device.SetRenderState(RenderState.AlphaBlendEnable, true);
-            this.draw = new Sprite(this.device);
+            this.sprite = new Sprite(this.device);
 
 
         }
@@ -344,7 +344,7 @@ namespace Dranefen.Slideshow.Engines
             // BeginScene and sprite Begin are matched by End and EndScene in PostPaint, so both
             // must run in every frame that gets past this point.
             this.device.BeginScene();
-            this.draw.Begin(SpriteFlags.AlphaBlend);
+            this.sprite.Begin(SpriteFlags.AlphaBlend);
 
             // Begin the scene
         }
@@ -393,7 +393,7 @@ namespace Dranefen.Slideshow.Engines
 
             String key = this.GetKeyHash(font, text, color, shadowed, shadowColor);
             
-                CachedImage draw = this.Texts[key];
+                CachedImage caption = this.Texts[key];
                     Size stageSize = this.PaintSurface.StageSize;
 
                     // Position is a fraction of the stage. Taking the same fraction of the text
@@ -401,27 +401,25 @@ namespace Dranefen.Slideshow.Engines
                     // and X at 0.5, the text starts at 400 - 100 = 300 and is centred. With X at 1
                     // it starts at 600 and ends at the right edge.
                     float actualX = stageSize.Width * position.X;
-                    int Width = draw.ImageSize.Width;
+                    int Width = caption.ImageSize.Width;
                     actualX -= Width * position.X;
 
                     float actualY = stageSize.Height * position.Y;
-                    int Height = draw.ImageSize.Height;
+                    int Height = caption.ImageSize.Height;
                     actualY -=  Height * position.Y ;
 
                     Vector2 p = new Vector2(actualX, actualY);
 
-                    int fW = draw.ImageSize.Width;
-
                     // Scale and rotate about the centre of the text rather than its top-left
                     // corner.
-                    Vector2 origin = new Vector2(fW * 0.5f, draw.ImageSize.Height * 0.5f);
+                    Vector2 origin = new Vector2(caption.ImageSize.Width * 0.5f, caption.ImageSize.Height * 0.5f);
 
-                    this.draw.Transform = Matrix.Transformation2D(new Vector2(), 0, new Vector2(zoom, zoom), origin, angle, new Vector2(p.X, p.Y));
+                    this.sprite.Transform = Matrix.Transformation2D(new Vector2(), 0, new Vector2(zoom, zoom), origin, angle, new Vector2(p.X, p.Y));
                           // White keeps the baked text colours, and only the alpha of the
                           // requested colour fades the caption.
-                          this.draw.Draw(draw.Image, new Rectangle(new Point(), draw.ImageSize), new Color4(Color.FromArgb(color.A, Color.White)));
+                          this.sprite.Draw(caption.Image, new Rectangle(new Point(), caption.ImageSize), new Color4(Color.FromArgb(color.A, Color.White)));
                         // Reset the transform so it does not carry over to the next sprite drawn.
-                        this.draw.Transform = Matrix.Identity;
+                        this.sprite.Transform = Matrix.Identity;
 
         }
 
@@ -448,14 +446,13 @@ namespace Dranefen.Slideshow.Engines
             }
                 // Every picture is fitted to the stage size, so the stage-sized rectangle set in
                 // PreProcessImage is the source rectangle and rotation centre for all of them.
-                int pW = this.MouseHitbox.Width;
-                Vector2 origin = new Vector2(pW * 0.5f, this.MouseHitbox.Height * 0.5f);
+                Vector2 origin = new Vector2(this.ImageRectangle.Width * 0.5f, this.ImageRectangle.Height * 0.5f);
 
                 // Scale and rotate about the centre of the stage-sized picture, then move it to
                 // the position given.
-                this.draw.Transform = Matrix.Transformation2D(origin, 0, new Vector2(zoom, zoom), origin, angle, new Vector2(position.X, position.Y));
-                this.draw.Draw(this.Images[imagePath], this.MouseHitbox, new Color4(Color.FromArgb((int)alpha, Color.White)));
-                this.draw.Transform = Matrix.Identity;
+                this.sprite.Transform = Matrix.Transformation2D(origin, 0, new Vector2(zoom, zoom), origin, angle, new Vector2(position.X, position.Y));
+                this.sprite.Draw(this.Images[imagePath], this.ImageRectangle, new Color4(Color.FromArgb(alpha, Color.White)));
+                this.sprite.Transform = Matrix.Identity;
 
         }
 
@@ -468,7 +465,7 @@ namespace Dranefen.Slideshow.Engines
             if (this.deviceLost)
                 return;
 
-            draw.End();
+            sprite.End();
             this.device.EndScene();
 
             // End the scene
@@ -493,8 +490,8 @@ namespace Dranefen.Slideshow.Engines
 
             try
             {
-                this.draw.Dispose();
-                this.draw = null;
+                this.sprite.Dispose();
+                this.sprite = null;
             }
             catch { }
 
@@ -515,35 +512,32 @@ namespace Dranefen.Slideshow.Engines
             if (!this.Images.ContainsKey(imagePath))
             {
                 Size dimension = this.PaintSurface.StageSize;
-                ThumbnailFitTypes fitType = this.ithumbnailFitType;
+                ThumbnailFitTypes fitType = this.thumbnailFitType;
 
                 ThumbnailAttributes attributes = new ThumbnailAttributes(dimension, fitType);
                 attributes.BackgroundBrush = new SolidBrush(Color.Transparent);
 
-                string file = imagePath;
-                ThumbnailAttributes parameters = attributes;
-
                 // The picture is fitted to the stage on a transparent background, so the margins
                 // left by the fit blend with whatever is behind them.
-                using (Bitmap b = ThumbnailCreator.FromFile(file, parameters))
+                using (Bitmap b = ThumbnailCreator.FromFile(imagePath, attributes))
                     this.Images.Add(imagePath, TextureFromBitmap(b));
 
-                this.textures.Enqueue(imagePath);
+                this.imageQueue.Enqueue(imagePath);
 
                 if (this.Images.Count > this.maximalImageCaching)
                 {
-                    string result = this.textures.Dequeue();
+                    string oldest = this.imageQueue.Dequeue();
 
-                    if (this.Images.ContainsKey(result) && this.Images[result] != null)
+                    if (this.Images.ContainsKey(oldest) && this.Images[oldest] != null)
                     {
-                        this.Images[result].Dispose();
-                        this.Images[result] = null;
+                        this.Images[oldest].Dispose();
+                        this.Images[oldest] = null;
                     }
 
-                    this.Images.Remove(result);
+                    this.Images.Remove(oldest);
                 }
 
-                this.MouseHitbox = new Rectangle(new Point(), this.PaintSurface.StageSize);
+                this.ImageRectangle = new Rectangle(new Point(), this.PaintSurface.StageSize);
             }
         }
 
@@ -574,7 +568,7 @@ namespace Dranefen.Slideshow.Engines
 
                     this.Images.Remove(key);
 
-                    this.textures.Dequeue();
+                    this.imageQueue.Dequeue();
 
                     this.PreProcessImage(key);
                 }
@@ -617,7 +611,7 @@ namespace Dranefen.Slideshow.Engines
                     }
                 }
                 this.Images.Clear();
-                this.textures.Clear();
+                this.imageQueue.Clear();
             }
             if (this.Texts != null)
             {
