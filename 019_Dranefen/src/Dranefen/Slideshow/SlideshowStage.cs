@@ -345,7 +345,7 @@ namespace Dranefen.Slideshow
 		private void PanelTimer_Tick(object sender, EventArgs e)
 		{
 			int now = System.Environment.TickCount;
-			float progress = (float)(now - panelAnimationStart) / (float)panelHideEffectTime;
+			float progress = (float)(now - panelAnimationStart) / panelHideEffectTime;
 			if(progress > 1) progress = 1;
 
 			int targetY;
@@ -514,7 +514,7 @@ namespace Dranefen.Slideshow
 				if(!string.IsNullOrEmpty(currentSlide.Text))
 				{
 					PointF location = new PointF(currentTextEnd.RelativePosition.X + currentSlide.TextRelativePosition.X, currentTextEnd.RelativePosition.Y + currentSlide.TextRelativePosition.Y);
-					engine.PaintText(e, currentSlide.Text, currentSlide.Font, Color.FromArgb((int)currentTextEnd.Alpha, currentSlide.FontColor), location, currentSlide.Shadowed, Color.FromArgb((int)currentTextEnd.Alpha, currentSlide.ShadowColor), currentSlide.ShadowOffset, currentTextEnd.Zoom, currentTextEnd.Angle);
+					engine.PaintText(e, currentSlide.Text, currentSlide.Font, Color.FromArgb(currentTextEnd.Alpha, currentSlide.FontColor), location, currentSlide.Shadowed, Color.FromArgb(currentTextEnd.Alpha, currentSlide.ShadowColor), currentSlide.ShadowOffset, currentTextEnd.Zoom, currentTextEnd.Angle);
 				}
 			}
 		}
@@ -559,8 +559,8 @@ namespace Dranefen.Slideshow
 			{
 				string enginePath = Application.StartupPath + TextCodec.DecodeBase64Text("XABEAHIAYQBuAGUAZgBlAG4ALgBTAGwAaQBkAGUAcwBoAG8AdwAuAEUAbgBnAGkAbgBlAHMALgBEAGkAcgBlAGMAdABYAC4AZABsAGwA").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 				
-				System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile(enginePath);
-				Type[] exportedTypes = ass.GetTypes();
+				System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(enginePath);
+				Type[] exportedTypes = assembly.GetTypes();
 				
 				for(int j=0; j<exportedTypes.Length; j++ ) 
 				{
@@ -589,8 +589,8 @@ namespace Dranefen.Slideshow
 			{
 				string enginePath = Application.StartupPath + TextCodec.DecodeBase64Text("XABTAGwAaQBkAGUAcwBoAG8AdwBHAEQASQBFAG4AZwBpAG4AZQAuAGQAbABsAA==").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 				
-				System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile(enginePath);
-				Type[] exportedTypes = ass.GetTypes();
+				System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFile(enginePath);
+				Type[] exportedTypes = assembly.GetTypes();
 				
 				for(int j=0; j<exportedTypes.Length; j++ ) 
 				{
@@ -648,8 +648,8 @@ namespace Dranefen.Slideshow
 		private float AnimateValue(int timePosition, Slide theSlide, Tween.TweenType tween, short forceDir, float ptBegin, float ptEnd)
 		{
 			int dur = theSlide.TransitionTime;
-			float relPsition = Tween.Ease(tween, (float) timePosition / dur, (int) forceDir);
-			return relPsition * (ptEnd - ptBegin) + ptBegin;
+			float relativePosition = Tween.Ease(tween, (float) timePosition / dur, forceDir);
+			return relativePosition * (ptEnd - ptBegin) + ptBegin;
 		}
 		#endregion
 
@@ -878,8 +878,7 @@ namespace Dranefen.Slideshow
 		/// </summary>
 		public void FirstSlide()
 		{
-			int slideNum = 0;
-			SkipTo(slideNum);
+			SkipTo(0);
 			Stop();
 		}
 
