@@ -262,28 +262,28 @@ namespace Dranefen.PendingProcessor
 				foreach (XmlNode nextAction in allActions)
 				{
 					XmlNode actionData = nextAction.SelectSingleNode("Action");
-					PendingActionType processed = (PendingActionType)Enum.Parse(
+					PendingActionType actionType = (PendingActionType)Enum.Parse(
 						typeof(PendingActionType), actionData.InnerText);
 
 					XmlNode tempName = nextAction.SelectSingleNode("TemporaryName");
 					string temporaryName = tempName.InnerText;
 
 					XmlNode realName = nextAction.SelectSingleNode("RealName");
-					string actionName = realName.InnerText;
+					string fileName = realName.InnerText;
 
 					XmlNode tPath = nextAction.SelectSingleNode("TargetPath");
 					string targetPath = tPath.InnerText;
 
-					if (Path.GetExtension(actionName).ToLower() == ".exe")
-						KillProcess(m_RunningProcesses, Path.Combine(targetPath, actionName));
+					if (Path.GetExtension(fileName).ToLower() == ".exe")
+						KillProcess(m_RunningProcesses, Path.Combine(targetPath, fileName));
 
-					switch (processed)
+					switch (actionType)
 					{
 						case PendingActionType.Copy:
-							ProcessPendingCopy(temporaryName, actionName, targetPath);
+							ProcessPendingCopy(temporaryName, fileName, targetPath);
 							break;
 						case PendingActionType.Delete:
-							ProcessPendingDelete(actionName, targetPath);
+							ProcessPendingDelete(fileName, targetPath);
 							break;
 					}
 
@@ -445,8 +445,8 @@ namespace Dranefen.PendingProcessor
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.ProgressBar progressBar1;
+		private System.Windows.Forms.Label processingLabel;
+		private System.Windows.Forms.ProgressBar processingProgressBar;
 
 		/// <summary> 
 		/// Clean up any resources being used.
@@ -467,37 +467,37 @@ namespace Dranefen.PendingProcessor
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Dranefen.PendingProcessor.ProcessingWindow));
-			this.label1 = new System.Windows.Forms.Label();
-			this.progressBar1 = new System.Windows.Forms.ProgressBar();
+			this.processingLabel = new System.Windows.Forms.Label();
+			this.processingProgressBar = new System.Windows.Forms.ProgressBar();
 			this.SuspendLayout();
 			// 
-			// label1
+			// processingLabel
 			// 
-			this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.processingLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
-			this.label1.Location = new System.Drawing.Point(12, 11);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(268, 19);
-			this.label1.TabIndex = 0;
-			this.label1.Text = "Processing post intallation actions...";
+			this.processingLabel.Location = new System.Drawing.Point(12, 11);
+			this.processingLabel.Name = "processingLabel";
+			this.processingLabel.Size = new System.Drawing.Size(268, 19);
+			this.processingLabel.TabIndex = 0;
+			this.processingLabel.Text = "Processing post intallation actions...";
 			// 
-			// progressBar1
+			// processingProgressBar
 			// 
-			this.progressBar1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.processingProgressBar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
-			this.progressBar1.Location = new System.Drawing.Point(12, 33);
-			this.progressBar1.Name = "progressBar1";
-			this.progressBar1.Size = new System.Drawing.Size(268, 23);
-			this.progressBar1.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
-			this.progressBar1.TabIndex = 1;
+			this.processingProgressBar.Location = new System.Drawing.Point(12, 33);
+			this.processingProgressBar.Name = "processingProgressBar";
+			this.processingProgressBar.Size = new System.Drawing.Size(268, 23);
+			this.processingProgressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+			this.processingProgressBar.TabIndex = 1;
 			// 
 			// ProcessingWindow
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(292, 66);
-			this.Controls.Add(this.progressBar1);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.processingProgressBar);
+			this.Controls.Add(this.processingLabel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Name = "ProcessingWindow";
