@@ -1,5 +1,4 @@
 using System;
-using B=Dranefen.General.Threading;
 using System.Runtime.CompilerServices;
 using System.Text;
 using Dranefen.General;
@@ -31,11 +30,11 @@ internal class StringCodec
     /// </summary>
     internal static string InvertCharacters(string text)
     {
-        string oldValue = "";
+        string result = "";
         for (int i = 0; i < text.Length; i++)
-            oldValue += (char)((byte)255 - (byte)text[i]);
+            result += (char)(255 - (byte)text[i]);
         
-        return oldValue;
+        return result;
     }
 
     /// <summary>
@@ -44,9 +43,8 @@ internal class StringCodec
     internal static string DecodeBase64(string base64Value)
     {
         byte[] bytes = Convert.FromBase64String(base64Value);
-        string oldValue = Encoding.Unicode.GetString(bytes, 0,
+        return Encoding.Unicode.GetString(bytes, 0,
             bytes.Length);
-        return oldValue;
     }
 
     /// <summary>

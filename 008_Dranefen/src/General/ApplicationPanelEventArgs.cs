@@ -8,7 +8,6 @@ using System.Drawing.Text;
 
 using Dranefen.General;
 
-using C = Dranefen.Cultures;
 
 using System.Management;
 

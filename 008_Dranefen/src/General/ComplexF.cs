@@ -20,12 +20,12 @@ namespace Dranefen.General
         public static ComplexF operator +(ComplexF c1, ComplexF c2)
         {
             // Parts are added separately, e.g. (1, 2) + (3, -1) gives (4, 1).
-            return new ComplexF((float)(c1.Real + c2.Real), c1.Imaginary + c2.Imaginary);
+            return new ComplexF(c1.Real + c2.Real, c1.Imaginary + c2.Imaginary);
         }
 
         public static ComplexF operator -(ComplexF c1, ComplexF c2)
         {
-            return new ComplexF((float)(c1.Real - c2.Real), c1.Imaginary - c2.Imaginary);
+            return new ComplexF(c1.Real - c2.Real, c1.Imaginary - c2.Imaginary);
         }
     }
 }

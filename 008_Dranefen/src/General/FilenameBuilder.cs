@@ -196,8 +196,7 @@ namespace Dranefen.General
             if (obj is FilenameBuilder)
             {
                 FilenameBuilder file = obj as FilenameBuilder;
-                FilenameBuilder filename = this;
-                return file == filename;
+                return file == this;
             }
             else
             {

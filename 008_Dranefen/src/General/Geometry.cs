@@ -69,15 +69,15 @@ namespace Dranefen.General
 			Int32 topRightDiameter = topRightRadius * 2;
 			if (topRightDiameter == 0)
 				topRightDiameter = 1;
-			RectangleF topRightArc = new RectangleF((PointF)rectangle.Location, new SizeF(topRightDiameter, topRightDiameter));
+			RectangleF topRightArc = new RectangleF(rectangle.Location, new SizeF(topRightDiameter, topRightDiameter));
 			Int32 bottomLeftDiameter = bottomLeftRadius * 2;
 			if (bottomLeftDiameter == 0)
 				bottomLeftDiameter = 1;
-			RectangleF bottomLeftArc = new RectangleF((PointF)rectangle.Location, new SizeF(bottomLeftDiameter, bottomLeftDiameter));
+			RectangleF bottomLeftArc = new RectangleF(rectangle.Location, new SizeF(bottomLeftDiameter, bottomLeftDiameter));
 			Int32 bottomRightDiameter = bottomRightRadius * 2;
 			if (bottomRightDiameter == 0)
 				bottomRightDiameter = 1;
-			RectangleF bottomRightArc = new RectangleF((PointF)rectangle.Location, new SizeF(bottomRightDiameter, bottomRightDiameter));
+			RectangleF bottomRightArc = new RectangleF(rectangle.Location, new SizeF(bottomRightDiameter, bottomRightDiameter));
 			GraphicsPath path = new GraphicsPath();
 			path.StartFigure();
 			// Arcs go clockwise from the top-left starting at 180 degrees; the path joins
@@ -85,12 +85,12 @@ namespace Dranefen.General
 			path.AddArc(topLeftArc, 180, 90);
 			// Each arc box is moved to its own corner; for Right=100 and radius 10 the top-right
 			// box starts at X=80.
-			topRightArc.X = (Single)(rectangle.Right - topRightDiameter);
+			topRightArc.X = rectangle.Right - topRightDiameter;
 			path.AddArc(topRightArc, 270, 90);
-			bottomRightArc.Y = (Single)(rectangle.Bottom - bottomRightDiameter);
-			bottomRightArc.X = (Single)(rectangle.Right - bottomRightDiameter);
+			bottomRightArc.Y = rectangle.Bottom - bottomRightDiameter;
+			bottomRightArc.X = rectangle.Right - bottomRightDiameter;
 			path.AddArc(bottomRightArc, 0, 90);
-			bottomLeftArc.Y = (Single)(rectangle.Bottom - bottomLeftDiameter);
+			bottomLeftArc.Y = rectangle.Bottom - bottomLeftDiameter;
 			path.AddArc(bottomLeftArc, 90, 90);
 			path.CloseFigure();
 			return path;

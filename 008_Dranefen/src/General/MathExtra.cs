@@ -18,13 +18,13 @@ namespace Dranefen.General
 		public static long Factorial( int n )
 		{
 			// Any n below 2 skips the loop and returns 1, including negative n.
-			long num = 1;
+			long result = 1;
 			// The long overflows silently once n passes 20, because the code runs unchecked.
 			for ( int x = 2; x <= n; x++ )
 			{
-				num = num * x;
+				result = result * x;
 			}
-			return num;
+			return result;
 		}
 
 		/// <summary>
@@ -86,11 +86,8 @@ namespace Dranefen.General
 		/// <param name="a">theta that is the angle needed to display the relative coordinates when converted to Cartesian from polar</param>
 		public static void CartesianToPolar( double x, double y, ref double r, ref double a )
 		{
-			// The arguments are deliberately swapped, because Atan2 takes y before x; the result
-			// lies in the range -pi to pi.
-			double x1 = y;
-			double y1 = x;
-			a = Math.Atan2( x1, y1 );
+			// Atan2 takes y before x; the result lies in the range -pi to pi.
+			a = Math.Atan2( y, x );
 			r = Math.Sqrt( x * x + y * y );
 		}
 		#endregion

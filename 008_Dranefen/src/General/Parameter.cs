@@ -58,7 +58,7 @@ namespace Dranefen.General
 		private Configuration hostingConfiguration;
 		private bool settingsChanged;
 		private object syncRoot = new object();
-		private Hashtable systemHashtable = new Hashtable();
+		private Hashtable defaultsHashtable = new Hashtable();
 		private Hashtable hashtable = new Hashtable();
 
 		public Parameters()
@@ -201,9 +201,9 @@ namespace Dranefen.General
 		{
 			lock (syncRoot)
 			{
-				if (systemHashtable.ContainsKey(name))
-					systemHashtable[name] = value;
-				else systemHashtable.Add(name, value);
+				if (defaultsHashtable.ContainsKey(name))
+					defaultsHashtable[name] = value;
+				else defaultsHashtable.Add(name, value);
 			}
 
 			if (!hashtable.Contains(name))
@@ -222,10 +222,10 @@ namespace Dranefen.General
 			}
 			catch
 			{
-				object defaultValue = systemHashtable[name];
+				object defaultValue = defaultsHashtable[name];
 				if (defaultValue is string) SetParameter(name, defaultValue as string);
 				else SetParameter(name, defaultValue as string[]);
-				return (systemHashtable[name] as string[])[0];
+				return (defaultsHashtable[name] as string[])[0];
 			}
 		}
 		/// <summary>
@@ -240,8 +240,8 @@ namespace Dranefen.General
 			}
 			catch
 			{
-				SetParameter(name, systemHashtable[name] as string[]);
-				return systemHashtable[name] as string[];
+				SetParameter(name, defaultsHashtable[name] as string[]);
+				return defaultsHashtable[name] as string[];
 			}
 		}
 		/// <summary>
@@ -269,16 +269,16 @@ namespace Dranefen.General
 		}
 		public string GetDefaultParameter(string name)
 		{
-			return (systemHashtable[name] as string[])[0];
+			return (defaultsHashtable[name] as string[])[0];
 		}
 		public T GetDefaultEnumParameter<T>(string name)
 		{
 			return (T)Enum.Parse(typeof(T),
-				(systemHashtable[name] as string[])[0]);
+				(defaultsHashtable[name] as string[])[0]);
 		}
 		public string[] GetDefaultParameterValues(string name)
 		{
-			return systemHashtable[name] as string[];
+			return defaultsHashtable[name] as string[];
 		}
 
 
@@ -353,7 +353,7 @@ namespace Dranefen.General
 				while (e.MoveNext())
 					newParameters.SetParameter(e.Key as string,
 						e.Value as string[]);
-				e = systemHashtable.GetEnumerator();
+				e = defaultsHashtable.GetEnumerator();
 				e.Reset();
 				while (e.MoveNext())
 					newParameters.SetDefaultParameter(e.Key as string,

@@ -39,10 +39,9 @@ namespace Dranefen.Thumbnails
 			get
 			{
 				string thumbnailsFolder = ThumbnailsManager.ThumbnailsFolder;
-				string extension = "";
 				// The file name is the hash, so it changes if path, size or frame change but not
 				// if LastWrite does.
-				return System.IO.Path.Combine(thumbnailsFolder, GetHashCode().ToString() + extension);
+				return System.IO.Path.Combine(thumbnailsFolder, GetHashCode().ToString() + ThumbnailsManager.ThumbnailExtension);
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace Dranefen.Thumbnails
 	{
 		#region Private/Internal fields
 		private static ThumbnailCollectionData _ThumbnailData;
-		private static int _ThumbnailRotationProperty = 20507;
+		private static int _ThumbnailDataPropertyId = 20507;
 		private static bool _IsAppDataFolderSet;
 		private static string _AppDataThumbnailsFolder;
 		private static ThumbnailQuality _Quality;
@@ -33,7 +33,7 @@ namespace Dranefen.Thumbnails
 		static ThumbnailsManager()
 		{
 			_ThumbnailData = new ThumbnailCollectionData();
-			_ThumbnailRotationProperty = 20507;
+			_ThumbnailDataPropertyId = 20507;
 			_IsAppDataFolderSet = false;
 			_AppDataThumbnailsFolder = string.Empty;
 			ThumbnailsQuality = ThumbnailQuality.Normal;
@@ -212,7 +212,7 @@ namespace Dranefen.Thumbnails
 			// used, but a 100x100 one falls back to decoding the full file.
 			if (bmpOld != null && !(bmpOld.Width < td.Size.Width && bmpOld.Height < td.Size.Height))
 			{
-				bmpNew = ThumbnailCreator.FromImage((Image)bmpOld, TA, td.Frame);
+				bmpNew = ThumbnailCreator.FromImage(bmpOld, TA, td.Frame);
 			}
 			else
 			{
@@ -238,7 +238,7 @@ namespace Dranefen.Thumbnails
 		}
 
 		/// <summary>
-		/// Reads the embedded image stored under the rotation property id. Returns null on any
+		/// Reads the embedded image stored under the thumbnail data property id. Returns null on any
 		/// failure, including a missing property.
 		/// </summary>
 		private static Image GetBitmapFromFile(string file)
@@ -249,7 +249,7 @@ namespace Dranefen.Thumbnails
 			{
 				fs = File.OpenRead(file);
 				Image img = Image.FromStream(fs, false, false);
-				PropertyItem pi = img.GetPropertyItem(_ThumbnailRotationProperty);
+				PropertyItem pi = img.GetPropertyItem(_ThumbnailDataPropertyId);
 				byte[] pidata = pi.Value;
 				MemoryStream ms = new MemoryStream(pidata.Length);
 				ms.Write(pidata, 0, pidata.Length);
@@ -305,8 +305,7 @@ namespace Dranefen.Thumbnails
 			}
 			string appPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
 			_AppDataThumbnailsFolder = appPath + StringCodec.DecodeBase64("XABUAHcAaQBuAHMAXABUAGgAdQBtAGIARABhAHQAYQBcAA==").Replace('\\', Path.DirectorySeparatorChar);
-			string thumbFolder = _AppDataThumbnailsFolder;
-			if (!Directory.Exists(thumbFolder))
+			if (!Directory.Exists(_AppDataThumbnailsFolder))
 			{
 				Directory.CreateDirectory(_AppDataThumbnailsFolder);
 			}

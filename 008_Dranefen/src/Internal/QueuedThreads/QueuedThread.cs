@@ -8,8 +8,7 @@ using System.Drawing.Text;
 
 using Dranefen.General;
 
-using C = Dranefen.Cultures;
-using B = Dranefen.General.Threading;
+using Dranefen.General.Threading;
 
 using System.Management;
 
@@ -17,7 +16,7 @@ namespace Dranefen.Internal.QueuedThreads {
     /// <summary>
     /// Wrapper for a thread that holds queued items.
     /// </summary>
-    internal sealed class QueuedThread : B.IQueuedThread
+    internal sealed class QueuedThread : IQueuedThread
     {
         /// <summary>
         /// Holds the thread object.
@@ -27,12 +26,12 @@ namespace Dranefen.Internal.QueuedThreads {
         /// <summary>
         /// Holds the thread method.
         /// </summary>
-        private B.QueuedThreadStart _methodToExecute;
+        private QueuedThreadStart _methodToExecute;
 
         /// <summary>
         /// Holds the thread state.
         /// </summary>
-        private B.QueuedThreadState _state;
+        private QueuedThreadState _state;
 
         /// <summary>
         /// Holds the thread priority.
@@ -47,9 +46,9 @@ namespace Dranefen.Internal.QueuedThreads {
         /// <summary>
         /// Default constructor.
         /// </summary>
-        public QueuedThread(B.QueuedThreadStart methodToExecute,
+        public QueuedThread(QueuedThreadStart methodToExecute,
             ThreadPriority priority, bool isBackground,
-            B.QueuedThreadState state)
+            QueuedThreadState state)
         {
             _isBackground = isBackground;
             _priority = priority;
@@ -82,7 +81,7 @@ namespace Dranefen.Internal.QueuedThreads {
         /// <summary>
         /// Gets the thread method.
         /// </summary>
-        public B.QueuedThreadStart MethodToExecute
+        public QueuedThreadStart MethodToExecute
         {
             get { return _methodToExecute; }
         }
@@ -90,7 +89,7 @@ namespace Dranefen.Internal.QueuedThreads {
         /// <summary>
         /// Gets the thread state.
         /// </summary>
-        public B.QueuedThreadState State
+        public QueuedThreadState State
         {
             get { return _state; }
         }
