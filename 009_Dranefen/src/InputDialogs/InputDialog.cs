@@ -13,22 +13,22 @@ internal class StringHelpers
 {
     internal static void ApplyState(bool a)
     { }
-    internal static string InvertChars(string A_0)
+    internal static string InvertChars(string text)
     {
-        string text = "";
-        for (int i = 0; i < A_0.Length; i++)
+        string result = "";
+        for (int i = 0; i < text.Length; i++)
         {
             // The cast keeps only the low byte, so each result lies in U+0000..U+00FF: 'A' (65)
             // becomes 190. Applying it twice restores only text without characters above U+00FF.
-            text += (char)(255-(byte)A_0[i]);
+            result += (char)(255-(byte)text[i]);
         }
-        return text;
+        return result;
     }
-    internal static string DecodeBase64Unicode(string A_0)
+    internal static string DecodeBase64Unicode(string base64Value)
     {
         // Throws FormatException when the input is not valid Base64. The bytes are read as UTF-16
         // little-endian.
-        byte[] bytes = Convert.FromBase64String(A_0);
+        byte[] bytes = Convert.FromBase64String(base64Value);
         return Encoding.Unicode.GetString(bytes, 0, bytes.Length);
     }
     internal static int GetDefaultCount()

@@ -3,9 +3,9 @@ namespace Interop
 	/// <summary>
 	/// Event ids of SHChangeNotify (shell32). Bit 27 is the change of a file association.
 	/// </summary>
-	internal enum BitFlags : uint
+	internal enum HChangeNotifyEventID : uint
 	{
-		Flag27 = 1u << 27
+		SHCNE_ASSOCCHANGED = 1u << 27
 	}
 
 	/// <summary>

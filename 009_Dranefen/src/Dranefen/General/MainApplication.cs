@@ -169,7 +169,7 @@ namespace Dranefen.General
                     printPreviewDialog.SetImage(image as List<string>);
 
                 printPreviewDialog.DocumentName = documentName;
-                DialogResult result = printPreviewDialog.ShowDialog(owner);
+                printPreviewDialog.ShowDialog(owner);
             }
         }
 

@@ -5,32 +5,32 @@ namespace Dranefen.GlobalConfiguration
 		private void InitializeComponent()
 		{
 			ZalbeTia.Button unselectAllButton = new ZalbeTia.Button();
-			this.groupBox1 = new ZalbeTia.GroupBox();
-			this.groupBox2 = new ZalbeTia.GroupBox();
-			this.groupBox3 = new ZalbeTia.GroupBox();
+			this.fileTypesGroupBox = new ZalbeTia.GroupBox();
+			this.iconSizeGroupBox = new ZalbeTia.GroupBox();
+			this.explorerGroupBox = new ZalbeTia.GroupBox();
 			this.lvwFileAssociations = new System.Windows.Forms.ListView();
 			this.selectAllButton = new ZalbeTia.Button();
 			this.iconSizeTrackBar = new ZalbeTia.HorizontalTrackBar();
-			this.thumbailPictureBox = new ZalbeTia.PictureBox();
+			this.iconPreviewPictureBox = new ZalbeTia.PictureBox();
 			this.useDefaultExplorerCheckBox = new ZalbeTia.CheckBox();
-			this.panel1 = new System.Windows.Forms.Panel();
+			this.buttonsPanel = new System.Windows.Forms.Panel();
 			this.applyButton = new ZalbeTia.Button();
-			this.groupBox1.SuspendLayout();
-			this.groupBox2.SuspendLayout();
-			this.groupBox3.SuspendLayout();
-			this.panel1.SuspendLayout();
+			this.fileTypesGroupBox.SuspendLayout();
+			this.iconSizeGroupBox.SuspendLayout();
+			this.explorerGroupBox.SuspendLayout();
+			this.buttonsPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// groupBox1
+			// fileTypesGroupBox
 			// 
-			this.groupBox1.Controls.Add(this.lvwFileAssociations);
-			this.groupBox1.Controls.Add(this.selectAllButton);
-			this.groupBox1.Controls.Add(unselectAllButton);
-			this.groupBox1.Location = new System.Drawing.Point(8, 8);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(384, 160);
-			this.groupBox1.TabIndex = 0;
-			this.groupBox1.Text = "Open these image files with this program";
+			this.fileTypesGroupBox.Controls.Add(this.lvwFileAssociations);
+			this.fileTypesGroupBox.Controls.Add(this.selectAllButton);
+			this.fileTypesGroupBox.Controls.Add(unselectAllButton);
+			this.fileTypesGroupBox.Location = new System.Drawing.Point(8, 8);
+			this.fileTypesGroupBox.Name = "fileTypesGroupBox";
+			this.fileTypesGroupBox.Size = new System.Drawing.Size(384, 160);
+			this.fileTypesGroupBox.TabIndex = 0;
+			this.fileTypesGroupBox.Text = "Open these image files with this program";
 			// 
 			// lvwFileAssociations
 			// 
@@ -69,15 +69,15 @@ namespace Dranefen.GlobalConfiguration
 			unselectAllButton.Text = "Select &none";
 			unselectAllButton.Click += new System.EventHandler(this.unselectAllButton_Click);
 			// 
-			// groupBox2
+			// iconSizeGroupBox
 			// 
-			this.groupBox2.Controls.Add(this.iconSizeTrackBar);
-			this.groupBox2.Controls.Add(this.thumbailPictureBox);
-			this.groupBox2.Location = new System.Drawing.Point(8, 176);
-			this.groupBox2.Name = "groupBox2";
-			this.groupBox2.Size = new System.Drawing.Size(384, 116);
-			this.groupBox2.TabIndex = 1;
-			this.groupBox2.Text = "File icon size";
+			this.iconSizeGroupBox.Controls.Add(this.iconSizeTrackBar);
+			this.iconSizeGroupBox.Controls.Add(this.iconPreviewPictureBox);
+			this.iconSizeGroupBox.Location = new System.Drawing.Point(8, 176);
+			this.iconSizeGroupBox.Name = "iconSizeGroupBox";
+			this.iconSizeGroupBox.Size = new System.Drawing.Size(384, 116);
+			this.iconSizeGroupBox.TabIndex = 1;
+			this.iconSizeGroupBox.Text = "File icon size";
 			// 
 			// iconSizeTrackBar
 			// 
@@ -90,21 +90,21 @@ namespace Dranefen.GlobalConfiguration
 			this.iconSizeTrackBar.Value = 1;
 			this.iconSizeTrackBar.ValueChanged += new ZalbeTia.TrackBarBase.ValueChangedHandler(this.iconSizeTrackBar_ValueChanged);
 			// 
-			// thumbailPictureBox
+			// iconPreviewPictureBox
 			// 
-			this.thumbailPictureBox.Location = new System.Drawing.Point(280, 12);
-			this.thumbailPictureBox.Name = "thumbailPictureBox";
-			this.thumbailPictureBox.Size = new System.Drawing.Size(96, 96);
-			this.thumbailPictureBox.TabIndex = 1;
+			this.iconPreviewPictureBox.Location = new System.Drawing.Point(280, 12);
+			this.iconPreviewPictureBox.Name = "iconPreviewPictureBox";
+			this.iconPreviewPictureBox.Size = new System.Drawing.Size(96, 96);
+			this.iconPreviewPictureBox.TabIndex = 1;
 			// 
-			// groupBox3
+			// explorerGroupBox
 			// 
-			this.groupBox3.Controls.Add(this.useDefaultExplorerCheckBox);
-			this.groupBox3.Location = new System.Drawing.Point(8, 300);
-			this.groupBox3.Name = "groupBox3";
-			this.groupBox3.Size = new System.Drawing.Size(384, 48);
-			this.groupBox3.TabIndex = 2;
-			this.groupBox3.Text = "Explorer";
+			this.explorerGroupBox.Controls.Add(this.useDefaultExplorerCheckBox);
+			this.explorerGroupBox.Location = new System.Drawing.Point(8, 300);
+			this.explorerGroupBox.Name = "explorerGroupBox";
+			this.explorerGroupBox.Size = new System.Drawing.Size(384, 48);
+			this.explorerGroupBox.TabIndex = 2;
+			this.explorerGroupBox.Text = "Explorer";
 			// 
 			// useDefaultExplorerCheckBox
 			// 
@@ -115,13 +115,13 @@ namespace Dranefen.GlobalConfiguration
 			this.useDefaultExplorerCheckBox.Text = "Show the thumbnail view command in the explorer";
 			this.useDefaultExplorerCheckBox.CheckedChanged += new ZalbeTia.CheckBox.CheckedChangedHandler(this.Changed);
 			// 
-			// panel1
+			// buttonsPanel
 			// 
-			this.panel1.Controls.Add(this.applyButton);
-			this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(400, 32);
-			this.panel1.TabIndex = 3;
+			this.buttonsPanel.Controls.Add(this.applyButton);
+			this.buttonsPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.buttonsPanel.Name = "buttonsPanel";
+			this.buttonsPanel.Size = new System.Drawing.Size(400, 32);
+			this.buttonsPanel.TabIndex = 3;
 			// 
 			// applyButton
 			// 
@@ -134,16 +134,16 @@ namespace Dranefen.GlobalConfiguration
 			// 
 			// FileAssociationsSettings
 			// 
-			this.Controls.Add(this.groupBox1);
-			this.Controls.Add(this.groupBox2);
-			this.Controls.Add(this.groupBox3);
-			this.Controls.Add(this.panel1);
+			this.Controls.Add(this.fileTypesGroupBox);
+			this.Controls.Add(this.iconSizeGroupBox);
+			this.Controls.Add(this.explorerGroupBox);
+			this.Controls.Add(this.buttonsPanel);
 			this.Name = "FileAssociationsSettings";
 			this.Size = new System.Drawing.Size(400, 390);
-			this.groupBox1.ResumeLayout(false);
-			this.groupBox2.ResumeLayout(false);
-			this.groupBox3.ResumeLayout(false);
-			this.panel1.ResumeLayout(false);
+			this.fileTypesGroupBox.ResumeLayout(false);
+			this.iconSizeGroupBox.ResumeLayout(false);
+			this.explorerGroupBox.ResumeLayout(false);
+			this.buttonsPanel.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 	}

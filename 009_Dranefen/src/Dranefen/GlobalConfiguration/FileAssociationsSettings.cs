@@ -18,15 +18,15 @@ namespace Dranefen.GlobalConfiguration
 	{
 		private bool settingChanged = false;
 		private IContainer components = null;
-		private ZalbeTia.GroupBox groupBox1;
-		private ZalbeTia.GroupBox groupBox2;
-		private ZalbeTia.GroupBox groupBox3;
+		private ZalbeTia.GroupBox fileTypesGroupBox;
+		private ZalbeTia.GroupBox iconSizeGroupBox;
+		private ZalbeTia.GroupBox explorerGroupBox;
 		private ZalbeTia.CheckBox useDefaultExplorerCheckBox;
 		private ZalbeTia.Button applyButton;
 		private ZalbeTia.Button selectAllButton;
-		private ZalbeTia.PictureBox thumbailPictureBox;
+		private ZalbeTia.PictureBox iconPreviewPictureBox;
 		private ZalbeTia.HorizontalTrackBar iconSizeTrackBar;
-		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.Panel buttonsPanel;
 		private ListView lvwFileAssociations;
 
 		/// <summary>
@@ -72,7 +72,7 @@ namespace Dranefen.GlobalConfiguration
 
             if (regKey == null)
             {
-                this.groupBox3.Enabled = false;
+                this.explorerGroupBox.Enabled = false;
             }
             else
             {
@@ -90,7 +90,7 @@ namespace Dranefen.GlobalConfiguration
 
             if (regKey == null)
             {
-                this.groupBox2.Enabled = false;
+                this.iconSizeGroupBox.Enabled = false;
                 return;
             }
 
@@ -153,7 +153,7 @@ namespace Dranefen.GlobalConfiguration
             }
             else
             {
-                this.groupBox2.Enabled = false;
+                this.iconSizeGroupBox.Enabled = false;
             }
 			return isExists;
 		}
@@ -167,27 +167,27 @@ namespace Dranefen.GlobalConfiguration
 			{
 				try
 				{
-					if (this.groupBox1.Enabled)
+					if (this.fileTypesGroupBox.Enabled)
 					{
 						foreach (ListViewItem item in this.lvwFileAssociations.Items)
 						{
-							this.SaveFileAssociaionl(
+							this.SaveFileAssociation(
                                 RegistryHive.ClassesRoot, item.Text, item.Checked);
-							this.SaveFileAssociaionl(
+							this.SaveFileAssociation(
                                 RegistryHive.LocalMachine, item.Text, item.Checked);
 						}
 					}
 
-					if (this.groupBox3.Enabled)
+					if (this.explorerGroupBox.Enabled)
 					{
 						this.SaveThumbnailView();
 					}
 
-					if (this.groupBox2.Enabled)
+					if (this.iconSizeGroupBox.Enabled)
 					{
 						this.SaveDefaultIcon();
 
-						SHChangeNotify(BitFlags.Flag27, HChangeNotifyFlags.SHCNF_IDLIST,
+						SHChangeNotify(HChangeNotifyEventID.SHCNE_ASSOCCHANGED, HChangeNotifyFlags.SHCNF_IDLIST,
 							IntPtr.Zero, IntPtr.Zero);
 					}
 				}
@@ -282,7 +282,7 @@ namespace Dranefen.GlobalConfiguration
 			}
 		}
 
-		private void SaveFileAssociaionl(RegistryHive hive, string key, bool value)
+		private void SaveFileAssociation(RegistryHive hive, string key, bool value)
 		{
 			RegistryKey regKey = null;
 
@@ -368,13 +368,13 @@ namespace Dranefen.GlobalConfiguration
 			switch (this.iconSizeTrackBar.Value)
 			{
 				case 1:
-					this.thumbailPictureBox.Image = Resources.QuinaryIcon(); break;
+					this.iconPreviewPictureBox.Image = Resources.QuinaryIcon(); break;
 				case 2:
-					this.thumbailPictureBox.Image = Resources.SenaryIcon(); break;
+					this.iconPreviewPictureBox.Image = Resources.SenaryIcon(); break;
 				case 3:
-					this.thumbailPictureBox.Image = Resources.SeptenaryIcon(); break;
+					this.iconPreviewPictureBox.Image = Resources.SeptenaryIcon(); break;
 				case 4:
-					this.thumbailPictureBox.Image = Resources.OctonaryIcon(); break;
+					this.iconPreviewPictureBox.Image = Resources.OctonaryIcon(); break;
 			}
 
 			this.settingChanged = true;
@@ -416,7 +416,7 @@ namespace Dranefen.GlobalConfiguration
 
         [DllImport("shell32.dll", EntryPoint = "SHChangeNotify")]
         private static extern void SHChangeNotify(
-            BitFlags wEventId,
+            HChangeNotifyEventID wEventId,
             HChangeNotifyFlags uFlags,
             IntPtr dwItem1, 
             IntPtr dwItem2);
