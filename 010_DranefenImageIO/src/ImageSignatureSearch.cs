@@ -318,20 +318,16 @@ namespace Dranefen.ImageIO
 						G = *( pixels + 1 );
 						B = *( pixels );
 
-						byte	r_ = R;
-						byte	g_ = G;
-						byte	b_ = B;
-
 						//  Convert RGB value to HSV
-                        Dranefen.General.Imaging.RGBtoHSV( r_, g_, b_, out H, out S, out V );
+                        Dranefen.General.Imaging.RGBtoHSV( R, G, B, out H, out S, out V );
 
 						//  Calculate color intensity
-                        intencity = ( byte )Dranefen.General.Imaging.GetPixelIntensity( r_, g_, b_ );
+                        intencity = ( byte )Dranefen.General.Imaging.GetPixelIntensity( R, G, B );
 
 						// сalculate through usage Gray-Scale tables
-						intensityRedStore[ intencity ] += r_;
-						intensityGreenStore[ intencity ] += g_;
-						intensityBlueStore[ intencity ] += b_;
+						intensityRedStore[ intencity ] += R;
+						intensityGreenStore[ intencity ] += G;
+						intensityBlueStore[ intencity ] += B;
 						intencityMostDominatorStore[ intencity ]++;
 
 						//  Calculate Hue, Saturation and Brightness
@@ -354,7 +350,7 @@ namespace Dranefen.ImageIO
 				colorCell.Dominators.RGB.Red		= ( byte )( ( float )intensityRedStore	[ dominatingIntensity ] / ( float )intencityMostDominatorStore[ dominatingIntensity ] );
 				colorCell.Dominators.RGB.Green		= ( byte )( ( float )intensityGreenStore	[ dominatingIntensity ] / ( float )intencityMostDominatorStore[ dominatingIntensity ] );
 				colorCell.Dominators.RGB.Blue		= ( byte )( ( float )intensityBlueStore	[ dominatingIntensity ] / ( float )intencityMostDominatorStore[ dominatingIntensity ] );
-				colorCell.Dominators.RGB.Intensity	= ( byte )( dominatingIntensity );
+				colorCell.Dominators.RGB.Intensity	= dominatingIntensity;
 
 				// calculate dominated hue
 
@@ -370,23 +366,23 @@ namespace Dranefen.ImageIO
 			}
 
 			/// <summary>
-			/// Finds a maximum value in specified array and returns knot number
+			/// Finds a maximum value in specified array and returns its index
 			/// </summary>
 			private int GetMaximumIndex( short[] array, int low, int high ) 
 			{
 				short	maxValue	= array[low];
-				int		knot		= low;
+				int		maxIndex	= low;
 
 				for ( int i = low + 1; i <= high; i ++ ) 
 				{
 					if ( array[i] > maxValue ) 
 					{
-						knot		= i;
+						maxIndex	= i;
 						maxValue	= array[i];
 					}
 				}
 
-				return knot;
+				return maxIndex;
 			}
 
 			#endregion
@@ -433,7 +429,7 @@ namespace Dranefen.ImageIO
 
 				int		i			= 0;
 				int		j			= 0;
-				int		groupindex	= 0;
+				int		saturationDifference	= 0;
 				int		result		= 0;
 				int		total		= 0;
 			
@@ -443,10 +439,10 @@ namespace Dranefen.ImageIO
 				int		thisHueIndex= 0;
 				int		nextHueIndex= 0;
 
-				int		snt			= 0;
+				int		hueDistance	= 0;
 			
-				int		t1			= 0;
-				int		t2			= 0;
+				int		thisSaturationSum	= 0;
+				int		nextSaturationSum	= 0;
 			
 				int		thisHueCounter = 0;
 				int		nextHueCounter = 0;
@@ -454,7 +450,7 @@ namespace Dranefen.ImageIO
 				int		thisArea;
 				int		nextArea;
 
-				float	avgHue1 = 0, avgHue2 = 0;
+				float	avgSaturation1 = 0, avgSaturation2 = 0;
 
 				bool	groupMatchX	= false;
 				bool	groupMatchY	= false;
@@ -469,7 +465,7 @@ namespace Dranefen.ImageIO
 					{
 						thisHueCounter	= 0;
 						thisArea		= 0;
-						t1				= 0;
+						thisSaturationSum	= 0;
 
 						thisHue			= signatureX.Cells[i].Dominators.HSB.Hue;
 						thisHueIndex	= i;
@@ -478,14 +474,14 @@ namespace Dranefen.ImageIO
 						{
 							thisArea		+= ( signatureX.Cells[i].Width * signatureX.Cells[i].Height );
 							thisHueCounter	+= signatureX.Cells[i].DominatingHueCount;
-							t1				+= signatureX.Cells[i].Dominators.HSB.Saturation;
+							thisSaturationSum	+= signatureX.Cells[i].Dominators.HSB.Saturation;
 
 							i++;
 						} 
 					
-						// Despite its name, avgHue1 is an average saturation over the run. The
-						// divisor is one more than the run length.
-						avgHue1			= (float) t1/(i - thisHueIndex + 1);						
+						// avgSaturation1 is the average saturation over the run. The divisor is one
+						// more than the run length.
+						avgSaturation1	= (float) thisSaturationSum/(i - thisHueIndex + 1);						
 					
 						// A run counts only if its hue pixels divided by its area exceed the
 						// threshold. For example, 300 pixels over 1000 pixels of area gives 0.3.
@@ -504,7 +500,7 @@ namespace Dranefen.ImageIO
 					{
 						nextHueCounter	= 0;
 						nextArea		= 0;
-						t2				= 0;
+						nextSaturationSum	= 0;
 
 						nextHue			= signatureY.Cells[j].Dominators.HSB.Hue;
 						nextHueIndex	= j;
@@ -514,12 +510,12 @@ namespace Dranefen.ImageIO
 							nextArea		+= signatureY.Cells[j].Width * signatureY.Cells[j].Height;
 							nextHueCounter	+= signatureY.Cells[j].DominatingHueCount;
 						
-							t2				+= signatureY.Cells[j].Dominators.HSB.Saturation;
+							nextSaturationSum	+= signatureY.Cells[j].Dominators.HSB.Saturation;
 
 							j ++;
 						}
 
-						avgHue2 = (float ) t2/(j - nextHueIndex + 1);
+						avgSaturation2 = (float ) nextSaturationSum/(j - nextHueIndex + 1);
 					
 						if ( ((float) nextHueCounter/(float) nextArea ) > settings.MinimumColorThreshold ) 
 						{
@@ -534,12 +530,12 @@ namespace Dranefen.ImageIO
 
 					if ( groupMatchX && groupMatchY ) 
 					{
-						snt			= System.Math.Abs ( thisHue - nextHue );
-						float maxHue	= ( float ) ( System.Math.Abs ( avgHue1 - avgHue2 ));
-						groupindex = ( int ) ( maxHue );
+						hueDistance	= System.Math.Abs ( thisHue - nextHue );
+						float averageSaturationDifference	= System.Math.Abs ( avgSaturation1 - avgSaturation2 );
+						saturationDifference = ( int ) ( averageSaturationDifference );
 						// Hue distance is measured around the circle, so hues 350 and 10 are 20
 						// apart. The average saturations must also differ by less than 128.
-						if ( System.Math.Min( snt, 360 - snt ) < settings.HueRange && groupindex < 128) 
+						if ( System.Math.Min( hueDistance, 360 - hueDistance ) < settings.HueRange && saturationDifference < 128) 
 						{
 							result += ( i - thisHueIndex ) + ( j - nextHueIndex );
 						}
@@ -601,7 +597,7 @@ namespace Dranefen.ImageIO
 
 				// The grid size comes from the static rows and columns, not from the array length,
 				// so it assumes both signatures were built with the current grid.
-				similarity = ( float ) ( similarity / (255 * signatureX.SingnatureColumns * signatureX.SingnatureRows));
+				similarity = similarity / (255 * signatureX.SingnatureColumns * signatureX.SingnatureRows);
                 
 				return ( similarity );
 			}            
@@ -648,7 +644,7 @@ namespace Dranefen.ImageIO
 					}
 				}
                 
-				similarity = ( float ) ( similarity / ( 255 * signatureX.SingnatureColumns * signatureX.SingnatureRows ) );
+				similarity = similarity / ( 255 * signatureX.SingnatureColumns * signatureX.SingnatureRows );
 				return ( similarity );
 			}
             
@@ -659,7 +655,7 @@ namespace Dranefen.ImageIO
 				long	[]hueIndexX = new long[360];
 				long	[]hueIndexY = new long[360];
 
-				int		nArea		= ( signatureX.SingnatureColumns * signatureX.SingnatureRows);
+				int		cellCount	= ( signatureX.SingnatureColumns * signatureX.SingnatureRows);
 
 				for ( int i = 0; i < signatureX.Cells.Length; i ++ ) hueIndexX[signatureX.Cells[i].Dominators.HSB.Hue] ++;
 				for ( int i = 0; i < signatureY.Cells.Length; i ++ ) hueIndexY[signatureY.Cells[i].Dominators.HSB.Hue] ++;
@@ -672,8 +668,8 @@ namespace Dranefen.ImageIO
 
 				for ( int i = 0; i < 360; i++ ) 
 				{
-					histX[i] = ( float )hueIndexX[i]/ ( float )nArea;
-					histY[i] = ( float )hueIndexY[i]/ ( float )nArea;
+					histX[i] = ( float )hueIndexX[i]/ ( float )cellCount;
+					histY[i] = ( float )hueIndexY[i]/ ( float )cellCount;
                 
 					// Bins empty in both images add nothing but are still counted, so an exact
 					// match scores only the fraction of hues in use, not 1.
@@ -711,14 +707,14 @@ namespace Dranefen.ImageIO
 		{
 			private	byte	m_hueRange				= 30;
 			private	float	m_minimumColorThreshold = 0.01f;
-			private	float	m_matchRation			= 0.8f;
+			private	float	m_matchThreshold			= 0.8f;
 
 			public SignatureSettings() {}
 			public SignatureSettings( byte hueRange, float minimumColorThreshold, float matchThreshold ) 
 			{
 				m_hueRange					= hueRange;
 				m_minimumColorThreshold		= minimumColorThreshold;
-				m_matchRation				= matchThreshold;
+				m_matchThreshold				= matchThreshold;
 			}
 
 			public byte HueRange 
@@ -735,8 +731,8 @@ namespace Dranefen.ImageIO
 
 			public float MatchThreshold 
 			{
-				get { return this.m_matchRation; }
-				set { this.m_matchRation = value; }
+				get { return this.m_matchThreshold; }
+				set { this.m_matchThreshold = value; }
 			}
 		}
 	}

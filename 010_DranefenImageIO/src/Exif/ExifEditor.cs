@@ -576,8 +576,8 @@ namespace Dranefen.ImageIO.Exif
 		/// <returns>System.String.</returns>
 		private static string CreateDateTime(DateTime time)
 		{
-			string strTime = time.ToString(ExifEditor.ReadData("eQB5AHkAeQA6AE0ATQA6AGQAZAA="));
-			strTime = String.Format(ExifEditor.ReadData("ewAwAH0AIAB7ADEAfQA="), strTime, time.ToString(ExifEditor.ReadData("aABoADoAbQBtADoAcwBzAA==")));
+			string strTime = time.ToString(ExifEditor.DecodeBase64("eQB5AHkAeQA6AE0ATQA6AGQAZAA="));
+			strTime = String.Format(ExifEditor.DecodeBase64("ewAwAH0AIAB7ADEAfQA="), strTime, time.ToString(ExifEditor.DecodeBase64("aABoADoAbQBtADoAcwBzAA==")));
 
 			return strTime;
 		}
@@ -589,7 +589,7 @@ namespace Dranefen.ImageIO.Exif
 		public void SetProperty(PropertyItem property)
 		{
 			if (this.m_Bitmap == null)
-				throw new FileLoadException(ExifEditor.ReadData(""));
+				throw new FileLoadException(ExifEditor.DecodeBase64(""));
 			this.m_Bitmap.SetPropertyItem(property);
 		}
 
@@ -604,7 +604,7 @@ namespace Dranefen.ImageIO.Exif
 		public void SetProperty(short type, int id, byte[] value)
 		{
 			if (this.m_Bitmap == null)
-				throw new FileLoadException(ExifEditor.ReadData(""));
+				throw new FileLoadException(ExifEditor.DecodeBase64(""));
 
 			int index = this.getIndex((EXIFIDCodes)id);
 			PropertyItem item = null;
@@ -634,7 +634,7 @@ namespace Dranefen.ImageIO.Exif
 		/// <param name="value">The value.</param>
 		public void SetProperty(int id, byte value)
 		{
-			SetProperty(1, id, BitConverter.GetBytes((short)value));
+			SetProperty((short)EXIFPropertyTypes.ExifTypeUnsignedByte, id, BitConverter.GetBytes((short)value));
 		}
 
 
@@ -645,7 +645,7 @@ namespace Dranefen.ImageIO.Exif
 		/// <param name="value">The value.</param>
 		public void SetProperty(int id, sbyte value)
 		{
-			SetProperty(6, id, BitConverter.GetBytes((short)value));
+			SetProperty((short)EXIFPropertyTypes.ExifTypeSignedByte, id, BitConverter.GetBytes((short)value));
 		}
 
 
@@ -656,7 +656,7 @@ namespace Dranefen.ImageIO.Exif
 		/// <param name="value">The value.</param>
 		public void SetProperty(int id, short value)
 		{
-			SetProperty(8, id, BitConverter.GetBytes(value));
+			SetProperty((short)EXIFPropertyTypes.ExifTypeSignedChar, id, BitConverter.GetBytes(value));
 		}
 
 
@@ -667,7 +667,7 @@ namespace Dranefen.ImageIO.Exif
 		/// <param name="value">The value.</param>
 		public void SetProperty(int id, ushort value)
 		{
-			SetProperty(3, id, BitConverter.GetBytes(value));
+			SetProperty((short)EXIFPropertyTypes.ExifTypeUnsignedChar, id, BitConverter.GetBytes(value));
 		}
 
 
@@ -678,7 +678,7 @@ namespace Dranefen.ImageIO.Exif
 		/// <param name="value">The value.</param>
 		public void SetProperty(int id, int value)
 		{
-			SetProperty(9, id, BitConverter.GetBytes(value));
+			SetProperty((short)EXIFPropertyTypes.ExifTypeSignedInt, id, BitConverter.GetBytes(value));
 		}
 
 
@@ -689,7 +689,7 @@ namespace Dranefen.ImageIO.Exif
 		/// <param name="value">The value.</param>
 		public void SetProperty(int id, uint value)
 		{
-			SetProperty(4, id, BitConverter.GetBytes(value));
+			SetProperty((short)EXIFPropertyTypes.ExifTypeUnsignedInt, id, BitConverter.GetBytes(value));
 		}
 
 
@@ -702,7 +702,7 @@ namespace Dranefen.ImageIO.Exif
 		{
 			try
 			{
-				SetProperty(12, id, BitConverter.GetBytes(value));
+				SetProperty((short)EXIFPropertyTypes.ExifTypeDouble, id, BitConverter.GetBytes(value));
 			}
 			catch
 			{
@@ -713,7 +713,7 @@ namespace Dranefen.ImageIO.Exif
 
 		public void SetProperty(int id, float value)
 		{
-			SetProperty(12, id, BitConverter.GetBytes(value));
+			SetProperty((short)EXIFPropertyTypes.ExifTypeDouble, id, BitConverter.GetBytes(value));
 		}
 
 
@@ -726,7 +726,7 @@ namespace Dranefen.ImageIO.Exif
 		public void SetProperty(int id, string value, EncodingType encodeUsing)
 		{
 			byte[] bytes = ConvertToBytes(value, encodeUsing);
-			SetProperty(2, id, bytes);
+			SetProperty((short)EXIFPropertyTypes.ExifTypeString, id, bytes);
 		}
 
 
@@ -741,11 +741,11 @@ namespace Dranefen.ImageIO.Exif
 		{
 			if (signed == true) //type is EXIFPropertyType.ExifTypeSignedRational
 			{
-				SetProperty(10, id, ConvertToRational(numerator, denominator, signed));
+				SetProperty((short)EXIFPropertyTypes.ExifTypeSignedRational, id, ConvertToRational(numerator, denominator, signed));
 			}
 			else //if ( signed == false ) type is EXIFPropertyType.ExifTypeUnsignedRational
 			{
-				SetProperty(5, id, ConvertToRational(numerator, denominator, signed));
+				SetProperty((short)EXIFPropertyTypes.ExifTypeUnsignedRational, id, ConvertToRational(numerator, denominator, signed));
 			}
 		}
 
@@ -756,7 +756,7 @@ namespace Dranefen.ImageIO.Exif
 		public PropertyItem[] GetAllProperties()
 		{
 			if (this.m_Bitmap == null)
-				throw new FileLoadException(ExifEditor.ReadData(""));
+				throw new FileLoadException(ExifEditor.DecodeBase64(""));
 
 			return m_Bitmap.PropertyItems;
 		}
@@ -764,13 +764,13 @@ namespace Dranefen.ImageIO.Exif
 
 		public string GetPropertyString(EXIFIDCodes id)
 		{
-			return GetPropertyString(id, null, ExifEditor.ReadData("MAAuACMAIwAjAA=="));
+			return GetPropertyString(id, null, ExifEditor.DecodeBase64("MAAuACMAIwAjAA=="));
 		}
 
 
 		public string GetPropertyString(EXIFIDCodes id, String section)
 		{
-			return GetPropertyString(id, section, ExifEditor.ReadData("MAAuACMAIwAjAA=="));
+			return GetPropertyString(id, section, ExifEditor.DecodeBase64("MAAuACMAIwAjAA=="));
 		}
 
 
@@ -782,13 +782,13 @@ namespace Dranefen.ImageIO.Exif
 
 		public string GetPropertyString(EXIFIDCodes id, String section, bool calculateFractions)
 		{
-			return GetPropertyString(id, section, ExifEditor.ReadData("MAAuACMAIwAjAA=="), calculateFractions);
+			return GetPropertyString(id, section, ExifEditor.DecodeBase64("MAAuACMAIwAjAA=="), calculateFractions);
 		}
 
 
 		public string GetPropertyString(EXIFIDCodes id, bool calculateFractions)
 		{
-			return GetPropertyString(id, null, ExifEditor.ReadData("MAAuACMAIwAjAA=="), calculateFractions);
+			return GetPropertyString(id, null, ExifEditor.DecodeBase64("MAAuACMAIwAjAA=="), calculateFractions);
 		}
 
 
@@ -836,7 +836,7 @@ namespace Dranefen.ImageIO.Exif
 								}
 								catch
 								{
-									retValue = ExifEditor.ReadData("SQBuAGMAbwByAHIAZQBjAHQAIABEAGEAdABlACAARgBvAHIAbQBhAHQA");
+									retValue = ExifEditor.DecodeBase64("SQBuAGMAbwByAHIAZQBjAHQAIABEAGEAdABlACAARgBvAHIAbQBhAHQA");
 								}
 								break;
 							}
@@ -875,7 +875,7 @@ namespace Dranefen.ImageIO.Exif
 						{
 							rawNumerator |= property.Value[0];
 							rawNumerator |= ((uint)(property.Value[1]) << 8);
-							if (property.Type == 8)
+							if (property.Type == (short)EXIFPropertyTypes.ExifTypeSignedChar)
 							{
 								short value = DecodeTwosComplimentFormat((ushort)rawNumerator);
 								retValue = value.ToString(format);
@@ -897,7 +897,7 @@ namespace Dranefen.ImageIO.Exif
 							rawNumerator |= ((uint)(property.Value[1]) << 8);
 							rawNumerator |= ((uint)(property.Value[2]) << 16);
 							rawNumerator |= ((uint)(property.Value[3]) << 24);
-							if (property.Type == 9)
+							if (property.Type == (short)EXIFPropertyTypes.ExifTypeSignedInt)
 							{
 								int value = DecodeTwosComplimentFormat(rawNumerator);
 								retValue = value.ToString(format);
@@ -920,7 +920,7 @@ namespace Dranefen.ImageIO.Exif
 							denominator |= ((uint)(property.Value[5]) << 8);
 							denominator |= ((uint)(property.Value[6]) << 16);
 							denominator |= ((uint)(property.Value[7]) << 24);
-							if (property.Type == 10)
+							if (property.Type == (short)EXIFPropertyTypes.ExifTypeSignedRational)
 							{
 								numerator = (long)DecodeTwosComplimentFormat(numerator);
 								denominator = DecodeTwosComplimentFormat((uint)denominator);
@@ -936,7 +936,7 @@ namespace Dranefen.ImageIO.Exif
 								{
 									case 0:
 										{
-											retValue = ExifEditor.ReadData("TgAvAEEA");
+											retValue = ExifEditor.DecodeBase64("TgAvAEEA");
 											break;
 										}
 									case 1:
@@ -946,7 +946,7 @@ namespace Dranefen.ImageIO.Exif
 										}
 									default:
 										{
-											retValue = String.Format(ExifEditor.ReadData("ewAwAH0ALwB7ADEAfQA="), numerator.ToString(), denominator.ToString());
+											retValue = String.Format(ExifEditor.DecodeBase64("ewAwAH0ALwB7ADEAfQA="), numerator.ToString(), denominator.ToString());
 											break;
 										}
 								}
@@ -969,32 +969,32 @@ namespace Dranefen.ImageIO.Exif
 											{
 												case 0x1:
 													{
-														components += ExifEditor.ReadData("WQA=");
+														components += ExifEditor.DecodeBase64("WQA=");
 														break;
 													}
 												case 0x2:
 													{
-														components += ExifEditor.ReadData("QwBiAA==");
+														components += ExifEditor.DecodeBase64("QwBiAA==");
 														break;
 													}
 												case 0x3:
 													{
-														components += ExifEditor.ReadData("QwByAA==");
+														components += ExifEditor.DecodeBase64("QwByAA==");
 														break;
 													}
 												case 0x4:
 													{
-														components += ExifEditor.ReadData("UgA=");
+														components += ExifEditor.DecodeBase64("UgA=");
 														break;
 													}
 												case 0x5:
 													{
-														components += ExifEditor.ReadData("RwA=");
+														components += ExifEditor.DecodeBase64("RwA=");
 														break;
 													}
 												case 0x6:
 													{
-														components += ExifEditor.ReadData("QgA=");
+														components += ExifEditor.DecodeBase64("QgA=");
 														break;
 													}
 											}
@@ -1148,7 +1148,7 @@ namespace Dranefen.ImageIO.Exif
 					dec |= property.Value[0];
 					dec |= ((uint)(property.Value[1]) << 8);
 
-					if (property.Type == 8)
+					if (property.Type == (short)EXIFPropertyTypes.ExifTypeSignedChar)
 					{
 						short value = DecodeTwosComplimentFormat((ushort)dec);
 						return value.ToString(format);
@@ -1166,7 +1166,7 @@ namespace Dranefen.ImageIO.Exif
 					dec |= ((uint)(property.Value[2]) << 16);
 					dec |= ((uint)(property.Value[3]) << 24);
 
-					if (property.Type == 9)
+					if (property.Type == (short)EXIFPropertyTypes.ExifTypeSignedInt)
 					{
 						int value = DecodeTwosComplimentFormat(dec);
 						return value.ToString(format);
@@ -1190,7 +1190,7 @@ namespace Dranefen.ImageIO.Exif
 					den |= ((uint)(property.Value[6]) << 16);
 					den |= ((uint)(property.Value[7]) << 24);
 
-					if (property.Type == 10) // signed
+					if (property.Type == (short)EXIFPropertyTypes.ExifTypeSignedRational) // signed
 					{
 						num = (long)DecodeTwosComplimentFormat(num);
 						den = (long)DecodeTwosComplimentFormat(den);
@@ -1207,11 +1207,11 @@ namespace Dranefen.ImageIO.Exif
 						switch (den)
 						{
 							case 0:
-								return ExifEditor.ReadData("TgAvAEEA");
+								return ExifEditor.DecodeBase64("TgAvAEEA");
 							case 1:
 								return num.ToString();
 							default:
-								return String.Format(ExifEditor.ReadData("ewAwAH0ALwB7ADEAfQA="), num.ToString(), den.ToString());
+								return String.Format(ExifEditor.DecodeBase64("ewAwAH0ALwB7ADEAfQA="), num.ToString(), den.ToString());
 						}
 					}
 				}
@@ -1265,7 +1265,7 @@ namespace Dranefen.ImageIO.Exif
 				case EXIFPropertyTypes.ExifTypeSignedRational:
 					break;
 				default:
-					throw new ArgumentException(ExifEditor.ReadData("RQB4AGkAZgAgAHAAcgBvAHAAZQByAHQAeQAgAHMAaABvAHUAbABkACAAYgBlACAAcgBhAHQAaQBvAG4AYQBsAA=="), ExifEditor.ReadData(""));
+					throw new ArgumentException(ExifEditor.DecodeBase64("RQB4AGkAZgAgAHAAcgBvAHAAZQByAHQAeQAgAHMAaABvAHUAbABkACAAYgBlACAAcgBhAHQAaQBvAG4AYQBsAA=="), ExifEditor.DecodeBase64(""));
 			}
 			
 			long numerator = 0;
@@ -1401,7 +1401,7 @@ namespace Dranefen.ImageIO.Exif
 		/// <returns></returns>
 		public static bool IsDateTimeTag(EXIFIDCodes id)
 		{
-			XmlNode node = _ExifXML.SelectSingleNode(string.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQA="), ((int)id).ToString()));
+			XmlNode node = _ExifXML.SelectSingleNode(string.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQA="), ((int)id).ToString()));
 			if (node == null)
 				return false;
 
@@ -1409,7 +1409,7 @@ namespace Dranefen.ImageIO.Exif
 			if (attr == null)
 				return false;
 
-			if (attr.Value != ExifEditor.ReadData("NAA="))
+			if (attr.Value != ExifEditor.DecodeBase64("NAA="))
 				return false;
 
 			return true;
@@ -1424,15 +1424,15 @@ namespace Dranefen.ImageIO.Exif
 		/// <returns></returns>
 		public static string GetTagTitle(EXIFIDCodes id)
 		{
-			XmlNode node = _ExifXML.SelectSingleNode(string.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQA="), ((int)id).ToString()));
+			XmlNode node = _ExifXML.SelectSingleNode(string.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQA="), ((int)id).ToString()));
 			if (node != null)
 			{
-				XmlAttribute attr = node.Attributes[ExifEditor.ReadData("AABDAGEAYwBoAGUAZABBAHQAdAByAGkAYgB1AHQAZQBzAA==")];
+				XmlAttribute attr = node.Attributes[ExifEditor.DecodeBase64("AABDAGEAYwBoAGUAZABBAHQAdAByAGkAYgB1AHQAZQBzAA==")];
 				if (attr != null)
 					return attr.Value;
 			}
 
-			return String.Format(UnknownTAGDescription, ((int)id).ToString(ExifEditor.ReadData("eAA=")));
+			return String.Format(UnknownTAGDescription, ((int)id).ToString(ExifEditor.DecodeBase64("eAA=")));
 		}
 
 
@@ -1449,9 +1449,9 @@ namespace Dranefen.ImageIO.Exif
 				Hashtable hash;
 				XmlNodeList list;
 				if ((section != null) && (section != string.Empty))
-					list = _ExifXML.SelectNodes(String.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHMAZQBjAHQAaQBvAG4A"), ((int)id).ToString(), section));
+					list = _ExifXML.SelectNodes(String.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHMAZQBjAHQAaQBvAG4A"), ((int)id).ToString(), section));
 				else
-					list = _ExifXML.SelectNodes(String.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHMAZQBjAHQAaQBvAG4A"), ((int)id).ToString()));
+					list = _ExifXML.SelectNodes(String.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHMAZQBjAHQAaQBvAG4A"), ((int)id).ToString()));
 
 				if ((list != null) && (list.Count > 0))
 				{
@@ -1491,33 +1491,33 @@ namespace Dranefen.ImageIO.Exif
 		{
 			XmlNode sectionNode;
 			if (section != null && section != string.Empty)
-				sectionNode = _ExifXML.SelectSingleNode(String.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHMAZQBjAHQAaQBvAG4AWwBAAGkAZAA9ACcAewAxAH0AJwBdAA=="), ((int)id).ToString(), section));
+				sectionNode = _ExifXML.SelectSingleNode(String.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHMAZQBjAHQAaQBvAG4AWwBAAGkAZAA9ACcAewAxAH0AJwBdAA=="), ((int)id).ToString(), section));
 			else
-				sectionNode = _ExifXML.SelectSingleNode(String.Format(ExifEditor.ReadData(""), ((int)id).ToString()));
+				sectionNode = _ExifXML.SelectSingleNode(String.Format(ExifEditor.DecodeBase64(""), ((int)id).ToString()));
 
 			if (sectionNode == null)
 				return null;
 
-			XmlAttributeCollection aColl = sectionNode.Attributes;
-			XmlAttribute shift = aColl[ExifEditor.ReadData("cwB0AGEAcgB0AEIAaQB0AA==")];
-			XmlAttribute mask = aColl[ExifEditor.ReadData("bQBhAHMAawA=")];
+			XmlAttributeCollection attributes = sectionNode.Attributes;
+			XmlAttribute shift = attributes[ExifEditor.DecodeBase64("cwB0AGEAcgB0AEIAaQB0AA==")];
+			XmlAttribute mask = attributes[ExifEditor.DecodeBase64("bQBhAHMAawA=")];
 			if (shift != null && mask != null)
 			{
 				int @start = int.Parse(shift.Value);
 				int flen = int.Parse(mask.Value);
-				int cleanUP = ((1 << flen) - 1) << @start;
-				int newValue = (cleanUP & int.Parse(raw)) >> @start;
+				int fieldMask = ((1 << flen) - 1) << @start;
+				int newValue = (fieldMask & int.Parse(raw)) >> @start;
 				raw = newValue.ToString();
 			}
 
 			if (section != null && section != string.Empty)
 			{
-				XmlNode node = _ExifXML.SelectSingleNode(String.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHMAZQBjAHQAaQBvAG4AWwBAAGkAZAA9ACcAewAxAH0AJwBdAC8AdgBhAGwAdQBlAFsAQAB2AGEAbAB1AGUAPQAnAHsAMgB9ACcAXQA="), ((int)id).ToString(), section, raw));
+				XmlNode node = _ExifXML.SelectSingleNode(String.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHMAZQBjAHQAaQBvAG4AWwBAAGkAZAA9ACcAewAxAH0AJwBdAC8AdgBhAGwAdQBlAFsAQAB2AGEAbAB1AGUAPQAnAHsAMgB9ACcAXQA="), ((int)id).ToString(), section, raw));
 				if (node != null)
 					return node.InnerText;
 				return null;
 			}
-			XmlNode xnode = _ExifXML.SelectSingleNode(String.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHYAYQBsAHUAZQBbAEAAdgBhAGwAdQBlAD0AJwB7ADEAfQAnAF0A"), ((int)id).ToString(), raw));
+			XmlNode xnode = _ExifXML.SelectSingleNode(String.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAHYAYQBsAHUAZQBbAEAAdgBhAGwAdQBlAD0AJwB7ADEAfQAnAF0A"), ((int)id).ToString(), raw));
 			if (xnode != null)
 				return xnode.InnerText;
 
@@ -1534,7 +1534,7 @@ namespace Dranefen.ImageIO.Exif
 		/// <returns></returns>
 		public static string GetTagDescription(EXIFIDCodes id)
 		{
-			XmlNode node = _ExifXML.SelectSingleNode(String.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAGQAZQBzAGMAcgBpAHAAdABpAG8AbgA="), ((int)id).ToString()));
+			XmlNode node = _ExifXML.SelectSingleNode(String.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQAvAGQAZQBzAGMAcgBpAHAAdABpAG8AbgA="), ((int)id).ToString()));
 			if (node != null)
 				return node.InnerText;
 			return null;
@@ -1543,10 +1543,10 @@ namespace Dranefen.ImageIO.Exif
 
 		public string GetTagUnits(EXIFIDCodes id)
 		{
-			XmlNode node = _ExifXML.SelectSingleNode(String.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQA="), ((int)id).ToString()));
+			XmlNode node = _ExifXML.SelectSingleNode(String.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQA="), ((int)id).ToString()));
 			if (node != null)
 			{
-				XmlAttribute attr = node.Attributes[ExifEditor.ReadData("AABVAG4AaQB0AHMA")];
+				XmlAttribute attr = node.Attributes[ExifEditor.DecodeBase64("AABVAG4AaQB0AHMA")];
 				if (attr != null)
 					return attr.Value;
 			}
@@ -1559,9 +1559,9 @@ namespace Dranefen.ImageIO.Exif
 		private static void InitResources()
 		{
 			if (_ExifXML != null) return;
-			Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
+			Assembly thisAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 
-			Stream datafile = thisExe.GetManifestResourceStream(ExifEditor.ReadData("RAByAGEAbgBlAGYAZQBuAC4ASQBtAGEAZwBlAEkATwAuAEUAeABpAGYALgBFAHgAaQBmAFQAYQBnAHMALgB4AG0AbAA="));
+			Stream datafile = thisAssembly.GetManifestResourceStream(ExifEditor.DecodeBase64("RAByAGEAbgBlAGYAZQBuAC4ASQBtAGEAZwBlAEkATwAuAEUAeABpAGYALgBFAHgAaQBmAFQAYQBnAHMALgB4AG0AbAA="));
 			using (StreamReader sr = new StreamReader(datafile))
 			{
 				string data = sr.ReadToEnd();
@@ -1577,7 +1577,7 @@ namespace Dranefen.ImageIO.Exif
 		{
 			try
 			{
-				XmlNode node = _ExifXML.SelectSingleNode(String.Format(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQA="), ((int)id).ToString()));
+				XmlNode node = _ExifXML.SelectSingleNode(String.Format(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAFsAQABpAGQAPQAnAHsAMAB9ACcAXQA="), ((int)id).ToString()));
 				XmlSerializer xmls = new XmlSerializer(typeof(ExifTag));
 				StringReader sr = new StringReader(node.OuterXml);
 				ExifTag tag = (ExifTag)xmls.Deserialize(sr);
@@ -1661,9 +1661,9 @@ namespace Dranefen.ImageIO.Exif
 		/// <returns>PropertyItem.</returns>
 		public static PropertyItem CreatePropertyItem(short type, int id, int len, byte[] value)
 		{
-			Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
+			Assembly thisAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 
-			System.IO.Stream file = thisExe.GetManifestResourceStream(ExifEditor.ReadData("RAByAGEAbgBlAGYAZQBuAC4ASQBtAGEAZwBlAEkATwAuAEUAeABpAGYALgBQAHIAbwBwAGUAcgB0AHkASQB0AGUAbQAuAHAAbgBnAA=="));
+			System.IO.Stream file = thisAssembly.GetManifestResourceStream(ExifEditor.DecodeBase64("RAByAGEAbgBlAGYAZQBuAC4ASQBtAGEAZwBlAEkATwAuAEUAeABpAGYALgBQAHIAbwBwAGUAcgB0AHkASQB0AGUAbQAuAHAAbgBnAA=="));
 			Image img = Image.FromStream(file);
 
 			PropertyItem item = img.PropertyItems[0];
@@ -1729,7 +1729,7 @@ namespace Dranefen.ImageIO.Exif
 
 					XmlSerializer xmls = new XmlSerializer(typeof(ExifTag));
 
-					XmlNodeList nodes = _ExifXML.SelectNodes(ExifEditor.ReadData("dABhAGcAcwAvAHQAYQBnAA=="));
+					XmlNodeList nodes = _ExifXML.SelectNodes(ExifEditor.DecodeBase64("dABhAGcAcwAvAHQAYQBnAA=="));
 					if (nodes != null)
 					{
 						foreach (XmlNode node in nodes)
@@ -1749,7 +1749,7 @@ namespace Dranefen.ImageIO.Exif
 		static ExifEditor()
 		{
 			ExifEditor._ExifXML = null;
-			ExifEditor.UnknownTAGDescription = ExifEditor.ReadData("VQBuAGsAbgBvAHcAbgAgAHQAYQBnACAAIwB7ADAAfQA=");
+			ExifEditor.UnknownTAGDescription = ExifEditor.DecodeBase64("VQBuAGsAbgBvAHcAbgAgAHQAYQBnACAAIwB7ADAAfQA=");
 			ExifEditor.m_AvailableTags = null;
 			ExifEditor.InitResources();
 		}

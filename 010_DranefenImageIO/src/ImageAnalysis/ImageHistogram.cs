@@ -124,13 +124,13 @@ namespace Dranefen.ImageIO.ImageAnalysis
 				case 0:
 					// Channel index 0 is brightness, then 1 to 3 are red, green and blue; the
 					// alpha of 192 lets overlapping curves show through.
-					c = Color.FromArgb((byte)192,Color.Black); break;
+					c = Color.FromArgb(192,Color.Black); break;
 				case 1:
-					c = Color.FromArgb((byte)192, Color.Red); break;	
+					c = Color.FromArgb(192, Color.Red); break;	
 				case 2:
-					c = Color.FromArgb((byte)192, Color.Green); break;	
+					c = Color.FromArgb(192, Color.Green); break;	
 				case 3:
-					c = Color.FromArgb((byte)192, Color.Blue); break;
+					c = Color.FromArgb(192, Color.Blue); break;
 			}
 
 			float k;
