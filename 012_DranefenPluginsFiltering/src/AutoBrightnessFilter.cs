@@ -13,7 +13,7 @@ namespace Dranefen.Plugins.Filtering
         private static readonly string categoryControl;
         private static readonly string authorControl;
         private readonly DateTime releaseDateControl = new DateTime(0x7dF, 10, 14);
-        private readonly string titleControl = Strings.Get("");
+        private readonly string webSiteControl = Strings.Get("");
 
         public AutoBrightnessFilter() : base(new AutoBrightnessConfiguration())
         {
@@ -70,42 +70,40 @@ namespace Dranefen.Plugins.Filtering
         {
             int x;
             int y;
-            AutoBrightnessParameters parameters2 = (AutoBrightnessParameters) parameters;
-            byte num = 0xff;
-            byte num2 = 0;
+            AutoBrightnessParameters brightnessParameters = (AutoBrightnessParameters) parameters;
+            byte minimumLight = 0xff;
+            byte maximumLight = 0;
             byte intensityValue = 0;
-            long[] numArray = new long[0x100];
-            Size size = target.Size;
-            Size pictureDimensions = target.Size;
-            long num7 = pictureDimensions.Width * size.Height;
-            long num8 = (long) (parameters2.Sensitivity * (num7 / ((long) 0x100L)));
+            long[] histogram = new long[0x100];
+            long pixelCount = target.Size.Width * target.Size.Height;
+            long threshold = (long) (brightnessParameters.Sensitivity * (pixelCount / 0x100L));
             for (x = 0; x < target.Size.Width; x++)
             {
                 for (y = 0; y < target.Size.Height; y++)
                 {
                     byte* pixelPointerAsByte = target.GetPixelPointerAsByte(x, y);
                     intensityValue = (byte) General.Imaging.GetPixelIntensity(pixelPointerAsByte);
-                    numArray[intensityValue]++;
+                    histogram[intensityValue]++;
                 }
             }
-            num = 0xff;
+            minimumLight = 0xff;
             for (x = 0x7f; x >= 0; x--)
             {
-                if (numArray[x] > num8)
+                if (histogram[x] > threshold)
                 {
-                    num = (byte) x;
+                    minimumLight = (byte) x;
                 }
             }
-            num2 = 0;
+            maximumLight = 0;
             for (x = 0x80; x <= 0xff; x++)
             {
-                if (numArray[x] > num8)
+                if (histogram[x] > threshold)
                 {
-                    num2 = (byte) x;
+                    maximumLight = (byte) x;
                 }
             }
-            parameters2.MinimumLightValue = Math.Min(num, (byte) 0x7f);
-            parameters2.MaximumLightValue = Math.Max(num2, (byte) 0x80);
+            brightnessParameters.MinimumLightValue = Math.Min(minimumLight, (byte) 0x7f);
+            brightnessParameters.MaximumLightValue = Math.Max(maximumLight, (byte) 0x80);
         }
 
         public override unsafe void PostProcess(PluginsInterface.Filtering.Surface source, PluginsInterface.Filtering.Surface target, FilterParameters parameters, PluginsInterface.Filtering.ProcessArguments processArgs)
@@ -114,9 +112,8 @@ namespace Dranefen.Plugins.Filtering
 
         public override unsafe void Process(PluginsInterface.Filtering.Surface source, PluginsInterface.Filtering.Surface target, FilterParameters parameters, PluginsInterface.Filtering.ProcessArguments processArgs, PluginsInterface.Filtering.IProcessedPartDetails partData)
         {
-            AutoBrightnessParameters parameters2 = (AutoBrightnessParameters) parameters;
-            ProcessArguments args = processArgs;
-            Rectangle[] bounds = args.Bounds;
+            AutoBrightnessParameters brightnessParameters = (AutoBrightnessParameters) parameters;
+            Rectangle[] bounds = processArgs.Bounds;
             for (int i = 0; i < processArgs.Bounds.Length; i++)
             {
                 int left;
@@ -125,19 +122,19 @@ namespace Dranefen.Plugins.Filtering
                     for (int j = partData.PartTop[i]; j < partData.PartBottom[i]; j++)
                     {
                         byte* pixelPointerAsByte = target.GetPixelPointerAsByte(left, j);
-                        int num5 = (int) General.Imaging.GetPixelIntensity(pixelPointerAsByte);
-                        float num6 = 0xff * (num5 - parameters2.MinimumLightValue);
-                        int num7 = (int) (num6 / ((float) (parameters2.MaximumLightValue - parameters2.MinimumLightValue)));
-                        if (num5 == 0)
+                        int intensity = (int) General.Imaging.GetPixelIntensity(pixelPointerAsByte);
+                        float stretched = 0xff * (intensity - brightnessParameters.MinimumLightValue);
+                        int stretchedIntensity = (int) (stretched / (brightnessParameters.MaximumLightValue - brightnessParameters.MinimumLightValue));
+                        if (intensity == 0)
                         {
                             pixelPointerAsByte[2] = pixelPointerAsByte[1] = 0;
                             pixelPointerAsByte[0] = 0;
                         }
                         else
                         {
-                            pixelPointerAsByte[2] = General.Memory.CropToByte((int) ((pixelPointerAsByte[2] * num7) / num5));
-                            pixelPointerAsByte[1] = General.Memory.CropToByte((int) ((pixelPointerAsByte[1] * num7) / num5));
-                            pixelPointerAsByte[0] = General.Memory.CropToByte((int) ((pixelPointerAsByte[0] * num7) / num5));
+                            pixelPointerAsByte[2] = General.Memory.CropToByte((pixelPointerAsByte[2] * stretchedIntensity) / intensity);
+                            pixelPointerAsByte[1] = General.Memory.CropToByte((pixelPointerAsByte[1] * stretchedIntensity) / intensity);
+                            pixelPointerAsByte[0] = General.Memory.CropToByte((pixelPointerAsByte[0] * stretchedIntensity) / intensity);
                         }
                         partData.CompletedPixels += 1;
                     }
@@ -197,7 +194,7 @@ namespace Dranefen.Plugins.Filtering
         {
             get
             {
-                return this.titleControl;
+                return this.webSiteControl;
             }
         }
     }

@@ -13,7 +13,7 @@ namespace Dranefen.Plugins.Filtering
     public sealed class AutoBrightnessSettings : FilterSettingsEditor
     {
         private IContainer components;
-        private HorizontalTrackBar value;
+        private HorizontalTrackBar sensitivityTrackBar;
         private Label labelSENSITIVITY;
         private Label labelTitle;
 
@@ -32,32 +32,32 @@ namespace Dranefen.Plugins.Filtering
 
         public override void ResetSettings()
         {
-            this.value.Value = 0x19;
+            this.sensitivityTrackBar.Value = 0x19;
         }
 
         public override FilterParameters Parameters
         {
             get
             {
-                return new AutoBrightnessParameters((((this.value.Value * 0.99f) + 1f) / 100f));
+                return new AutoBrightnessParameters((((this.sensitivityTrackBar.Value * 0.99f) + 1f) / 100f));
             }
         }
 
         private void OnValueSettingsChange(object sender, EventArgs e)
         {
-            this.labelSENSITIVITY.Text = string.Format(Strings.Get("ewAwAH0AJQA="), this.value.Value.ToString());
+            this.labelSENSITIVITY.Text = string.Format(Strings.Get("ewAwAH0AJQA="), this.sensitivityTrackBar.Value.ToString());
             base.InitiateSettingChangedEvent();
         }
 
         public override void LoadState(DialogState state)
         {
-            this.value.Value = int.Parse(state.GetControlState(Strings.Get("aAB0AGIAUwBlAG4AcwBpAHQAaQB2AGkAdAB5AA=="), Strings.Get("MgA1AA==")));
+            this.sensitivityTrackBar.Value = int.Parse(state.GetControlState(Strings.Get("aAB0AGIAUwBlAG4AcwBpAHQAaQB2AGkAdAB5AA=="), Strings.Get("MgA1AA==")));
         }
 
         public override DialogState SaveState()
         {
             DialogState state = new DialogState();
-            state.AddControlState(Strings.Get("aAB0AGIAUwBlAG4AcwBpAHQAaQB2AGkAdAB5AA=="), this.value.Value.ToString());
+            state.AddControlState(Strings.Get("aAB0AGIAUwBlAG4AcwBpAHQAaQB2AGkAdAB5AA=="), this.sensitivityTrackBar.Value.ToString());
             return state;
         }
 
@@ -73,7 +73,7 @@ namespace Dranefen.Plugins.Filtering
         private void InitializeComponent()
         {
             this.labelSENSITIVITY = new Label();
-            this.value = new HorizontalTrackBar();
+            this.sensitivityTrackBar = new HorizontalTrackBar();
             this.labelTitle = new Label();
             base.SuspendLayout();
             this.labelSENSITIVITY.Anchor = AnchorStyles.Top | AnchorStyles.Right;
@@ -83,27 +83,27 @@ namespace Dranefen.Plugins.Filtering
             this.labelSENSITIVITY.TabIndex = 9;
             this.labelSENSITIVITY.Text = Strings.Get("MgA1ACUA");
             this.labelSENSITIVITY.TextAlign = ContentAlignment.MiddleLeft;
-            this.value.Anchor = (AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right;
-            this.value.BaseColor = Color.Empty;
-            this.value.CustomValues = null;
-            this.value.Font = new Font(Strings.Get(""), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0xb1);
-            this.value.ImageList = null;
-            this.value.LineRulerThickness = 1;
-            this.value.Location = new Point(0x44, 3);
-            this.value.Maximum = 0x64;
-            this.value.Minimum = 10;
-            this.value.Name = Strings.Get("aAB0AGIAUwBlAG4AcwBpAHQAaQB2AGkAdAB5AA==");
-            this.value.Pushed = false;
-            this.value.RulersColor = Color.FromArgb(0x48, 0x52, 0x5c);
-            this.value.RulersType = HorizontalTrackBar.RulerTypes.Default;
-            this.value.ShadowEnabled = ExpandedBoolean.False;
-            this.value.Size = new Size(0xc0, 0x1a);
-            this.value.TabIndex = 13;
-            this.value.Text = Strings.Get("MgA1AA==");
-            this.value.TextAlign = ContentAlignment.MiddleCenter;
-            this.value.Value = 0x19;
-            this.value.ValuesFormat = Strings.Get("ewAwAH0A");
-            this.value.ValueChanged += new TrackBarBase.ValueChangedHandler(this.OnValueSettingsChange);
+            this.sensitivityTrackBar.Anchor = (AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right;
+            this.sensitivityTrackBar.BaseColor = Color.Empty;
+            this.sensitivityTrackBar.CustomValues = null;
+            this.sensitivityTrackBar.Font = new Font(Strings.Get(""), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0xb1);
+            this.sensitivityTrackBar.ImageList = null;
+            this.sensitivityTrackBar.LineRulerThickness = 1;
+            this.sensitivityTrackBar.Location = new Point(0x44, 3);
+            this.sensitivityTrackBar.Maximum = 0x64;
+            this.sensitivityTrackBar.Minimum = 10;
+            this.sensitivityTrackBar.Name = Strings.Get("aAB0AGIAUwBlAG4AcwBpAHQAaQB2AGkAdAB5AA==");
+            this.sensitivityTrackBar.Pushed = false;
+            this.sensitivityTrackBar.RulersColor = Color.FromArgb(0x48, 0x52, 0x5c);
+            this.sensitivityTrackBar.RulersType = HorizontalTrackBar.RulerTypes.Default;
+            this.sensitivityTrackBar.ShadowEnabled = ExpandedBoolean.False;
+            this.sensitivityTrackBar.Size = new Size(0xc0, 0x1a);
+            this.sensitivityTrackBar.TabIndex = 13;
+            this.sensitivityTrackBar.Text = Strings.Get("MgA1AA==");
+            this.sensitivityTrackBar.TextAlign = ContentAlignment.MiddleCenter;
+            this.sensitivityTrackBar.Value = 0x19;
+            this.sensitivityTrackBar.ValuesFormat = Strings.Get("ewAwAH0A");
+            this.sensitivityTrackBar.ValueChanged += new TrackBarBase.ValueChangedHandler(this.OnValueSettingsChange);
             this.labelTitle.AutoSize = true;
             this.labelTitle.Location = new Point(5, 10);
             this.labelTitle.Name = Strings.Get("bABiAGwAUwBjAGEAdAB0AGUAcgBSAGEAbgBnAGUAVABpAHQAbABlAA==");
@@ -113,7 +113,7 @@ namespace Dranefen.Plugins.Filtering
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.labelTitle);
-            base.Controls.Add(this.value);
+            base.Controls.Add(this.sensitivityTrackBar);
             base.Controls.Add(this.labelSENSITIVITY);
             base.Name = Strings.Get("QQB1AHQAbwBCAHIAaQBnAGgAdABuAGUAcwBzAFMAZQB0AHQAaQBuAGcAcwA=");
             base.Size = new Size(300, 0x20);

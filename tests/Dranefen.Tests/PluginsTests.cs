@@ -159,7 +159,7 @@ namespace Dranefen.Tests
 		{
 			FilterSettingsEditor editor = Filter("AutoBrightnessFilter").CreateSettingsDialog();
 			Func<float> sensitivity = () => (float)editor.Parameters.GetType().GetProperty("Sensitivity").GetValue(editor.Parameters);
-			object trackBar = editor.GetType().GetField("value", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+			object trackBar = editor.GetType().GetField("sensitivityTrackBar", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
 			editor.ResetSettings();
 			Assert.Equal(0.2575f, sensitivity(), 4);
 
