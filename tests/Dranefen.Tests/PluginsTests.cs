@@ -236,11 +236,11 @@ namespace Dranefen.Tests
 				object control = dialog.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
 				control.GetType().GetProperty(property).SetValue(control, value);
 			};
-			set("rBtnSprConApproximate", "Checked", true);
-			set("rBtnTrtConGS", "Checked", true);
-			set("rBtnTrtConNone", "Checked", true);
-			set("cmboxTGCompMode", "SelectedIndex", (int)CompareModes.AtLeast);
-			set("nudTGContrast", "Value", 110m);
+			set("rBtnOrientation", "Checked", true);
+			set("rBtnLandscape", "Checked", true);
+			set("rBtnSize", "Checked", true);
+			set("cmboxWidthCompareMode", "SelectedIndex", (int)CompareModes.AtLeast);
+			set("nudWidth", "Value", 110m);
 
 			var launcher = new SearchLauncher();
 			launcher.LoadFiles(folder, "*.*", false);

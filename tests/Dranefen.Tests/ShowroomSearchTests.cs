@@ -87,8 +87,8 @@ namespace Dranefen.Tests
 
 		private static void Landscape(object dialog)
 		{
-			Set(dialog, "rBtnSprConApproximate", "Checked", true);
-			Set(dialog, "rBtnTrtConGS", "Checked", true);
+			Set(dialog, "rBtnOrientation", "Checked", true);
+			Set(dialog, "rBtnLandscape", "Checked", true);
 		}
 
 		/// <summary>
@@ -105,8 +105,8 @@ namespace Dranefen.Tests
 			EditSettings(dialog =>
 			{
 				Landscape(dialog);
-				Set(dialog, "rBtnTrtConBW", "Checked", true);
-				Set(dialog, "cbTGGreenness", "Checked", true);
+				Set(dialog, "rBtnFormats", "Checked", true);
+				Set(dialog, "cbPrimaryFormat", "Checked", true);
 			}, "btnSearch");
 			Plugin.Checked = true;
 			Set(source, "chkLastOption", "Checked", true);
@@ -161,7 +161,7 @@ namespace Dranefen.Tests
 			Assert.False(Plugin.Font.Bold);
 			EditSettings(Landscape, "btnSearch");
 			Assert.True(Plugin.Font.Bold);
-			EditSettings(dialog => Set(dialog, "rBtnTrtConPttOut", "Checked", true), "btnCancel");
+			EditSettings(dialog => Set(dialog, "rBtnAnyAspect", "Checked", true), "btnCancel");
 			Assert.True(Plugin.Font.Bold);
 			Click(source, "btnResetPluginSettings");
 			Assert.False(Plugin.Font.Bold);

@@ -21,49 +21,49 @@ namespace Dranefen.Plugins.Searching
 	[ToolboxItem(false)]
 	public partial class ImageSearchDialog : BaseSearchDialog
 	{
-		private CompareModes prevCompareModeCt;
-		private CompareModes prevCompareModePt;
+		private CompareModes widthCompareMode;
+		private CompareModes heightCompareMode;
 		private System.ComponentModel.IContainer components;
-		private RadioButton rBtnSprConExact;
-		private RadioButton rBtnSprConApproximate;
-		private HorizontalTrackBar trackBarSpecCon;
-		private RadioButton rBtnTrtConRGB;
-		private RadioButton rBtnTrtConGS;
-		private Panel pnlTargGS;
-		private CheckBox cbTGIntensity;
-		private CheckBox cbTGBrightness;
-		private CheckBox cbTGRedness;
-		private CheckBox cbTGGreenness;
-		private NumericUpDown nudTGContrast;
-		private CheckBox cbTGContrast;
-		private Label lblTGCompMode;
-		private ComboBox cmboxTGCompMode;
-		private Label label6;
-		private Label label7;
-		private TextBox txtTGCompos;
-		private Label label4;
-		private ComboBox cmboxPrTrtPT;
-		private Label label5;
-		private NumericUpDown nudTGCompPT;
-		private RadioButton rBtnTrtConBW;
-		private RadioButton rBtnTrtConBWInv;
-		private RadioButton rBtnTrtConPttOut;
-		private RadioButton rBtnTrtConPttIn;
-		private RadioButton rBtnTrtConNone;
-		private Panel pnlRes1;
-		private Panel pnlTmbl;
-		private Panel pnlSprCon;
-		private Panel pnlTrtConRGB;
-		private GroupBox grpBxTGRGB;
-		private GroupBox grpBxTGGS;
+		private RadioButton rBtnAspectRatio;
+		private RadioButton rBtnOrientation;
+		private HorizontalTrackBar trackBarAspectRatio;
+		private RadioButton rBtnPortrait;
+		private RadioButton rBtnLandscape;
+		private Panel pnlAspect;
+		private CheckBox cbTertiaryFormat;
+		private CheckBox cbQuaternaryFormat;
+		private CheckBox cbSecondaryFormat;
+		private CheckBox cbPrimaryFormat;
+		private NumericUpDown nudWidth;
+		private CheckBox cbQuinaryFormat;
+		private Label lblWidth;
+		private ComboBox cmboxWidthCompareMode;
+		private Label lblAspectRatioChoices;
+		private Label lblRatioFormat;
+		private TextBox txtCustomRatio;
+		private Label lblHeight;
+		private ComboBox cmboxHeightCompareMode;
+		private Label lblPixels;
+		private NumericUpDown nudHeight;
+		private RadioButton rBtnFormats;
+		private RadioButton rBtnAnyFormat;
+		private RadioButton rBtnAnyAspect;
+		private RadioButton rBtnAnySize;
+		private RadioButton rBtnSize;
+		private Panel pnlSize;
+		private Panel pnlOrientation;
+		private Panel pnlAspectRatio;
+		private Panel pnlFormats;
+		private GroupBox grpBxFileFormat;
+		private GroupBox grpBxAspect;
 		private GroupBox grpBxImageSize;
 		
 		public ImageSearchDialog()
 		{
 			InitializeComponent();
 			
-			cmboxTGCompMode.SelectedIndex = 0;
-			cmboxPrTrtPT.SelectedIndex = 0;
+			cmboxWidthCompareMode.SelectedIndex = 0;
+			cmboxHeightCompareMode.SelectedIndex = 0;
 		}
 
 		public override ProviderParameters Settings
@@ -73,50 +73,50 @@ namespace Dranefen.Plugins.Searching
 
 		public override bool IsSettingsNeutral
 		{
-			get { return rBtnTrtConPttIn.Checked && rBtnTrtConPttOut.Checked && rBtnTrtConBWInv.Checked; }
+			get { return rBtnAnySize.Checked && rBtnAnyAspect.Checked && rBtnAnyFormat.Checked; }
 		}
 
-		private void CompCtChanged(object sender, EventArgs e)
+		private void WidthCompareModeChanged(object sender, EventArgs e)
 		{
-			nudTGContrast.Enabled = (cmboxTGCompMode.SelectedIndex != 0);
-			prevCompareModeCt = (CompareModes)cmboxTGCompMode.SelectedIndex;
+			nudWidth.Enabled = (cmboxWidthCompareMode.SelectedIndex != 0);
+			widthCompareMode = (CompareModes)cmboxWidthCompareMode.SelectedIndex;
 			
 			InitiateSettingChangedEvent();
 		}
 
-		private void CompPTChanged(object sender, EventArgs e)
+		private void HeightCompareModeChanged(object sender, EventArgs e)
 		{
-			nudTGCompPT.Enabled = (cmboxPrTrtPT.SelectedIndex != 0);
-			prevCompareModePt = (CompareModes)cmboxPrTrtPT.SelectedIndex;
+			nudHeight.Enabled = (cmboxHeightCompareMode.SelectedIndex != 0);
+			heightCompareMode = (CompareModes)cmboxHeightCompareMode.SelectedIndex;
 
 			InitiateSettingChangedEvent();
 		}
 
-		private void EnablePreTreat_CheckedChanged(object sender, EventArgs e)
+		private void SizeChoice_CheckedChanged(object sender, EventArgs e)
 		{
-			pnlRes1.Enabled = rBtnTrtConNone.Checked;
+			pnlSize.Enabled = rBtnSize.Checked;
 			InitiateSettingChangedEvent();
 		}
 
-		private void IncludeSettingsChanged(object sender, EventArgs e)
+		private void OrientationChanged(object sender, EventArgs e)
 		{
 			InitiateSettingChangedEvent();
 		}
 		
-		private void chkOnlyStrong_CheckedChanged(object sender, EventArgs e)
+		private void cbFormat_CheckedChanged(object sender, EventArgs e)
 		{
 			InitiateSettingChangedEvent();
 		}
 
-		private void UseColorBasedCon_CheckedChanged(object sender, EventArgs e)
+		private void rBtnOrientation_CheckedChanged(object sender, EventArgs e)
 		{
-			pnlTmbl.Enabled = rBtnSprConApproximate.Checked;
+			pnlOrientation.Enabled = rBtnOrientation.Checked;
 			InitiateSettingChangedEvent();
 		}
 
-		private void rBtnSprConExact_CheckedChanged(object sender, EventArgs e)
+		private void rBtnAspectRatio_CheckedChanged(object sender, EventArgs e)
 		{
-			pnlSprCon.Enabled = rBtnSprConExact.Checked;
+			pnlAspectRatio.Enabled = rBtnAspectRatio.Checked;
 			InitiateSettingChangedEvent();
 		}
 
@@ -130,20 +130,20 @@ namespace Dranefen.Plugins.Searching
 			InitiateSettingChangedEvent();
 		}
 
-		private void trackBarSpecCon_ValueChanged(object sender, EventArgs e)
+		private void trackBarAspectRatio_ValueChanged(object sender, EventArgs e)
 		{
-			txtTGCompos.Enabled = (trackBarSpecCon.Value == 3);
+			txtCustomRatio.Enabled = (trackBarAspectRatio.Value == 3);
 			InitiateSettingChangedEvent();
 		}
 		
-		private void txtTGCompos_TextChanged(object sender, EventArgs e)
+		private void txtCustomRatio_TextChanged(object sender, EventArgs e)
 		{
 			InitiateSettingChangedEvent();
 		}
 		
-		private void rBtnTgtTrtConPttImg_CheckedChanged(object sender, EventArgs e)
+		private void FormatChoice_CheckedChanged(object sender, EventArgs e)
 		{
-			pnlTrtConRGB.Enabled = rBtnTrtConBW.Checked;
+			pnlFormats.Enabled = rBtnFormats.Checked;
 			InitiateSettingChangedEvent();
 		}
 		
@@ -154,12 +154,12 @@ namespace Dranefen.Plugins.Searching
 			ImageTypesParams imageTypes = null;
 			ImageSizeParams imageSize = null;
 			
-			if (rBtnTrtConNone.Checked)
-				imageSize = new ImageSizeParams(prevCompareModeCt, (int)nudTGContrast.Value, prevCompareModePt, (int)nudTGCompPT.Value);
+			if (rBtnSize.Checked)
+				imageSize = new ImageSizeParams(widthCompareMode, (int)nudWidth.Value, heightCompareMode, (int)nudHeight.Value);
 			
-			if (rBtnSprConExact.Checked)
+			if (rBtnAspectRatio.Checked)
 			{
-				switch (trackBarSpecCon.Value)
+				switch (trackBarAspectRatio.Value)
 				{
 					case 0: aspectRatio = AspectRatio.Square;
 						break;
@@ -172,7 +172,7 @@ namespace Dranefen.Plugins.Searching
 						float xDimen = 0;
 						float yDimen = 0;
 						
-						string[] textDims = txtTGCompos.Text.Split(TextUtils.DecodeBase64("OgA=").ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+						string[] textDims = txtCustomRatio.Text.Split(TextUtils.DecodeBase64("OgA=").ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 						
 						if (textDims != null && textDims.Length == 2)
 						{
@@ -187,27 +187,27 @@ namespace Dranefen.Plugins.Searching
 						break;
 				}
 			}
-			else if (rBtnSprConApproximate.Checked)
+			else if (rBtnOrientation.Checked)
 			{
-				if (rBtnTrtConGS.Checked)
+				if (rBtnLandscape.Checked)
 					orientation = new OrientationParams(AspectOrientation.Orientation.Landscape);
 				else
 					orientation = new OrientationParams(AspectOrientation.Orientation.Portrait);
 			}
 			
-			if (rBtnTrtConBW.Checked)
+			if (rBtnFormats.Checked)
 			{
 				ImageFormatFlags formats = ImageFormatFlags.None;
 				
-				if (cbTGGreenness.Checked)
+				if (cbPrimaryFormat.Checked)
 					formats |= ImageFormatFlags.Primary;
-				if (cbTGRedness.Checked)
+				if (cbSecondaryFormat.Checked)
 					formats |= ImageFormatFlags.Secondary;
-				if (cbTGBrightness.Checked)
+				if (cbQuaternaryFormat.Checked)
 					formats |= ImageFormatFlags.Quaternary;
-				if (cbTGIntensity.Checked)
+				if (cbTertiaryFormat.Checked)
 					formats |= ImageFormatFlags.Tertiary;
-				if (cbTGContrast.Checked)
+				if (cbQuinaryFormat.Checked)
 					formats |= ImageFormatFlags.Quinary;
 				
 				imageTypes = new ImageTypesParams(formats);
@@ -220,25 +220,25 @@ namespace Dranefen.Plugins.Searching
 		{
 			SuspendEvents();
 			
-			rBtnTrtConPttIn.Checked = true;
+			rBtnAnySize.Checked = true;
 			
-			cmboxTGCompMode.SelectedIndex = 0;
-			cmboxPrTrtPT.SelectedIndex = 0;
+			cmboxWidthCompareMode.SelectedIndex = 0;
+			cmboxHeightCompareMode.SelectedIndex = 0;
 			
-			nudTGContrast.Value = new decimal(50);
-			nudTGCompPT.Value = new decimal(50);
+			nudWidth.Value = new decimal(50);
+			nudHeight.Value = new decimal(50);
 			
-			rBtnTrtConPttOut.Checked = true;
-			rBtnTrtConGS.Checked = true;
+			rBtnAnyAspect.Checked = true;
+			rBtnLandscape.Checked = true;
 			
-			trackBarSpecCon.Value = 1;
+			trackBarAspectRatio.Value = 1;
 			
-			txtTGCompos.Text = TextUtils.DecodeBase64("MgA6ADEA");
+			txtCustomRatio.Text = TextUtils.DecodeBase64("MgA6ADEA");
 			
-			rBtnTrtConBWInv.Checked = true;
+			rBtnAnyFormat.Checked = true;
 
-			cbTGBrightness.Checked = cbTGIntensity.Checked = cbTGContrast.Checked = cbTGRedness.Checked = false;
-			cbTGGreenness.Checked = true;
+			cbQuaternaryFormat.Checked = cbTertiaryFormat.Checked = cbQuinaryFormat.Checked = cbSecondaryFormat.Checked = false;
+			cbPrimaryFormat.Checked = true;
 			
 			ResumeEvents();
 		}
@@ -252,34 +252,34 @@ namespace Dranefen.Plugins.Searching
 		{
 			SuspendEvents();
 			
-			rBtnTrtConPttIn.Checked = bool.Parse(state.GetControlState("rbtnTmblDoesNotMatter", bool.TrueString));
-			rBtnTrtConNone.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAFMAaQB6AGUASwBuAG8AdwBuAA=="), bool.FalseString));
+			rBtnAnySize.Checked = bool.Parse(state.GetControlState("rbtnTmblDoesNotMatter", bool.TrueString));
+			rBtnSize.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAFMAaQB6AGUASwBuAG8AdwBuAA=="), bool.FalseString));
 			
-			nudTGContrast.Value = (decimal)int.Parse(state.GetControlState(TextUtils.DecodeBase64("bgB1AHAAVwBpAGQAdABoAA=="), TextUtils.DecodeBase64("NQAwAA==")));
-			nudTGCompPT.Value = (decimal)int.Parse(state.GetControlState("nudTGCompPT", TextUtils.DecodeBase64("NQAwAA==")));
+			nudWidth.Value = int.Parse(state.GetControlState(TextUtils.DecodeBase64("bgB1AHAAVwBpAGQAdABoAA=="), TextUtils.DecodeBase64("NQAwAA==")));
+			nudHeight.Value = int.Parse(state.GetControlState("nudTGCompPT", TextUtils.DecodeBase64("NQAwAA==")));
 			
-			cmboxTGCompMode.SelectedIndex = int.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBtAGIAVwBpAGQAdABoAEMAbwBtAHAAYQByAGkAcwBvAG4A"), TextUtils.DecodeBase64("MAA=")));
-			cmboxPrTrtPT.SelectedIndex = int.Parse(state.GetControlState("cmboxPrTrtPT", TextUtils.DecodeBase64("MAA=")));
+			cmboxWidthCompareMode.SelectedIndex = int.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBtAGIAVwBpAGQAdABoAEMAbwBtAHAAYQByAGkAcwBvAG4A"), TextUtils.DecodeBase64("MAA=")));
+			cmboxHeightCompareMode.SelectedIndex = int.Parse(state.GetControlState("cmboxPrTrtPT", TextUtils.DecodeBase64("MAA=")));
 			
-			rBtnTrtConPttOut.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAFIAYQB0AGkAbwBVAG4AawBuAG8AdwBuAA=="), bool.TrueString));
-			rBtnSprConApproximate.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAE8AcgBpAGUAbgB0AGEAdABpAG8AbgA="), bool.FalseString));
+			rBtnAnyAspect.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAFIAYQB0AGkAbwBVAG4AawBuAG8AdwBuAA=="), bool.TrueString));
+			rBtnOrientation.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAE8AcgBpAGUAbgB0AGEAdABpAG8AbgA="), bool.FalseString));
 			
-			rBtnTrtConRGB.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAFAAbwByAHQAcgBhAGkAdAA="), bool.TrueString));
-			rBtnTrtConGS.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAEwAYQBuAGQAcwBjAGEAcABlAA=="), bool.FalseString));
-			rBtnSprConExact.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAEEAcwBwAGUAYwB0AFIAYQB0AGkAbwA="), bool.FalseString));
+			rBtnPortrait.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAFAAbwByAHQAcgBhAGkAdAA="), bool.TrueString));
+			rBtnLandscape.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAEwAYQBuAGQAcwBjAGEAcABlAA=="), bool.FalseString));
+			rBtnAspectRatio.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAEEAcwBwAGUAYwB0AFIAYQB0AGkAbwA="), bool.FalseString));
 			
-			trackBarSpecCon.Value = int.Parse(state.GetControlState(TextUtils.DecodeBase64("aAB0AGIAQQBzAHAAZQBjAHQAUgBhAHQAaQBvAA=="), TextUtils.DecodeBase64("MQA=")));
+			trackBarAspectRatio.Value = int.Parse(state.GetControlState(TextUtils.DecodeBase64("aAB0AGIAQQBzAHAAZQBjAHQAUgBhAHQAaQBvAA=="), TextUtils.DecodeBase64("MQA=")));
 			
-			txtTGCompos.Text = state.GetControlState(TextUtils.DecodeBase64("dAB4AHQAQwB1AHMAdABvAG0AUgBhAHQAaQBvAA=="), TextUtils.DecodeBase64("MgA6ADEA"));
+			txtCustomRatio.Text = state.GetControlState(TextUtils.DecodeBase64("dAB4AHQAQwB1AHMAdABvAG0AUgBhAHQAaQBvAA=="), TextUtils.DecodeBase64("MgA6ADEA"));
 			
-			rBtnTrtConBW.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAEYAbwByAG0AYQB0AEsAbgBvAHcAbgA="), bool.FalseString));
-			rBtnTrtConBWInv.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAEYAbwByAG0AYQB0AFUAbgBrAG4AbwB3AG4A"), bool.TrueString));
+			rBtnFormats.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAEYAbwByAG0AYQB0AEsAbgBvAHcAbgA="), bool.FalseString));
+			rBtnAnyFormat.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("cgBiAEYAbwByAG0AYQB0AFUAbgBrAG4AbwB3AG4A"), bool.TrueString));
 			
-			cbTGIntensity.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIARwBJAEYA"), bool.FalseString));
-			cbTGBrightness.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIAQgBNAFAA"), bool.FalseString));
-			cbTGRedness.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIAVABJAEYARgA="), bool.FalseString));
-			cbTGGreenness.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIASgBQAEUARwA="), bool.FalseString));
-			cbTGContrast.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIAUABOAEcA"), bool.FalseString));
+			cbTertiaryFormat.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIARwBJAEYA"), bool.FalseString));
+			cbQuaternaryFormat.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIAQgBNAFAA"), bool.FalseString));
+			cbSecondaryFormat.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIAVABJAEYARgA="), bool.FalseString));
+			cbPrimaryFormat.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIASgBQAEUARwA="), bool.FalseString));
+			cbQuinaryFormat.Checked = bool.Parse(state.GetControlState(TextUtils.DecodeBase64("YwBoAGIAUABOAEcA"), bool.FalseString));
 			
 			ResumeEvents();
 		}
@@ -288,33 +288,33 @@ namespace Dranefen.Plugins.Searching
 		{
 			DialogState state = new DialogState();
 			
-			state.AddControlState("rbtnTmblDoesNotMatter", rBtnTrtConPttIn.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("cgBiAFMAaQB6AGUASwBuAG8AdwBuAA=="), rBtnTrtConNone.Checked.ToString());
+			state.AddControlState("rbtnTmblDoesNotMatter", rBtnAnySize.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("cgBiAFMAaQB6AGUASwBuAG8AdwBuAA=="), rBtnSize.Checked.ToString());
 			
-			state.AddControlState(TextUtils.DecodeBase64("bgB1AHAAVwBpAGQAdABoAA=="), nudTGContrast.Value.ToString());
-			state.AddControlState("nudTGCompPT", nudTGCompPT.Value.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("YwBtAGIAVwBpAGQAdABoAEMAbwBtAHAAYQByAGkAcwBvAG4A"), cmboxTGCompMode.SelectedIndex.ToString());
-			state.AddControlState("cmboxPrTrtPT", cmboxPrTrtPT.SelectedIndex.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("bgB1AHAAVwBpAGQAdABoAA=="), nudWidth.Value.ToString());
+			state.AddControlState("nudTGCompPT", nudHeight.Value.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("YwBtAGIAVwBpAGQAdABoAEMAbwBtAHAAYQByAGkAcwBvAG4A"), cmboxWidthCompareMode.SelectedIndex.ToString());
+			state.AddControlState("cmboxPrTrtPT", cmboxHeightCompareMode.SelectedIndex.ToString());
 			
-			state.AddControlState(TextUtils.DecodeBase64("cgBiAFIAYQB0AGkAbwBVAG4AawBuAG8AdwBuAA=="), rBtnTrtConPttOut.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("cgBiAE8AcgBpAGUAbgB0AGEAdABpAG8AbgA="), rBtnSprConApproximate.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("cgBiAFIAYQB0AGkAbwBVAG4AawBuAG8AdwBuAA=="), rBtnAnyAspect.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("cgBiAE8AcgBpAGUAbgB0AGEAdABpAG8AbgA="), rBtnOrientation.Checked.ToString());
 			
-			state.AddControlState(TextUtils.DecodeBase64("cgBiAFAAbwByAHQAcgBhAGkAdAA="), rBtnTrtConRGB.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("cgBiAEwAYQBuAGQAcwBjAGEAcABlAA=="), rBtnTrtConGS.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("cgBiAEEAcwBwAGUAYwB0AFIAYQB0AGkAbwA="), rBtnSprConExact.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("cgBiAFAAbwByAHQAcgBhAGkAdAA="), rBtnPortrait.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("cgBiAEwAYQBuAGQAcwBjAGEAcABlAA=="), rBtnLandscape.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("cgBiAEEAcwBwAGUAYwB0AFIAYQB0AGkAbwA="), rBtnAspectRatio.Checked.ToString());
 			
-			state.AddControlState(TextUtils.DecodeBase64("aAB0AGIAQQBzAHAAZQBjAHQAUgBhAHQAaQBvAA=="), trackBarSpecCon.Value.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("aAB0AGIAQQBzAHAAZQBjAHQAUgBhAHQAaQBvAA=="), trackBarAspectRatio.Value.ToString());
 			
-			state.AddControlState(TextUtils.DecodeBase64("dAB4AHQAQwB1AHMAdABvAG0AUgBhAHQAaQBvAA=="), txtTGCompos.Text);
+			state.AddControlState(TextUtils.DecodeBase64("dAB4AHQAQwB1AHMAdABvAG0AUgBhAHQAaQBvAA=="), txtCustomRatio.Text);
 
-			state.AddControlState(TextUtils.DecodeBase64("cgBiAEYAbwByAG0AYQB0AEsAbgBvAHcAbgA="), rBtnTrtConBW.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("cgBiAEYAbwByAG0AYQB0AFUAbgBrAG4AbwB3AG4A"), rBtnTrtConBWInv.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("cgBiAEYAbwByAG0AYQB0AEsAbgBvAHcAbgA="), rBtnFormats.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("cgBiAEYAbwByAG0AYQB0AFUAbgBrAG4AbwB3AG4A"), rBtnAnyFormat.Checked.ToString());
 			
-			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIARwBJAEYA"), cbTGIntensity.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIAQgBNAFAA"), cbTGBrightness.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIAVABJAEYARgA="), cbTGRedness.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIASgBQAEUARwA="), cbTGGreenness.Checked.ToString());
-			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIAUABOAEcA"), cbTGContrast.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIARwBJAEYA"), cbTertiaryFormat.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIAQgBNAFAA"), cbQuaternaryFormat.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIAVABJAEYARgA="), cbSecondaryFormat.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIASgBQAEUARwA="), cbPrimaryFormat.Checked.ToString());
+			state.AddControlState(TextUtils.DecodeBase64("YwBoAGIAUABOAEcA"), cbQuinaryFormat.Checked.ToString());
 			
 			return state;
 		}

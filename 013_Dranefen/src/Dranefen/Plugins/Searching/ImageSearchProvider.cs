@@ -70,7 +70,7 @@ namespace Dranefen.Plugins.Searching
 
                     if ( parms.AspectRatio() != null )
                     {
-                        float ratioNow      = ( float )im.Bitmap.Width / ( float )im.Bitmap.Height;
+                        float ratioNow      = ( float )im.Bitmap.Width / im.Bitmap.Height;
                         float ratioNeeded   = parms.AspectRatio().Ratio();
                         bool ratioSame      = ( ( int )( ratioNow * 10 ) == ( int )( ratioNeeded * 10 ) ); //we compare ints so that difference is not too strict
                         res                 = searchParams.MatchAll ? ( res && ratioSame ) : ( res || ratioSame );
@@ -80,16 +80,16 @@ namespace Dranefen.Plugins.Searching
 
                     if ( parms.Orientation() != null )
                     {
-                        bool sizeMatches    = searchParams.MatchAll;
-                        float sizeNow       = (float)im.Bitmap.Width / (float)im.Bitmap.Height;
+                        bool orientationMatches = searchParams.MatchAll;
+                        float ratioNow      = (float)im.Bitmap.Width / im.Bitmap.Height;
 
                         switch ( parms.Orientation().Orientation() )
                         {
-                            case Orientation.Landscape: sizeMatches = (sizeNow > 1); break;
-                            case Orientation.Portrait:  sizeMatches = (sizeNow < 1); break;
+                            case Orientation.Landscape: orientationMatches = (ratioNow > 1); break;
+                            case Orientation.Portrait:  orientationMatches = (ratioNow < 1); break;
                         }
 
-                        res = searchParams.MatchAll ? ( res && sizeMatches ) : ( res || sizeMatches );
+                        res = searchParams.MatchAll ? ( res && orientationMatches ) : ( res || orientationMatches );
                         if( res != searchParams.MatchAll )
                             return !searchParams.MatchAll;
                     }
@@ -97,24 +97,24 @@ namespace Dranefen.Plugins.Searching
                     if ( parms.ImageTypes() != null )
                     {
                         bool formatMatches = searchParams.MatchAll;
-                        ImageCodecInfo ici = Imaging.GetCodecFromFormat( im.Bitmap.RawFormat );
-                        if ( ici == null )
-                            ici = Imaging.GetCodecFromFilename( file.Filename.ShortName );
+                        ImageCodecInfo codec = Imaging.GetCodecFromFormat( im.Bitmap.RawFormat );
+                        if ( codec == null )
+                            codec = Imaging.GetCodecFromFilename( file.Filename.ShortName );
                         ImageFormatFlags formats = parms.ImageTypes().ImageTypes();
-                        if ( ( ici != null ) && ( ici.FilenameExtension != null ) )
+                        if ( ( codec != null ) && ( codec.FilenameExtension != null ) )
                         {
                             formatMatches = false;
                             if ( ( formats & ImageFormatFlags.Primary ) != 0 )
-                                formatMatches |= ici.FilenameExtension.Contains( TextUtils.DecodeBase64("SgBQAEUARwA=") );
+                                formatMatches |= codec.FilenameExtension.Contains( TextUtils.DecodeBase64("SgBQAEUARwA=") );
                             if ( ( formats & ImageFormatFlags.Secondary ) != 0 )
-                                formatMatches |= ici.FilenameExtension.Contains( TextUtils.DecodeBase64("VABJAEYARgA=") );
+                                formatMatches |= codec.FilenameExtension.Contains( TextUtils.DecodeBase64("VABJAEYARgA=") );
                             if( ( formats & ImageFormatFlags.Tertiary ) != 0 )
-                                formatMatches |= ici.FilenameExtension.Contains( TextUtils.DecodeBase64("RwBJAEYA") );
+                                formatMatches |= codec.FilenameExtension.Contains( TextUtils.DecodeBase64("RwBJAEYA") );
                             if ( ( formats & ImageFormatFlags.Quaternary ) != 0 )
-                                formatMatches |= ici.FilenameExtension.Contains( TextUtils.DecodeBase64("QgBNAFAA") );
+                                formatMatches |= codec.FilenameExtension.Contains( TextUtils.DecodeBase64("QgBNAFAA") );
 
                             if ( ( formats & ImageFormatFlags.Quinary ) != 0 )
-                                formatMatches |= ici.FilenameExtension.Contains( TextUtils.DecodeBase64("UABOAEcA") );
+                                formatMatches |= codec.FilenameExtension.Contains( TextUtils.DecodeBase64("UABOAEcA") );
                         }
                         res = searchParams.MatchAll ? ( res && formatMatches ) : ( res || formatMatches );
                         if ( res != searchParams.MatchAll )
