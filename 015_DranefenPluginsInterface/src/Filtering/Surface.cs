@@ -27,7 +27,7 @@ namespace Dranefen.PluginsInterface.Filtering
         /// Holds the number of bytes that represent each pixel in the surface,
         /// without accounting for alignment.
         /// </summary>
-        public static int BitsPerPixel = 4;
+        public static int BytesPerPixel = 4;
 
         /// <summary>
         /// The associated bitmap object
@@ -161,7 +161,7 @@ namespace Dranefen.PluginsInterface.Filtering
         /// <param name="blue">The pointer to the blue component of the surface</param>
         public unsafe void GetPixelColors(int x, int y, out byte* alpha, out byte* red, out byte* green, out byte* blue)
         {
-            byte* pixel = pixelData + ((y * bmpData.Stride) + (x * Surface.BitsPerPixel));
+            byte* pixel = pixelData + ((y * bmpData.Stride) + (x * Surface.BytesPerPixel));
             alpha = pixel + 3;
             red = pixel + 2;
             green = pixel + 1;
@@ -178,7 +178,7 @@ namespace Dranefen.PluginsInterface.Filtering
         /// <param name="blue">The pointer to the blue component of the surface</param>
         public unsafe void GetPixelColors(int x, int y, out byte* red, out byte* green, out byte* blue)
         {
-            byte* pixel = pixelData + ((y * bmpData.Stride) + (x * Surface.BitsPerPixel));
+            byte* pixel = pixelData + ((y * bmpData.Stride) + (x * Surface.BytesPerPixel));
             red = pixel + 2;
             green = pixel + 1;
             blue = pixel + 0;
@@ -193,7 +193,7 @@ namespace Dranefen.PluginsInterface.Filtering
         ///             on the actual map.  The pointer is typed to a byte pointer.</returns>
         public unsafe byte* GetPixelPointerAsByte(int x, int y)
         {
-            return pixelData + (y * bmpData.Stride) + (x * Surface.BitsPerPixel);
+            return pixelData + (y * bmpData.Stride) + (x * Surface.BytesPerPixel);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Dranefen.PluginsInterface.Filtering
         ///             on the actual map.  The pointer is typed to an integer pointer.</returns>
         public unsafe int* GetPixelPointerAsInt(int x, int y)
         {
-            return (int*)(pixelData + (y * bmpData.Stride) + (x * Surface.BitsPerPixel));
+            return (int*)(pixelData + (y * bmpData.Stride) + (x * Surface.BytesPerPixel));
         }
 
         /// <summary>
@@ -392,10 +392,7 @@ namespace Dranefen.PluginsInterface.Filtering
         {
             this.UnlockSurface();
 
-            int width = this.width;
-            int height = this.height;
-            PixelFormat bitmapPixelFormat = PixelFormat.Format32bppArgb;
-            Bitmap outputBitmap = new Bitmap(width, height, bitmapPixelFormat);
+            Bitmap outputBitmap = new Bitmap(this.width, this.height, PixelFormat.Format32bppArgb);
             Graphics outputGraphics = Graphics.FromImage(outputBitmap);
             outputGraphics.DrawImage(this._image, this.bounds, this.bounds, GraphicsUnit.Pixel);
             outputGraphics.Dispose();
@@ -425,7 +422,7 @@ namespace Dranefen.PluginsInterface.Filtering
             this.UnlockSurface();
             if (this._image != null)
             {
-                ((IDisposable)this._image).Dispose();
+                this._image.Dispose();
             }
             this._image = null;
         }
@@ -471,7 +468,7 @@ namespace Dranefen.PluginsInterface.Filtering
             this.size = new Size(width, height);
             this.bounds = new Rectangle(0, 0, width, height);
 
-            this.length = width * height * Surface.BitsPerPixel;
+            this.length = width * height * Surface.BytesPerPixel;
             this.boundingBoxPixelsCount = this.width * this.height;
         }
     }

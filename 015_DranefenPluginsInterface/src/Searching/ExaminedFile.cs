@@ -165,12 +165,8 @@ namespace Dranefen.PluginsInterface.Searching
 
             set
             {
-                int val = value;
-                int min = 1;
-                int max = 10;
-
                 // The parameter must be between 1 and 10.
-                totalTrials = Math.Min(Math.Max(val, min), max);
+                totalTrials = Math.Min(Math.Max(value, 1), 10);
             }
         }
 

@@ -84,8 +84,7 @@ namespace Dranefen.PluginsInterface.Searching
 		public void LoadFiles(string path, string[] patterns, bool includeSubFolders)
 		{
 			ClearAll();
-			List<string> files = new List<string>();
-			files = Files.ListFilesRaw(path, patterns, includeSubFolders ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly);
+			List<string> files = Files.ListFilesRaw(path, patterns, includeSubFolders ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly);
 
 			_srcFiles = new List<ExaminedFile>();
 			foreach (string file in files)
@@ -259,9 +258,9 @@ namespace Dranefen.PluginsInterface.Searching
 
 #region Private methods
 
-		void startSearchingThread(object threadPRAM)
+		void startSearchingThread(object parameter)
 		{
-			ThreadParams searchingThreadParams = threadPRAM as ThreadParams;
+			ThreadParams searchingThreadParams = parameter as ThreadParams;
 			
 			for (int totalFilesIndex = searchingThreadParams.StartIndex; totalFilesIndex < searchingThreadParams.EndIndex; totalFilesIndex++)
 			{
@@ -274,10 +273,10 @@ namespace Dranefen.PluginsInterface.Searching
 				try
 				{
 					bool result = true;
-					bool err    = false;
+					bool decided = false;
 
-					// The err flag ends the loop as soon as the outcome is decided.
-					for (pluginIndex = 0; pluginIndex < _plugins.Count && !err && !_isCancelled; ++pluginIndex)
+					// The decided flag ends the loop as soon as the outcome is decided.
+					for (pluginIndex = 0; pluginIndex < _plugins.Count && !decided && !_isCancelled; ++pluginIndex)
 					{
 						result = _plugins[pluginIndex].Plugin.AnalyzeFile(examinedFile, _searchParams, _plugins[pluginIndex].Parameters);
 
@@ -285,7 +284,7 @@ namespace Dranefen.PluginsInterface.Searching
 						// set, the first analyzer that fails rejects the file. Without it, the
 						// first analyzer that succeeds accepts the file. If the loop runs to the
 						// end, result holds the last analyzer's answer.
-						if (err = result ^ _searchParams.MatchAll)
+						if (decided = result ^ _searchParams.MatchAll)
 							break;
 					}
 

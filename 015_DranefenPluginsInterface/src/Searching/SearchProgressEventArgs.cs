@@ -11,7 +11,7 @@ namespace Dranefen.PluginsInterface.Searching
             : base(currentFile)
         {
             index =  currentIndex;
-            progress = (float) currentIndex / (float) totalFiles;
+            progress = (float) currentIndex / totalFiles;
         }
 
         public float Progress
