@@ -2,10 +2,9 @@ using System;
 
 internal class TextHelpers
 {
-    internal static string DecodeBase64Unicode(string l)
+    internal static string DecodeBase64Unicode(string value)
     {
-        byte[] m = System.Convert.FromBase64String(l);
-        string n = System.Text.Encoding.Unicode.GetString(m, 0, m.Length);
-        return n;
+        byte[] bytes = System.Convert.FromBase64String(value);
+        return System.Text.Encoding.Unicode.GetString(bytes, 0, bytes.Length);
     }
 }
