@@ -6,18 +6,18 @@ internal class TextCodec
 
 	internal static string InvertChars(string value)
 	{
-		string text = "";
-		for (int num = 0; num < value.Length; num++)
+		string result = "";
+		for (int index = 0; index < value.Length; index++)
 		{
-			text += (char)(255 - (byte)value[num]);
+			result += (char)(255 - (byte)value[index]);
 		}
-		return text;
+		return result;
 	}
 
 	internal static string DecodeBase64(string value)
 	{
-		byte[] array = System.Convert.FromBase64String(value);
-		return System.Text.Encoding.Unicode.GetString(array, 0, array.Length);
+		byte[] bytes = System.Convert.FromBase64String(value);
+		return System.Text.Encoding.Unicode.GetString(bytes, 0, bytes.Length);
 	}
 
 	internal static int GetDefaultCount()

@@ -29,7 +29,7 @@ namespace Dranefen.Downloads
 
 		private System.Windows.Forms.ToolStripMenuItem copyLinkMenuItem;
 
-		private ViewMode exitMode = ViewMode.Second;
+		private ViewMode exitMode = ViewMode.Canceled;
 
 		public DownloadForm()
 		{
@@ -58,37 +58,33 @@ namespace Dranefen.Downloads
 
 		private void OnOpenLinkMenuItemClick(object sender, System.EventArgs args)
 		{
-			string url = GetLinkUrl(linkContextMenu.SourceControl);
-			OpenUrl(url);
+			OpenUrl(GetLinkUrl(linkContextMenu.SourceControl));
 		}
 
 		private void OnCopyLinkMenuItemClick(object sender, System.EventArgs args)
 		{
-			string text = GetLinkUrl(linkContextMenu.SourceControl);
-			System.Windows.Forms.Clipboard.SetText(text);
+			System.Windows.Forms.Clipboard.SetText(GetLinkUrl(linkContextMenu.SourceControl));
 		}
 
 		private void OnDownloadLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs args)
 		{
-			string url = GetLinkUrl(sender);
-			OpenUrl(url);
+			OpenUrl(GetLinkUrl(sender));
 		}
 
 		private void OnAlternateLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs args)
 		{
-			string url = GetLinkUrl(sender);
-			OpenUrl(url);
+			OpenUrl(GetLinkUrl(sender));
 		}
 
 		private void OnCancelButtonClick(object sender, System.EventArgs args)
 		{
-			exitMode = ViewMode.Second;
+			exitMode = ViewMode.Canceled;
 			Close();
 		}
 
 		private void OnConfirmButtonClick(object sender, System.EventArgs args)
 		{
-			exitMode = ViewMode.Third;
+			exitMode = ViewMode.Continued;
 			Close();
 		}
 

@@ -1,12 +1,12 @@
 namespace Dranefen.Modes
 {
 	/// <summary>
-	/// Unassigned ViewMode fields and variables default to First, value zero.
+	/// Unassigned ViewMode fields and variables default to None, value zero.
 	/// </summary>
 	internal enum ViewMode
 	{
-		First,
-		Second,
-		Third
+		None,
+		Canceled,
+		Continued
 	}
 }

@@ -62,23 +62,17 @@ namespace Dranefen.Visions
 
 		private void OnWebsiteLinkClick(object sender, EventArgs args)
 		{
-			string s = "aAB0AHQAcAA6AC8ALwB3AHcAdwAuAHQAdwBpAG4AcwAtAHMAbwBsAHUAdABpAG8AbgBzAC4AYwBvAG0A";
-			string text = TextCodec.DecodeBase64(s);
-			OpenWebsite(text);
+			OpenWebsite(TextCodec.DecodeBase64("aAB0AHQAcAA6AC8ALwB3AHcAdwAuAHQAdwBpAG4AcwAtAHMAbwBsAHUAdABpAG8AbgBzAC4AYwBvAG0A"));
 		}
 
 		private void OnSecondLinkClick(object sender, EventArgs args)
 		{
-			string s = "aAB0AHQAcAA6AC8ALwBzAGwAaQBtAGQAeAAuAG0AZAB4AGkAbgBmAG8ALgBjAG8AbQAvAA==";
-			string text = TextCodec.DecodeBase64(s);
-			OpenWebsite(text);
+			OpenWebsite(TextCodec.DecodeBase64("aAB0AHQAcAA6AC8ALwBzAGwAaQBtAGQAeAAuAG0AZAB4AGkAbgBmAG8ALgBjAG8AbQAvAA=="));
 		}
 
 		private void OnThirdLinkClick(object sender, EventArgs args)
 		{
-			string s = "aAB0AHQAcAA6AC8ALwB3AHcAdwAuAGYAbABpAGMAawByAC4AYwBvAG0ALwA=";
-			string text = TextCodec.DecodeBase64(s);
-			OpenWebsite(text);
+			OpenWebsite(TextCodec.DecodeBase64("aAB0AHQAcAA6AC8ALwB3AHcAdwAuAGYAbABpAGMAawByAC4AYwBvAG0ALwA="));
 		}
 	}
 }

@@ -99,8 +99,7 @@ namespace Dranefen.Visions
 			{
 				FindPictureFoldersDialog.FolderNode node = stack.Pop();
 				this.CountPictures(node);
-				string folderPath = node.folderPath;
-				this.UpdateStatus(folderPath);
+				this.UpdateStatus(node.folderPath);
 				if (node.pictureCount >= this.minimumPictures)
 				{
 					this.foundFolders.Add(node.folderPath);
@@ -109,25 +108,24 @@ namespace Dranefen.Visions
 				{
 					try
 					{
-						string[] array = Directory.GetDirectories(node.folderPath);
-						FindPictureFoldersDialog.FolderNode[] children = new FindPictureFoldersDialog.FolderNode[array.Length];
+						string[] subFolders = Directory.GetDirectories(node.folderPath);
+						FindPictureFoldersDialog.FolderNode[] children = new FindPictureFoldersDialog.FolderNode[subFolders.Length];
 						node.children = children;
-						for (int i = 0; i < array.Length; i++)
+						for (int i = 0; i < subFolders.Length; i++)
 						{
-							children[i] = new FindPictureFoldersDialog.FolderNode(node, array[i]);
+							children[i] = new FindPictureFoldersDialog.FolderNode(node, subFolders[i]);
 						}
-						bool flag = false;
-						for (int j = 0; j < array.Length; j++)
+						bool childHasEnoughPictures = false;
+						for (int j = 0; j < subFolders.Length; j++)
 						{
-							FindPictureFoldersDialog.FolderNode child = children[j];
-							this.CountPictures(child);
+							this.CountPictures(children[j]);
 							if (children[j].pictureCount >= this.minimumPictures)
 							{
-								flag = true;
+								childHasEnoughPictures = true;
 								break;
 							}
 						}
-						if (node != root && flag)
+						if (node != root && childHasEnoughPictures)
 						{
 							this.foundFolders.Add(node.folderPath);
 						}
@@ -149,21 +147,21 @@ namespace Dranefen.Visions
 		{
 			if (!node.isCounted)
 			{
-				int num = 0;
+				int pictureCount = 0;
 				string[] extensions = imageExtensions;
 				for (int i = 0; i < extensions.Length; i++)
 				{
-					string text = extensions[i];
+					string pattern = extensions[i];
 					try
 					{
-						string[] files = Directory.GetFiles(node.folderPath, text, SearchOption.TopDirectoryOnly);
-						num += files.Length;
+						string[] files = Directory.GetFiles(node.folderPath, pattern, SearchOption.TopDirectoryOnly);
+						pictureCount += files.Length;
 					}
 					catch (Exception)
 					{
 					}
 				}
-				node.pictureCount = num;
+				node.pictureCount = pictureCount;
 				node.isCounted = true;
 			}
 		}

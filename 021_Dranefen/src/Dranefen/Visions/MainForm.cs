@@ -129,7 +129,7 @@ namespace Dranefen.Visions
 					using (DownloadForm form = new DownloadForm())
 					{
 						form.ShowDialog(this);
-						if (form.GetExitMode() != ViewMode.Third)
+						if (form.GetExitMode() != ViewMode.Continued)
 							return false;
 					}
 				}
