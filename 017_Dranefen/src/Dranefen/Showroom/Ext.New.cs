@@ -62,22 +62,22 @@ namespace Dranefen.Showroom
 		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemResize1024x768;
 		private ZalbeTia.IconButton btnOptions;
 		private System.Windows.Forms.ContextMenuStrip contextMenuForTool;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem3;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem4;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem5;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem6;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem7;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem8;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem9;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem10;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem11;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem12;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem13;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem14;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem15;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem16;
+		private System.Windows.Forms.ToolStripMenuItem nextImageToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem previousImageToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem editToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem deleteToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem slideshowToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem printToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem toolRotateClockwiseToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem toolRotateCounterclockwiseToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem toolFlipHorizontallyToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem toolFlipVerticallyToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem imageResizeTo800x600ToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem imageResizeTo1920x1440ToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem rotateClockwiseToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem imageFlipVerticalToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem releaseImageToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem reloadToolStripMenuItem;
 		private System.Drawing.Bitmap _bmp;
 		private System.IO.FileStream _fileStream;
 		private bool _updatingZoom;
@@ -93,7 +93,7 @@ namespace Dranefen.Showroom
 		private Font _7pt;
 		private SolidBrush _darkGray;
 		private Font _9pt;
-		private SolidBrush _grayishBlue;
+		private SolidBrush _dimGray;
 		
 		public ImageViewer(string[] filenames, bool showVisionsIcon)
 			: this(filenames, filenames[0], showVisionsIcon) {
@@ -133,10 +133,9 @@ namespace Dranefen.Showroom
 				pbxPrevImage.Text = Path.GetFileName(prev);
 				toolTip.SetToolTipText(pbxPrevImage, prev);
 				Dranefen.General.Memory.DisposeObject(pbxPrevImage.Image);
-				string filename = prev;
 				int desiredWidth = 128;
 				int desiredHeight = 128;
-				string path = Dranefen.Thumbnails.ThumbnailsManager.GetThumbnail(filename, new Size(desiredWidth, desiredHeight)).ThumbnailPath;
+				string path = Dranefen.Thumbnails.ThumbnailsManager.GetThumbnail(prev, new Size(desiredWidth, desiredHeight)).ThumbnailPath;
 				Bitmap thumbnail = new Bitmap(path);
 				pbxPrevImage.Image = thumbnail.Clone() as Bitmap;
 				thumbnail.Dispose();
@@ -148,10 +147,9 @@ namespace Dranefen.Showroom
 				pbxNextImage.Text = Path.GetFileName(next);
 				toolTip.SetToolTipText(pbxNextImage, next);
 				Dranefen.General.Memory.DisposeObject(pbxNextImage.Image);
-				string filename = next;
 				int desiredWidth = 128;
 				int desiredHeight = 128;
-				string path = Dranefen.Thumbnails.ThumbnailsManager.GetThumbnail(filename, new Size(desiredWidth, desiredHeight)).ThumbnailPath;
+				string path = Dranefen.Thumbnails.ThumbnailsManager.GetThumbnail(next, new Size(desiredWidth, desiredHeight)).ThumbnailPath;
 				Bitmap thumbnail = new Bitmap(path);
 				pbxNextImage.Image = thumbnail.Clone() as Bitmap;
 				thumbnail.Dispose();
@@ -383,8 +381,7 @@ namespace Dranefen.Showroom
 		}
 		private void EditSelectedImage() {
 			this.Cursor = Cursors.WaitCursor;
-			FileInfo fi = this._fileInfo;
-			FileEventArgs args = new FileEventArgs(fi);
+			FileEventArgs args = new FileEventArgs(this._fileInfo);
 			ReleaseResources();
 			OnImageEditRequest(args);
 			if (args.Handled) {
@@ -468,11 +465,11 @@ namespace Dranefen.Showroom
 			PerformEditAction(QuickEditActions.FlipVertically);
 		}
 
-		private void autoToolStripMenuItem_Click(object sender, EventArgs e) {
+		private void btnAuto_Click(object sender, EventArgs e) {
 			pictureBoxImage.Fit(ZalbeTia.AdvancedPictureBox.FitTypes.Autofit);
 			_autoFit = true;
 		}
-		private void fitToolStripMenuItem_Click(object sender, EventArgs e) {
+		private void btnActualSize_Click(object sender, EventArgs e) {
 			pictureBoxImage.Fit(ZalbeTia.AdvancedPictureBox.FitTypes.Bicubic);
 			_autoFit = false;
 		}
@@ -522,7 +519,7 @@ namespace Dranefen.Showroom
 			Dranefen.General.Memory.DisposeObject(_7pt);
 			Dranefen.General.Memory.DisposeObject(_darkGray);
 			Dranefen.General.Memory.DisposeObject(_9pt);			
-			Dranefen.General.Memory.DisposeObject(_grayishBlue);
+			Dranefen.General.Memory.DisposeObject(_dimGray);
 		}
 
 		#region Image Preview
@@ -531,7 +528,7 @@ namespace Dranefen.Showroom
 			_7pt = new Font(this.Font.FontFamily, 7.0f);
 			_darkGray = new SolidBrush(Color.DimGray);
 			_9pt = new Font(this.Font.FontFamily, 9.0f);
-			_grayishBlue = new SolidBrush(Color.DimGray);
+			_dimGray = new SolidBrush(Color.DimGray);
 		}
 
 		#endregion
@@ -556,8 +553,7 @@ namespace Dranefen.Showroom
 		}
 
 		private void reloadToolStripMenuItem_Click(object sender, EventArgs e) {
-			string path = this._fileInfo.FullName;
-			this.LoadImage(path);
+			this.LoadImage(this._fileInfo.FullName);
 		}
 
 		private void renameFileToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -624,7 +620,7 @@ namespace Dranefen.Showroom
 		private void toolFlipVertically_Click(object sender, EventArgs e) {
 			PerformEditAction(QuickEditActions.FlipVertically);
 		}
-		private void customSliderToolStripMenuItem_Click(object sender, EventArgs e) {
+		private void imageTrackerToolStripMenuItem_Click(object sender, EventArgs e) {
 			pictureBoxImage.ShowImageTracker = imageTrackerToolStripMenuItem.Checked;
 		}
 
@@ -667,7 +663,7 @@ namespace Dranefen.Showroom
 				Graphics g = e.Graphics;
 				string message = TextHelpers.DecodeBase64Text("TgBvACAAcAByAGUAdgBpAGUAdwAgAGEAdgBhAGkAbABhAGIAbABlAC4A");
 
-				g.DrawString(message, _9pt, _grayishBlue, (System.Drawing.RectangleF)pictureBoxImage.ClientRectangle, centered);
+				g.DrawString(message, _9pt, _dimGray, pictureBoxImage.ClientRectangle, centered);
 			}
 		}
 		private void btnNextFrame_Click(object sender, EventArgs e) {
@@ -705,8 +701,8 @@ namespace Dranefen.Showroom
 		private void btnPrint_Click(object sender, EventArgs e) {
 			PrintCurrentImage();
 		}
-		#region Image printing
-		private void printPictureBox_Paint(object sender, PaintEventArgs e) {
+		#region Preview pictures
+		private void previewPictureBox_Paint(object sender, PaintEventArgs e) {
 			ZalbeTia.PictureBox pic = sender as ZalbeTia.PictureBox;
 			if (pic.Image != null) return;
 
@@ -716,7 +712,7 @@ namespace Dranefen.Showroom
 
 			Graphics g = e.Graphics;
 			string message = TextHelpers.DecodeBase64Text("TgBvACAAcAByAGUAdgBpAGUAdwA=");
-			g.DrawString(message, _7pt, _darkGray, (System.Drawing.RectangleF)((Control)pic).ClientRectangle, centered);
+			g.DrawString(message, _7pt, _darkGray, pic.ClientRectangle, centered);
 		}
 		#endregion
 		
@@ -724,41 +720,41 @@ namespace Dranefen.Showroom
 		private event FileInfoEventHandler ImageLoadedEvent;
 		public event FileInfoEventHandler ImageLoaded {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { this.ImageLoadedEvent = (FileInfoEventHandler)Delegate.Combine((Delegate)this.ImageLoadedEvent, (Delegate)value); }
+			add { this.ImageLoadedEvent = (FileInfoEventHandler)Delegate.Combine(this.ImageLoadedEvent, value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { this.ImageLoadedEvent = (FileInfoEventHandler)Delegate.Remove((Delegate)this.ImageLoadedEvent, (Delegate)value); }
+			remove { this.ImageLoadedEvent = (FileInfoEventHandler)Delegate.Remove(this.ImageLoadedEvent, value); }
 		}
 
 		private event FileInfoEventHandler ImageEditRequestEvent;
 		public event FileInfoEventHandler ImageEditRequest {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { this.ImageEditRequestEvent = (FileInfoEventHandler)Delegate.Combine((Delegate)this.ImageEditRequestEvent, (Delegate)value); }
+			add { this.ImageEditRequestEvent = (FileInfoEventHandler)Delegate.Combine(this.ImageEditRequestEvent, value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { this.ImageEditRequestEvent = (FileInfoEventHandler)Delegate.Remove((Delegate)this.ImageEditRequestEvent, (Delegate)value); }
+			remove { this.ImageEditRequestEvent = (FileInfoEventHandler)Delegate.Remove(this.ImageEditRequestEvent, value); }
 		}
 		
 		private event FileInfoEventHandler ImageDeleteRequestEvent;
 		public event FileInfoEventHandler ImageDeleteRequest {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { this.ImageDeleteRequestEvent = (FileInfoEventHandler)Delegate.Combine((Delegate)this.ImageDeleteRequestEvent, (Delegate)value); }
+			add { this.ImageDeleteRequestEvent = (FileInfoEventHandler)Delegate.Combine(this.ImageDeleteRequestEvent, value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { this.ImageDeleteRequestEvent = (FileInfoEventHandler)Delegate.Remove((Delegate)this.ImageDeleteRequestEvent, (Delegate)value); }
+			remove { this.ImageDeleteRequestEvent = (FileInfoEventHandler)Delegate.Remove(this.ImageDeleteRequestEvent, value); }
 		}
 
 		private event FileInfoEventHandler StartSlideshowRequestEvent;
 		public event FileInfoEventHandler StartSlideshowRequest {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { this.StartSlideshowRequestEvent = (FileInfoEventHandler)Delegate.Combine((Delegate)this.StartSlideshowRequestEvent, (Delegate)value); }
+			add { this.StartSlideshowRequestEvent = (FileInfoEventHandler)Delegate.Combine(this.StartSlideshowRequestEvent, value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { this.StartSlideshowRequestEvent = (FileInfoEventHandler)Delegate.Remove((Delegate)this.StartSlideshowRequestEvent, (Delegate)value); }
+			remove { this.StartSlideshowRequestEvent = (FileInfoEventHandler)Delegate.Remove(this.StartSlideshowRequestEvent, value); }
 		}
 
 		private event QuickEditEventHandler ImageQuickEditRequestEvent;
 		public event QuickEditEventHandler ImageQuickEditRequest {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { this.ImageQuickEditRequestEvent = (QuickEditEventHandler)Delegate.Combine((Delegate)this.ImageQuickEditRequestEvent, (Delegate)value); }
+			add { this.ImageQuickEditRequestEvent = (QuickEditEventHandler)Delegate.Combine(this.ImageQuickEditRequestEvent, value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { this.ImageQuickEditRequestEvent = (QuickEditEventHandler)Delegate.Remove((Delegate)this.ImageQuickEditRequestEvent, (Delegate)value); }
+			remove { this.ImageQuickEditRequestEvent = (QuickEditEventHandler)Delegate.Remove(this.ImageQuickEditRequestEvent, value); }
 		}
 
 		private void OnImageLoaded(FileEventArgs args) {

@@ -43,10 +43,10 @@ namespace Dranefen.Showroom
 			this.pbxNextImage = new ZalbeTia.PictureBox();
 			this.previewContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.contextMenuForTool = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.toolStripMenuItem13 = new System.Windows.Forms.ToolStripMenuItem();
+			this.rotateClockwiseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItemFlipRotate270 = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItemFlipHoriz = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem14 = new System.Windows.Forms.ToolStripMenuItem();
+			this.imageFlipVerticalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
 			this.toolStripMenuItemResize1024x768 = new System.Windows.Forms.ToolStripMenuItem();
 			this.reducedBy50ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -58,20 +58,20 @@ namespace Dranefen.Showroom
 			this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
 			this.imageTrackerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.viewerPreviewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem16 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem5 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem6 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem7 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem8 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem9 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem10 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem11 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem12 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem15 = new System.Windows.Forms.ToolStripMenuItem();
+			this.reloadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.nextImageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.previousImageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.editToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.deleteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.slideshowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.printToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.toolRotateClockwiseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.toolRotateCounterclockwiseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.toolFlipHorizontallyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.toolFlipVerticallyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.imageResizeTo800x600ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.imageResizeTo1920x1440ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.releaseImageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItemEqualize = new System.Windows.Forms.ToolStripMenuItem();
 			((System.ComponentModel.ISupportInitialize)(this.numActiveFrameSelect)).BeginInit();
 			this.ContainerPanel.SuspendLayout();
@@ -113,7 +113,7 @@ namespace Dranefen.Showroom
 			this.panelPreview.Size = new System.Drawing.Size(136, 160);
 			this.pbxPrevImage.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pbxPrevImage.Name = "pbxPrevImage";
-			this.pbxPrevImage.Paint += new System.Windows.Forms.PaintEventHandler(this.printPictureBox_Paint);
+			this.pbxPrevImage.Paint += new System.Windows.Forms.PaintEventHandler(this.previewPictureBox_Paint);
 			// 
 			// panelNext, panelNextPreview, pbxNextImage: the next image's thumbnail, shown while there is more than one image
 			// 
@@ -128,7 +128,7 @@ namespace Dranefen.Showroom
 			this.panelNextPreview.Size = new System.Drawing.Size(136, 160);
 			this.pbxNextImage.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pbxNextImage.Name = "pbxNextImage";
-			this.pbxNextImage.Paint += new System.Windows.Forms.PaintEventHandler(this.printPictureBox_Paint);
+			this.pbxNextImage.Paint += new System.Windows.Forms.PaintEventHandler(this.previewPictureBox_Paint);
 			// 
 			// statusPanel: navigation, zoom, editing and the frames of an animated image
 			// 
@@ -171,7 +171,7 @@ namespace Dranefen.Showroom
 			this.btnAuto.Text = "Fit";
 			this.btnAuto.TabIndex = 3;
 			this.toolTip.SetToolTipText(this.btnAuto, "Fit to window");
-			this.btnAuto.Click += new System.EventHandler(this.autoToolStripMenuItem_Click);
+			this.btnAuto.Click += new System.EventHandler(this.btnAuto_Click);
 			this.btnAuto.Location = new System.Drawing.Point(74, 5);
 			this.btnAuto.Size = new System.Drawing.Size(36, 24);
 			this.statusPanel.Controls.Add(this.btnAuto);
@@ -182,7 +182,7 @@ namespace Dranefen.Showroom
 			this.btnActualSize.Text = "1:1";
 			this.btnActualSize.TabIndex = 4;
 			this.toolTip.SetToolTipText(this.btnActualSize, "Actual size");
-			this.btnActualSize.Click += new System.EventHandler(this.fitToolStripMenuItem_Click);
+			this.btnActualSize.Click += new System.EventHandler(this.btnActualSize_Click);
 			this.btnActualSize.Location = new System.Drawing.Point(114, 5);
 			this.btnActualSize.Size = new System.Drawing.Size(36, 24);
 			this.statusPanel.Controls.Add(this.btnActualSize);
@@ -327,10 +327,10 @@ namespace Dranefen.Showroom
 			// previewContextMenu: quick edits of the image, and the view options
 			// 
 			this.previewContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.toolStripMenuItem13,
+				this.rotateClockwiseToolStripMenuItem,
 				this.toolStripMenuItemFlipRotate270,
 				this.toolStripMenuItemFlipHoriz,
-				this.toolStripMenuItem14,
+				this.imageFlipVerticalToolStripMenuItem,
 				this.toolStripSeparator3,
 				this.toolStripMenuItemResize1024x768,
 				this.reducedBy50ToolStripMenuItem,
@@ -342,20 +342,20 @@ namespace Dranefen.Showroom
 				this.toolStripSeparator10,
 				this.imageTrackerToolStripMenuItem,
 				this.viewerPreviewToolStripMenuItem,
-				this.toolStripMenuItem16});
+				this.reloadToolStripMenuItem});
 			this.previewContextMenu.Name = "previewContextMenu";
-			this.toolStripMenuItem13.Name = "toolStripMenuItem13";
-			this.toolStripMenuItem13.Text = "Rotate clockwise";
-			this.toolStripMenuItem13.Click += new System.EventHandler(this.rotateClockwiseToolStripMenuItem_Click);
+			this.rotateClockwiseToolStripMenuItem.Name = "rotateClockwiseToolStripMenuItem";
+			this.rotateClockwiseToolStripMenuItem.Text = "Rotate clockwise";
+			this.rotateClockwiseToolStripMenuItem.Click += new System.EventHandler(this.rotateClockwiseToolStripMenuItem_Click);
 			this.toolStripMenuItemFlipRotate270.Name = "toolStripMenuItemFlipRotate270";
 			this.toolStripMenuItemFlipRotate270.Text = "Rotate counterclockwise";
 			this.toolStripMenuItemFlipRotate270.Click += new System.EventHandler(this.rotateCounterclockwiseToolStripMenuItem_Click);
 			this.toolStripMenuItemFlipHoriz.Name = "toolStripMenuItemFlipHoriz";
 			this.toolStripMenuItemFlipHoriz.Text = "Flip horizontally";
 			this.toolStripMenuItemFlipHoriz.Click += new System.EventHandler(this.imageFlipHorizontalToolStripMenuItem_Click);
-			this.toolStripMenuItem14.Name = "toolStripMenuItem14";
-			this.toolStripMenuItem14.Text = "Flip vertically";
-			this.toolStripMenuItem14.Click += new System.EventHandler(this.imageFlipVerticalToolStripMenuItem_Click);
+			this.imageFlipVerticalToolStripMenuItem.Name = "imageFlipVerticalToolStripMenuItem";
+			this.imageFlipVerticalToolStripMenuItem.Text = "Flip vertically";
+			this.imageFlipVerticalToolStripMenuItem.Click += new System.EventHandler(this.imageFlipVerticalToolStripMenuItem_Click);
 			this.toolStripSeparator3.Name = "toolStripSeparator3";
 			this.toolStripMenuItemResize1024x768.Name = "toolStripMenuItemResize1024x768";
 			this.toolStripMenuItemResize1024x768.Text = "Resize to 1024x768";
@@ -380,71 +380,71 @@ namespace Dranefen.Showroom
 			this.imageTrackerToolStripMenuItem.Name = "imageTrackerToolStripMenuItem";
 			this.imageTrackerToolStripMenuItem.Text = "Image tracker";
 			this.imageTrackerToolStripMenuItem.CheckOnClick = true;
-			this.imageTrackerToolStripMenuItem.Click += new System.EventHandler(this.customSliderToolStripMenuItem_Click);
+			this.imageTrackerToolStripMenuItem.Click += new System.EventHandler(this.imageTrackerToolStripMenuItem_Click);
 			this.viewerPreviewToolStripMenuItem.Name = "viewerPreviewToolStripMenuItem";
 			this.viewerPreviewToolStripMenuItem.Text = "Next and previous images";
 			this.viewerPreviewToolStripMenuItem.CheckOnClick = true;
 			this.viewerPreviewToolStripMenuItem.Click += new System.EventHandler(this.viewerPreviewToolStripMenuItem_Click);
-			this.toolStripMenuItem16.Name = "toolStripMenuItem16";
-			this.toolStripMenuItem16.Text = "Reload";
-			this.toolStripMenuItem16.Click += new System.EventHandler(this.reloadToolStripMenuItem_Click);
+			this.reloadToolStripMenuItem.Name = "reloadToolStripMenuItem";
+			this.reloadToolStripMenuItem.Text = "Reload";
+			this.reloadToolStripMenuItem.Click += new System.EventHandler(this.reloadToolStripMenuItem_Click);
 			// 
 			// contextMenuForTool: opened by btnOptions
 			// 
 			this.contextMenuForTool.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.toolStripMenuItem1,
-				this.toolStripMenuItem2,
-				this.toolStripMenuItem3,
-				this.toolStripMenuItem4,
-				this.toolStripMenuItem5,
-				this.toolStripMenuItem6,
-				this.toolStripMenuItem7,
-				this.toolStripMenuItem8,
-				this.toolStripMenuItem9,
-				this.toolStripMenuItem10,
-				this.toolStripMenuItem11,
-				this.toolStripMenuItem12,
-				this.toolStripMenuItem15});
+				this.nextImageToolStripMenuItem,
+				this.previousImageToolStripMenuItem,
+				this.editToolStripMenuItem,
+				this.deleteToolStripMenuItem,
+				this.slideshowToolStripMenuItem,
+				this.printToolStripMenuItem,
+				this.toolRotateClockwiseToolStripMenuItem,
+				this.toolRotateCounterclockwiseToolStripMenuItem,
+				this.toolFlipHorizontallyToolStripMenuItem,
+				this.toolFlipVerticallyToolStripMenuItem,
+				this.imageResizeTo800x600ToolStripMenuItem,
+				this.imageResizeTo1920x1440ToolStripMenuItem,
+				this.releaseImageToolStripMenuItem});
 			this.contextMenuForTool.Name = "contextMenuForTool";
-			this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-			this.toolStripMenuItem1.Text = "Next image";
-			this.toolStripMenuItem1.Click += new System.EventHandler(this.nextImageToolStripMenuItem_Click);
-			this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-			this.toolStripMenuItem2.Text = "Previous image";
-			this.toolStripMenuItem2.Click += new System.EventHandler(this.previousImageToolStripMenuItem_Click);
-			this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-			this.toolStripMenuItem3.Text = "Edit";
-			this.toolStripMenuItem3.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
-			this.toolStripMenuItem4.Name = "toolStripMenuItem4";
-			this.toolStripMenuItem4.Text = "Delete";
-			this.toolStripMenuItem4.Click += new System.EventHandler(this.deleteToolStripMenuItem_Click);
-			this.toolStripMenuItem5.Name = "toolStripMenuItem5";
-			this.toolStripMenuItem5.Text = "Slideshow";
-			this.toolStripMenuItem5.Click += new System.EventHandler(this.slideshowToolStripMenuItem_Click);
-			this.toolStripMenuItem6.Name = "toolStripMenuItem6";
-			this.toolStripMenuItem6.Text = "Print";
-			this.toolStripMenuItem6.Click += new System.EventHandler(this.printToolStripMenuItem_Click);
-			this.toolStripMenuItem7.Name = "toolStripMenuItem7";
-			this.toolStripMenuItem7.Text = "Rotate clockwise";
-			this.toolStripMenuItem7.Click += new System.EventHandler(this.toolRotateClockwise_Click);
-			this.toolStripMenuItem8.Name = "toolStripMenuItem8";
-			this.toolStripMenuItem8.Text = "Rotate counterclockwise";
-			this.toolStripMenuItem8.Click += new System.EventHandler(this.toolRotateCounterclockwise_Click);
-			this.toolStripMenuItem9.Name = "toolStripMenuItem9";
-			this.toolStripMenuItem9.Text = "Flip horizontally";
-			this.toolStripMenuItem9.Click += new System.EventHandler(this.toolFlipHorizontally_Click);
-			this.toolStripMenuItem10.Name = "toolStripMenuItem10";
-			this.toolStripMenuItem10.Text = "Flip vertically";
-			this.toolStripMenuItem10.Click += new System.EventHandler(this.toolFlipVertically_Click);
-			this.toolStripMenuItem11.Name = "toolStripMenuItem11";
-			this.toolStripMenuItem11.Text = "Resize to 800x600";
-			this.toolStripMenuItem11.Click += new System.EventHandler(this.imageResizeTo800x600ToolStripMenuItem_Click);
-			this.toolStripMenuItem12.Name = "toolStripMenuItem12";
-			this.toolStripMenuItem12.Text = "Resize to 1920x1440";
-			this.toolStripMenuItem12.Click += new System.EventHandler(this.imageResizeTo1920x1440ToolStripMenuItem_Click);
-			this.toolStripMenuItem15.Name = "toolStripMenuItem15";
-			this.toolStripMenuItem15.Text = "Release image";
-			this.toolStripMenuItem15.Click += new System.EventHandler(this.releaseImageToolStripMenuItem_Click);
+			this.nextImageToolStripMenuItem.Name = "nextImageToolStripMenuItem";
+			this.nextImageToolStripMenuItem.Text = "Next image";
+			this.nextImageToolStripMenuItem.Click += new System.EventHandler(this.nextImageToolStripMenuItem_Click);
+			this.previousImageToolStripMenuItem.Name = "previousImageToolStripMenuItem";
+			this.previousImageToolStripMenuItem.Text = "Previous image";
+			this.previousImageToolStripMenuItem.Click += new System.EventHandler(this.previousImageToolStripMenuItem_Click);
+			this.editToolStripMenuItem.Name = "editToolStripMenuItem";
+			this.editToolStripMenuItem.Text = "Edit";
+			this.editToolStripMenuItem.Click += new System.EventHandler(this.editToolStripMenuItem_Click);
+			this.deleteToolStripMenuItem.Name = "deleteToolStripMenuItem";
+			this.deleteToolStripMenuItem.Text = "Delete";
+			this.deleteToolStripMenuItem.Click += new System.EventHandler(this.deleteToolStripMenuItem_Click);
+			this.slideshowToolStripMenuItem.Name = "slideshowToolStripMenuItem";
+			this.slideshowToolStripMenuItem.Text = "Slideshow";
+			this.slideshowToolStripMenuItem.Click += new System.EventHandler(this.slideshowToolStripMenuItem_Click);
+			this.printToolStripMenuItem.Name = "printToolStripMenuItem";
+			this.printToolStripMenuItem.Text = "Print";
+			this.printToolStripMenuItem.Click += new System.EventHandler(this.printToolStripMenuItem_Click);
+			this.toolRotateClockwiseToolStripMenuItem.Name = "toolRotateClockwiseToolStripMenuItem";
+			this.toolRotateClockwiseToolStripMenuItem.Text = "Rotate clockwise";
+			this.toolRotateClockwiseToolStripMenuItem.Click += new System.EventHandler(this.toolRotateClockwise_Click);
+			this.toolRotateCounterclockwiseToolStripMenuItem.Name = "toolRotateCounterclockwiseToolStripMenuItem";
+			this.toolRotateCounterclockwiseToolStripMenuItem.Text = "Rotate counterclockwise";
+			this.toolRotateCounterclockwiseToolStripMenuItem.Click += new System.EventHandler(this.toolRotateCounterclockwise_Click);
+			this.toolFlipHorizontallyToolStripMenuItem.Name = "toolFlipHorizontallyToolStripMenuItem";
+			this.toolFlipHorizontallyToolStripMenuItem.Text = "Flip horizontally";
+			this.toolFlipHorizontallyToolStripMenuItem.Click += new System.EventHandler(this.toolFlipHorizontally_Click);
+			this.toolFlipVerticallyToolStripMenuItem.Name = "toolFlipVerticallyToolStripMenuItem";
+			this.toolFlipVerticallyToolStripMenuItem.Text = "Flip vertically";
+			this.toolFlipVerticallyToolStripMenuItem.Click += new System.EventHandler(this.toolFlipVertically_Click);
+			this.imageResizeTo800x600ToolStripMenuItem.Name = "imageResizeTo800x600ToolStripMenuItem";
+			this.imageResizeTo800x600ToolStripMenuItem.Text = "Resize to 800x600";
+			this.imageResizeTo800x600ToolStripMenuItem.Click += new System.EventHandler(this.imageResizeTo800x600ToolStripMenuItem_Click);
+			this.imageResizeTo1920x1440ToolStripMenuItem.Name = "imageResizeTo1920x1440ToolStripMenuItem";
+			this.imageResizeTo1920x1440ToolStripMenuItem.Text = "Resize to 1920x1440";
+			this.imageResizeTo1920x1440ToolStripMenuItem.Click += new System.EventHandler(this.imageResizeTo1920x1440ToolStripMenuItem_Click);
+			this.releaseImageToolStripMenuItem.Name = "releaseImageToolStripMenuItem";
+			this.releaseImageToolStripMenuItem.Text = "Release image";
+			this.releaseImageToolStripMenuItem.Click += new System.EventHandler(this.releaseImageToolStripMenuItem_Click);
 			// 
 			// toolStripMenuItemEqualize: no quick edit equalizes; kept out of the menus
 			// 
