@@ -146,10 +146,10 @@ namespace Dranefen.Tests
 			Assert.Equal(2, BoardOf(a).Thumbnails.Count);
 			Assert.Equal(1, BoardOf(b).Thumbnails.Count);
 
-			Find(((ContextMenuStrip)Field(environment, "contextMenu")).Items, "Colosseum").PerformClick();
+			Find(((ContextMenuStrip)Field(environment, "formationMenu")).Items, "Colosseum").PerformClick();
 			Assert.Equal(BoardCollection.FormationTypes.Colosseum, showroom.Boards.Formation);
 
-			Click("viewMenu", BoardOf(a), "Zoom In");
+			Click("boardMenu", BoardOf(a), "Zoom In");
 			Assert.Same(BoardOf(a), showroom.Boards.FocusedBoard);
 			float width = BoardOf(a).ThumbnailWidth;
 			Key(Keys.Control | Keys.Add);
@@ -196,9 +196,9 @@ namespace Dranefen.Tests
 			string a = Folder("a", 40, 50, 60);
 			DropFolders(a);
 			Board board = BoardOf(a);
-			Click("viewMenu", board, "Select all images");
+			Click("boardMenu", board, "Select all images");
 			Assert.Equal(3, showroom.SelectedThumbnails.Count);
-			Click("viewMenu", board, "Add the selected images to the basket");
+			Click("boardMenu", board, "Add the selected images to the basket");
 			Assert.Equal(3, ((IApplicationHost)window).BasketImagesCount);
 		}
 
@@ -213,7 +213,7 @@ namespace Dranefen.Tests
 		{
 			string a = Folder("a", 60, 10, 10);
 			DropFolders(a);
-			Click("viewMenu", BoardOf(a), "Select all images");
+			Click("boardMenu", BoardOf(a), "Select all images");
 			string pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			int printed = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs).Length : 0;
 			int pages = 0, inked = 0, wide = 0, shownPage = 0;
@@ -238,7 +238,7 @@ namespace Dranefen.Tests
 				shownPage = preview.StartPage + 1;
 				((IButtonControl)Field(dialog, "printButton")).PerformClick();
 			}))
-				Click("helpMenu", BoardOf(a).Thumbnails[0], "Print");
+				Click("thumbnailMenu", BoardOf(a).Thumbnails[0], "Print");
 			Assert.Equal(new[] { 3, 3, 1, 3 }, new[] { pages, inked, wide, shownPage });
 			WaitFor(() => Directory.Exists(pdfs) && Directory.GetFiles(pdfs).Length > printed);
 		}
@@ -250,11 +250,11 @@ namespace Dranefen.Tests
 			DropFolders(a);
 			Thumbnail thumbnail = BoardOf(a).Thumbnails[0];
 			string file = thumbnail.Info.FullName;
-			Click("helpMenu", thumbnail, "Rotate clockwise");
+			Click("thumbnailMenu", thumbnail, "Rotate clockwise");
 			using (Image image = Image.FromFile(file))
 				Assert.Equal(new Size(30, 40), image.Size);
 
-			Click("helpMenu", thumbnail, "Edit");
+			Click("thumbnailMenu", thumbnail, "Edit");
 			Assert.IsType<Dranefen.Editor.EditorPanel>(((IApplicationHost)window).ActivePanel);
 			Assert.Equal(file, ((Dranefen.Editor.EditorPanel)((IApplicationHost)window).ActivePanel).FileName);
 		}
@@ -267,17 +267,17 @@ namespace Dranefen.Tests
 			Thumbnail thumbnail = BoardOf(a).Thumbnails[0];
 			string file = thumbnail.Info.FullName, opened = null;
 			using (new EditorPanelTests.Dialogs().On("ExifEditorDialog", dialog => { opened = (string)Field(dialog, "fileName"); dialog.Close(); }))
-				Click("helpMenu", thumbnail, "EXIF");
+				Click("thumbnailMenu", thumbnail, "EXIF");
 			Assert.Equal(file, opened);
 
 			using (new EditorPanelTests.Dialogs().Press("Yes"))
-				Click("helpMenu", thumbnail, "Remove");
+				Click("thumbnailMenu", thumbnail, "Remove");
 			Assert.False(File.Exists(file));
 			Assert.Equal(1, BoardOf(a).Thumbnails.Count);
 
 			// Ctrl+Shift+Delete removes the selected images and keeps the focused board
-			Click("viewMenu", BoardOf(a), "Select all images");
-			Click("viewMenu", BoardOf(a), "Zoom In");
+			Click("boardMenu", BoardOf(a), "Select all images");
+			Click("boardMenu", BoardOf(a), "Zoom In");
 			using (new EditorPanelTests.Dialogs().Press("Yes"))
 				Key(Keys.Control | Keys.Shift | Keys.Delete);
 			WaitFor(() => Directory.GetFiles(a).Length == 0);
@@ -289,10 +289,10 @@ namespace Dranefen.Tests
 		{
 			string a = Folder("a", 40, 50), b = Folder("b", 60);
 			DropFolders(a, b);
-			Click("viewMenu", BoardOf(a), "Select all images");
+			Click("boardMenu", BoardOf(a), "Select all images");
 			ShowroomPanel.Configuration.AskTransferFiles = false;
 			Key(Keys.Control | Keys.X);
-			Click("viewMenu", BoardOf(b), "Paste");
+			Click("boardMenu", BoardOf(b), "Paste");
 			WaitFor(() => Directory.GetFiles(b).Length == 3);
 			Assert.Empty(Directory.GetFiles(a));
 		}
@@ -305,10 +305,10 @@ namespace Dranefen.Tests
 			Album album = new Album(new AlbumsManager().Albums) { Title = "Trip" };
 			Call(showroom, "AddAlbum", album);
 			WaitFor(() => showroom.Boards.Count == 2);
-			Click("viewMenu", BoardOf(a), "Select all images");
+			Click("boardMenu", BoardOf(a), "Select all images");
 			ShowroomPanel.Configuration.AskTransferFiles = false;
 			Key(Keys.Control | Keys.X);
-			Click("viewMenu", showroom.Boards[1], "Paste");
+			Click("boardMenu", showroom.Boards[1], "Paste");
 			WaitFor(() => album.Images.Count == 2 && showroom.Boards[1].Thumbnails.Count == 2);
 			Assert.Equal(2, Directory.GetFiles(a).Length);
 		}

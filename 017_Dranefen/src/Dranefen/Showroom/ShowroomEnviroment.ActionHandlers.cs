@@ -266,7 +266,7 @@ namespace Dranefen.Showroom
             this.Host.MoveToBoard(thumbnail.Board, thumbnail);
         }
 
-        private void OnAddFileToBoard(object e, EventArgs args)
+        private void OnSlideshowFromThumbnail(object e, EventArgs args)
         {
             object obj = e;
             Thumbnail thumbnail = GetClickedThumbnail(obj);

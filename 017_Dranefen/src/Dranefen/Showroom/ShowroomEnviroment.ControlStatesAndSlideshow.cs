@@ -23,11 +23,11 @@ namespace Dranefen.Showroom
                 this.LevelScrollBar.Enabled = true;
                 this.LevelScrollBar.Maximum = board.MaxThumbnailsLevel + this.LevelScrollBar.LargeChange - 1;
                 this.LevelScrollBar.Value = board.ThumbnailsLevel;
-                this.PrimaryButton.Enabled = this.SecondaryButton.Enabled = true;
+                this.LevelMinimumButton.Enabled = this.LevelMaximumButton.Enabled = true;
                 return;
             }
 
-            this.LevelScrollBar.Enabled = this.PrimaryButton.Enabled = this.SecondaryButton.Enabled = false;
+            this.LevelScrollBar.Enabled = this.LevelMinimumButton.Enabled = this.LevelMaximumButton.Enabled = false;
         }
 
         private void SyncZoomTrackBar()
@@ -45,28 +45,28 @@ namespace Dranefen.Showroom
 
         private void UpdatePlaybackMenu()
         {
-            this.ViewMenuItem.Enabled = this.PlaybackMenuItem.Enabled = !this.Host.IsPlaying();
+            this.RemoveBoardMenuItem.Enabled = this.PlaybackMenuItem.Enabled = !this.Host.IsPlaying();
         }
 
         private void UpdateSelectionMenus()
         {
             bool hasBoards = this.Host.Boards.Count > 0;
-            this.ThumbnailsMenuItem.Enabled = this.ImagesMenuItem.Enabled = hasBoards;
+            this.ThumbnailsLevelMenuItem.Enabled = this.ThumbnailsSizeMenuItem.Enabled = hasBoards;
             this.BoardsMenuItem.Enabled = hasBoards;
-            this.MoveDownButton.Enabled = this.SelectionMenuItem.Enabled = hasBoards;
-            this.MoveUpButton.Enabled = hasBoards;
-            this.ZoomButton.Enabled = hasBoards;
+            this.SmallerThumbnailsButton.Enabled = this.SelectionMenuItem.Enabled = hasBoards;
+            this.LargerThumbnailsButton.Enabled = hasBoards;
+            this.CenterButton.Enabled = hasBoards;
         }
 
         private void UpdateThumbnailButtons()
         {
             bool hasSelection = this.Host.SelectedThumbnails.Count > 0;
-            this.SlideshowButton.Enabled = hasSelection;
+            this.ActionsButton.Enabled = hasSelection;
             this.uploadButton.Enabled = hasSelection;
-            this.ReferenceButton.Enabled = this.RemoveButton.Enabled = hasSelection;
+            this.ToBasketButton.Enabled = this.RemoveButton.Enabled = hasSelection;
             this.DeleteButton.Enabled = hasSelection;
-            this.ThumbnailSelectionMenuItem.Enabled = this.SelectedBoardsMenuItem.Enabled = hasSelection;
-            this.ExportButton.Enabled = hasSelection;
+            this.SelectionToBasketMenuItem.Enabled = this.RemoveSelectionMenuItem.Enabled = hasSelection;
+            this.PrintButton.Enabled = hasSelection;
         }
 
         private void UpdateStatusText()

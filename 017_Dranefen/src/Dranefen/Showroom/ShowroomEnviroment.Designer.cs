@@ -20,11 +20,11 @@ namespace Dranefen.Showroom
 
         private IconButton overlayButton;
 
-        private IconButton boardOptionsButton;
+        private IconButton basketButton;
 
         private IconButton uploadButton;
 
-        private ToolStripMenuItem boardOptionsMenuItem;
+        private ToolStripMenuItem focusedBoardMenuItem;
 
         private ToolStripMenuItem thumbnailMenuItem;
 
@@ -38,7 +38,7 @@ namespace Dranefen.Showroom
 
         private ToolStripMenuItem thumbnailSelectionActionMenuItem;
 
-        private ToolStripMenuItem selectedBoardsMenuItem;
+        private ToolStripMenuItem removeSelectedBoardsMenuItem;
 
         private ToolStripMenuItem selectedBoardsActionMenuItem;
 
@@ -46,14 +46,14 @@ namespace Dranefen.Showroom
 
         private ToolStripSeparator boardEditSeparator;
 
-        private ToolStripMenuItem customBoardMenuItem;
+        private ToolStripMenuItem refreshBoardMenuItem;
 
         /// <summary>
         /// The options menu opened from the menu button.
         /// </summary>
         private ContextMenuStrip mainContextMenu
         {
-            get { return this.boardContextMenu; }
+            get { return this.optionsMenu; }
         }
 
         public ShowroomEnviroment()
@@ -108,11 +108,11 @@ namespace Dranefen.Showroom
             this.ThumbnailSizeTrackBar = new HorizontalTrackBar();
             this.StatusLabel = new System.Windows.Forms.Label();
             this.mainMenu = new ShowroomMenuStrip();
-            this.viewMenu = new ShowroomMenuStrip();
-            this.helpMenu = new ShowroomMenuStrip();
-            this.boardContextMenu = new ContextMenuStrip(this.components);
-            this.contextMenu = new ContextMenuStrip(this.components);
-            this.contextMenu2 = new ContextMenuStrip(this.components);
+            this.boardMenu = new ShowroomMenuStrip();
+            this.thumbnailMenu = new ShowroomMenuStrip();
+            this.optionsMenu = new ContextMenuStrip(this.components);
+            this.formationMenu = new ContextMenuStrip(this.components);
+            this.actionsMenu = new ContextMenuStrip(this.components);
             this.treeContextMenu = new ContextMenuStrip(this.components);
             this.fullScreenPanel.SuspendLayout();
             this.SuspendLayout();
@@ -123,10 +123,10 @@ namespace Dranefen.Showroom
             this.Host.AllowDrop = true;
             this.Host.Name = "Host";
             this.Host.GeneralContextMenu = this.mainMenu;
-            this.Host.BoardContextMenu = this.viewMenu;
-            this.Host.ThumbnailContextMenu = this.helpMenu;
+            this.Host.BoardContextMenu = this.boardMenu;
+            this.Host.ThumbnailContextMenu = this.thumbnailMenu;
             this.mainMenu.Opening += delegate { this.UpdateToolstrip(); };
-            this.viewMenu.Opening += delegate { this.UpdateToolstrip(); };
+            this.boardMenu.Opening += delegate { this.UpdateToolstrip(); };
             this.Host.DragEnter += new DragEventHandler(this.OnFileDragEnter);
             this.Host.DragDrop += new DragEventHandler(this.HandleDragDrop);
             this.Host.KeyDown += new KeyEventHandler(this.PreviewKeyDownHandler);
@@ -140,7 +140,7 @@ namespace Dranefen.Showroom
             this.Host.BoardRemoved += new BoardEventEventHandler(this.OnBoardRemoved);
             this.Host.FocusChanged += new BoardEventEventHandler(this.OnBoardFocusChanged);
             this.Host.FocusChanged += new BoardEventEventHandler(this.UpdateMenuEnabledState);
-            this.Host.ThumbnailsCountChanged += new BoardEventEventHandler(this.OnBoardMoved);
+            this.Host.ThumbnailsCountChanged += new BoardEventEventHandler(this.OnThumbnailsCountChanged);
             this.Host.ThumbnailsLevelChanged += new BoardEventEventHandler(this.OnBoardActivity);
             this.Host.BoardsCleared += new EventHandler(this.OnTourEnded);
             this.Host.BoardStateCleaning += new BoardStateEventHandler(this.OnBoardStateRequested);
@@ -170,14 +170,14 @@ namespace Dranefen.Showroom
             this.formationButton = ToolButton(this.toolbarPanel, "Formation", "Formation of the boards", new EventHandler(this.OpenFormationMenu));
             this.previousButton = ToolButton(this.toolbarPanel, "<", "Previous board", new EventHandler(this.RotateFormationPrevious));
             this.nextButton = ToolButton(this.toolbarPanel, ">", "Next board", new EventHandler(this.RotateFormationNext));
-            this.focusedBoardButton = ToolButton(this.toolbarPanel, "Unfocus", "Stop the tour and zoom out", new EventHandler(this.OnStopAndUnfocus));
-            this.boardOptionsButton = ToolButton(this.toolbarPanel, "Basket", "Add the focused board to the basket", new EventHandler(this.ActivateFocusedBoard));
-            this.ZoomButton = ToolButton(this.toolbarPanel, "Center", "Center the view", new EventHandler(this.RecenterView));
-            this.SlideshowButton = ToolButton(this.toolbarPanel, "Actions", "Actions on the boards", new EventHandler(this.OnMenuButtonClick));
-            this.ReferenceButton = ToolButton(this.toolbarPanel, "To basket", "Add the selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasket));
+            this.unfocusButton = ToolButton(this.toolbarPanel, "Unfocus", "Stop the tour and zoom out", new EventHandler(this.OnStopAndUnfocus));
+            this.basketButton = ToolButton(this.toolbarPanel, "Basket", "Add the focused board to the basket", new EventHandler(this.AddFocusedBoardToBasket));
+            this.CenterButton = ToolButton(this.toolbarPanel, "Center", "Center the view", new EventHandler(this.RecenterView));
+            this.ActionsButton = ToolButton(this.toolbarPanel, "Actions", "Actions on the boards", new EventHandler(this.OnActionsButtonClick));
+            this.ToBasketButton = ToolButton(this.toolbarPanel, "To basket", "Add the selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasket));
             this.RemoveButton = ToolButton(this.toolbarPanel, "Remove", "Remove the selected images", new EventHandler(this.OnRemoveSelected));
             this.DeleteButton = ToolButton(this.toolbarPanel, "Delete", "Delete the selected images", new EventHandler(this.OnRemoveSelected));
-            this.ExportButton = ToolButton(this.toolbarPanel, "Print", "Print the selected images", new EventHandler(this.OnPrintThumbnails));
+            this.PrintButton = ToolButton(this.toolbarPanel, "Print", "Print the selected images", new EventHandler(this.OnPrintThumbnails));
             this.uploadButton = ToolButton(this.toolbarPanel, "Upload", "Upload the selected images", new EventHandler(this.OnUploadToFlickr));
             this.QuickEditPanel.Dock = DockStyle.Left;
             this.QuickEditPanel.Width = 112;
@@ -197,16 +197,16 @@ namespace Dranefen.Showroom
             this.leftPanel.Dock = DockStyle.Left;
             this.leftPanel.Width = 24;
             this.leftPanel.Name = "leftPanel";
-            this.PrimaryButton = new IconButton();
-            this.PrimaryButton.Dock = DockStyle.Top;
-            this.PrimaryButton.Height = 24;
-            this.PrimaryButton.Text = "-";
-            this.PrimaryButton.Click += new EventHandler(this.ResetLevelToMinimum);
-            this.SecondaryButton = new IconButton();
-            this.SecondaryButton.Dock = DockStyle.Bottom;
-            this.SecondaryButton.Height = 24;
-            this.SecondaryButton.Text = "+";
-            this.SecondaryButton.Click += new EventHandler(this.ResetLevelToMaximum);
+            this.LevelMinimumButton = new IconButton();
+            this.LevelMinimumButton.Dock = DockStyle.Top;
+            this.LevelMinimumButton.Height = 24;
+            this.LevelMinimumButton.Text = "-";
+            this.LevelMinimumButton.Click += new EventHandler(this.ResetLevelToMinimum);
+            this.LevelMaximumButton = new IconButton();
+            this.LevelMaximumButton.Dock = DockStyle.Bottom;
+            this.LevelMaximumButton.Height = 24;
+            this.LevelMaximumButton.Text = "+";
+            this.LevelMaximumButton.Click += new EventHandler(this.ResetLevelToMaximum);
             this.LevelScrollBar.Dock = DockStyle.Fill;
             this.LevelScrollBar.Enabled = false;
             this.LevelScrollBar.Name = "LevelScrollBar";
@@ -214,8 +214,8 @@ namespace Dranefen.Showroom
             this.LevelScrollBar.Scroll += new ScrollEventHandler(this.OnTrackBarScroll);
             this.LevelScrollBar.MouseEnter += new EventHandler(this.FocusLevelScrollBar);
             this.leftPanel.Controls.Add(this.LevelScrollBar);
-            this.leftPanel.Controls.Add(this.PrimaryButton);
-            this.leftPanel.Controls.Add(this.SecondaryButton);
+            this.leftPanel.Controls.Add(this.LevelMinimumButton);
+            this.leftPanel.Controls.Add(this.LevelMaximumButton);
             // 
             // bottomPanel: status and thumbnail size
             // 
@@ -235,10 +235,10 @@ namespace Dranefen.Showroom
             this.ThumbnailSizeTrackBar.ValueChanged += new TrackBarBase.ValueChangedHandler(this.OnThumbnailSizeChanged);
             this.bottomPanel.Controls.Add(this.StatusLabel);
             this.bottomPanel.Controls.Add(this.ThumbnailSizeTrackBar);
-            this.MoveDownButton = ToolButton(this.bottomPanel, "-", "Smaller thumbnails", new EventHandler(this.ScrollTrackBarBackward));
-            this.MoveDownButton.Dock = DockStyle.Right;
-            this.MoveUpButton = ToolButton(this.bottomPanel, "+", "Larger thumbnails", new EventHandler(this.ScrollTrackBarForward));
-            this.MoveUpButton.Dock = DockStyle.Right;
+            this.SmallerThumbnailsButton = ToolButton(this.bottomPanel, "-", "Smaller thumbnails", new EventHandler(this.ScrollTrackBarBackward));
+            this.SmallerThumbnailsButton.Dock = DockStyle.Right;
+            this.LargerThumbnailsButton = ToolButton(this.bottomPanel, "+", "Larger thumbnails", new EventHandler(this.ScrollTrackBarForward));
+            this.LargerThumbnailsButton.Dock = DockStyle.Right;
             // 
             // mainMenu: the showroom's general menu
             // 
@@ -246,47 +246,47 @@ namespace Dranefen.Showroom
             this.SelectionMenuItem.DropDownItems.Add(MenuItem("Select all boards", new EventHandler(this.OnSelectAllBoards)));
             this.SelectionMenuItem.DropDownItems.Add(MenuItem("Clear the selection", new EventHandler(this.OnClearBoardSelection)));
             this.selectedBoardsActionMenuItem = MenuItem("Selected boards", null);
-            this.selectedBoardsActionMenuItem.DropDownItems.Add(MenuItem("Add their selected images to the basket", new EventHandler(this.OnRefreshRequested)));
-            this.selectedBoardsActionMenuItem.DropDownItems.Add(MenuItem("Remove them", new EventHandler(this.OnCloseClick)));
+            this.selectedBoardsActionMenuItem.DropDownItems.Add(MenuItem("Add their selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasketClick)));
+            this.selectedBoardsActionMenuItem.DropDownItems.Add(MenuItem("Remove them", new EventHandler(this.OnRemoveSelectedBoardsClick)));
             this.BoardsMenuItem = MenuItem("All boards", null);
-            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Add all images to the basket", new EventHandler(this.OnStartTourClick)));
-            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Slideshow", new EventHandler(this.OnPrintClick)));
-            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Remove all boards", new EventHandler(this.OnOpenClick)));
-            this.ThumbnailsMenuItem = MenuItem("Thumbnails level", null);
-            this.ThumbnailsMenuItem.DropDownItems.Add(MenuItem("Minimum", new EventHandler(this.ResetLevelToMinimum)));
-            this.ThumbnailsMenuItem.DropDownItems.Add(MenuItem("Maximum", new EventHandler(this.ResetLevelToMaximum)));
-            this.ImagesMenuItem = MenuItem("Thumbnails size", null);
-            this.ImagesMenuItem.DropDownItems.Add(MenuItem("Larger", new EventHandler(this.ScrollTrackBarForward)));
-            this.ImagesMenuItem.DropDownItems.Add(MenuItem("Smaller", new EventHandler(this.ScrollTrackBarBackward)));
-            this.ThumbnailSelectionMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasket));
-            this.SelectedBoardsMenuItem = MenuItem("Remove the selected images", new EventHandler(this.OnRemoveSelected));
+            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Add all images to the basket", new EventHandler(this.OnAddAllImagesToBasketClick)));
+            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Slideshow", new EventHandler(this.OnAllBoardsSlideshowClick)));
+            this.BoardsMenuItem.DropDownItems.Add(MenuItem("Remove all boards", new EventHandler(this.OnRemoveAllBoardsClick)));
+            this.ThumbnailsLevelMenuItem = MenuItem("Thumbnails level", null);
+            this.ThumbnailsLevelMenuItem.DropDownItems.Add(MenuItem("Minimum", new EventHandler(this.ResetLevelToMinimum)));
+            this.ThumbnailsLevelMenuItem.DropDownItems.Add(MenuItem("Maximum", new EventHandler(this.ResetLevelToMaximum)));
+            this.ThumbnailsSizeMenuItem = MenuItem("Thumbnails size", null);
+            this.ThumbnailsSizeMenuItem.DropDownItems.Add(MenuItem("Larger", new EventHandler(this.ScrollTrackBarForward)));
+            this.ThumbnailsSizeMenuItem.DropDownItems.Add(MenuItem("Smaller", new EventHandler(this.ScrollTrackBarBackward)));
+            this.SelectionToBasketMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasket));
+            this.RemoveSelectionMenuItem = MenuItem("Remove the selected images", new EventHandler(this.OnRemoveSelected));
             this.mainMenu.Items.AddRange(new ToolStripItem[] { this.SelectionMenuItem, this.selectedBoardsActionMenuItem, this.BoardsMenuItem,
-                new ToolStripSeparator(), this.ThumbnailsMenuItem, this.ImagesMenuItem, new ToolStripSeparator(), this.ThumbnailSelectionMenuItem, this.SelectedBoardsMenuItem });
+                new ToolStripSeparator(), this.ThumbnailsLevelMenuItem, this.ThumbnailsSizeMenuItem, new ToolStripSeparator(), this.SelectionToBasketMenuItem, this.RemoveSelectionMenuItem });
             // 
-            // viewMenu: a board's menu
+            // boardMenu: a board's menu
             // 
             this.boardTitleMenuItem = MenuItem(string.Empty, new EventHandler(this.OnShowBoardProperties));
             this.boardTitleMenuItem.Paint += new PaintEventHandler(this.PaintMenuItem);
             this.focusMenuItem = MenuItem("Zoom In", new EventHandler(this.OnBoardFocusRequested));
-            this.addToBasketMenuItem = MenuItem("Add to Basket", new EventHandler(this.OnBoardActivated));
+            this.addToBasketMenuItem = MenuItem("Add to Basket", new EventHandler(this.OnAddBoardToBasket));
             this.thumbnailSelectionMenuItem = MenuItem("Images selection", null);
             this.thumbnailSelectionMenuItem.DropDownItems.Add(MenuItem("Select all images", new EventHandler(this.OnSelectAllThumbnails)));
             this.thumbnailSelectionMenuItem.DropDownItems.Add(MenuItem("Clear the selection", new EventHandler(this.OnClearThumbnailSelection)));
-            this.thumbnailSelectionActionMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.OnBoardRemoveClick));
-            this.PlaybackMenuItem = MenuItem("Slideshow", new EventHandler(this.OnBoardDeleted));
-            this.ViewMenuItem = MenuItem("Remove board", new EventHandler(this.OnBoardOpened));
-            this.selectedBoardsMenuItem = MenuItem("Remove the selected boards", new EventHandler(this.OnCloseAllClick));
+            this.thumbnailSelectionActionMenuItem = MenuItem("Add the selected images to the basket", new EventHandler(this.OnAddBoardImagesToBasket));
+            this.PlaybackMenuItem = MenuItem("Slideshow", new EventHandler(this.OnBoardSlideshow));
+            this.RemoveBoardMenuItem = MenuItem("Remove board", new EventHandler(this.OnRemoveBoard));
+            this.removeSelectedBoardsMenuItem = MenuItem("Remove the selected boards", new EventHandler(this.OnRemoveSelectedBoards));
             this.boardEditSeparator = new ToolStripSeparator();
             this.boardEditMenuItem = MenuItem("Workspace", null);
             this.boardEditMenuItem.DropDownItems.Add(MenuItem("Lock", new EventHandler(this.OnLockWorkspace)));
             this.boardEditMenuItem.DropDownItems.Add(MenuItem("Unlock", new EventHandler(this.OnUnlockWorkspace)));
-            this.customBoardMenuItem = MenuItem("Refresh", new EventHandler(this.OnBoardSelected));
-            this.viewMenu.Items.AddRange(new ToolStripItem[] { this.boardTitleMenuItem, this.focusMenuItem, this.addToBasketMenuItem,
+            this.refreshBoardMenuItem = MenuItem("Refresh", new EventHandler(this.OnRefreshBoard));
+            this.boardMenu.Items.AddRange(new ToolStripItem[] { this.boardTitleMenuItem, this.focusMenuItem, this.addToBasketMenuItem,
                 this.thumbnailSelectionMenuItem, this.thumbnailSelectionActionMenuItem, this.PlaybackMenuItem,
-                MenuItem("Paste", new EventHandler(this.OnBoardMoved)), new ToolStripSeparator(), this.ViewMenuItem, this.selectedBoardsMenuItem,
-                this.boardEditSeparator, this.boardEditMenuItem, this.customBoardMenuItem });
+                MenuItem("Paste", new EventHandler(this.OnPasteToBoard)), new ToolStripSeparator(), this.RemoveBoardMenuItem, this.removeSelectedBoardsMenuItem,
+                this.boardEditSeparator, this.boardEditMenuItem, this.refreshBoardMenuItem });
             // 
-            // helpMenu: a thumbnail's menu
+            // thumbnailMenu: a thumbnail's menu
             // 
             this.thumbnailMenuItem = MenuItem(string.Empty, new EventHandler(this.OnThumbnailSelected));
             this.thumbnailMenuItem.Paint += new PaintEventHandler(this.PaintMenuItem);
@@ -306,14 +306,14 @@ namespace Dranefen.Showroom
                 MenuItem("Fix brightness", new EventHandler(this.OnFixBrightness)),
                 MenuItem("Fix levels", new EventHandler(this.OnFixLevels)),
                 MenuItem("Remove noise", new EventHandler(this.OnRemoveNoise)) });
-            this.helpMenu.Items.AddRange(new ToolStripItem[] { this.thumbnailMenuItem,
+            this.thumbnailMenu.Items.AddRange(new ToolStripItem[] { this.thumbnailMenuItem,
                 MenuItem("View", new EventHandler(this.OnThumbnailSelected)),
                 MenuItem("Edit", new EventHandler(this.OnEditThumbnail)),
                 MenuItem("EXIF", new EventHandler(this.OnShowExifEditor)),
                 quickEditMenuItem,
                 new ToolStripSeparator(),
                 MenuItem("Add to Basket", new EventHandler(this.OnAddToBasket)),
-                MenuItem("Slideshow from here", new EventHandler(this.OnAddFileToBoard)),
+                MenuItem("Slideshow from here", new EventHandler(this.OnSlideshowFromThumbnail)),
                 MenuItem("Paste here", new EventHandler(this.OnMoveToBoard)),
                 MenuItem("Remove", new EventHandler(this.OnRemoveSelected)),
                 new ToolStripSeparator(),
@@ -321,35 +321,35 @@ namespace Dranefen.Showroom
                 MenuItem("Upload", new EventHandler(this.OnUploadToFlickr)),
                 MenuItem("Properties", new EventHandler(this.OnShowThumbnailProperties)) });
             // 
-            // boardContextMenu (the options menu): tour, camera, focus mode, focused board
+            // optionsMenu: tour, camera, focus mode, focused board
             // 
-            this.boardsMenuItem = MenuItem(string.Empty, new EventHandler(this.OnToggleTourClick));
+            this.tourMenuItem = MenuItem(string.Empty, new EventHandler(this.OnToggleTourClick));
             this.CameraSwingMenuItem = MenuItem(this.CameraSwingOffLabel, new EventHandler(this.ToggleCameraSwing));
             this.ManualFocusMenuItem = MenuItem("Move the camera to the boards", new EventHandler(this.OnFocusModeOff));
             this.BringBoardsToCameraMenuItem = MenuItem("Bring the boards to the camera", new EventHandler(this.OnFocusModeOn));
-            this.boardOptionsMenuItem = MenuItem("Focused board", null);
-            this.boardOptionsMenuItem.Enabled = false;
-            this.boardOptionsMenuItem.DropDownItems.Add(MenuItem("Add to Basket", new EventHandler(this.OnFocusedBoardChanged)));
-            this.boardOptionsMenuItem.DropDownItems.Add(MenuItem("Zoom Out", new EventHandler(this.OnStopAndUnfocus)));
-            this.boardContextMenu.Items.AddRange(new ToolStripItem[] { this.boardsMenuItem, this.CameraSwingMenuItem, new ToolStripSeparator(),
-                this.ManualFocusMenuItem, this.BringBoardsToCameraMenuItem, this.boardOptionsMenuItem });
+            this.focusedBoardMenuItem = MenuItem("Focused board", null);
+            this.focusedBoardMenuItem.Enabled = false;
+            this.focusedBoardMenuItem.DropDownItems.Add(MenuItem("Add to Basket", new EventHandler(this.OnAddFocusedBoardToBasket)));
+            this.focusedBoardMenuItem.DropDownItems.Add(MenuItem("Zoom Out", new EventHandler(this.OnStopAndUnfocus)));
+            this.optionsMenu.Items.AddRange(new ToolStripItem[] { this.tourMenuItem, this.CameraSwingMenuItem, new ToolStripSeparator(),
+                this.ManualFocusMenuItem, this.BringBoardsToCameraMenuItem, this.focusedBoardMenuItem });
             // 
-            // contextMenu: the formations
+            // formationMenu: the formations
             // 
             this.cylinderMenuItem = MenuItem("Cylinder", new EventHandler(this.SetFormationCylinder));
             this.colosseumMenuItem = MenuItem("Colosseum", new EventHandler(this.SetFormationColosseum));
             this.horizontalWheelMenuItem = MenuItem("Horizontal Wheel", new EventHandler(this.SetFormationHorizontalWheel));
             this.verticalWheelMenuItem = MenuItem("Vertical Wheel", new EventHandler(this.SetFormationVerticalWheel));
-            this.horizontalWheelSecondMenuItem = MenuItem("Discs", new EventHandler(this.SetFormationDiscs));
+            this.discsMenuItem = MenuItem("Discs", new EventHandler(this.SetFormationDiscs));
             this.carouselMenuItem = MenuItem("Carousel", new EventHandler(this.SetFormationCarousel));
-            this.contextMenu.Items.AddRange(new ToolStripItem[] { this.cylinderMenuItem, this.colosseumMenuItem, this.horizontalWheelMenuItem,
-                this.verticalWheelMenuItem, this.horizontalWheelSecondMenuItem, this.carouselMenuItem, new ToolStripSeparator(),
+            this.formationMenu.Items.AddRange(new ToolStripItem[] { this.cylinderMenuItem, this.colosseumMenuItem, this.horizontalWheelMenuItem,
+                this.verticalWheelMenuItem, this.discsMenuItem, this.carouselMenuItem, new ToolStripSeparator(),
                 MenuItem("Camera offset on", new EventHandler(this.EnableFormationCameraOffset)),
                 MenuItem("Camera offset off", new EventHandler(this.DisableFormationCameraOffset)) });
             // 
-            // contextMenu2: actions on the boards
+            // actionsMenu: actions on the boards
             // 
-            this.contextMenu2.Items.AddRange(new ToolStripItem[] {
+            this.actionsMenu.Items.AddRange(new ToolStripItem[] {
                 MenuItem("Slideshow of all boards", new EventHandler(this.OnAllBoardsSlideshow)),
                 MenuItem("Add all images to the basket", new EventHandler(this.OnAddAllImagesToBasket)),
                 MenuItem("Add the selected images to the basket", new EventHandler(this.OnAddSelectedImagesToBasket)),
@@ -357,10 +357,10 @@ namespace Dranefen.Showroom
             // 
             // treeContextMenu: folder nodes dragged with the right button
             // 
-            this.treeNewFolderItem = MenuItem("Add the folders", new EventHandler(this.OnAddFolderClick));
-            this.treeExpandItem = MenuItem("Add the folders and their subfolders", new EventHandler(this.OnAddFolderTreeClick));
-            this.treeSubfolderItem = MenuItem("Add the subfolders", new EventHandler(this.OnAddSubFoldersClick));
-            this.treeContextMenu.Items.AddRange(new ToolStripItem[] { this.treeNewFolderItem, this.treeExpandItem, this.treeSubfolderItem });
+            this.treeAddFoldersItem = MenuItem("Add the folders", new EventHandler(this.OnAddFolderClick));
+            this.treeAddFolderTreeItem = MenuItem("Add the folders and their subfolders", new EventHandler(this.OnAddFolderTreeClick));
+            this.treeAddSubFoldersItem = MenuItem("Add the subfolders", new EventHandler(this.OnAddSubFoldersClick));
+            this.treeContextMenu.Items.AddRange(new ToolStripItem[] { this.treeAddFoldersItem, this.treeAddFolderTreeItem, this.treeAddSubFoldersItem });
             // 
             // fullScreenPanel: what full screen mode shows
             // 

@@ -36,8 +36,8 @@ namespace Dranefen.Showroom {
 			RefreshBoardButtons();
 			PositionComboBox();
 			// The board options entries are usable only while an event carries a board.
-			InvokeManager.SetEnabled(boardOptionsMenuItem, e.Board!=null);
-			InvokeManager.SetEnabled(boardOptionsButton, e.Board!=null);
+			InvokeManager.SetEnabled(focusedBoardMenuItem, e.Board!=null);
+			InvokeManager.SetEnabled(basketButton, e.Board!=null);
 		}
 
 		void ResetProgress(object sender, EventArgs e) {
@@ -112,7 +112,7 @@ namespace Dranefen.Showroom {
 			UpdateToolstrip();
 		}
 
-		void OnBoardMoved(object sender, BoardEventArgs e) {
+		void OnThumbnailsCountChanged(object sender, BoardEventArgs e) {
 			UpdateToolstrip();
 		}
 
@@ -154,9 +154,9 @@ namespace Dranefen.Showroom {
 			// Thumbnail selection actions are enabled only when this board has selected
 			// thumbnails.
 			thumbnailSelectionMenuItem.Enabled=thumbnailSelectionActionMenuItem.Enabled=b.Thumbnails.ContainsSelectedThumbnails();
-			selectedBoardsMenuItem.Enabled=Host.SelectedBoards.Count>0;
+			removeSelectedBoardsMenuItem.Enabled=Host.SelectedBoards.Count>0;
 			boardEditMenuItem.Visible=boardEditSeparator.Visible=Host.IsCustomBoard(b)||Host.IsEditableBoard(b);
-			customBoardMenuItem.Visible=Host.IsCustomBoard(b);
+			refreshBoardMenuItem.Visible=Host.IsCustomBoard(b);
 		}
 
 		void UpdateSelectionMenuState(ShowroomBase snder, ContextItemEventArgs e) {
@@ -249,10 +249,10 @@ namespace Dranefen.Showroom {
 
 		void UpdateTourMenu(object sender, EventArgs e) {
 			if(!IsTouring)
-				boardsMenuItem.Text=TextHelpers.DecodeBase64Text("UwB0AGEAcgB0ACAAVABvAHUAcgAhAA==");
-			else boardsMenuItem.Text=TextHelpers.DecodeBase64Text("UwB0AG8AcAAgAFQAbwB1AHIA");
-			boardsMenuItem.Image=IsTouring?Properties.Resources.StopTourImage():Properties.Resources.StartTourImage();
-			boardsMenuItem.Enabled=Host.Boards.Count>0;
+				tourMenuItem.Text=TextHelpers.DecodeBase64Text("UwB0AGEAcgB0ACAAVABvAHUAcgAhAA==");
+			else tourMenuItem.Text=TextHelpers.DecodeBase64Text("UwB0AG8AcAAgAFQAbwB1AHIA");
+			tourMenuItem.Image=IsTouring?Properties.Resources.StopTourImage():Properties.Resources.StartTourImage();
+			tourMenuItem.Enabled=Host.Boards.Count>0;
 			// The menu is reopened after its text, image and enabled state are updated, so it
 			// always shows the current tour state.
 			ZalbeTia.General.OpenControlContextMenu(menuButton, mainContextMenu);

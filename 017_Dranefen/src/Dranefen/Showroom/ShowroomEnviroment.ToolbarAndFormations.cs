@@ -12,7 +12,7 @@ namespace Dranefen.Showroom
 		#region Event handlers
 		private void OpenFormationMenu(object sender, EventArgs e)
 		{
-			ZalbeTia.General.OpenControlContextMenu(formationButton, contextMenu);
+			ZalbeTia.General.OpenControlContextMenu(formationButton, formationMenu);
 		}
 
 		private void RotateFormationNext(object sender, EventArgs e)
@@ -162,7 +162,7 @@ namespace Dranefen.Showroom
 			AddSelectedImagesToBasket();
 		}
 
-		private void ActivateFocusedBoard(object sender, EventArgs e)
+		private void AddFocusedBoardToBasket(object sender, EventArgs e)
 		{
 			AddBoardToBasket(Host.Boards.FocusedBoard);
 		}
@@ -308,7 +308,7 @@ namespace Dranefen.Showroom
 			colosseumMenuItem.Enabled = CanApplyFormation(BoardCollection.FormationTypes.Colosseum);
 			horizontalWheelMenuItem.Enabled = CanApplyFormation(BoardCollection.FormationTypes.HorizontalWheel);
 			verticalWheelMenuItem.Enabled = CanApplyFormation(BoardCollection.FormationTypes.VerticalWheel);
-			horizontalWheelSecondMenuItem.Enabled = CanApplyFormation(BoardCollection.FormationTypes.HorizontalWheel);
+			discsMenuItem.Enabled = CanApplyFormation(BoardCollection.FormationTypes.HorizontalWheel);
 			carouselMenuItem.Enabled = CanApplyFormation(BoardCollection.FormationTypes.Carousel);
 		}
 		
@@ -362,7 +362,7 @@ namespace Dranefen.Showroom
 		private void UpdateBoardsMenu()
 		{
 			// The boards menu is disabled when the collection is empty.
-			boardsMenuItem.Enabled = Host.Boards.Count > 0;
+			tourMenuItem.Enabled = Host.Boards.Count > 0;
 		}
 
 		private void UpdateNavigationButtons()
@@ -370,7 +370,7 @@ namespace Dranefen.Showroom
 			BoardCollection boards = Host.Boards;
 
 			// The focused-board button is usable only while a board has focus.
-			focusedBoardButton.Enabled = boards.Focused;
+			unfocusButton.Enabled = boards.Focused;
 			
 			if (boards.Focused)
 			{

@@ -127,13 +127,13 @@ namespace Dranefen.Showroom
         }
 
 
-        private void OnMenuButtonClick(Object sender, EventArgs args)
+        private void OnActionsButtonClick(Object sender, EventArgs args)
         {
-            ZalbeTia.General.OpenControlContextMenu(this.SlideshowButton, this.contextMenu2, 0.0f, -1.0f, 0.0f, -1.0f);
+            ZalbeTia.General.OpenControlContextMenu(this.ActionsButton, this.actionsMenu, 0.0f, -1.0f, 0.0f, -1.0f);
         }
 
 
-        private void OnBoardSelected(Object sender, EventArgs args)
+        private void OnRefreshBoard(Object sender, EventArgs args)
         {
             Board board = (sender as Board);
 

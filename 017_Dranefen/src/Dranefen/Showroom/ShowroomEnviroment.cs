@@ -81,19 +81,19 @@ namespace Dranefen.Showroom
 
         private ToolStripMenuItem fileOpenItem;
 
-        private ToolStripMenuItem ThumbnailSelectionMenuItem;
+        private ToolStripMenuItem SelectionToBasketMenuItem;
 
         private ToolStripSeparator fileSeparatorOne;
 
         private ToolStripMenuItem BoardsMenuItem;
 
-        private ToolStripMenuItem SelectedBoardsMenuItem;
+        private ToolStripMenuItem RemoveSelectionMenuItem;
 
         private ToolStripSeparator fileSeparatorTwo;
 
         private ToolStripMenuItem editMenuItem;
 
-        private ToolStripMenuItem ThumbnailsMenuItem;
+        private ToolStripMenuItem ThumbnailsLevelMenuItem;
 
         private ToolStripSeparator editSeparator;
 
@@ -105,11 +105,11 @@ namespace Dranefen.Showroom
 
         private ToolStripSeparator focusSeparator;
 
-        private ToolStripMenuItem ImagesMenuItem;
+        private ToolStripMenuItem ThumbnailsSizeMenuItem;
 
         private ZalbeTia.Components.ToolTip toolTip;
 
-        private ContextMenuStrip boardContextMenu;
+        private ContextMenuStrip optionsMenu;
 
         private ToolStripMenuItem CameraSwingMenuItem;
 
@@ -119,7 +119,7 @@ namespace Dranefen.Showroom
 
         private ToolStripMenuItem boardDeleteItem;
 
-        private ShowroomMenuStrip viewMenu;
+        private ShowroomMenuStrip boardMenu;
 
         private ToolStripMenuItem viewZoomInItem;
 
@@ -149,7 +149,7 @@ namespace Dranefen.Showroom
 
         private ToolStripMenuItem toolsSlideshowItem;
 
-        private ShowroomMenuStrip helpMenu;
+        private ShowroomMenuStrip thumbnailMenu;
 
         private ToolStripMenuItem helpAboutItem;
 
@@ -179,13 +179,13 @@ namespace Dranefen.Showroom
 
         private ToolStripMenuItem albumRemoveItem;
 
-        private ToolStripMenuItem ViewMenuItem;
+        private ToolStripMenuItem RemoveBoardMenuItem;
 
         private ToolStripSeparator albumSeparatorTwo;
 
         private ToolStripMenuItem albumSortItem;
 
-        private ContextMenuStrip contextMenu;
+        private ContextMenuStrip formationMenu;
 
         private ToolStripMenuItem cylinderMenuItem;
 
@@ -195,7 +195,7 @@ namespace Dranefen.Showroom
 
         private ToolStripMenuItem verticalWheelMenuItem;
 
-        private ToolStripMenuItem horizontalWheelSecondMenuItem;
+        private ToolStripMenuItem discsMenuItem;
 
         private System.Windows.Forms.Panel fullScreenPanel;
 
@@ -203,9 +203,9 @@ namespace Dranefen.Showroom
 
         private VScrollBar LevelScrollBar;
 
-        private IconButton PrimaryButton;
+        private IconButton LevelMinimumButton;
 
-        private IconButton SecondaryButton;
+        private IconButton LevelMaximumButton;
 
         private SimplePanel toolbarPanel;
 
@@ -217,7 +217,7 @@ namespace Dranefen.Showroom
 
         private IconButton openButton;
 
-        private IconButton ReferenceButton;
+        private IconButton ToBasketButton;
 
         private IconButton RemoveButton;
 
@@ -227,13 +227,13 @@ namespace Dranefen.Showroom
 
         private IconButton playButton;
 
-        private IconButton ExportButton;
+        private IconButton PrintButton;
 
-        private IconButton MoveUpButton;
+        private IconButton LargerThumbnailsButton;
 
-        private IconButton MoveDownButton;
+        private IconButton SmallerThumbnailsButton;
 
-        private IconButton ZoomButton;
+        private IconButton CenterButton;
 
         private SimplePanel sidePanel;
 
@@ -265,25 +265,25 @@ namespace Dranefen.Showroom
 
         private ContextMenuStrip treeContextMenu;
 
-        private ToolStripMenuItem treeNewFolderItem;
+        private ToolStripMenuItem treeAddFoldersItem;
 
-        private ToolStripMenuItem treeExpandItem;
+        private ToolStripMenuItem treeAddFolderTreeItem;
 
-        private ToolStripMenuItem treeSubfolderItem;
+        private ToolStripMenuItem treeAddSubFoldersItem;
 
         private ToolStripMenuItem treeCutItem;
 
         private ToolStripMenuItem treePasteItem;
 
-        private ToolStripMenuItem boardsMenuItem;
+        private ToolStripMenuItem tourMenuItem;
 
         private ToolStripMenuItem carouselMenuItem;
 
-        private IconButton focusedBoardButton;
+        private IconButton unfocusButton;
 
-        private ContextMenuStrip contextMenu2;
+        private ContextMenuStrip actionsMenu;
 
-        private IconButton SlideshowButton;
+        private IconButton ActionsButton;
 
         private ToolStripMenuItem emptyNewItem;
 
@@ -419,12 +419,12 @@ namespace Dranefen.Showroom
                     if (args.Collection.Count == 1)
                     {
                         bool hasChildren = args.Node.Nodes.Count > 0;
-                        this.treeSubfolderItem.Enabled = hasChildren;
-                        this.treeExpandItem.Enabled = hasChildren;
+                        this.treeAddSubFoldersItem.Enabled = hasChildren;
+                        this.treeAddFolderTreeItem.Enabled = hasChildren;
                     }
                     else
                     {
-                        this.treeExpandItem.Enabled = this.treeSubfolderItem.Enabled = true;
+                        this.treeAddFolderTreeItem.Enabled = this.treeAddSubFoldersItem.Enabled = true;
                     }
                     // The dragged collection is kept so the tree menu handlers can act on it after
                     // the menu closes.
@@ -469,17 +469,17 @@ namespace Dranefen.Showroom
             return e.Data.GetDataPresent(typeof(GraphicTreeDragNodeEventArgs));
         }
 
-        private void OnStartTourClick(object sender, EventArgs e)
+        private void OnAddAllImagesToBasketClick(object sender, EventArgs e)
         {
             AddFilesToBasket();
         }
 
-        private void OnFocusedBoardChanged(object sender, EventArgs e)
+        private void OnAddFocusedBoardToBasket(object sender, EventArgs e)
         {
             AddBoardToBasket(this.Host.Boards.FocusedBoard);
         }
 
-        private void OnRefreshRequested(object sender, EventArgs e)
+        private void OnAddSelectedImagesToBasketClick(object sender, EventArgs e)
         {
             AddSelectedImagesToBasket();
         }
@@ -494,12 +494,12 @@ namespace Dranefen.Showroom
             this.Host.Boards.ClearSelection();
         }
 
-        private void OnCloseClick(object sender, EventArgs e)
+        private void OnRemoveSelectedBoardsClick(object sender, EventArgs e)
         {
             DeleteSelectedBoards();
         }
 
-        private void OnOpenClick(object sender, EventArgs e)
+        private void OnRemoveAllBoardsClick(object sender, EventArgs e)
         {
             ConfirmDeleteBoards();
         }
@@ -522,7 +522,7 @@ namespace Dranefen.Showroom
             this.Host.Boards.FocusType = BoardCollection.FocusTypes.BoardToCamera;
         }
 
-        private void OnPrintClick(object sender, EventArgs e)
+        private void OnAllBoardsSlideshowClick(object sender, EventArgs e)
         {
             StartAllBoardsSlideshow();
         }
@@ -542,13 +542,13 @@ namespace Dranefen.Showroom
             }
         }
 
-        private void OnBoardActivated(object sender, EventArgs e)
+        private void OnAddBoardToBasket(object sender, EventArgs e)
         {
             Board board = GetClickedBoard(sender);
             AddBoardToBasket(board);
         }
 
-        private void OnBoardRemoveClick(object sender, EventArgs e)
+        private void OnAddBoardImagesToBasket(object sender, EventArgs e)
         {
             Board board = GetClickedBoard(sender);
             AddBoardImagesToBasket(board);
@@ -568,24 +568,24 @@ namespace Dranefen.Showroom
             board.Thumbnails.ClearSelection();
         }
 
-        private void OnBoardMoved(object sender, EventArgs e)
+        private void OnPasteToBoard(object sender, EventArgs e)
         {
             Board board = GetClickedBoard(sender);
             this.Host.PasteCutThumbnails(board);
         }
 
-        private void OnBoardOpened(object sender, EventArgs e)
+        private void OnRemoveBoard(object sender, EventArgs e)
         {
             Board board = GetClickedBoard(sender);
             DeleteBoard(board);
         }
 
-        private void OnCloseAllClick(object sender, EventArgs e)
+        private void OnRemoveSelectedBoards(object sender, EventArgs e)
         {
             DeleteSelectedBoards();
         }
 
-        private void OnBoardDeleted(object sender, EventArgs e)
+        private void OnBoardSlideshow(object sender, EventArgs e)
         {
             Board board = GetClickedBoard(sender);
             StartBoardSlideshow(board);
