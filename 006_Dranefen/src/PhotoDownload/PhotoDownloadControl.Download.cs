@@ -66,17 +66,17 @@ namespace PhotoDownload
 				}
 
 				if (photo == null)
-					LoadSelectedPicture();
+					ReportDownloadStopped();
 				else
-					OnLoad(this, new PhotoDownloadFinishedEventArgs(this.photoID));
+					ReportDownloadFinished(this, new PhotoDownloadFinishedEventArgs(this.photoID));
 			}
 			catch (ThreadAbortException)
 			{
-				LoadSelectedPicture();
+				ReportDownloadStopped();
 			}
 			catch (Exception e)
 			{
-				LoadSelectedPicture(e);
+				ReportDownloadFailed(e);
 			}
 		}
 	}

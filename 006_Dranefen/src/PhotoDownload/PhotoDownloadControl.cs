@@ -18,7 +18,7 @@ namespace PhotoDownload
 	{
 		#region Delegates
 
-		private delegate void ResetViewCallback();
+		private delegate void StoppedCallback();
 
 		private delegate void ErrorCallback(Exception e);
 
@@ -52,14 +52,14 @@ namespace PhotoDownload
 		}
 		#endregion
 
-		#region PhotoDownloaded event
+		#region DownloadStopped event
 
-		public event EventHandler<PhotoDownloadEventArgs> PhotoDownloaded;
+		public event EventHandler<PhotoDownloadEventArgs> DownloadStopped;
 
-		private void RaisePhotoDownload(object sender, PhotoDownloadEventArgs e)
+		private void RaiseDownloadStopped(object sender, PhotoDownloadEventArgs e)
 		{
-			if (PhotoDownloaded != null) {
-				PhotoDownloaded(sender, e);
+			if (DownloadStopped != null) {
+				DownloadStopped(sender, e);
 			}
 		}
 		#endregion
@@ -200,15 +200,15 @@ namespace PhotoDownload
 		}
 
 		#endregion
-		#region LoadSelectedPicture
+		#region ReportDownloadStopped, ReportDownloadFailed
 
-		private void LoadSelectedPicture()
+		private void ReportDownloadStopped()
 		{
 			// This event usually raised from another thread, so process cross-thread calls
 
 			if (this.InvokeRequired)
 			{
-				this.BeginInvoke(new ResetViewCallback(LoadSelectedPicture));
+				this.BeginInvoke(new StoppedCallback(ReportDownloadStopped));
 				return;
 			}
 
@@ -219,15 +219,15 @@ namespace PhotoDownload
 			this.button.Enabled = false;
 
 			PhotoDownloadEventArgs args = new PhotoDownloadEventArgs(this.photoDetails);
-			RaisePhotoDownload(this, args);
+			RaiseDownloadStopped(this, args);
 		}
 
-		private void LoadSelectedPicture(Exception e)
+		private void ReportDownloadFailed(Exception e)
 		{
 			// This event usually raised from another thread, so process cross-thread calls
 			if (this.InvokeRequired)
 			{
-				BeginInvoke(new ErrorCallback(LoadSelectedPicture), e);
+				BeginInvoke(new ErrorCallback(ReportDownloadFailed), e);
 				return;
 			}
 
@@ -245,14 +245,14 @@ namespace PhotoDownload
 		}
 
 		#endregion
-		#region OnLoad
+		#region ReportDownloadFinished
 
-		private void OnLoad(object sender, PhotoDownloadFinishedEventArgs e)
+		private void ReportDownloadFinished(object sender, PhotoDownloadFinishedEventArgs e)
 		{
 			// This is usually raised from another thread, so process cross-thread calls
 			if (this.InvokeRequired)
 			{
-				this.BeginInvoke(new EventHandler<PhotoDownloadFinishedEventArgs>(OnLoad), sender, e);
+				this.BeginInvoke(new EventHandler<PhotoDownloadFinishedEventArgs>(ReportDownloadFinished), sender, e);
 				return;
 			}
 

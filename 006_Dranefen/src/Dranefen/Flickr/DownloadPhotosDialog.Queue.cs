@@ -33,7 +33,7 @@ namespace Dranefen.Flickr
 			PhotoDownloadControl item = new PhotoDownloadControl(this.connector, details, this.targetLocation);
 			item.Dock = DockStyle.Top;
 			item.TransferProgress += new EventHandler<TransferProgressEventArgs>(this.Item_ProgressChanged);
-			item.PhotoDownloaded += new EventHandler<PhotoDownloadEventArgs>(this.Item_DownloadStopped);
+			item.DownloadStopped += new EventHandler<PhotoDownloadEventArgs>(this.Item_DownloadStopped);
 			item.DownloadFailed += new EventHandler<PhotoDownloadFailedEventArgs>(this.Item_DownloadFailed);
 			item.DownloadFinished += new EventHandler<PhotoDownloadFinishedEventArgs>(this.Item_DownloadFinished);
 			this.clDownloads.Controls.Add(item);

@@ -225,17 +225,15 @@ namespace Dranefen.Flickr
             InitializeComponent();
             for (int i = 0; i < photoDetailsCollection.Length; i++)
             {
-                FullPhotoDetails file = photoDetailsCollection[i];
-                pendingPhotos.Enqueue(file);
+                pendingPhotos.Enqueue(photoDetailsCollection[i]);
             }
             this.connector = connector;
             this.targetLocation = targetLocation;
             simultaneousDownloads = Math.Max(Math.Min(simultanousDownloads, 16), 1);
             totalCount = this.pendingPhotos.Count;
             int fileItemsCount = 89;
-            int downloadItemsCount = simultaneousDownloads;
             int maxDownloadItemsCount = 3;
-            int itemsCount = Math.Min(downloadItemsCount, maxDownloadItemsCount);
+            int itemsCount = Math.Min(simultaneousDownloads, maxDownloadItemsCount);
             this.Height = fileItemsCount + itemsCount * 60;
             StartDownloads();
         }
@@ -252,53 +250,49 @@ namespace Dranefen.Flickr
 
 		#endregion
 
-		private void Item_ProgressChanged(object e, Dranefen.FlickrServices.TransferProgressEventArgs h)
+		private void Item_ProgressChanged(object sender, Dranefen.FlickrServices.TransferProgressEventArgs e)
 		{
 			UpdateProgress();
 		}
 
-		private void Item_DownloadStopped(object e, PhotoDownloadEventArgs h)
+		private void Item_DownloadStopped(object sender, PhotoDownloadEventArgs e)
 		{
             failedCount++;
-            CompleteItem(e as PhotoDownloadControl, false);
+            CompleteItem(sender as PhotoDownloadControl, false);
 		}
 
-		private void Item_DownloadFailed(object e, PhotoDownloadFailedEventArgs h)
+		private void Item_DownloadFailed(object sender, PhotoDownloadFailedEventArgs e)
 		{
             failedCount++;
-            RemoveItem(e as PhotoDownloadControl, false, false);
+            RemoveItem(sender as PhotoDownloadControl, false, false);
 		}
 
-		private void Item_DownloadFinished(object e, PhotoDownloadFinishedEventArgs h)
+		private void Item_DownloadFinished(object sender, PhotoDownloadFinishedEventArgs e)
 		{
             downloadedCount++;
-            CompleteItem(e as PhotoDownloadControl, true);
+            CompleteItem(sender as PhotoDownloadControl, true);
 		}
 
-        private void CompleteItem(PhotoDownloadControl e, bool h)
+        private void CompleteItem(PhotoDownloadControl item, bool downloaded)
         {
-            RemoveItem(e, h, true);
+            RemoveItem(item, downloaded, true);
         }
 
-        private void RemoveItem(PhotoDownloadControl e, bool h, bool w)
+        private void RemoveItem(PhotoDownloadControl item, bool downloaded, bool dispose)
         {
-            if (h)
+            if (downloaded)
             {
-                string key = e.PhotoId;
-                string photoId = e.PhotoId;
-                PhotoDownloadControl item = e;
-                DownloadedPhoto downloadedPhoto = new DownloadedPhoto(photoId, item.SavedPath, e.Thumbnail);
-                downloadedPhotos.Add(key, downloadedPhoto);
+                DownloadedPhoto downloadedPhoto = new DownloadedPhoto(item.PhotoId, item.SavedPath, item.Thumbnail);
+                downloadedPhotos.Add(item.PhotoId, downloadedPhoto);
             }
-            activeItems.Remove(e);
-            if (w)
+            activeItems.Remove(item);
+            if (dispose)
             {
-                e.Dispose();
+                item.Dispose();
             }
             activeDownloads--;
             StartNextDownload();
-            bool isCancelling = cancelling;
-            if (!isCancelling)
+            if (!cancelling)
             {
                 UpdateProgress();
             }
@@ -332,14 +326,14 @@ namespace Dranefen.Flickr
                 return;
             }
             float progress = 0.0f;
-            float share = 1f / ((float)this.totalCount);
+            float share = 1f / this.totalCount;
             foreach (PhotoDownloadControl item in this.activeItems)
             {
                 progress += item.ProgressPercent * share;
             }
             int activeProgress = ((int)progress);
             float completed = this.downloadedCount + this.failedCount;
-            this.pbOverall.Value = activeProgress + ((int)((completed / ((float)this.totalCount)) * 100f));
+            this.pbOverall.Value = activeProgress + ((int)((completed / this.totalCount) * 100f));
             this.lblStatus.Text = string.Format(TextCodec.DecodeBase64Unicode("RABvAHcAbgBsAG8AYQBkAGkAbgBnACAAewAwAH0AIABwAGgAbwB0AG8AcwA6ACAAewAxAH0AIABEAG8AdwBuAGwAbwBhAGQAZQBkACwAIAB7ADIAfQAgAEYAYQBpAGwAZQBkAA=="), new string[] { this.totalCount.ToString(), this.downloadedCount.ToString(), this.failedCount.ToString() });
         }
     }

@@ -71,7 +71,7 @@ namespace Dranefen.Flickr
 		System.Windows.Forms.TextBox searchTextBox;
 		System.Windows.Forms.Label searchLabel;
 		System.Windows.Forms.ContextMenuStrip userTagContextMenu;
-		System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+		System.Windows.Forms.ToolStripMenuItem ownerPhotosMenuItem;
 		System.Windows.Forms.ToolStripMenuItem removeUserMenuItem;
 		TabbedPanelsHost ContentLiveContainer;
 		HostedPanel userPhotosPanel;

@@ -243,7 +243,7 @@ namespace Dranefen.Flickr
 			this.searchTextBox = new System.Windows.Forms.TextBox();
 			this.searchLabel = new System.Windows.Forms.Label();
 			this.userTagContextMenu = new ContextMenuStrip(this.components);
-			this.toolStripMenuItem1 = new ToolStripMenuItem();
+			this.ownerPhotosMenuItem = new ToolStripMenuItem();
 			this.removeUserMenuItem = new ToolStripMenuItem();
 			this.viewProfileOnFlickrMenuItem = new ToolStripMenuItem();
 			this.ContentLiveContainer = new TabbedPanelsHost();
@@ -317,15 +317,15 @@ namespace Dranefen.Flickr
 			// 
 			// userTagContextMenu: the browsers' photo group menu
 			// 
-			this.toolStripMenuItem1.Text = "&Owner's Photos";
-			this.toolStripMenuItem1.Click += new EventHandler(this.ownerPhotosMenuItem_Click);
+			this.ownerPhotosMenuItem.Text = "&Owner's Photos";
+			this.ownerPhotosMenuItem.Click += new EventHandler(this.ownerPhotosMenuItem_Click);
 			similarPhotosMenuItem.Text = "&Similar Photos";
 			similarPhotosMenuItem.Click += new EventHandler(this.similarPhotosMenuItem_Click);
 			this.viewProfileOnFlickrMenuItem.Text = "Owner's &Public Photos...";
 			this.viewProfileOnFlickrMenuItem.Click += new EventHandler(this.viewProfileOnFlickrMenuItem_Click);
 			refreshMenuItem.Text = "&Refresh";
 			refreshMenuItem.Click += new EventHandler(this.OnRefreshRequest);
-			this.userTagContextMenu.Items.AddRange(new ToolStripItem[] { this.toolStripMenuItem1, similarPhotosMenuItem, this.viewProfileOnFlickrMenuItem, refreshMenuItem });
+			this.userTagContextMenu.Items.AddRange(new ToolStripItem[] { this.ownerPhotosMenuItem, similarPhotosMenuItem, this.viewProfileOnFlickrMenuItem, refreshMenuItem });
 			// 
 			// content: user photos, search results, opened photos
 			// 
