@@ -144,51 +144,50 @@ namespace AlbumEditor
         {
             if (this.currentAlbum != null)
             {
-                int num = this.currentAlbum.Images.Count;
-                string text1 = TextHelpers.DecodeBase64Text("QwBsAGUAYQByACAA") + num + Res.Global.GalleryUserCtrl.AlbumImages;
-                if (MsgBox.Show(text1, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, this) != DialogResultType.Cancel)
+                int imageCount = this.currentAlbum.Images.Count;
+                string question = TextHelpers.DecodeBase64Text("QwBsAGUAYQByACAA") + imageCount + Res.Global.GalleryUserCtrl.AlbumImages;
+                if (MsgBox.Show(question, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, this) != DialogResultType.Cancel)
                 {
                     this.currentAlbum.Images.Clear();
-                    string text2 = string.Format(TextHelpers.DecodeBase64Text("ewAwAH0AIABpAG0AYQBnAGUAKABzACkAIABzAHUAYwBjAGUAcwBmAHUAbABsAHkAIABjAGwAZQBhAHIAZQBkAC4A"), num);
-                    MsgBox.Show(text2, TextHelpers.DecodeBase64Text("QwBsAGUAYQByAA=="), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, this);
+                    string message = string.Format(TextHelpers.DecodeBase64Text("ewAwAH0AIABpAG0AYQBnAGUAKABzACkAIABzAHUAYwBjAGUAcwBmAHUAbABsAHkAIABjAGwAZQBhAHIAZQBkAC4A"), imageCount);
+                    MsgBox.Show(message, TextHelpers.DecodeBase64Text("QwBsAGUAYQByAA=="), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, this);
                 }
             }
         }
 
         private void AddImagesMenuItem_Click(object sender, EventArgs e)
         {
-            int num1 = 0;
-            int num2 = 0;
-            OpenFileDialog dialog1 = new OpenFileDialog();
-            dialog1.Multiselect = true;
-            dialog1.Filter = MainApplication.Configuration.SupportedFormatsFilter;
-            if ((dialog1.ShowDialog() == DialogResult.OK) && (dialog1.FileNames.Length > 0))
+            int addedCount = 0;
+            int alreadyInAlbumCount = 0;
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Multiselect = true;
+            dialog.Filter = MainApplication.Configuration.SupportedFormatsFilter;
+            if ((dialog.ShowDialog() == DialogResult.OK) && (dialog.FileNames.Length > 0))
             {
-                foreach (string text1 in dialog1.FileNames)
+                foreach (string fileName in dialog.FileNames)
                 {
-                    if (!this.currentAlbum.Images.Contains(text1))
+                    if (!this.currentAlbum.Images.Contains(fileName))
                     {
-                        this.currentAlbum.Images.Add(text1);
-                        num1++;
+                        this.currentAlbum.Images.Add(fileName);
+                        addedCount++;
                     }
                     else
                     {
-                        num2++;
+                        alreadyInAlbumCount++;
                     }
                 }
-                string text2 = "";
-                if (num1 > 0)
+                string message = "";
+                if (addedCount > 0)
                 {
-                    text2 = text2 + string.Format(Res.Global.GalleryUserCtrl.ResultImagesAdded, num1, this.CurrentAlbum.Title);
+                    message = message + string.Format(Res.Global.GalleryUserCtrl.ResultImagesAdded, addedCount, this.CurrentAlbum.Title);
                 }
-                if (num2 > 0)
+                if (alreadyInAlbumCount > 0)
                 {
-                    text2 = text2 + string.Format(TextHelpers.DecodeBase64Text("ewAwAH0AIABpAG0AYQBnAGUAKABzACkAIABhAGwAcgBlAGEAZAB5ACAAZQB4AGkAcwB0AHMAIABpAG4AIABhAGwAYgB1AG0ALgA="), num2);
+                    message = message + string.Format(TextHelpers.DecodeBase64Text("ewAwAH0AIABpAG0AYQBnAGUAKABzACkAIABhAGwAcgBlAGEAZAB5ACAAZQB4AGkAcwB0AHMAIABpAG4AIABhAGwAYgB1AG0ALgA="), alreadyInAlbumCount);
                 }
-                string text3 = TextHelpers.DecodeBase64Text("QQBkAGQA");
-                MsgBox.Show(text2, text3, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, this);
+                MsgBox.Show(message, TextHelpers.DecodeBase64Text("QQBkAGQA"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, this);
             }
-            dialog1.Dispose();
+            dialog.Dispose();
         }
 
         private void SaveButton_Click(object sender, EventArgs e)
