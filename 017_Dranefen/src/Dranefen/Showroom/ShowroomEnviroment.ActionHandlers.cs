@@ -16,7 +16,7 @@ namespace Dranefen.Showroom
 
         #region FlickrActions
 
-        private void OnUploadToFlickr(object e, EventArgs args)
+        private void OnUploadToFlickr(object sender, EventArgs e)
         {
             String userToken = FlickrPanel.Configuration.AreUsersExist(false) ? FlickrPanel.Configuration.CurrentUserToken : null;
             if (string.IsNullOrEmpty(userToken))
@@ -38,7 +38,7 @@ namespace Dranefen.Showroom
                 }
             }
 
-            Thumbnail thumbnail = GetClickedThumbnail(e);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             PhotoUploadDetails[] uploadDetails = null;
 
             if (Host.SelectedThumbnails.Count > 0)
@@ -74,7 +74,7 @@ namespace Dranefen.Showroom
         #endregion
 
         #region PrintActions
-        private void OnPrintThumbnails(object e, EventArgs args)
+        private void OnPrintThumbnails(object sender, EventArgs e)
         {
             int index;
             List<string> files = new List<string>();
@@ -101,8 +101,7 @@ namespace Dranefen.Showroom
             }
             else
             {
-                object obj = e;
-                Thumbnail thumbnail = GetClickedThumbnail(obj);
+                Thumbnail thumbnail = GetClickedThumbnail(sender);
 
                 currentFile = thumbnail.Info.FullName;
                 files.Add(thumbnail.Info.FullName);
@@ -113,51 +112,41 @@ namespace Dranefen.Showroom
         }
         #endregion
 
-        private void OnRemoveSelected(object e, EventArgs args)
+        private void OnRemoveSelected(object sender, EventArgs e)
         {
             if (Host.SelectedThumbnails.Count > 0)
                 RemoveThumbnails(Host.SelectedThumbnails);
             else
             {
-                object clickedItem = e;
-
-                Thumbnail thumbnail = GetClickedThumbnail(clickedItem);
+                Thumbnail thumbnail = GetClickedThumbnail(sender);
                 RemoveThumbnail(thumbnail);
             }
         }
 
         #region Rotations
-        private void OnRotateClockwise(object e, EventArgs args)
+        private void OnRotateClockwise(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.RotateClockwise);
         }
 
-        private void OnRotateCounterclockwise(object e, EventArgs args)
+        private void OnRotateCounterclockwise(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.RotateCounterclockwise);
         }
         #endregion
 
         #region Flips
-        private void OnFlipHorizontal(object e, EventArgs args)
+        private void OnFlipHorizontal(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.FlipHorizontally);
         }
 
-        private void OnFlipVertical(object e, EventArgs args)
+        private void OnFlipVertical(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
 
             RunQuickEdit(thumbnail, QuickEditActions.FlipVertically);
         }
@@ -165,77 +154,60 @@ namespace Dranefen.Showroom
 
         #region Size
 
-        private void OnResizeTo800x600(object e, EventArgs args)
+        private void OnResizeTo800x600(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.ResizeTo800x600);
         }
 
-        private void OnResizeTo1024x768(object e, EventArgs args)
+        private void OnResizeTo1024x768(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.ResizeTo1024x768);
         }
 
-        private void OnResizeTo1920x1440(object e, EventArgs args)
+        private void OnResizeTo1920x1440(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.ResizeTo1920x1440);
         }
 
-        private void OnReduceBy50(object e, EventArgs args)
+        private void OnReduceBy50(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.ReduceBy50);
         }
 
-        private void OnIncreaseBy100(object e, EventArgs args)
+        private void OnIncreaseBy100(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.IncreaseBy100);
         }
         #endregion
 
         #region Advanced
-        private void OnFixBrightness(object e, EventArgs args)
+        private void OnFixBrightness(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.FixBrightness);
         }
 
-        private void OnFixLevels(object e, EventArgs args)
+        private void OnFixLevels(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.FixLevels);
         }
 
-        private void OnRemoveNoise(object e, EventArgs args)
+        private void OnRemoveNoise(object sender, EventArgs e)
         {
-            object obj = e;
-
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             RunQuickEdit(thumbnail, QuickEditActions.RemoveNoise);
         }
         #endregion
 
-        private void OnAddToBasket(object e, EventArgs args)
+        private void OnAddToBasket(object sender, EventArgs e)
         {
-            object obj = e;
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
             ReferencedThumbnailCollection selectedThumbs = this.Host.SelectedThumbnails;
 
             if (selectedThumbs.Count > 1)
@@ -248,34 +220,27 @@ namespace Dranefen.Showroom
             }
         }
 
-        private void OnLockWorkspace(object e, EventArgs args)
+        private void OnLockWorkspace(object sender, EventArgs e)
         {
             Host.SetEditable(false);
         }
 
-        private void OnUnlockWorkspace(object e, EventArgs args)
+        private void OnUnlockWorkspace(object sender, EventArgs e)
         {
             Host.SetEditable(true);
         }
 
-        private void OnMoveToBoard(object e, EventArgs args)
+        private void OnMoveToBoard(object sender, EventArgs e)
         {
-            object obj = e;
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
 
             this.Host.MoveToBoard(thumbnail.Board, thumbnail);
         }
 
-        private void OnSlideshowFromThumbnail(object e, EventArgs args)
+        private void OnSlideshowFromThumbnail(object sender, EventArgs e)
         {
-            object obj = e;
-            Thumbnail thumbnail = GetClickedThumbnail(obj);
-            Board board = thumbnail.Board;
-            FileInfo sourceFileInfo = thumbnail.Info;
-
-            string sourceFile = sourceFileInfo.FullName;
-
-            StartBoardSlideshowAt(board, sourceFile);
+            Thumbnail thumbnail = GetClickedThumbnail(sender);
+            StartBoardSlideshowAt(thumbnail.Board, thumbnail.Info.FullName);
         }
 
         private void RemoveThumbnail(Thumbnail thumbnail)
