@@ -759,13 +759,13 @@ namespace PhotoBrowser3
 				e.Image.Tag as FullPhotoDetails, e.MouseEventArgs));
 		}
 
-		private void photoPhotosPanel_KeyDown(object e, KeyEventArgs v)
+		private void photoPhotosPanel_KeyDown(object sender, KeyEventArgs e)
 		{
-			System.Windows.Forms.Keys keys = v.Modifiers;
+			System.Windows.Forms.Keys keys = e.Modifiers;
 			switch (keys)
 			{
 				case Keys.None:
-					switch (v.KeyCode)
+					switch (e.KeyCode)
 					{
 						case Keys.Return:
 							this.DownloadSelectedImage();
@@ -779,7 +779,7 @@ namespace PhotoBrowser3
 					}
 					break;
 				case Keys.Control:
-					switch (v.KeyCode)
+					switch (e.KeyCode)
 					{
 						case Keys.A:
 							this._photoPhotosPanel.SelectAll();

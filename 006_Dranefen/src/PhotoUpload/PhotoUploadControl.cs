@@ -37,28 +37,28 @@ namespace PhotoUpload
 			this.displayName = this.title;
 		}
 		public event EventHandler<PhotoUploadFinishedEventArgs> PhotoUploadFinished;
-		void OnPhotoUploadFinished(Object e, PhotoUploadFinishedEventArgs h) { if (this.PhotoUploadFinished != null) this.PhotoUploadFinished(e, h); }
+		void OnPhotoUploadFinished(Object sender, PhotoUploadFinishedEventArgs e) { if (this.PhotoUploadFinished != null) this.PhotoUploadFinished(sender, e); }
 		public event EventHandler<PhotoUploadEventArgs> PhotoUploaded;
-		void OnPhotoUploaded(Object e, PhotoUploadEventArgs h) { if (this.PhotoUploaded != null) this.PhotoUploaded(e, h); }
+		void OnPhotoUploaded(Object sender, PhotoUploadEventArgs e) { if (this.PhotoUploaded != null) this.PhotoUploaded(sender, e); }
 		public event EventHandler<TransferProgressEventArgs> TransferProgressed;
-		void OnTransferProgressed(Object e, TransferProgressEventArgs h) { if (this.TransferProgressed != null) this.TransferProgressed(e, h); }
+		void OnTransferProgressed(Object sender, TransferProgressEventArgs e) { if (this.TransferProgressed != null) this.TransferProgressed(sender, e); }
 		public event EventHandler<PhotoUploadFailedEventArgs> PhotoUploadFailed;
-		void OnPhotoUploadFailed(Object e, PhotoUploadFailedEventArgs h) { if (this.PhotoUploadFailed != null) this.PhotoUploadFailed(e, h); }
-		void Uploader_TransferProgress(Object e, TransferProgressEventArgs h)
+		void OnPhotoUploadFailed(Object sender, PhotoUploadFailedEventArgs e) { if (this.PhotoUploadFailed != null) this.PhotoUploadFailed(sender, e); }
+		void Uploader_TransferProgress(Object sender, TransferProgressEventArgs e)
 		{
-			if (this.InvokeRequired) this.BeginInvoke(new EventHandler<TransferProgressEventArgs>(Uploader_TransferProgress), e, h);
+			if (this.InvokeRequired) this.BeginInvoke(new EventHandler<TransferProgressEventArgs>(Uploader_TransferProgress), sender, e);
 			else
 			{
 				if (this.finished) return;
-				this.progressPercent = (int)h.ProgressPercents;
+				this.progressPercent = (int)e.ProgressPercents;
 				uploadProgressBar.Value = this.progressPercent;
 				this.statusLabel.Text = string.Format(TextCodec.DecodeBase64Unicode("VQBwAGwAbwBhAGQAaQBuAGcAIAAiAHsAMAB9ACIALgAuAC4A"), displayName);
-				OnTransferProgressed(this, h);
+				OnTransferProgressed(this, e);
 			}
 		}
-		void Uploader_UploadStarted(Object e, FlickrPhotoEventArgs h)
+		void Uploader_UploadStarted(Object sender, FlickrPhotoEventArgs e)
 		{
-			if (this.InvokeRequired) this.BeginInvoke(new EventHandler<FlickrPhotoEventArgs>(Uploader_UploadStarted), e, h);
+			if (this.InvokeRequired) this.BeginInvoke(new EventHandler<FlickrPhotoEventArgs>(Uploader_UploadStarted), sender, e);
 			else
 			{
 				uploadProgressBar.Value = 0;
@@ -102,22 +102,22 @@ namespace PhotoUpload
 			cancelButton.Text = TextCodec.DecodeBase64Unicode("QwBsAG8AcwBlAA==");
 			OnPhotoUploadFailed(this, new PhotoUploadFailedEventArgs(sourcePath, e));
 		}
-		void Uploader_PhotoUploadFinished(object e, PhotoUploadFinishedEventArgs h)
+		void Uploader_PhotoUploadFinished(object sender, PhotoUploadFinishedEventArgs e)
 		{
-			if (this.InvokeRequired) this.BeginInvoke(new EventHandler<PhotoUploadFinishedEventArgs>(Uploader_PhotoUploadFinished), e, h);
+			if (this.InvokeRequired) this.BeginInvoke(new EventHandler<PhotoUploadFinishedEventArgs>(Uploader_PhotoUploadFinished), sender, e);
 			else
 			{
 				progressPercent = 100;
 				statusLabel.Text = TextCodec.DecodeBase64Unicode("VQBwAGwAbwBhAGQAIABmAGkAbgBpAHMAaABlAGQA");
 				uploadProgressBar.Value = 100;
 				cancelButton.Enabled = false;
-				OnPhotoUploadFinished(e, h);
+				OnPhotoUploadFinished(sender, e);
 			}
 		}
-		void SetBusyState(bool e)
+		void SetBusyState(bool busy)
 		{
-			if (this.InvokeRequired) { this.BeginInvoke(new BusyStateInvoker(SetBusyState), e); return; }
-			if (e) this.Cursor = Cursors.AppStarting;
+			if (this.InvokeRequired) { this.BeginInvoke(new BusyStateInvoker(SetBusyState), busy); return; }
+			if (busy) this.Cursor = Cursors.AppStarting;
 			else this.Cursor = Cursors.Default;
 		}
 		public string GetSourcePath() { return this.sourcePath; }
@@ -126,9 +126,9 @@ namespace PhotoUpload
 		public string GetResultUrl() { return this.resultUrl; }
 		public bool GetIsReplacement() { return this.isReplacement; }
 		public int GetProgressPercent() { return this.progressPercent; }
-		void CancelButton_Click(object e, EventArgs h)
+		void CancelButton_Click(object sender, EventArgs e)
 		{
-			if (this.InvokeRequired) { this.BeginInvoke(new EventHandler(CancelButton_Click), e, h); return; }
+			if (this.InvokeRequired) { this.BeginInvoke(new EventHandler(CancelButton_Click), sender, e); return; }
 			if (cancelButton.Tag as string == TextCodec.DecodeBase64Unicode("QwBhAG4AYwBlAGwA"))
 				CancelUpload();
 			else

@@ -159,37 +159,37 @@ namespace Selection
       base.OnPaint(e);
       if (!this._ShowSelectionBoxes || this._Canvas == null)
         return;
-      foreach (Control control in ((Control) this._Canvas).Controls)
+      foreach (Control control in this._Canvas.Controls)
       {
         if (control is PhotoNoteControl)
         {
-          PhotoNoteControl flickrRectangle = control as PhotoNoteControl;
-          Rectangle rectangle1;
-          if (this.IsSelecting && flickrRectangle == this._SelectedRectangle)
+          PhotoNoteControl note = control as PhotoNoteControl;
+          Rectangle imageRectangle;
+          if (this.IsSelecting && note == this._SelectedRectangle)
           {
             RectangleF bounds = this.IsSelectionMoving ? base.LastSelection.GetBounds() : base.LastSelection.GetBounds();
-            rectangle1 = new Rectangle((int) bounds.X, (int) bounds.Y, (int) bounds.Width, (int) bounds.Height);
+            imageRectangle = new Rectangle((int) bounds.X, (int) bounds.Y, (int) bounds.Width, (int) bounds.Height);
           }
           else
-            rectangle1 = new Rectangle(flickrRectangle.GetNoteLocation(), flickrRectangle.GetNoteSize());
-          Rectangle rectangle2 = base.ImageToScreen(rectangle1);
-          if (flickrRectangle == this._SelectedRectangle && this.IsSelectionMoving)
-            rectangle2.Offset(this.SelectionOffset);
-          if (!(rectangle2.Size == Size.Empty))
+            imageRectangle = new Rectangle(note.GetNoteLocation(), note.GetNoteSize());
+          Rectangle screenRectangle = base.ImageToScreen(imageRectangle);
+          if (note == this._SelectedRectangle && this.IsSelectionMoving)
+            screenRectangle.Offset(this.SelectionOffset);
+          if (!(screenRectangle.Size == Size.Empty))
           {
-            rectangle2.Offset(1, 1);
-            e.Graphics.DrawRectangle(new Pen(this._ShadowColor, 2f), rectangle2);
-            rectangle2.Offset(-1, -1);
+            screenRectangle.Offset(1, 1);
+            e.Graphics.DrawRectangle(new Pen(this._ShadowColor, 2f), screenRectangle);
+            screenRectangle.Offset(-1, -1);
             Color color = this._BorderColor;
-            if (flickrRectangle == this._MouseOverRectangle || flickrRectangle == this._SelectedRectangle)
-              color = flickrRectangle == this._SelectedRectangle ? this._SelectedColor : this._HoverColor;
-            e.Graphics.FillRectangle((Brush) new SolidBrush(Color.FromArgb(50, color == this._BorderColor ? Color.Black : color)), rectangle2);
-            e.Graphics.DrawRectangle(new Pen(color, 2f), rectangle2);
-            rectangle2.Offset(3, 2);
-            string s = string.Format(TextCodec.DecodeBase64Unicode("ewAxAH0A"), (object) flickrRectangle.GetAuthorName(), (object) flickrRectangle.GetNoteText());
-            e.Graphics.DrawString(s, this.Font, (Brush) new SolidBrush(this._ShadowColor), (RectangleF) rectangle2);
-            rectangle2.Offset(-1, -1);
-            e.Graphics.DrawString(s, this.Font, (Brush) new SolidBrush(Color.White), (RectangleF) rectangle2);
+            if (note == this._MouseOverRectangle || note == this._SelectedRectangle)
+              color = note == this._SelectedRectangle ? this._SelectedColor : this._HoverColor;
+            e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(50, color == this._BorderColor ? Color.Black : color)), screenRectangle);
+            e.Graphics.DrawRectangle(new Pen(color, 2f), screenRectangle);
+            screenRectangle.Offset(3, 2);
+            string s = string.Format(TextCodec.DecodeBase64Unicode("ewAxAH0A"), note.GetAuthorName(), note.GetNoteText());
+            e.Graphics.DrawString(s, this.Font, new SolidBrush(this._ShadowColor), screenRectangle);
+            screenRectangle.Offset(-1, -1);
+            e.Graphics.DrawString(s, this.Font, new SolidBrush(Color.White), screenRectangle);
           }
         }
       }
@@ -204,29 +204,29 @@ namespace Selection
       base.OnMouseMove(e);
       if (!this._ShowSelectionBoxes || this._Canvas == null)
         return;
-      bool flag = false;
-      foreach (Control control in ((Control) this._Canvas).Controls)
+      bool overNote = false;
+      foreach (Control control in this._Canvas.Controls)
       {
         if (control is PhotoNoteControl)
         {
-          PhotoNoteControl flickrRectangle = control as PhotoNoteControl;
-          Point location = flickrRectangle.GetNoteLocation();
-          Size size = flickrRectangle.GetNoteSize();
+          PhotoNoteControl note = control as PhotoNoteControl;
+          Point location = note.GetNoteLocation();
+          Size size = note.GetNoteSize();
           if (Geometry.IsPointInRectangle(e.Location, this.ImageToScreen(new Rectangle(location, size))))
           {
-            if (flickrRectangle != this._MouseOverRectangle)
+            if (note != this._MouseOverRectangle)
             {
-              this._MouseOverRectangle = flickrRectangle;
+              this._MouseOverRectangle = note;
               this.Invalidate();
             }
-            flag = true;
+            overNote = true;
             break;
           }
         }
       }
-      if (flag || this._MouseOverRectangle == null)
+      if (overNote || this._MouseOverRectangle == null)
         return;
-      this._MouseOverRectangle = (PhotoNoteControl) null;
+      this._MouseOverRectangle = null;
       this.Invalidate();
     }
 
@@ -238,16 +238,16 @@ namespace Selection
     {
       if (this._ShowSelectionBoxes && this._Canvas != null)
       {
-        foreach (Control control in ((Control) this._Canvas).Controls)
+        foreach (Control control in this._Canvas.Controls)
         {
           if (control is PhotoNoteControl)
           {
-            PhotoNoteControl flickrRectangle = control as PhotoNoteControl;
-            Point location = flickrRectangle.GetNoteLocation();
-            Size size = flickrRectangle.GetNoteSize();
+            PhotoNoteControl note = control as PhotoNoteControl;
+            Point location = note.GetNoteLocation();
+            Size size = note.GetNoteSize();
             if (Geometry.IsPointInRectangle(e.Location, this.ImageToScreen(new Rectangle(location, size))))
             {
-              this.SelectedItem = flickrRectangle;
+              this.SelectedItem = note;
               this.Invalidate();
               break;
             }
@@ -274,7 +274,7 @@ namespace Selection
     protected override void OnMouseLeave(EventArgs e)
     {
       base.OnMouseLeave(e);
-      this._MouseOverRectangle = (PhotoNoteControl) null;
+      this._MouseOverRectangle = null;
       this.Invalidate();
     }
 
@@ -282,11 +282,11 @@ namespace Selection
     {
       [MethodImpl(MethodImplOptions.Synchronized)] add
       {
-        this._SelectedItemChanged = (EventHandler) Delegate.Combine((Delegate) this._SelectedItemChanged, (Delegate) value);
+        this._SelectedItemChanged = (EventHandler) Delegate.Combine(this._SelectedItemChanged, value);
       }
       [MethodImpl(MethodImplOptions.Synchronized)] remove
       {
-        this._SelectedItemChanged = (EventHandler) Delegate.Remove((Delegate) this._SelectedItemChanged, (Delegate) value);
+        this._SelectedItemChanged = (EventHandler) Delegate.Remove(this._SelectedItemChanged, value);
       }
     }
 
@@ -294,7 +294,7 @@ namespace Selection
     {
       if (this._SelectedItemChanged == null)
         return;
-      this._SelectedItemChanged((object) this, e);
+      this._SelectedItemChanged(this, e);
     }
   }
 }
