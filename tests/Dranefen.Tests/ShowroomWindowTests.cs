@@ -145,6 +145,10 @@ namespace Dranefen.Tests
 			DropFolders(a, b);
 			Assert.Equal(2, BoardOf(a).Thumbnails.Count);
 			Assert.Equal(1, BoardOf(b).Thumbnails.Count);
+			using (Bitmap bitmap = new Bitmap(70, 30))
+				bitmap.Save(Path.Combine(b, "added.jpg"), ImageFormat.Jpeg);
+			Click("boardMenu", BoardOf(b), "Refresh");
+			Assert.Equal(2, BoardOf(b).Thumbnails.Count);
 
 			Find(((ContextMenuStrip)Field(environment, "formationMenu")).Items, "Colosseum").PerformClick();
 			Assert.Equal(BoardCollection.FormationTypes.Colosseum, showroom.Boards.Formation);

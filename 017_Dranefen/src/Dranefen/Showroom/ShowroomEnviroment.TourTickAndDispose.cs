@@ -135,9 +135,8 @@ namespace Dranefen.Showroom
 
         private void OnRefreshBoard(Object sender, EventArgs args)
         {
-            Board board = (sender as Board);
+            Board board = GetClickedBoard(sender);
 
-            // The cast yields null when the sender is not a Board.
             if (board != null && this.Host.IsFolderBoard(board) == true)
             {
                 this.Host.RefreshBoard(board);
