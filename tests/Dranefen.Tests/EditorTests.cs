@@ -171,6 +171,15 @@ namespace Dranefen.Tests
 				((ZalbeTia.CheckBox)form.GetType().GetField("cbKeepAspect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Checked = true;
 				Assert.Equal(new Size(12000, 1000), (Size)form.GetType().GetProperty("ResultSize").GetValue(form));
 			}
+			// 9000 of 4000 pixels is 225%, within the 250% that the pixel limit allows
+			using (Form form = (Form)Activator.CreateInstance(Editor.GetType("ImageResize.ImageResizeForm"), new Size(4000, 3000)))
+			{
+				Func<string, object> field = name => form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				((ComboBox)field("comboWidthUnits")).SelectedIndex = 1;
+				((NumericUpDown)field("numericOutWidth")).Value = 9000;
+				((ComboBox)field("comboWidthUnits")).SelectedIndex = 0;
+				Assert.Equal(225m, ((NumericUpDown)field("numericOutWidth")).Value);
+			}
 		}
 
 		static EventArgs lastExifArgs;

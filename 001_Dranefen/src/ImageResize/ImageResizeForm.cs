@@ -63,9 +63,9 @@ namespace ImageResize
 
 			this.maxSize = new Size((int)(this.originalSize.Width * factor), (int)(this.originalSize.Height * factor));
 
-			// Integer division truncates before the multiply, so the percent limit is a whole
-			// multiple of 100. For example, 10000/3000*100 = 300.
-			this.maxPercent = new Size(maxSize.Width /this.originalSize.Width*100, maxSize.Height/this.originalSize.Height*100);
+			// The percent limit is the same factor, truncated to a whole percent, so a percent
+			// within it never gives more pixels than maxSize. For example, 3.33 gives 333.
+			this.maxPercent = new Size((int)(factor*100), (int)(factor*100));
 
 			this.numericOutWidth.Maximum = maxPercent.Width;
 			this.numericOutHeight.Maximum = maxPercent.Height;
@@ -229,8 +229,9 @@ namespace ImageResize
 					// outside Minimum..Maximum.
 					this.numericOutWidth.Maximum = this.maxPercent.Width;
 					this.numericOutHeight.Maximum = this.maxPercent.Height;
-					this.numericOutWidth.Value    = (int)Math.Round((float)this.resultSize.Width/this.originalSize.Width*100);
-					this.numericOutHeight.Value   = (int)Math.Round((float)this.resultSize.Height/this.originalSize.Height*100);
+					// A pixel size at the limit can round one percent above it.
+					this.numericOutWidth.Value    = Math.Min((int)Math.Round((float)this.resultSize.Width/this.originalSize.Width*100), this.maxPercent.Width);
+					this.numericOutHeight.Value   = Math.Min((int)Math.Round((float)this.resultSize.Height/this.originalSize.Height*100), this.maxPercent.Height);
 				}
 				else
 				{
