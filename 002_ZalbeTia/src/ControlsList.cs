@@ -72,7 +72,7 @@ namespace ZalbeTia
 					return;
 			}
 
-			int value = this.VerticalScroll.Value + (e.Delta / 120) * SystemInformation.MouseWheelScrollLines;
+			int value = this.VerticalScroll.Value - (e.Delta / 120) * SystemInformation.MouseWheelScrollLines;
 			this.VerticalScroll.Value = Math.Max(this.VerticalScroll.Minimum, Math.Min(this.VerticalScroll.Maximum, value));
 			base.OnMouseWheel(e);
 		}

@@ -201,17 +201,18 @@ namespace ZalbeTia
         /// </summary>
         public void Dispose()
         {
-            // The same bitmaps may also be held by the folder metadata, which keeps its references
-            // after this dispose.
-            if (this.smallImage != null)
+            // A bitmap that the folder metadata also holds stays alive for the cache and the other
+            // users of that metadata; only the node's own bitmaps are disposed.
+            ExtendedFolderData folder = this.ExtendedMetaData;
+            if (this.smallImage != null && (folder == null || this.smallImage != folder.SmallImage))
                 this.smallImage.Dispose();
             this.smallImage = null;
 
-            if (this.mediumImage != null)
+            if (this.mediumImage != null && (folder == null || this.mediumImage != folder.MediumImage))
                 this.mediumImage.Dispose();
             this.mediumImage = null;
 
-            if (this.largeImage != null)
+            if (this.largeImage != null && (folder == null || this.largeImage != folder.LargeImage))
                 this.largeImage.Dispose();
             this.largeImage = null;
         }

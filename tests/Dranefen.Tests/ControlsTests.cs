@@ -202,6 +202,27 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void ControlsListAddsItsOwnLinesUpwardsToAForwardWheel()
+		{
+			// a plain scrolling panel moves by the runtime's own wheel step; the list adds its lines
+			int[] ends = new int[2];
+			for (int n = 0; n < 2; n++)
+				using (Form form = new Form { ClientSize = new Size(200, 100), ShowInTaskbar = false })
+				{
+					Panel list = n == 0 ? new Panel { AutoScroll = true } : new ZalbeTia.ControlsList();
+					list.Dock = DockStyle.Fill;
+					form.Controls.Add(list);
+					for (int i = 0; i < 10; i++)
+						list.Controls.Add(new Panel { Height = 50, Top = i * 50 });
+					form.Show();
+					list.VerticalScroll.Value = 200;
+					Raise(list, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120));
+					ends[n] = list.VerticalScroll.Value;
+				}
+			Assert.True(ends[1] < ends[0] && ends[0] < 200, ends[1] + " " + ends[0]);
+		}
+
+		[Fact]
 		public void MenuItemOpensAndClosesItsItems()
 		{
 			using (var form = new ZalbeTia.SkinnedForm { ClientSize = new Size(300, 200) })

@@ -214,7 +214,7 @@ namespace ZalbeTia.Components
             bool known = this.m_ToolTipData.Contains(control);
             TTTOOLINFO ti = this.m_TI;
             ti.hwnd = control.Handle;
-            ti.uId = (int)control.Handle;
+            ti.uId = control.Handle;
             ti.lpszText = text;
             IntPtr info = Marshal.AllocHGlobal(ti.cbSize);
             try
@@ -279,12 +279,12 @@ namespace ZalbeTia.Components
             public int cbSize;
             public int uFlags;
             public IntPtr hwnd;
-            public int uId;
+            public IntPtr uId;
             public Rectangle rcBounds;
-            public int hinst;
+            public IntPtr hinst;
             [MarshalAs(UnmanagedType.LPTStr)]
             public string lpszText;
-            public int lParam;
+            public IntPtr lParam;
         }
 
         public enum BalloonIcons
