@@ -449,6 +449,21 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void ProfileShowsTheAccountAndKeepsItsMenusOffWhenNoneLoads()
+		{
+			var profile = (Control)Activator.CreateInstance(typeof(FlickrPanel).Assembly.GetType("Photos.ProfilePanel"), connector);
+			using (Form form = Host(profile))
+			{
+				using (new EditorPanelTests.Dialogs().Press("Cancel"))
+					Call(profile, "LoadProfile", "nobody");
+				Assert.False(((ContextMenuStrip)Field(profile, "cmsLogged")).Enabled);
+				Call(profile, "LoadProfile", service.Store.NSID);
+				Assert.True(((ContextMenuStrip)Field(profile, "cmsLogged")).Enabled);
+				Assert.Equal(service.Store.NSID, ((Label)Field(profile, "lblNSID")).Text);
+			}
+		}
+
+		[Fact]
 		public void SaveSelectedWithNothingSelectedEnds()
 		{
 			Type browserType = typeof(FlickrPanel).Assembly.GetType("PhotoBrowser3.PhotoBrowser2");

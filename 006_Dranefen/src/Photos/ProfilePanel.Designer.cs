@@ -95,6 +95,9 @@ namespace Photos
 			this.ctxProfileCopy.Text = "&Copy";
 			this.ctxProfileCopy.Click += new EventHandler(this.ctxProfileCopy_Click);
 			this.cmsProfile.Items.AddRange(new ToolStripItem[] { this.ctxProfileOpen, this.ctxProfileCopy });
+			// Off until a profile is loaded, as ResetProfileView leaves them.
+			this.cmsLogged.Enabled = false;
+			this.cmsProfile.Enabled = false;
 			// 
 			// btRefresh
 			// 

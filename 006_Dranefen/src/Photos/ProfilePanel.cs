@@ -99,10 +99,10 @@ namespace Photos
 			{
 				Dranefen.FlickrServices.Person person;
 				this.isOwnProfile = userId == this.connector.Caller.ID;
-				this.cmsLogged.Enabled = true;
-				this.cmsProfile.Enabled = true;
 				person = this.connector.People_GetInfo(userId);
 				this.currentPerson = person;
+				this.cmsLogged.Enabled = true;
+				this.cmsProfile.Enabled = true;
 
 				this.lblNSID.Text = StrCheck(person.ID);
 				this.lblUserName.Text = StrCheck(person.UserName);

@@ -289,7 +289,8 @@ namespace Dranefen.Flickr
 		public void RemoveImageDetails(string photoId)
 		{
 			int replaceIndex = -1;
-			if (this.AddedImages.ContainsKey(photoId))
+			// A photo still downloading has no entry yet; the end of its download adds or removes it.
+			if (this.AddedImages.ContainsKey(photoId) && this.AddedImages[photoId] != null)
 			{
 				PhotoEntry adapter = this.AddedImages[photoId];
 				this.photosetImages.Images.Remove(adapter.GetImage());
