@@ -518,7 +518,7 @@ namespace Dranefen.FlickrServices
 			}
 		}
 
-		private string DoWebCall(string url)
+		private string DoWebCall(string url, bool retried = false)
 		{
 			// Time to do Call:
 			HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
@@ -552,10 +552,10 @@ namespace Dranefen.FlickrServices
 					else
 						throw new FlickrException(9999, ex.Message);
 				}
-				else if (ex.Status == WebExceptionStatus.ConnectionClosed)
+				else if (ex.Status == WebExceptionStatus.ConnectionClosed && !retried)
 				{
-					// Try again
-					return this.DoWebCall(url);
+					// Try once again; a second close is thrown as any other failure.
+					return this.DoWebCall(url, true);
 				}
 
 				throw ex;
