@@ -130,10 +130,7 @@ namespace Dranefen.General
                 cryptoStream = new CryptoStream(fileToRead, desCrypto, CryptoStreamMode.Read);
 
                 memoryBuffer = new MemoryStream();
-                StreamWriter plainTextWriter = new StreamWriter(memoryBuffer);
-                StreamReader sr = new StreamReader(cryptoStream);
-                plainTextWriter.Write(sr.ReadToEnd());
-                plainTextWriter.Flush();
+                cryptoStream.CopyTo(memoryBuffer);
                 memoryBuffer.Position = 0;
             }
             catch

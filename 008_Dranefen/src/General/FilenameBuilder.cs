@@ -71,7 +71,7 @@ namespace Dranefen.General
         public string Path
         {
             get { return path; }
-            set { path = System.IO.Path.GetDirectoryName(value); }
+            set { path = value; }
         }
 
         public string Title
