@@ -289,12 +289,12 @@ namespace Dranefen.ImageIO
 				int[]	intensityRedStore		= new int[ 256 ];
 				int[]	intensityGreenStore		= new int[ 256 ];
 				int[]	intensityBlueStore		= new int[ 256 ];
-				short[]	intencityMostDominatorStore		= new short[ 256 ];
+				int[]	intencityMostDominatorStore		= new int[ 256 ];
 				// This has 360 slots because H is indexed as a whole number of degrees. S and V
 				// are scaled by 255 before indexing the 256-slot arrays.
-				short[]	hueMostDominatorStore	= new short[ 360 ];
-				short[]	saturationStore			= new short[ 256 ];
-				short[]	brightnessStore			= new short[ 256 ];
+				int[]	hueMostDominatorStore	= new int[ 360 ];
+				int[]	saturationStore			= new int[ 256 ];
+				int[]	brightnessStore			= new int[ 256 ];
 
 				byte	R, G, B, intencity;
 				float	H = 0, S = 0, V = 0;
@@ -368,9 +368,9 @@ namespace Dranefen.ImageIO
 			/// <summary>
 			/// Finds a maximum value in specified array and returns its index
 			/// </summary>
-			private int GetMaximumIndex( short[] array, int low, int high ) 
+			private int GetMaximumIndex( int[] array, int low, int high ) 
 			{
-				short	maxValue	= array[low];
+				int		maxValue	= array[low];
 				int		maxIndex	= low;
 
 				for ( int i = low + 1; i <= high; i ++ ) 

@@ -283,6 +283,10 @@ namespace Dranefen.Tests
 				editor.SetProperty((int)EXIFIDCodes.XResolution, 300, 1, false);
 				Assert.Equal("A lake", editor.GetPropertyString(EXIFIDCodes.ImageDescription));
 				Assert.Equal("300", editor.GetPropertyString(EXIFIDCodes.XResolution, null, "0", true));
+				editor.SetProperty((int)EXIFIDCodes.BrightnessValue, 3f);
+				editor.SetProperty((int)EXIFIDCodes.ExposureBiasValue, -2.0);
+				Assert.Equal("3", editor.GetPropertyString(EXIFIDCodes.BrightnessValue));
+				Assert.Equal("-2", editor.GetPropertyString(EXIFIDCodes.ExposureBiasValue));
 			}
 			File.Delete(file);
 		}
@@ -299,6 +303,19 @@ namespace Dranefen.Tests
 				float different = Signature.CompareSignatures(new Signature(sky), new Signature(field), settings);
 				Assert.True(similar > different, similar + " <= " + different);
 			}
+			// one cell of 40000 pixels of one colour, more than a short counts
+			var whole = new Signature { SingnatureRows = 1, SingnatureColumns = 1 };
+			try
+			{
+				using (Bitmap plain = Image(200, 200, (x, y) => Color.FromArgb(40, 90, 200)))
+					whole.CreateSignature(plain);
+			}
+			finally
+			{
+				whole.SingnatureRows = 32;
+				whole.SingnatureColumns = 32;
+			}
+			Assert.Equal(90, whole.Cells[0].Dominators.RGB.Green);
 		}
 
 		[Fact]

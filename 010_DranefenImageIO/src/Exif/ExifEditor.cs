@@ -713,7 +713,7 @@ namespace Dranefen.ImageIO.Exif
 
 		public void SetProperty(int id, float value)
 		{
-			SetProperty((short)EXIFPropertyTypes.ExifTypeDouble, id, BitConverter.GetBytes(value));
+			SetProperty((short)EXIFPropertyTypes.ExifTypeFloat, id, BitConverter.GetBytes(value));
 		}
 
 
@@ -1020,7 +1020,7 @@ namespace Dranefen.ImageIO.Exif
 							value32 |= ((uint)(property.Value[1]) << 8);
 							value32 |= ((uint)(property.Value[2]) << 16);
 							value32 |= ((uint)(property.Value[3]) << 24);
-							double value = Convert.ToDouble(value32);
+							double value = BitConverter.ToSingle(BitConverter.GetBytes(value32), 0);
 
 							retValue = value.ToString(format);
 							break;
@@ -1036,7 +1036,7 @@ namespace Dranefen.ImageIO.Exif
 							value64 |= ((ulong)(property.Value[5]) << 40);
 							value64 |= ((ulong)(property.Value[6]) << 48);
 							value64 |= ((ulong)(property.Value[7]) << 56);
-							double value = Convert.ToDouble(value64);
+							double value = BitConverter.Int64BitsToDouble((long)value64);
 
 							retValue = value.ToString(format);
 							break;
@@ -1224,7 +1224,7 @@ namespace Dranefen.ImageIO.Exif
 					dec |= ((uint)(property.Value[2]) << 16);
 					dec |= ((uint)(property.Value[3]) << 24);
 
-					double dbl = Convert.ToDouble(dec);
+					double dbl = BitConverter.ToSingle(BitConverter.GetBytes(dec), 0);
 
 					return dbl.ToString(format);
 				}
@@ -1241,7 +1241,7 @@ namespace Dranefen.ImageIO.Exif
 					dec |= ((ulong)(property.Value[6]) << 48);
 					dec |= ((ulong)(property.Value[7]) << 56);
 
-					double dbl = Convert.ToDouble(dec);
+					double dbl = BitConverter.Int64BitsToDouble((long)dec);
 
 					return dbl.ToString(format);
 				}
