@@ -396,7 +396,7 @@ namespace Dranefen.PluginsInterface.Filtering
             Graphics outputGraphics = Graphics.FromImage(outputBitmap);
             outputGraphics.DrawImage(this._image, this.bounds, this.bounds, GraphicsUnit.Pixel);
             outputGraphics.Dispose();
-            Surface result = new Surface(outputBitmap, this.bounds, readOnly);
+            Surface result = new Surface(outputBitmap, this.boundingBox, readOnly);
             this.LockSurface();
             return result;
         }
