@@ -435,6 +435,10 @@ namespace Dranefen.Tests
 				Assert.Equal(5, scene.B.Thumbnails.Count);
 				Assert.Same(scene.B, moved.Board);
 				Assert.Same(moved, showroom.Pick(showroom.ScreenOf(moved)).Item);
+				// it stands where the layout of its new board puts it
+				Vector3 placed = moved.Position;
+				moved.Reposition(false);
+				Assert.Equal(placed, moved.Position);
 			}
 		}
 	}

@@ -14,16 +14,12 @@ internal static class VertexFormats
     public struct TransformedVertex
     {
         public const VertexFormat Format = VertexFormat.PositionRhw | VertexFormat.Texture1;
-        /// <summary>
-        /// Field order is Rhw, U, V, X, Y, Z, which differs from the position-then-texture order
-        /// PositionRhw | Texture1 describes.
-        /// </summary>
-        public float Rhw;
-        public float TextureU;
-        public float TextureV;
         public float X;
         public float Y;
         public float Z;
+        public float Rhw;
+        public float TextureU;
+        public float TextureV;
         public TransformedVertex(float xvalue, float yvalue, float zvalue, float rhwvalue, float u, float v)
         {
             this.X = xvalue;

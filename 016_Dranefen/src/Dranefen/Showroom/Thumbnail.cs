@@ -272,10 +272,10 @@ namespace Dranefen.Showroom
 				Rotation = rotation;
 			}
 
+			container = board.Thumbnails;
 			board.Thumbnails.Add(this, index);
 
 			if (selected) Select();
-			container = board.Thumbnails;
 		}
 		public Thumbnail CopyToBoard(Board board)
 		{
