@@ -96,11 +96,16 @@ namespace Dranefen.Showroom.Albums
 			try
 			{
 				xs = new XmlSerializer(typeof(AlbumsList));
-				// Passing false overwrites any existing file rather than appending to it.
+				// The list is written beside the file first and then takes its place, so a failed
+				// write leaves the saved albums as they were.
 				// On a first run the settings folder may not be there yet.
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-				sw = new StreamWriter(path,false);
+				sw = new StreamWriter(path + ".tmp",false);
 				xs.Serialize(sw,albumslist,ns);
+				sw.Close();
+				sw = null;
+				File.Delete(path);
+				File.Move(path + ".tmp", path);
 			}
 			catch
 			{}
