@@ -416,7 +416,7 @@ namespace PhotoViewer {
 
         private void DisplayNotes(FullPhotoDetails details) {
             notesList.Controls.Clear();
-            if (details.NotesCollection.Notes != null) {
+            if (details.NotesCollection != null && details.NotesCollection.Notes != null) {
                 foreach (PhotoNote note in details.NotesCollection.Notes) {
                     AddNoteControl(new PhotoNotes.PhotoNoteControl(details.ID, details.Owner.NSID, note));
                 }
