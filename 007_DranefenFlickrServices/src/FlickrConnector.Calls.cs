@@ -262,7 +262,7 @@ namespace Dranefen.FlickrServices
 			if (secret != null && secret != String.Empty)
 				arguments.Add("secret", secret);
 
-			PhotosFullDetailsResponse response = (PhotosFullDetailsResponse)this.GetResponse(arguments, typeof(PhotosFullDetailsResponse), ServiceCall.xLNl8ZfkP, photo_id);
+			PhotosFullDetailsResponse response = (PhotosFullDetailsResponse)this.GetResponse(arguments, typeof(PhotosFullDetailsResponse), CachingModes.None, ServiceCall.xLNl8ZfkP, photo_id);
 
 			if (response.Status == ResponseStatus.OK)
 			{

@@ -302,11 +302,18 @@ namespace Dranefen.FlickrServices.Caching
                 cacheItem.SetCall(callKey, callId);
             }
 
+            // The item's file is written over an entry of the same key, whose size comes off.
+            FileInfo replacedFile = new FileInfo(Path.Combine(this.cacheFolder, cacheItem.GetFileName()));
+            long replacedLength = this.cachedFiles.ContainsKey(cacheItem.GetKey()) && replacedFile.Exists ? replacedFile.Length : 0L;
+            bool replacedBuffered = buffer.Contains(cacheItem.GetKey());
             if (buffer.Add(cacheItem, replace))
             {
                 if (this.cachedFiles.ContainsKey(cacheItem.GetKey()))
                 {
                     this.cachedFiles.Remove(cacheItem.GetKey());
+                    this.totalFolderSize -= replacedLength;
+                    if (replacedBuffered)
+                        this.totalBufferSize -= replacedLength;
                 }
 
                 this.cachedFiles.Add(cacheItem.GetKey(), cacheItem.GetFileName());
@@ -462,7 +469,7 @@ namespace Dranefen.FlickrServices.Caching
             ArrayList removedKeys = new ArrayList();
             enumerator.Reset();
             enumerator.MoveNext();
-            while (this.cachedFiles.Count > 0 && this.totalFolderSize > this.maximumFolderSize)
+            while (removedKeys.Count < this.cachedFiles.Count && this.totalFolderSize > this.maximumFolderSize)
             {
                 string key = (string)enumerator.Key;
                 string path = Path.Combine(this.cacheFolder, (string)enumerator.Value);
