@@ -41,6 +41,15 @@ namespace Dranefen.Tests
 		}
 
 		[Fact]
+		public void FilenameBuilderGivesBackItsPathAndIsFoundByIt()
+		{
+			string path = System.IO.Path.Combine("pictures", "scan"); // a file without extension
+			var name = new FilenameBuilder(path);
+			Assert.Equal(path, name.FullName);
+			Assert.True(new System.Collections.Generic.HashSet<FilenameBuilder> { name }.Contains(new FilenameBuilder(path)));
+		}
+
+		[Fact]
 		public void ParametersKeepValuesAndFallBackToDefaults()
 		{
 			var parameters = new Parameters();

@@ -94,7 +94,7 @@ namespace Dranefen.General
         {
             get
             {
-                return
+                return String.IsNullOrEmpty(extension) ? title :
                     String.Format("{0}.{1}",
                     title, extension);
             }
@@ -206,7 +206,7 @@ namespace Dranefen.General
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return FullName.GetHashCode();
         }
 
         public override string ToString()

@@ -190,7 +190,7 @@ namespace Dranefen.General
         {
             Windows.NativeMethods.SHELLEXECUTEINFO info = new Windows.NativeMethods.SHELLEXECUTEINFO();
             info.cbSize = System.Runtime.InteropServices.Marshal.SizeOf(info);
-            info.lpVerb = "";
+            info.lpVerb = "properties";
             info.fMask = Windows.NativeMethods.SEE_MASK_INVOKEIDLIST;
             info.nShow = 1;
             info.lpFile = path;
