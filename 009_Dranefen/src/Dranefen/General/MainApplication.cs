@@ -102,9 +102,9 @@ namespace Dranefen.General
                 if (string.IsNullOrEmpty(applicationLocation))
                 {
                     RegistryKey regKey = Registry.LocalMachine.OpenSubKey(StringHelpers.DecodeBase64Unicode(""));
-                    applicationLocation = regKey.GetValue(StringHelpers.DecodeBase64Unicode("QQBjAHQAaQB2AGUAVgBlAHIAcwBpAG8AbgA=")) as string;
+                    applicationLocation = regKey == null ? null : regKey.GetValue(StringHelpers.DecodeBase64Unicode("QQBjAHQAaQB2AGUAVgBlAHIAcwBpAG8AbgA=")) as string;
                     regKey = Registry.LocalMachine.OpenSubKey(string.Format(StringHelpers.DecodeBase64Unicode(""), applicationLocation));
-                    applicationLocation = regKey.GetValue(StringHelpers.DecodeBase64Unicode("QQBwAHAAbABpAGMAYQB0AGkAbwBuAEwAbwBjAGEAdABpAG8AbgA=")) as string;
+                    applicationLocation = regKey == null ? null : regKey.GetValue(StringHelpers.DecodeBase64Unicode("QQBwAHAAbABpAGMAYQB0AGkAbwBuAEwAbwBjAGEAdABpAG8AbgA=")) as string;
                 }
 
                 return applicationLocation;
