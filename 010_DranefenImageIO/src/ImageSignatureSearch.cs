@@ -201,7 +201,8 @@ namespace Dranefen.ImageIO
 			/// <param name="filename">The full filename of the image for analyse.</param>
 			public void CreateSignature( string filename )
 			{
-				CreateSignature(new System.Drawing.Bitmap( filename ));
+				using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap( filename ))
+					CreateSignature(bitmap);
 			}
 
 			/// <summary>
