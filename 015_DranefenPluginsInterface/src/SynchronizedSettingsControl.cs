@@ -98,7 +98,11 @@ namespace Dranefen.PluginsInterface
         {
             EventArgs args = EventArgs.Empty;
 
-            OnSettingChanged(this,args);
+            // The timer ends on a pool thread; the handlers run on the control's thread.
+            Dranefen.General.InvokeManager.Generic.InvokeMethod(this, delegate(object[] arguments)
+            {
+                OnSettingChanged(this,args);
+            });
 
             eventTimer = null;
         }

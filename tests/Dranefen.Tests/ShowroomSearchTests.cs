@@ -157,7 +157,15 @@ namespace Dranefen.Tests
 		[Fact]
 		public void SettingsWindowKeepsOrRestoresThePluginSettings()
 		{
-			EditSettings(Landscape, "btnCancel");
+			// a change is told to the window's listeners on the window's thread, once the changes pause
+			int told = 0;
+			EditSettings(dialog =>
+			{
+				((Dranefen.PluginsInterface.SynchronizedSettingsControl)dialog).SettingChanged += (s, e) => told = System.Threading.Thread.CurrentThread.ManagedThreadId;
+				Landscape(dialog);
+				WaitFor(() => told != 0);
+			}, "btnCancel");
+			Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, told);
 			Assert.False(Plugin.Font.Bold);
 			EditSettings(Landscape, "btnSearch");
 			Assert.True(Plugin.Font.Bold);

@@ -146,7 +146,15 @@ namespace Dranefen.PluginsInterface.Filtering
         /// </summary>
         ~Surface()
         {
-            ReleaseSurface();
+            // The bitmap may have been finalized first; unlocking it then fails, and a failure
+            // here would end the process.
+            try
+            {
+                ReleaseSurface();
+            }
+            catch (ArgumentException)
+            {
+            }
         }
 
 

@@ -290,7 +290,8 @@ namespace Dranefen.PluginsInterface.Searching
 
 					if (result)
 					{
-						_matchedFiles.Add(examinedFile);
+						lock (_matchedFiles)
+							_matchedFiles.Add(examinedFile);
 						OnFoundMatch(new SearchResultEventArgs(examinedFile));
 					}
 				}
@@ -305,7 +306,8 @@ namespace Dranefen.PluginsInterface.Searching
 				{
 					// pluginIndex still points at the analyzer that threw, because the loop did
 					// not advance past it.
-					_failedToAnalyzeFiles.Add(new FailedToAnalyzeItem(examinedFile, _plugins[pluginIndex].Plugin, ex));
+					lock (_failedToAnalyzeFiles)
+						_failedToAnalyzeFiles.Add(new FailedToAnalyzeItem(examinedFile, _plugins[pluginIndex].Plugin, ex));
 					OnFailedToAnalyze(new FailedSearchEventArgs(_plugins[pluginIndex].Plugin, examinedFile, ex));
 				}
 				finally
@@ -313,7 +315,7 @@ namespace Dranefen.PluginsInterface.Searching
 					// Progress counts failed files as well as matched ones. It is not reported
 					// once cancellation is requested.
 					if (!_isCancelled)
-						OnFilesAnalyzed(new SearchProgressEventArgs(examinedFile, ++_totalFilesAnalyzed, _srcFiles.Count));
+						OnFilesAnalyzed(new SearchProgressEventArgs(examinedFile, Interlocked.Increment(ref _totalFilesAnalyzed), _srcFiles.Count));
 					
 					// Each file is disposed after analysis, whatever the outcome.
 					examinedFile.Dispose();
