@@ -183,7 +183,10 @@ namespace Dranefen.Showroom
             if (pixelShaderSupported)
                 effect.SetValue("Textured", true);
             else
+            {
                 graphicsDevice.SetRenderState(RenderState.Lighting, true);
+                graphicsDevice.SetTextureStageState(0, TextureStage.ColorOperation, TextureOperation.Modulate);
+            }
             graphicsDevice.SetRenderState(RenderState.ZFunc, Compare.LessEqual);
         }
     }
