@@ -437,6 +437,7 @@ namespace Dranefen.Tests
 			Album back = loaded.Albums[0];
 			Assert.Equal("Holidays", back.Title);
 			Assert.Equal("Sea & sun", back.Description);
+			Assert.Equal(DateTime.Parse(album.DateModified.ToString()), back.DateModified);
 			Assert.Equal(new[] { image1, image2 }, new[] { back.Images[0], back.Images[1] });
 			Assert.Same(loaded, back.AlbumsManager);
 			Assert.Equal("Empty", loaded.Albums[1].Title);

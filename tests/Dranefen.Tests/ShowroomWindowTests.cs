@@ -315,6 +315,11 @@ namespace Dranefen.Tests
 			Click("boardMenu", showroom.Boards[1], "Paste");
 			WaitFor(() => album.Images.Count == 2 && showroom.Boards[1].Thumbnails.Count == 2);
 			Assert.Equal(2, Directory.GetFiles(a).Length);
+
+			// thumbnails let go over no board: the album board still follows its album after
+			Call(showroom, "OnThumbnailsDropped", showroom, new ThumbnailsDropEventArgs(null, null, showroom.DraggedItems));
+			album.Images.Add(Directory.GetFiles(a)[0]);
+			WaitFor(() => showroom.Boards[1].Thumbnails.Count == 3);
 		}
 	}
 }

@@ -1585,7 +1585,11 @@ namespace ShowroomBoards
             }
 
             if (request.DestinationBoard == null)
+            {
+                ShowroomPanel.suppressEvents = false;
+                this.suppressUpdates = false;
                 return;
+            }
 
             Board sourceBoard = this.GetCommonBoard(request.Thumbnails);
 

@@ -209,12 +209,15 @@ namespace Dranefen.Showroom.Albums
             description = reader.ReadElementString(TextHelpers.DecodeBase64Text("ZABlAHMAYwByAGkAcAB0AGkAbwBuAA=="));
             dateCreated = DateTime.Parse(reader.ReadElementString(TextHelpers.DecodeBase64Text("ZABhAHQAZQBjAHIAZQBhAHQAZQBkAA==")));
             dateModified = DateTime.Parse(reader.ReadElementString(TextHelpers.DecodeBase64Text("ZABhAHQAZQBtAG8AZABpAGYAaQBlAGQA")));
+            // Each image added marks the album modified now; the loaded date is put back after them.
+            DateTime loadedModified = dateModified;
             imagesList = new AlbumImagesList(this);
             while (reader.NodeType != XmlNodeType.EndElement)
             {
                 string path = reader.ReadElementString();
                 imagesList.Add(path);
             }
+            dateModified = loadedModified;
         }
 
         public void WriteXml(System.Xml.XmlWriter writer)
