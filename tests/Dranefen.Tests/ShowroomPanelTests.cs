@@ -414,7 +414,7 @@ namespace Dranefen.Tests
 		}
 
 		/// <summary>
-		/// Albums are saved to their data file and are back, with their texts and images, in a new manager.
+		/// Albums are saved to their data file and are back, with their texts, dates and images, in a new manager.
 		/// </summary>
 		[Fact]
 		public void AlbumsAreBackAfterRestart()
