@@ -155,12 +155,8 @@ namespace Dranefen.ImageIO
 		public class Signature
 		{
             private Dranefen.ImageIO.ImageSearch.Cell[]    m_cells             = null;
-            /// <summary>
-            /// Rows and columns are static, so setting SingnatureRows or SingnatureColumns on one
-            /// signature changes the grid for every Signature instance.
-            /// </summary>
-            private static byte             m_rows              = 32;
-            private static byte             m_columns           = 32;
+            private byte                    m_rows              = 32;
+            private byte                    m_columns           = 32;
             private float                   m_checkingRatio     = 1.0f;
             /// <summary>
             /// These are upper bounds for hue bands, used by GetHueBoundaryIndex after the +50
@@ -491,10 +487,6 @@ namespace Dranefen.ImageIO
 							total += i - thisHueIndex;
 							groupMatchX = true;
 						} 
-						else 
-						{
-							i++;
-						}
 					}
 
 					while ( j < signatureY.Cells.GetLength ( 0 )  - 1 && ( ! groupMatchY ))
@@ -523,10 +515,6 @@ namespace Dranefen.ImageIO
 							total += j -nextHueIndex;
 							groupMatchY = true;
 						} 
-						else 
-						{
-							j ++;
-						}					
 					}				
 
 					if ( groupMatchX && groupMatchY ) 
@@ -541,9 +529,6 @@ namespace Dranefen.ImageIO
 							result += ( i - thisHueIndex ) + ( j - nextHueIndex );
 						}
 					} 
-				
-					if ( thisHue < nextHue ) i++;  
-					else j ++;
 				}
 
 				// This is the share of qualifying cells whose runs matched. If nothing qualifies,
@@ -584,8 +569,9 @@ namespace Dranefen.ImageIO
 					else 
 					{
 						// When the bands differ, the side with the smaller (hue << 8) + saturation
-						// key moves forward, as in a sorted merge.
-						if ( ( h1 << 8 ) + signatureX.Cells[i].Dominators.HSB.Saturation < ( h2 << 8 ) + signatureY.Cells[j].Dominators.HSB.Saturation ) 
+						// key moves forward, as in a sorted merge. The key takes the unshifted hue,
+						// the one the cells are sorted by.
+						if ( ( signatureX.Cells[i].Dominators.HSB.Hue << 8 ) + signatureX.Cells[i].Dominators.HSB.Saturation < ( signatureY.Cells[j].Dominators.HSB.Hue << 8 ) + signatureY.Cells[j].Dominators.HSB.Saturation ) 
 						{
 							i ++;
 						}
@@ -596,8 +582,8 @@ namespace Dranefen.ImageIO
 					}
 				}
 
-				// The grid size comes from the static rows and columns, not from the array length,
-				// so it assumes both signatures were built with the current grid.
+				// The grid size comes from the first signature's rows and columns, not from the
+				// array length, so it assumes both signatures were built with the same grid.
 				similarity = similarity / (255 * signatureX.SingnatureColumns * signatureX.SingnatureRows);
                 
 				return ( similarity );
@@ -634,7 +620,7 @@ namespace Dranefen.ImageIO
 					}
 					else 
 					{
-						if ((h1 << 8 ) + signatureX.Cells[i].Dominators.HSB.Saturation < ( h2 << 8 ) + signatureY.Cells[j].Dominators.HSB.Saturation ) 
+						if ((signatureX.Cells[i].Dominators.HSB.Hue << 8 ) + signatureX.Cells[i].Dominators.HSB.Saturation < ( signatureY.Cells[j].Dominators.HSB.Hue << 8 ) + signatureY.Cells[j].Dominators.HSB.Saturation ) 
 						{
 							i ++;
 						} 
@@ -672,13 +658,10 @@ namespace Dranefen.ImageIO
 					histX[i] = ( float )hueIndexX[i]/ ( float )cellCount;
 					histY[i] = ( float )hueIndexY[i]/ ( float )cellCount;
                 
-					// Bins empty in both images add nothing but are still counted, so an exact
-					// match scores only the fraction of hues in use, not 1.
+					// Only bins in use in either image are counted, so an exact match scores 1.
 					if ( histX[i] == 0 && histY[i] == 0 ) 
 						x += 0;
-					else x += ( System.Math.Min( histX[i],  histY[i] ) / System.Math.Max( histX[i], histY[i] ));
-
-					count++;
+					else { x += ( System.Math.Min( histX[i],  histY[i] ) / System.Math.Max( histX[i], histY[i] )); count++; }
 				}
 
 				return( float )(x/count);

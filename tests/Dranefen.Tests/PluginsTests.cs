@@ -287,6 +287,8 @@ namespace Dranefen.Tests
 				editor.SetProperty((int)EXIFIDCodes.ExposureBiasValue, -2.0);
 				Assert.Equal("3", editor.GetPropertyString(EXIFIDCodes.BrightnessValue));
 				Assert.Equal("-2", editor.GetPropertyString(EXIFIDCodes.ExposureBiasValue));
+				editor.SetProperty(new ExifTag { ID = (int)EXIFIDCodes.Artist, Type = EXIFPropertyTypes.ExifTypeString, EncodeAs = EncodingType.ASCII, Default = "Ann" });
+				Assert.Equal("Ann", editor.GetPropertyString(EXIFIDCodes.Artist));
 			}
 			File.Delete(file);
 		}
@@ -302,6 +304,25 @@ namespace Dranefen.Tests
 				float similar = Signature.CompareSignatures(new Signature(sky), new Signature(sky2), settings);
 				float different = Signature.CompareSignatures(new Signature(sky), new Signature(field), settings);
 				Assert.True(similar > different, similar + " <= " + different);
+
+				// an image matches itself fully by its hues
+				var skySignature = new Signature(sky);
+				Assert.Equal(1f, Signature.CompareSignatures(skySignature, skySignature, settings));
+				// one-row grids of plain cells, each grid of its own size
+				Func<Color[], Signature> row = colors =>
+				{
+					var signature = new Signature { SingnatureRows = 1, SingnatureColumns = (byte)colors.Length };
+					using (Bitmap bitmap = Image(10 * colors.Length, 10, (x, y) => colors[x / 10]))
+						signature.CreateSignature(bitmap);
+					return signature;
+				};
+				// each run of like cells meets its own: hues 0, 100, 200 and 300
+				Signature hues = row(new[] { Color.Red, Color.FromArgb(85, 255, 0), Color.FromArgb(0, 170, 255), Color.Magenta });
+				Assert.Equal(1f, Signature.CompareSignatures1(hues, hues, settings));
+				// the halves of hue 320 match, though the other halves' hues differ
+				Color rose = Color.FromArgb(255, 0, 170);
+				Assert.Equal(0.5f, Signature.CompareSignatures2(row(new[] { Color.FromArgb(85, 255, 0), rose }), row(new[] { Color.FromArgb(0, 170, 255), rose }), settings));
+				Assert.Equal(32, skySignature.SingnatureRows);
 			}
 			// one cell of 40000 pixels of one colour, more than a short counts
 			var whole = new Signature { SingnatureRows = 1, SingnatureColumns = 1 };

@@ -454,7 +454,7 @@ namespace Dranefen.ImageIO.Exif
 					}
 				case EXIFPropertyTypes.ExifTypeString:
 					{
-						string value = String.Empty;
+						string value = tagMeta.Default ?? String.Empty;
 						if (IsDateTimeTag((EXIFIDCodes)tagMeta.ID))
 						{
 							value = ExifEditor.CreateDateTime(DateTime.Now);
