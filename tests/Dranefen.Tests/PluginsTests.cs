@@ -255,6 +255,17 @@ namespace Dranefen.Tests
 			Assert.True(completed.WaitOne(10000));
 			Assert.Equal(4, analyzed);
 			Assert.Equal(new[] { "wide.bmp" }, found);
+
+			// a match handler that throws is reported against the analyzer that decided the match
+			var failed = new List<SearchingPluginBase>();
+			launcher.FoundMatch += (s, e) => { throw new InvalidOperationException(); };
+			launcher.FailedToAnalyze += (s, e) => { lock (failed) failed.Add(e.SourcePlugin); };
+			completed.Reset();
+			launcher.LoadFiles(folder, "*.*", false);
+			launcher.BeginSearch(new List<ProviderInstance> { new ProviderInstance(plugin, dialog.Settings) },
+				new SearchParameters(StringComparison.Ordinal, 0, true));
+			Assert.True(completed.WaitOne(10000));
+			Assert.Equal(new[] { plugin }, failed);
 		}
 
 		[Fact]

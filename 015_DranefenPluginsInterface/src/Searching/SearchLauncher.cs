@@ -207,7 +207,10 @@ namespace Dranefen.PluginsInterface.Searching
 						if (aggresive)
 							tr.SearchingThread.Abort();
 
-						tr.SearchingThread.Join();
+						// A thread that has just finished its range may be waiting for this lock in
+						// CheckSearchStatus, so the lock is let go while waiting for it.
+						while (!tr.SearchingThread.Join(0))
+							Monitor.Wait(this, 10);
 					}
 	
 					_isCancelled = false;
@@ -305,7 +308,9 @@ namespace Dranefen.PluginsInterface.Searching
 				catch (Exception ex)
 				{
 					// pluginIndex still points at the analyzer that threw, because the loop did
-					// not advance past it.
+					// not advance past it. A match handler that throws after a loop that ran to
+					// its end leaves it one past the last analyzer, whose answer decided.
+					pluginIndex = Math.Min(pluginIndex, _plugins.Count - 1);
 					lock (_failedToAnalyzeFiles)
 						_failedToAnalyzeFiles.Add(new FailedToAnalyzeItem(examinedFile, _plugins[pluginIndex].Plugin, ex));
 					OnFailedToAnalyze(new FailedSearchEventArgs(_plugins[pluginIndex].Plugin, examinedFile, ex));
