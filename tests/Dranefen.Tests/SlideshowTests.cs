@@ -167,6 +167,13 @@ namespace Dranefen.Tests
 				Assert.False(PumpUntil(() => stage.CurrentSlideIndex != 2, 400));
 				stage.Play();
 				Assert.True(PumpUntil(() => stage.CurrentSlideIndex == 0, 5000));
+
+				// a text-only slide: no image of it is cached, and a skip by path passes over it
+				stage.Stop();
+				stage.Slides.Add(new Slide { Text = "The end" });
+				stage.SkipTo(stage.Slides[2].ImagePath);
+				stage.SkipTo("missing.png");
+				Assert.Equal(2, stage.CurrentSlideIndex);
 			}
 		}
 

@@ -630,9 +630,11 @@ namespace Dranefen.Slideshow
 
 		private void PreCacheImages()
 		{
-			// Precache
-			this.engine.PreProcessImage(this.Slides[currentSlideIndex].ImagePath);
-			this.engine.PreProcessImage(this.Slides[this.NextSlideIndex()].ImagePath);
+			// Precache; a text-only slide has no image to cache
+			if(!string.IsNullOrEmpty(this.Slides[currentSlideIndex].ImagePath))
+				this.engine.PreProcessImage(this.Slides[currentSlideIndex].ImagePath);
+			if(!string.IsNullOrEmpty(this.Slides[this.NextSlideIndex()].ImagePath))
+				this.engine.PreProcessImage(this.Slides[this.NextSlideIndex()].ImagePath);
 		}
 
 		/// <summary>
@@ -942,7 +944,7 @@ namespace Dranefen.Slideshow
 			for(int i=0; i < Slides.Count && index == -1; i++)
 			{
 				Slide s = Slides[i];
-				if(s.ImagePath.ToLower() == imagePath.ToLower())
+				if(s.ImagePath != null && s.ImagePath.ToLower() == imagePath.ToLower())
 				{
 					index = Slides.IndexOf(s);
 				}
