@@ -261,11 +261,11 @@ namespace Dranefen.Editor
 					
 					// The dialog is closed whether the save succeeded or failed. After a
 					// successful Move the temp file no longer exists, so the cleanup below only
-					// acts on a failed save.
+					// acts on a failed save, and keeps the copy when the original is gone.
 					this.Close();
 					
 					// clean up temp file
-					if ( File.Exists( tmpName ) )
+					if ( File.Exists( tmpName ) && File.Exists( fileName ) )
 						File.Delete( tmpName );
 				}
 
