@@ -351,6 +351,8 @@ namespace ShowroomBoards
         {
             this.refreshThumbnailErrorStatus = new System.Timers.Timer();
             this.refreshThumbnailErrorStatus.Interval = this.refreshThumbnailErrorTimeout;
+            // The board is redrawn on the control's thread.
+            this.refreshThumbnailErrorStatus.SynchronizingObject = this;
             this.refreshThumbnailErrorStatus.Elapsed += new System.Timers.ElapsedEventHandler(this.RefreshThumbnailErrorStatusEvent);
         }
         #endregion
