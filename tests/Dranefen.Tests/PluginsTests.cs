@@ -337,16 +337,8 @@ namespace Dranefen.Tests
 			}
 			// one cell of 40000 pixels of one colour, more than a short counts
 			var whole = new Signature { SingnatureRows = 1, SingnatureColumns = 1 };
-			try
-			{
-				using (Bitmap plain = Image(200, 200, (x, y) => Color.FromArgb(40, 90, 200)))
-					whole.CreateSignature(plain);
-			}
-			finally
-			{
-				whole.SingnatureRows = 32;
-				whole.SingnatureColumns = 32;
-			}
+			using (Bitmap plain = Image(200, 200, (x, y) => Color.FromArgb(40, 90, 200)))
+				whole.CreateSignature(plain);
 			Assert.Equal(90, whole.Cells[0].Dominators.RGB.Green);
 		}
 
